@@ -1,0 +1,121 @@
+using System;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace belberia
+{
+    /// <summary>
+    /// Loads all board properties once at construction and tracks the selected board.
+    /// </summary>
+    public class BoardFamilyContainer
+    {
+        public BoardPropertiesTree boardTree;
+        public BoardPropertiesObject currentBoard;
+        private static bool initCompleted = false;
+        public string foundBoard;
+        public BoardInterfaceTree boardInterfaceTree;
+
+
+        public BoardFamilyContainer()
+        {
+            // Relative path, resolved against the process working directory.
+            const string FILENAME = @"Flash/BoardProperties.txt";
+            XmlDocument xmlDoc = new XmlDocument();
+            // No external DTDs or entities are fetched while loading.
+            xmlDoc.XmlResolver = null;
+            XmlNode mainBoards;
+            XmlNodeList boardsList;
+
+            boardTree = new BoardPropertiesTree();
+
+            // A missing file or a missing Boards node lands in the catch; boards added before the
+            // failure stay in the tree.
+            try
+            {
+                // Read XML file
+                xmlDoc.Load(FILENAME);
+
+                // Find Board Node and its list of Boards Nodes
+                mainBoards = xmlDoc.DocumentElement.SelectSingleNode("Boards");
+                boardsList = mainBoards.ChildNodes;
+
+                // Add applications to tree container
+                foreach (XmlNode boardNode in boardsList)
+                {
+                    boardTree.addBoard(new BoardPropertiesObject(boardNode));
+                }
+
+                foundBoard = "XML: scan board properties";
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                foundBoard = "error: scan board properties";
+            }
+
+            // Set even after a failed load, and static, so it only says that loading was
+            // attempted.
+            initCompleted = true;
+        }
+
+        // SET_CURRENT_PROP_DATAVJ receives from both places (after get and after set)
+        public void SetCurrentBoardPropertiesInit(string key)
+        {
+            // The special key selects Ax33Mob when Ax33B is neither audible nor visible.
+            if (key.Equals("AX33_HardwareOption_Special1"))
+            {
+                BoardPropertiesObject ax33mob = boardTree.valueForKey("Ax33Mob");
+                BoardPropertiesObject ax33b = boardTree.valueForKey("Ax33B");
+
+                if (ax33b.Audible == false && ax33b.Visible == false)
+                {
+                    currentBoard = ax33mob;
+                }
+                else
+                {
+                    currentBoard = ax33b;
+                }
+            }
+            else
+            {
+                currentBoard = boardTree.valueForKey(key);
+            }
+        }
+
+
+        public bool IsInitCompleted() {
+            return initCompleted;
+        }
+
+
+        public void SetCurrentBF(string key)
+        {
+            // Exact, case-sensitive match. The "TELIT" returned by GetCurrentBF does not map back
+            // to Telit here.
+            if ("Telit" == key)
+            {
+                HandlingPackJobQueue.bfCurrent = SignalPackControl.tBoardFamily.Telit;
+            }
+            else
+            {
+                HandlingPackJobQueue.bfCurrent = SignalPackControl.tBoardFamily.default_bf;
+            }
+        }
+
+
+        public string GetCurrentBF()
+        {
+            if (SignalPackControl.tBoardFamily.Telit == HandlingPackJobQueue.bfCurrent)
+            {
+                return "TELIT";
+            }
+            return "default";
+        }
+
+
+        public bool DataloggerAvailable()
+        {
+            return true;
+        }
+    }
+}

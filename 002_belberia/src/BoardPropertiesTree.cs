@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+
+namespace belberia
+{
+    /// <summary>
+    /// Boards are kept three ways: tree items by position (not all are boards), a plain board list
+    /// by index, and a dictionary by string key.
+    /// </summary>
+    public class BoardPropertiesTree
+    {
+        private object[] treeList;
+        private BoardPropertiesObject[] plainList;
+        private Dictionary<string, BoardPropertiesObject> boardsDictionary;
+        private string memo;
+        public BoardPropertiesTree()
+        {
+        }
+        public void SetMemo(string str)
+        {
+            memo = str;
+        }
+        public string GetMemo()
+        {
+            return memo;
+        }
+        public int GetLength()
+        {
+            return treeList.Length;
+        }
+        /// <summary>
+        /// An index at or past the end gives null. A negative index is not checked and throws.
+        /// </summary>
+        public object GetItem(int i)
+        {
+            if (i >= treeList.Length)
+                return null;
+            return treeList[i];
+        }
+        /// <summary>
+        /// Returns the alias, not the name. It returns "" for items that are not boards or are out
+        /// of range.
+        /// </summary>
+        public string GetBoardName(int i)
+        {
+            object temp = GetItem(i);
+            if (temp is BoardPropertiesObject)
+            {
+                BoardPropertiesObject bItem = temp as BoardPropertiesObject;
+                return bItem.alias;
+            }
+            return "";
+        }
+        public bool ContainsBoard(string key)
+        {
+            return boardsDictionary.ContainsKey(key);
+        }
+        public void AddLeaf(BoardPropertiesObject bpLeaf)
+        {
+
+        }
+        public void AddNode(BoardPropertiesTree bpNode)
+        {
+
+        }
+        /// <summary>
+        /// A missing key yields null. A null key throws ArgumentNullException from Dictionary.
+        /// </summary>
+        public BoardPropertiesObject GetBoard(string str)
+        {
+            BoardPropertiesObject temp;
+            boardsDictionary.TryGetValue(str, out temp);
+            return temp;
+        }
+        public BoardPropertiesObject GetBoard(int i)
+        {
+            if (i >= plainList.Length)
+                return null;
+            return plainList[i];
+        }
+        /// <summary>
+        /// Returns the internal array itself, so changes by the caller are seen here.
+        /// </summary>
+        public BoardPropertiesObject[] GetBoardList()
+        {
+            return plainList;
+        }
+    }
+}

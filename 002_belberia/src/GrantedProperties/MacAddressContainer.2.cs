@@ -1,0 +1,9 @@
+using System.Management;
+using belberia;
+
+namespace GrantedProperties 
+{
+    public partial class MacAddressContainer
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+
+using belberia.HandlingComPort;
+
+
+namespace belberia
+{
+    /// <summary>
+    /// Starts idle until SetState is called.
+    /// </summary>
+    public class LedTxRxEventArgs : EventArgs
+    {
+        private tLedAmpel state;
+
+
+        public LedTxRxEventArgs()
+        {
+            state = tLedAmpel.idle;
+        }
+
+        public void SetState(tLedAmpel val)
+        {
+            state = val;
+        }
+
+        public tLedAmpel GetState()
+        {
+            return state;
+        }
+    }
+}

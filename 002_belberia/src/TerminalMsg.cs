@@ -1,0 +1,30 @@
+using System;
+
+namespace belberia
+{
+	/// Classe container di appoggio per ogni stringa di messaggio.
+	[Serializable]
+	public class TerminalMsg
+	{
+		/// Messaggio in transito.
+		public string			testoRaw;
+		
+		/// Modo di visualizzazione.
+		public tDisplayMode		dmode;
+		
+		/// Direzione di comunicazione.
+		public tDirectionOnSerial	dir;
+
+		// La timbratura di sistema di questo opportuno Constructor
+		// nel collegamento con il relativo evento.
+		public long				ticks;
+
+		/// This Type is used only during the acquisition
+		/// at the serial port. Its is then copied in
+		/// dmessage as a string.
+		/// \brief class used for collecting messages from the sender.
+		public TerminalMsg()
+		{
+		}
+	}
+}
