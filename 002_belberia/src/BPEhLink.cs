@@ -5,7 +5,6 @@ using System.Data;
 using System.Threading;
 using System.Text;
 
-using PortController;
 
 namespace belberia
 {

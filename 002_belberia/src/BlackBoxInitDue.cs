@@ -1,6 +1,4 @@
 using System;
-using Ionic.Zip;
-using PortController;
 using System.IO;
 using System.Globalization;
 using System.Windows.Forms;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Threading;
 using System.Diagnostics;
-using Ionic.Zip;
 using System.ComponentModel;
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Collections;
 using Microsoft.Win32;
 using System.Xml.Serialization;
-using neuLib;
 
 
 namespace belberia {

@@ -430,6 +430,7 @@ namespace belberia {
         MultiAngleCenterTol,
         Polyline,
         PolylineDouble,
-        SemiaxisElli
+        SemiaxisElli,
+        linearStandard, volterra, hysteresis, n2, meter
     }
 }

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.ComponentModel;
 using System.Media;
-using Ionic.Zip;
 using Melsatra;
 
 namespace belberia

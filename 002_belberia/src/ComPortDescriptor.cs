@@ -1,6 +1,5 @@
 using System.IO.Ports;
 using System.Management;
-using Daltaza;
 
 namespace belberia
 {

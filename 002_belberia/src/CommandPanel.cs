@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.Win32;
 using System.Xml.Serialization;
-using neuLib;
-using ThreadMessaging;
 
 namespace belberia {
 	/// <summary>

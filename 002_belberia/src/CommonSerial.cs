@@ -56,7 +56,7 @@ namespace belberia
 		private int packetLenght = 50;
 		private int packetLenghtRM = 50;
 		// for char 128 to 255
-		private ASCIICustomEncodingBPE myOurExtendedAscii;
+		private ASCIICustomEncodingWELRAVIA myOurExtendedAscii;
 
 
 		// per blocking readOnSerial()

@@ -8,9 +8,7 @@ using System.Runtime.InteropServices;
 
 using System.Threading;
 
-using ThreadMessaging;
 
-using LibSerial;
 
 using bytearray = System.Collections.Generic.List<byte>;
 using byteListList = System.Collections.Generic.List<System.Collections.Generic.List<byte>>;
@@ -328,10 +326,10 @@ namespace belberia
         private void LogMessage(string str)
         {
             // One args object is reused for every message. A listener that keeps the reference
-            // will see ReadMessage overwritten by the next call.
+            // will see its line overwritten by the next call.
             if (logMessageEA == null) logMessageEA = new LogMessageEventArgs();
 
-            logMessageEA.ReadMessage = str;
+            logMessageEA.SetLine(str);
             OnLogManagerData(logMessageEA);
         }
 

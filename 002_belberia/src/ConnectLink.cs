@@ -1,8 +1,6 @@
 using System;
 using System.Threading;
 using System.Runtime.Remoting.Messaging;
-using PortController;
-using ThreadMessaging;
 using System.Windows.Forms;
 
 namespace belberia

@@ -10,6 +10,7 @@ namespace belberia
 		Unknown,
 		Coupled,
 		Uncoupled,
+		Dl, AtDl,
 	}
 
 	public enum tLab3Step
@@ -19,5 +20,6 @@ namespace belberia
 		Running,
 		Completed,
 		Ignore,
+		first, second, done,
 	}
 }

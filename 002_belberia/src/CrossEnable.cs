@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Neuron.Tomographer.Bpe;
 using System.Runtime;
 using System.Runtime.CompilerServices;
 

@@ -4,19 +4,12 @@ using System.Management;
 using System.Windows.Forms;
 using System.Threading;
 using System.IO.Ports;
-using Ionic.Zip;
-using GraphLib;
 using System.Data.Odbc;
 using System.Drawing;
 using System.Net.Sockets;
-using PortController;
-using ArbitraryTimerNS;
 using System.Xml.XPath;
 using Math=System.Math;
-using Label2=VelleMex.Label2;
 using Timer=System.Windows.Forms.Timer;
-using Button2 = VelleMex.Button2;
-using Panel2 = VelleMex.Panel2;
 using Label=System.Windows.Forms.Label;
 using TextBox=System.Windows.Forms.TextBox;
 using ListBox=System.Windows.Forms.ListBox;
@@ -25,7 +18,6 @@ using Control=System.Windows.Forms.Control;
 using CheckBox=System.Windows.Forms.CheckBox;
 using Button=System.Windows.Forms.Button;
 using Pen=System.Drawing.Pen;
-using ExpressionParser;
 
 namespace belberia
 {

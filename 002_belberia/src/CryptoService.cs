@@ -11,14 +11,11 @@ using System.Text;
 using System.Windows.Forms;
 using System.Security;
 using System.Security.Policy;
-using DotNumerics.ODE;
 using System.Runtime.CompilerServices;
 using System.ComponentModel.Design.Serialization;
 using System.Text.RegularExpressions;
 using System.ComponentModel.Design;
 
-using TraceDevDotNet;
-using ExpressionParser;
 using Ionic.Zip;
 
 #endregion

@@ -1,5 +1,4 @@
 using System;
-using PortController;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 

@@ -3,10 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Management;
 
-using Expression;
 
 using System.Media;
-using PortController;
 
 
 

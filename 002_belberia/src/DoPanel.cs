@@ -6,17 +6,9 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Management;
-using ExpressionParser;
-using ThreadMessaging;
 using System.Threading;
 using VelleMex;
-using DVJ;
 
-using Ionic.Zip;
-using Ionic.Crc;
-using Ionic.Zlib;
-using LansaTec;
-using BPEifx;
 
 #pragma warning disable 0162
 #pragma warning disable 0168

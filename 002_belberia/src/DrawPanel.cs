@@ -3,10 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using DvjControl;
-using ThreadMessaging;
-using DvjControl.PortController;
-using ParserMathNet;
 
 namespace belberia
     {
@@ -464,7 +460,7 @@ namespace belberia
 
                     break;
 
-                case tDrawType.elli:
+                case tDrawType.Elli:
 
                     isElli = true;  // È UNA MACCHINA A STATI IN QUANTO ELISSE
                                          
@@ -1022,7 +1018,7 @@ namespace belberia
 
                     break;
 
-                case tDrawType.elli:
+                case tDrawType.Elli:
                     break;
 
                 case tDrawType.hysteresis:
@@ -1338,7 +1334,7 @@ namespace belberia
 
                     break;
 
-                case tDrawType.elli:
+                case tDrawType.Elli:
 
                     DrawPlot(g);
 
@@ -1439,7 +1435,7 @@ namespace belberia
                     g.DrawLine(redDotPen, origoX, origY, origoX + (int) (xMax * arrScaler[0]), origoY);
                     break;
 
-                case tDrawType.elli:
+                case tDrawType.Elli:
                     // X starts from 0 here, not xMin.
                     DrawAxesPoly(g, (int)linearDefaultPen.Width, linearDefaultPen.Color, 0,
                         xMax, yMin, yMax, xGrid, yGrid, origoY, labelFqX, labelFqY, origoY, origoX);

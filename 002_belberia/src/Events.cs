@@ -111,6 +111,10 @@ namespace belberia
         public object backCSO;
         public object nextCSO;
         public tStatusMessageWarningLevel warningLevel;
+        public object DeviceSample;
+        public int AllowedPageBackValue;
+        public int AllowedPageNextValue;
+        public int se;
 
         /// <summary>
         /// Both objects start as null. A handler reading them must allow for no back or next
@@ -334,17 +338,19 @@ namespace belberia
 
     public class DiagEventArgs : System.EventArgs
     {
-        string msg;
+        public string diagMsg;
+        public DateTime DateTime;
         public DiagEventArgs()
         {
         }
         public void SetMsg(string str)
         {
-            msg = str;
+            diagMsg = str;
+            DateTime = DateTime.Now;
         }
         public string GetMsg()
         {
-            return ( msg );
+            return ( diagMsg );
         }
     }
 
@@ -441,4 +447,15 @@ namespace belberia
         }
     }
 
+    public class GsmStateEventArgs : System.EventArgs
+    {
+        public bool Value;
+    }
+
+    public class BPEhStatusEventArgs : System.EventArgs
+    {
+        public tBPEhDeviceStatus deviceStatus;
+        public tBPEhConfigStatus configStatus;
+        public tBPEhTablesStatus tablesStatus;
+    }
 }

@@ -3,14 +3,10 @@ using System.Drawing.Text;
 using System.Net.NetworkInformation;
 using System.Text;
 using System.Windows.Forms;
-using PortController;
-using DotNumerics.FastFourierTransforms;
-using DotNumerics.LinearAlgebra;
 using System.Security.Cryptography;
 using System.Xml.Schema;
 using System.Management;
 using System.Data.SqlClient;
-using ExpressionParser;
 
 namespace belberia
 {

@@ -822,7 +822,6 @@ namespace belberia
 		[SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "childBPEtreeNodeObject")]
 		[SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "tempTypeLevel")]
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
-		[ResourceExposure(ResourceScope.None)]
 		[SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "valueLevelAreaArray")]
 		[ResourceConsumption(ResourceScope.Machine)]
 		[SuppressMessage("MS.Security", "CA2100:Review SQL queries for security vulnerabilities")]
@@ -892,7 +891,6 @@ namespace belberia
 		[ResourceExposure(ResourceScope.None)]
 		[SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "valueLevelAreaArray")]
 		[ResourceConsumption(ResourceScope.None)]
-		[ResourceConsumption(ResourceScope.Machine)]
 		private ToolStripMenuItem AddBoardTreeMenuItem(BoardPropertiesTree bpt) {
 			return null;
 		}

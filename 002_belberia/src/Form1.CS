@@ -12,7 +12,6 @@ using System.Text;
 using System.Management;
 using System.Security.Cryptography;
 using Microsoft.Win32;
-using Ionic.Zip;
 
 using System.Runtime.InteropServices;
 
@@ -155,7 +154,6 @@ namespace belberia
         tGenInfoStatus genInfoStatus = tGenInfoStatus.genInfoStatusNotConnected;
 
         //HEAD
-        static int headerPacketLen;
         int numPacketsHeader;
         byte[] headerUploadBuffer;
         byte[] headerDownloadBuffer;
@@ -166,8 +164,6 @@ namespace belberia
         System.Resources.ResourceReader resr = null;
         System.Collections.IDictionaryEnumerator myEnum = null;
 
-        static string resPath;
-        static string chiave;
 
         Assembly myAsm;
         Assembly myAssemblyForResources;
@@ -224,7 +220,6 @@ namespace belberia
         //TRUE  --> perform conversion and/or merge after dump
         //FALSE --> only store file
         static bool doMergeAfterDump = true;
-        static tTableFileFormatOverride choiceTableFormat = tTableFileFormatOverride.tableFormatDefault;
         ValueType choosenDateTime = 0;
         static bool isFlexWB1 = false;
         #endregion
@@ -236,7 +231,7 @@ namespace belberia
         private tRemoteDisplayState remoteDisplayState;
 
         //disponibilità delle porte di comunicazione seriale
-        tAvailabilitySerialPort availabilitySerialPort = tAvailabilitySerialPort.availabilitySPundefined;
+        tAvailabilitySerialPort availabilitySerialPort = tAvailabilitySerialPort.Unknown;
 
         byte[] arrDumpAndMerge;
 
@@ -600,15 +595,6 @@ namespace belberia
         private System.Windows.Forms.ToolStripMenuItem russianToolStripMenuItem;
 
         #region for language elevation
-        /// <summary>
-        /// Project-wide language list
-        /// </summary>
-        private static string[] availableCultures;
-
-        /// <summary>
-        /// Project-wide language list
-        /// </summary>
-        private static bool[] enabledCultures;
 
         /// <summary>
         /// French language selection
@@ -800,7 +786,7 @@ namespace belberia
         string[] forcedPortChoice;
         #endregion
 
-        static tGsmConnection gsmConnection = tGsmConnection.gsmConnectionUNDEFINED;
+        static tGsmConnection gsmConnection = tGsmConnection.Undefined;
 
         int jj = 0;
 
@@ -837,8 +823,6 @@ namespace belberia
         private FlowLayoutPanel flowLayoutPanel1;
         System.ValueType rectDisplay;
         static bool skipFirstLogLine = true;
-        static string riga1;
-        static string riga2;        
 
         #region NEW_REMOTE_DISPLAY_STUFFS
         private ToolStripButton remoteDisplayToolStripButton;
@@ -871,12 +855,8 @@ namespace belberia
         #endregion
 
         #region RICH TERM ROW-0 AS LED_WINDOW
-        static int rowZeroHeight;
-        static string hilfsStr;
 
-        static byte[] provaUnicode;
 
-        static byte[] provaUnicode5;
         #endregion
 
         #region Serial link objects
@@ -953,7 +933,6 @@ namespace belberia
         public BoardFamilyEventArgs fromForm1BoardFamilyEventArgs;
         #endregion
         #region progress value
-        static int currentProgessValue;
         #endregion
         #region TAB page remote monitor
         private System.Windows.Forms.GroupBox groupBoxMonitor;
@@ -963,17 +942,14 @@ namespace belberia
         #endregion
         static bool TE_SendButtonRememberBeforeFreeze;
 
-        readonly static PageDLboolValues myVis = new PageDLboolValues(0, 1);
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuFontEnlarge;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuFontReduce;
-        readonly static PageDLboolValues myEn = new PageDLboolValues(1, 0);
         #region Dump cancel
         private System.Windows.Forms.Button cancelDumpButton;
         #endregion
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator17;
         #region serial port device name
-        static string selectedPortname;
-        tPortStatusGsm selectedPortnameStatusGsm = tPortStatusGsm.portStatusGsmUndefined;
+        tPortStatusGsm selectedPortnameStatusGsm = tPortStatusGsm.Undefined;
         #endregion
 
         #region DEVICE INFO
@@ -982,11 +958,7 @@ namespace belberia
         #endregion
 
         #region Separators
-        static string phoneList;
-        static char separatoreBlank = ',';
         static char[] separatoriDeviceList = { ':', ',' };
-        static char[] separatorRecord = { '*' };
-        static char[] separatorFields = { '$' };
         #endregion
 
 
@@ -1049,7 +1021,6 @@ namespace belberia
         static bool okMAC = false;
         private string[] plainMAC;
         
-        static string[] serverIpName;
         #endregion
         #region misc
         private byte test_uchar = 255;
@@ -1167,15 +1138,15 @@ namespace belberia
         //DifferenceBox
         private DifferenceBox myBPEhDiffBox;
         #endregion
-        private tBPEhOperation bpehOpRunning = tBPEhOperation.bpehOperationOff;
-        private tBPEhTableOperation bpehTableOpRunning = tBPEhTableOperation.bpehTableOperationOff;
+        private tBPEhOperation bpehOpRunning = tBPEhOperation.Idle;
+        private tBPEhTableOperation bpehTableOpRunning = tBPEhTableOperation.Unknown;
         private string bpehOperationProgressMessage;
         private tBPEhDeviceStatus bpehDeviceStatus;
-        private tBPEhConfigStatus bpehConfigStatus = tBPEhConfigStatus.ConfigStatus_Default;
-        private tBPEhTablesStatus bpehTablesStatus = tBPEhTablesStatus.TablesStatus_Default;
+        private tBPEhConfigStatus bpehConfigStatus = tBPEhConfigStatus.Unknown;
+        private tBPEhTablesStatus bpehTablesStatus = tBPEhTablesStatus.Unknown;
 
         #region bpeh autoload
-        tBPEhConfigStatus retrieveStatusAutoload = tBPEhConfigStatus.ConfigStatus_Default;
+        tBPEhConfigStatus retrieveStatusAutoload = tBPEhConfigStatus.Unknown;
         #endregion
         #region convert global context window for help
         private System.Windows.Forms.TabPage tabPage42;
@@ -1186,8 +1157,6 @@ namespace belberia
         private System.Windows.Forms.TabPage tabPage43;
 
         #region H2
-        static bool bpehMonitorRunning;
-        static bool bpehRepeatCommandRunning;
         private SplitContainer splitContainerH1;
         private Panel panelH411;
         int bpehMonitorChoice = 0;

@@ -103,21 +103,12 @@ namespace belberia
 		USB_CH340,
 	}
 
-	public enum tPlausibilityConstraint
-	{
-		Unknown,
-		LessThan,
-		LessEqualThan,
-		EqualTo,
-		GreaterEqualThan,
-		GreaterThan,
-		SubStringEqual,
-	}
 
 	public enum tParseAssignRes
 	{
 		Off,
 		On,
+		NoAssign, Variable, Storage,
 	}
 
 	public enum tStatusMessageWarningLevel
@@ -162,6 +153,7 @@ namespace belberia
 		M92TripleSingle,
 		FlexCommand,
 		GenericStore,
+		Mem1000, Mem256, Classic, STRINGSONLY, NUMBERSONLY,
 	}
 
 	/// <summary>
@@ -171,6 +163,7 @@ namespace belberia
 	{
 		ReturnAndNewLine = 0,
 		ReturnOnly = 1,
+		CR_0x0D = 2, LF_0x0A = 3, CRLF_0x0D0A = 4, None = 5,
 	}
 
 	public enum tSerialMode
@@ -191,6 +184,7 @@ namespace belberia
 		Autodetect,
 		Bootload,
 		GPDx,
+		CONSOLE, WAITTERMINATOR, WAITLENGTH, ModeATCmd, MAV, BPE, modeSecrPwd, modeRemoteMonitor,
 	}
 
 	public enum tStatusSerialResult
@@ -202,6 +196,7 @@ namespace belberia
 		TimedOut,
 		NoCarrier,
 		Aborted,
+		NotConnected, HeaderListOk, HeaderFetchAll, UnderResizingSema, COMPLETED, FlowResult, NullResult,
 	}
 
 	public enum tStatusTerminal
@@ -210,6 +205,7 @@ namespace belberia
 		Open,
 		Closed,
 		Standby,
+		Idle, Waiting,
 	}
 
 	public enum tStatusReceive
@@ -241,6 +237,7 @@ namespace belberia
 		test,
 		WaitByteSingle,
 		WaitAck,
+		statIdle, statPwd, IsWaitForEndOpCommand, IS_STATUS_COMMAND, Receiving, Received, Pass, Fail,
 	}
 
 	public enum tPinManagerActivation
@@ -629,6 +626,7 @@ namespace belberia
 		tt_32767,
 		tt_255,
 		tt_65535,
+		Exists, NotExists,
 	}
 
 	public enum tPiSerialMode
@@ -648,6 +646,7 @@ namespace belberia
 		BPEproduzione,
 		BPEsviluppoInterno,
 		BPEsviluppoEsterno,
+		CLIENT, WB2, WELRAVIA, WELRAVIA_DEVELOP, WELRAVIA_EXTERNAL, WELRAVIA_INTERNAL,
 	}
 
 	public enum tLed
@@ -655,6 +654,7 @@ namespace belberia
 		Unknown,
 		Off,
 		On,
+		lOn, lOff, lIdle,
 	}
 
 	public enum tLedAmpel
@@ -692,6 +692,7 @@ namespace belberia
 		ReadTxt,
 		Values,
 		Virtual,
+		menuInit,
 	}
 
 	public enum tNames
@@ -754,6 +755,12 @@ namespace belberia
 		DiscardFolder,
 		ProduzioneSwMicro,
 		ProduzioneProgram,
+		cfTemporaryHomeDir, cfTemporaryHomeDumpCntlacoDir, cfTemporaryHomeDump55555Dir,
+		cfTemporaryHomeDumpFullFlexDir, cfTemporaryHomeDumpRT2000Dir, cfHomeDir, cfPath, cfGenPath,
+		cfProductionCfgFolder, cfLastLogFileNamePath, cfGenComponentFolder, cfEtichettaVariabileLastLotFolder,
+		cfListPwdFolder, cfListPwdName, cfListPwdName_prefisso, cfListPwdName_suffisso, cfUsername,
+		cfPhoneNumber, cfPhoneDescription, cfRootDir, cfCheckUpdateFolder, cftempXLSXfolderName,
+		cftempXCSVfolderName, cfLastLogFileName, cfSavePathDLdump, idxPath2, idxPath8, idxPath9,
 	}
 
 	/// <summary>
@@ -871,6 +878,7 @@ namespace belberia
 	{
 		None,
 		Colon,
+		CR_to_LF_0x0D_0x0A, LF_to_CR_0x0A_0x0D, CRLF_to_CRLF_0x0D0A_0x0D0A,
 	}
 
 	public enum tUploadState
@@ -968,5 +976,6 @@ namespace belberia
 		Auto,
 		Manual,
 		Load,
+		calNone, calBck,
 	}
 }

@@ -9,9 +9,7 @@ using System.Windows.Forms;
 using System.Globalization;
 
 
-using GraphLib;
 using belberia;
-using PrecisionTimer;
 
 
 

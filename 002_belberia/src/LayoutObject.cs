@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Collections;
-using PanelGrid_NS;
 
 
 namespace belberia {

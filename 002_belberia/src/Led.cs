@@ -18,7 +18,7 @@ namespace belberia {
             label = new System.Windows.Forms.Label();
             pBox = new System.Windows.Forms.PictureBox();
             label.Location = new Point(pBox.Width, 0);
-            state = tLed.off;
+            state = tLed.Off;
             myControlSetTextCallback = new ControlSetTextDelegate(ControlSetText);
             myControlSetImageCallback = new ControlSetImageDelegate(ControlSetImage);
             Controls.Add(pBox);
@@ -37,10 +37,10 @@ namespace belberia {
 
         private void RefreshState() {
             switch (state) {
-                case tLed.on:
+                case tLed.On:
                     ControlSetImage(this.pBox, imgOn);
                     break;
-                case tLed.off:
+                case tLed.Off:
                     ControlSetImage(this.pBox, imgOff);
                     break;
             }
@@ -90,10 +90,10 @@ namespace belberia {
 
         public void ToggleState() {
 
-            if (state == tLed.on) {
-                SetState(tLed.off);
+            if (state == tLed.On) {
+                SetState(tLed.Off);
             } else {
-                SetState(tLed.on);
+                SetState(tLed.On);
             }
         }
     }

@@ -34,18 +34,18 @@ namespace belberia {
                     break;
 
                 case tBlinkMode.constOn:
-                    SetState(tLed.on);
+                    SetState(tLed.On);
                     break;
 
                 case tBlinkMode.constOff:
-                    SetState(tLed.off);
+                    SetState(tLed.Off);
                     break;
 
                 case tBlinkMode.pause:
                     if (thPeriod != selfTimerPause)
                         thPeriod = selfTimerPause;
                     thTimer.Change(thDueTime, selfTimerPause);
-                    SetState(tLed.off);
+                    SetState(tLed.Off);
                     break;
 
                 case tBlinkMode.hz:
@@ -53,7 +53,7 @@ namespace belberia {
 
                     break;
 
-                case tBlinkMode.blink:
+                case tBlinkMode.Blink:
                     if (blinkNumber == 0)//twinkle for ever
                     {
                         ToggleState();
@@ -80,7 +80,7 @@ namespace belberia {
                             if (thPeriod != selfTimerPause)
                                 thPeriod = selfTimerPause;
                             thTimer.Change(thDueTime, selfTimerPause);
-                            SetState(tLed.off);
+                            SetState(tLed.Off);
                         } else {
                             ToggleState();
                         }
@@ -100,7 +100,7 @@ namespace belberia {
                 blinkMode = tBlinkMode.hz;
                 SetHz(str);
             } else {
-                blinkMode = tBlinkMode.blink;
+                blinkMode = tBlinkMode.Blink;
                 SetBlinkNumber(str);
             }
 
@@ -181,7 +181,7 @@ namespace belberia {
             runBlinkOrder = ord;
             runLength = len;
             runPeriod = SECOND / (INFO_CYCLE_RUN_LED_CLK_HZ * runLength);
-            SetState(tLed.off);
+            SetState(tLed.Off);
         }
 
     }

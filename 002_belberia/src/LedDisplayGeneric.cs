@@ -39,14 +39,14 @@ namespace belberia {
             for (i = 0; i < 7; i++) {
                 if (i == Int32.Parse(str)) {
                     tmpLedState = arrLed[i].GetState();
-                    arrLed[i].SetState(tLed.on);
+                    arrLed[i].SetState(tLed.On);
                     return true;
                 } else if (Int32.Parse(str) == 9) {
-                    arrLed[i].SetState(tLed.off);
+                    arrLed[i].SetState(tLed.Off);
                 } else if (Int32.Parse(str) == 8) {
                     arrLed[i].SetState(tmpLedState);
                 } else {
-                    arrLed[i].SetState(tLed.off);
+                    arrLed[i].SetState(tLed.Off);
                 }
                 return false;
             }
@@ -63,14 +63,14 @@ namespace belberia {
         public void Start() {
             int i;
             for (i = 0; i < 7; i++) {
-                arrLed[i].SetState(tLed.on);
+                arrLed[i].SetState(tLed.On);
             }
         }
 
         public void Stop() {
             int i;
             for (i = 0; i < 7; i++) {
-                arrLed[i].SetState(tLed.off);
+                arrLed[i].SetState(tLed.Off);
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 
-using belberia.HandlingComPort;
 
 
 namespace belberia
@@ -15,7 +14,7 @@ namespace belberia
 
         public LedTxRxEventArgs()
         {
-            state = tLedAmpel.idle;
+            state = tLedAmpel.Idle;
         }
 
         public void SetState(tLedAmpel val)

@@ -462,5 +462,13 @@ namespace belberia
 			
 			return(strReturn);
 		}
+
+		/// <summary>
+		/// Pads str on the left with spaces to len characters.
+		/// </summary>
+		private string LeftSpacePad(string str, int len)
+		{
+			return(str.PadLeft(len));
+		}
 	}
 }

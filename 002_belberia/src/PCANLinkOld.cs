@@ -586,22 +586,4 @@ namespace belberia
             return messages;
         }
     }
-
-    public class PiSerialDataEventArgs : EventArgs
-    {
-        private string line;
-
-        public PiSerialDataEventArgs()
-        {
-
-        }
-        public String GetLine()
-        {
-            return line;
-        }
-        public void SetLine(String str)
-        {
-            line = str;
-        }
-    }
 }

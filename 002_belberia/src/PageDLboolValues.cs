@@ -1,5 +1,3 @@
-using Ionic.Zip;
-using PortController;
 using System.Windows;
 using System.Runtime.CompilerServices;
 using System.Security.Permissions;

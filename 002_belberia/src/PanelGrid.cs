@@ -1,4 +1,3 @@
-using Neuron.Tomographer.Bpe;
 using System;
 using System.Collections;
 using System.Windows.Forms;

@@ -104,7 +104,7 @@ namespace belberia
                                 s = "Byte Scan mode STOPPED due to reach of MaxDisplayBufferSize(see XML file); pres Ctrl-Shift-S to restart";
                             else
                                 s = "ReduceBuffer issued due to reach of MaxDisplayBufferSize(see XML file)";
-                            tea.SetLine(s, tDirectionOnSerial.Received, tDisplayMode.Message);
+                            tea.SetLine(s, tDirectionOnSerial.Receive, tDisplayMode.Message);
                             if (DisplayAddAndProcess != null)
                                 DisplayAddAndProcess(tea);
                             if (DisplayReduceBuffer != null)

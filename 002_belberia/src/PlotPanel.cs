@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Collections;
-using NeuIOModule;
-using GraphLib;
 
 
 namespace belberia

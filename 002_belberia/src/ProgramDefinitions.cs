@@ -29,7 +29,8 @@ namespace belberia {
         Authenticated = 3,
         Failed = 4,
         Denied = 5,
-        Forbidden = 6
+        Forbidden = 6,
+        AccesCompleted = 7
     }
 
     public enum tActiveSection : int {
@@ -84,7 +85,8 @@ namespace belberia {
         Equal = 2,
         Colon = 3,
         EqualAndColon = 4,
-        Return = 5
+        Return = 5,
+        Accept = 6, Ignore = 7, StopAndAccept = 8
     }
 
     /// <summary>
@@ -119,7 +121,8 @@ namespace belberia {
         Unknown = 0,
         NotAvailable = 1,
         Ready = 2,
-        Busy = 3
+        Busy = 3,
+        BusySerialPortByBPEL = 4
     }
 
     public enum tBPEhCommandType : int {
@@ -298,7 +301,8 @@ namespace belberia {
         Unknown = 0,
         DontCare = 1,
         Uppercase = 2,
-        Lowercase = 3
+        Lowercase = 3,
+        None = 4, Az = 5, AZ = 6, AzAZ = 7, azAZ09 = 8
     }
 
     public enum tCheckListType : int {
@@ -315,7 +319,8 @@ namespace belberia {
     public enum tCheckResult : int {
         Unknown = 0,
         Failed = 1,
-        Success = 2
+        Success = 2,
+        Ok = 3, Error = 4
     }
 
     /// <summary>
@@ -337,7 +342,8 @@ namespace belberia {
         Undefined = 0,
         WELRAVIA = 1,
         Miberex = 2,
-        CalmelorTmp = 3
+        CalmelorTmp = 3,
+        CS_MIBEREX = 4, CS_CALMELOR = 5
     }
 
     /// <summary>
@@ -363,7 +369,8 @@ namespace belberia {
         Unknown = 0,
         NotAvailable = 1,
         WB1 = 2,
-        WBdown = 3
+        WBdown = 3,
+        SerialUSB = 4, USBHID = 5, Wireless = 6, RADiuS = 7, IridiuSBD = 8, Parallel = 9, GSM_GPRS_BASIC = 10
     }
 
     public enum tDeviceDataSelector : int {
@@ -422,7 +429,10 @@ namespace belberia {
         Unknown = 0,
         Nothing = 1,
         OneSpace = 2,
-        Decorated = 3
+        Decorated = 3,
+        StartSend_FwdSlash = 4, StartCommand_DoubleFwdSlash = 5, CmdSpaceQuestion = 6, CmdSpaceImpunto = 7,
+        CmdSpaceEQUALS = 8, CmdSpaceSuperminoreInline = 9, Reset = 10, Terminal = 11, MultiLine = 12,
+        none = 13
     }
 
     public enum tDisplayMode : int {
@@ -451,7 +461,8 @@ namespace belberia {
         DumpArrArrDataPassing = 22,
         DumpJumpToError = 23,
         RemoteMonitorBufferPassing = 24,
-        CmdMultilineDisplay = 25
+        CmdMultilineDisplay = 25,
+        Asc = 26, Hex = 27, DisplayChar = 28, ByteScan = 29, Message = 30
     }
 
     /// <summary>
@@ -459,7 +470,8 @@ namespace belberia {
     /// </summary>
     public enum tExpandAssign : int {
         Off = 0,
-        On = 1
+        On = 1,
+        Ignore = 2, ExpandAssign = 3
     }
 
     public enum tFeatureDL : int {
@@ -546,7 +558,8 @@ namespace belberia {
         txt = 2,
         csv = 3,
         bdl = 4,
-        remoteMonitor = 5
+        remoteMonitor = 5,
+        csHdr = 6, csTab = 7, csTxt = 8, csBin = 9
     }
 
     public enum tGenTableSource : int {
@@ -560,7 +573,8 @@ namespace belberia {
         GenInfo = 7,
         EEprom = 8,
         Errors = 9,
-        Shots = 10
+        Shots = 10,
+        None = 11, csGenInfoOrTable = 12, csProductionFiles = 13
     }
 
     public enum tGsmConnection : int {
@@ -570,7 +584,8 @@ namespace belberia {
         Running = 3,
         Closing = 4,
         Closed = 5,
-        PinRequired = 6
+        PinRequired = 6,
+        Idle = 7, Reset = 8, Busy = 9, GSM_DIALING = 10, GSM_CONNECTED = 11, GSM_RINGING = 12
     }
 
     public enum tGsmConnectionMessage : int {
@@ -650,6 +665,7 @@ namespace belberia {
         produzioneSwMicro = 20,
         piReservedSerialPort = 21,
         melsatraCommonIniPath = 22,
-        simulazioneRegistrazioneCollaudi = 23
+        simulazioneRegistrazioneCollaudi = 23,
+        NULL = 24
     }
 }

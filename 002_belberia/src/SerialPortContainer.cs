@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Text;
 using System.Management;
 using Ionic.Zip;
-using PortController;
 
 namespace belberia
 {

@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using PA_Serial;
-using neuxml;
 
 namespace belberia
 {

@@ -1,4 +1,3 @@
-using PortController;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 

@@ -244,7 +244,7 @@ namespace belberia
 			{
 				foreach (StepPanel item in this.arrStepPanel)
 				{
-					item.state = tLab3Step.unknown;
+					item.state = tLab3Step.Unknown;
 				}
 			}
 			else
@@ -302,7 +302,7 @@ namespace belberia
 						{
 							for (int c = 2; c < curStep; c++)
 							{
-								this.arrStepPanel[c].state = tLab3Step.unknown;
+								this.arrStepPanel[c].state = tLab3Step.Unknown;
 							}
 						}
 						else
@@ -371,7 +371,7 @@ namespace belberia
 						{
 							for (int c = 2; c < curStep; c++)
 							{
-								this.arrStepPanel[c].state = tLab3Step.unknown;
+								this.arrStepPanel[c].state = tLab3Step.Unknown;
 							}
 						}
 						else
@@ -418,7 +418,7 @@ namespace belberia
 						{
 							for (int c = 2; c < curStep; c++)
 							{
-								this.arrStepPanel[c].state = tLab3Step.unknown;
+								this.arrStepPanel[c].state = tLab3Step.Unknown;
 							}
 						}
 						else
@@ -461,7 +461,7 @@ namespace belberia
 			{
 				foreach (StepPanel item in this.arrStepPanel)
 				{
-					item.state = tLab3Step.unknown;
+					item.state = tLab3Step.Unknown;
 				}
 			}
 			else
@@ -513,7 +513,7 @@ namespace belberia
 						{
 							for (int c = 2; c < curStep; c++)
 							{
-								this.arrStepPanel[c].state = tLab3Step.unknown;
+								this.arrStepPanel[c].state = tLab3Step.Unknown;
 							}
 						}
 						else
@@ -576,7 +576,7 @@ namespace belberia
 						{
 							for (int c = 2; c < curStep; c++)
 							{
-								this.arrStepPanel[c].state = tLab3Step.unknown;
+								this.arrStepPanel[c].state = tLab3Step.Unknown;
 							}
 						}
 						else
@@ -623,7 +623,7 @@ namespace belberia
 						{
 							for (int c = 2; c < curStep; c++)
 							{
-								this.arrStepPanel[c].state = tLab3Step.unknown;
+								this.arrStepPanel[c].state = tLab3Step.Unknown;
 							}
 						}
 						else

@@ -20,6 +20,7 @@ namespace belberia
 		String7,  // Number of 7 byte char
     Slong,
     enumLen,
+		bits, real, integer, text, utime,
 	};
 
 
@@ -47,5 +48,6 @@ namespace belberia
 		Ver_M92_1_1_13, 
     Ver_M93_ATG_1_0_01,
     Ver_M93_BL_1_0_01,
+		DL,
 	}
 }

@@ -21,21 +21,21 @@ namespace belberia
         public TerminalDataEventArgs(string str, tDisplayMode dm)
         {
             this.line = str;
-            this.dirS = tDirectionOnSerial.Received;
+            this.dirS = tDirectionOnSerial.Receive;
             this.displayMode = dm;
         }
 
         public TerminalDataEventArgs(string str)
         {
             this.line = str;
-            this.dirS = tDirectionOnSerial.Received;
+            this.dirS = tDirectionOnSerial.Receive;
             this.displayMode = tDisplayMode.DisplayChar;
         }
 
         public TerminalDataEventArgs()
         {
             this.line = "";
-            this.dirS = tDirectionOnSerial.Received;
+            this.dirS = tDirectionOnSerial.Receive;
             this.displayMode = tDisplayMode.DisplayChar;
         }
         #endregion constructors
@@ -70,7 +70,7 @@ namespace belberia
         public void SetLine(string str)
         {
             this.line = str;
-            this.dirS = tDirectionOnSerial.Received;
+            this.dirS = tDirectionOnSerial.Receive;
             this.displayMode = tDisplayMode.DisplayChar;
         }
 

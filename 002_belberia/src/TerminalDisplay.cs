@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Management;
-using PortController;
-using MsgLog;
 using System.Collections;
 
 namespace belberia

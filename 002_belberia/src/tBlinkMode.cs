@@ -10,6 +10,7 @@ namespace belberia {
         Steady,
         Blink,
         Selftimer,
-        Run
+        Run,
+        blank, constOn, constOff, pause, hz
     }
 }

@@ -25,4 +25,5 @@ namespace Melsatra {
         public FindDataEventArgs() {
 		}
 	}
+	public delegate void FindDataEventHandler(object sender, FindDataEventArgs e);
 }

@@ -25,7 +25,8 @@ namespace Melsatra
 		ProfiloUtente = 4,
 		Collaudatore = 3,
 		Prodotto = 1,
-		Cliente = 2
+		Cliente = 2,
+		Directory = 16, Estensione = 17, Tutti = 18
 	}
 
 	public enum tStatusUtente
@@ -93,7 +94,8 @@ namespace GrantedProperties
 		NotUsed = 1,
 		User = 4,
 		Guest = 3,
-		None = 2
+		None = 2,
+		DEMO = 8
 	}
 
 	public enum tGrantedKeys
