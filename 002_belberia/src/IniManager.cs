@@ -8,13 +8,10 @@ namespace belberia
     public class IniManager
     {
         /// <summary>
-        /// The order must match the tIniKeys values, because a key is cast to int and used as an
-        /// index into this array and into values.
+        /// The key names are the tIniKeys names in their order, because a key is cast to int and
+        /// used as an index into this array and into values.
         /// </summary>
-        private static string[] keyNames = new string[] { 
-            "DisplayHorizontal", "DisplayVertical", "DialHorizontal", "DialVertical", "DisplayFontSize", "DialFontSize", "ScrollHorizontal", "ScrollVertical", "NeuronTagBoxWidth", "BPEbinPath", "BPEbinParameters", "BPEinputNidPath", "BPEoutputWflocPath", "BPEoutputChartPath", "Pause5", "KeepBPEgoing", 
-            "PortController.NET.dll", "ACBase.ini", "BPEenvironment.ini", "ForcesSpectrumSavePath", "ColorSettingsAcceptButton", "ColorSettingsCancelButton", "ColorSettingsSaveFileButton", "ColorSettingsReadFileButton"
-         };
+        private static string[] keyNames = Enum.GetNames(typeof(tIniKeys));
         private string[] values;
         private string[] lines;
         private StringBuilder sb;
@@ -42,9 +39,9 @@ namespace belberia
 
         public string GetValue(tIniKeys key)
         {
-            // A key never set is still null here, and a value that is empty after trimming leaves
-            // no first entry; both cases throw.
-            return this.values[(int) key].Trim().Split(terminators, StringSplitOptions.RemoveEmptyEntries)[0];
+            // A key never set, or a value that is empty after trimming, gives null.
+            string[] parts = (this.values[(int) key] ?? string.Empty).Trim().Split(terminators, StringSplitOptions.RemoveEmptyEntries);
+            return parts.Length > 0 ? parts[0] : null;
         }
 
         private tIniKeys GetKey(string str)
