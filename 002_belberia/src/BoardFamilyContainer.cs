@@ -42,7 +42,7 @@ namespace belberia
                 // Add applications to tree container
                 foreach (XmlNode boardNode in boardsList)
                 {
-                    boardTree.addBoard(new BoardPropertiesObject(boardNode));
+                    boardTree.AddLeaf(new BoardPropertiesObject(boardNode));
                 }
 
                 foundBoard = "XML: scan board properties";
@@ -64,8 +64,8 @@ namespace belberia
             // The special key selects Ax33Mob when Ax33B is neither audible nor visible.
             if (key.Equals("AX33_HardwareOption_Special1"))
             {
-                BoardPropertiesObject ax33mob = boardTree.valueForKey("Ax33Mob");
-                BoardPropertiesObject ax33b = boardTree.valueForKey("Ax33B");
+                BoardPropertiesObject ax33mob = boardTree.GetBoard("Ax33Mob");
+                BoardPropertiesObject ax33b = boardTree.GetBoard("Ax33B");
 
                 if (ax33b.Audible == false && ax33b.Visible == false)
                 {
@@ -78,7 +78,7 @@ namespace belberia
             }
             else
             {
-                currentBoard = boardTree.valueForKey(key);
+                currentBoard = boardTree.GetBoard(key);
             }
         }
 

@@ -17,7 +17,7 @@ namespace belberia
 		public string	boardType;
 		public string	kryptoMD5;
 		public string	kryptoPath;
-		public tAutoselectHook hook;
+		public AutoselectHook hook;
 		public System.Collections.ArrayList allowList;
 		bool	enableRestriction;
 		public BoardInterfaceObject()
@@ -94,7 +94,7 @@ namespace belberia
 
 						// The same input is decrypted separately for the firmware and for each
 						// document, each with its own key string.
-						byte[] bs = GrantedProperties.deCryptInM663MemInM663Out(input, kryptoMD5);
+						byte[] bs = GrantedProperties.PackageCrypto.deCryptInM663MemInM663Out(input, kryptoMD5);
 						if (bs == null)
 							this.filepath = null;
 						else
@@ -107,7 +107,7 @@ namespace belberia
 						}
 						string dataFolder = Application.LocalUserAppDataPath;
 
-						byte[] onlyDatasheet = GrantedProperties.deCryptInM663MemInM663Out(input, "datasheet");
+						byte[] onlyDatasheet = GrantedProperties.PackageCrypto.deCryptInM663MemInM663Out(input, "datasheet");
 						if (onlyDatasheet == null)
 						{
 							this.hook.datasheet = "  File decryption failed: nulude";
@@ -134,7 +134,7 @@ namespace belberia
 							}
 
 						}
-						byte[] onlySET = GrantedProperties.deCryptInM663MemInM663Out(input, "imagedoc");
+						byte[] onlySET = GrantedProperties.PackageCrypto.deCryptInM663MemInM663Out(input, "imagedoc");
 						if (onlySET == null)
 						{
 							this.hook.imagedoc = "  File decryption failed: nulude";
@@ -157,7 +157,7 @@ namespace belberia
 							}
 						}
 
-						byte[] onlyGsm = GrantedProperties.deCryptInM663MemInM663Out(input, "patchxml");
+						byte[] onlyGsm = GrantedProperties.PackageCrypto.deCryptInM663MemInM663Out(input, "patchxml");
 						if (onlyGsm == null)
 						{
 							this.hook.gsm = "  File decryption failed: nulude";
@@ -180,7 +180,7 @@ namespace belberia
 							}
 						}
 
-						byte[] onlyMipi = GrantedProperties.deCryptInM663MemInM663Out(input, "dmsmart.env.mipi.xml");
+						byte[] onlyMipi = GrantedProperties.PackageCrypto.deCryptInM663MemInM663Out(input, "dmsmart.env.mipi.xml");
 						if (onlyMipi == null)
 						{
 							this.hook.mipi = "  File decryption failed: nulude";

@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.IO.Ports;
 using System.Windows.Forms;
+using System.Xml;
 
 namespace belberia
 {
@@ -10,7 +12,7 @@ namespace belberia
     /// </summary>
     public class BoardPropertiesObject
     {
-        private static string[] arrSepComma = { "," };
+        private static string[] arrSepCRLF = { "\r\n" };
 
         public string name;
         public string alias;
@@ -34,6 +36,13 @@ namespace belberia
         public int minRepeatTime;
         public tTablesStyle tablesStyle;
         public string readParTermination;
+        /// <summary>
+        /// Every non-empty line of the last Load, as written; PropertiesObject looks its prefixed
+        /// comma lines up here.
+        /// </summary>
+        public ArrayList parameters;
+        public bool Visible = true;
+        public bool Audible = true;
 
         private static char[] Nessuno = new char[] { };
         private static char[] duePunti = new char[] { ':' };
@@ -43,6 +52,25 @@ namespace belberia
         {
             // tutte le proprietà a valore di default
             SetAllToDefault();
+        }
+
+        /// <summary>
+        /// One board of Flash/BoardProperties.txt: each child element is a property named as in
+        /// the text form ("baudRate", "parity", ...); Visible and Audible are attributes of the
+        /// board element, true when absent.
+        /// </summary>
+        public BoardPropertiesObject(XmlNode node)
+        {
+            SetAllToDefault();
+            foreach (XmlNode child in node.ChildNodes)
+            {
+                if (child.NodeType == XmlNodeType.Element)
+                    SetProperty(child.Name, child.InnerText.Trim());
+            }
+            XmlAttribute attr = node.Attributes?["Visible"];
+            Visible = (attr == null) || bool.Parse(attr.Value);
+            attr = node.Attributes?["Audible"];
+            Audible = (attr == null) || bool.Parse(attr.Value);
         }
 
         /// <summary>
@@ -61,7 +89,7 @@ namespace belberia
 
             // dividiamo le righe e procediamo
             if (str.IndexOf("\r\n") != -1)
-                righe = str.Split(arrSepComma, StringSplitOptions.None);
+                righe = str.Split(arrSepCRLF, StringSplitOptions.None);
             else
                 righe = str.Split(Environment.NewLine.ToCharArray());
 
@@ -69,6 +97,8 @@ namespace belberia
             // have no ':' or '=' and fall through.
             for (int i = 0; i < righe.Length; i++)
             {
+                if (righe[i].Length != 0)
+                    parameters.Add(righe[i]);
                 // dividiamo i due elementi ai : o = sulla riga
                 if (righe[i].IndexOf(':') != -1 ||
                     righe[i].IndexOf('=') != -1)
@@ -112,6 +142,7 @@ namespace belberia
             minRepeatTime = 200;
             tablesStyle = tTablesStyle.Classic;
             readParTermination = "="; // :<CR> per indicare a PICaso di chiudere la linea con CR
+            parameters = new ArrayList();
         }
         /// <summary>
         /// Returns boxed values for some keys only. parseAssignResult, expandAssign, minRepeatTime,

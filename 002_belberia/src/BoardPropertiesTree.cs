@@ -54,13 +54,41 @@ namespace belberia
         {
             return boardsDictionary.ContainsKey(key);
         }
+        /// <summary>
+        /// The board goes at the end of both lists and under its name in the dictionary; a
+        /// duplicate name throws from Dictionary.Add.
+        /// </summary>
         public void AddLeaf(BoardPropertiesObject bpLeaf)
         {
-
+            if (treeList == null)
+            {
+                treeList = new object[0];
+                plainList = new BoardPropertiesObject[0];
+                boardsDictionary = new Dictionary<string, BoardPropertiesObject>();
+            }
+            List<object> items = new List<object>(treeList);
+            items.Add(bpLeaf);
+            treeList = items.ToArray();
+            List<BoardPropertiesObject> boards = new List<BoardPropertiesObject>(plainList);
+            boards.Add(bpLeaf);
+            plainList = boards.ToArray();
+            boardsDictionary.Add(bpLeaf.name, bpLeaf);
         }
+        /// <summary>
+        /// A sub-tree is kept in the tree items only; its boards are not in this tree's list or
+        /// dictionary.
+        /// </summary>
         public void AddNode(BoardPropertiesTree bpNode)
         {
-
+            if (treeList == null)
+            {
+                treeList = new object[0];
+                plainList = new BoardPropertiesObject[0];
+                boardsDictionary = new Dictionary<string, BoardPropertiesObject>();
+            }
+            List<object> items = new List<object>(treeList);
+            items.Add(bpNode);
+            treeList = items.ToArray();
         }
         /// <summary>
         /// A missing key yields null. A null key throws ArgumentNullException from Dictionary.

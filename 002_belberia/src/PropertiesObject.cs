@@ -23,7 +23,7 @@ namespace belberia
         /// <summary>
         /// Static, so any change affects every instance. Element 0 is the split separator.
         /// </summary>
-        public static string[] arrSepComma = new string[1];
+        public static string[] arrSepComma = new string[] { "," };
         public string m93Store;
         public string m93ParStored;
         public string m93CrcRamDone;
@@ -123,14 +123,14 @@ namespace belberia
 
             // MF20 boards use string tables only and MM30 boards numbers only. Other boards keep
             // their current style.
-            if ((bp.boardName.Equals("MF20")) ||
-                (bp.boardName.Equals("MF20BTH")))
+            if ((bp.name.Equals("MF20")) ||
+                (bp.name.Equals("MF20BTH")))
             {
                 Ctx.cardinalToYes = false;
                 this.tablesStyle = tTablesStyle.STRINGSONLY;
             }
 
-            if (bp.boardName.Equals("MM30") == true)
+            if (bp.name.Equals("MM30") == true)
             {
                 this.tablesStyle = tTablesStyle.NUMBERSONLY;
             }
