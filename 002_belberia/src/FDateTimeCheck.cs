@@ -13,6 +13,13 @@ namespace belberia
 
 		public bool Ok;
 
+		/// <summary>
+		/// A checker with no time stamp read yet, for a column to fill later.
+		/// </summary>
+		public FDateTimeCheck()
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public FDateTimeCheck(byte[] buffer)
 		{

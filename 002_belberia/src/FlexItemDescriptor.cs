@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using tItemPrintFormatType = belberia.tItemPrintFormat;
 
 namespace belberia
 {
@@ -208,5 +209,54 @@ namespace belberia
 				(arrUC[p + 2] << 16) |
 				(arrUC[p + 3] << 24));
 		}
+
+		// Fields of an item record. Inside this class these names stand for the record parts below,
+		// not for the code lists of the same names in General.cs.
+		public class tItemName
+		{
+			public byte[] Nm = new byte[16];
+		}
+
+		public class tItemUnit
+		{
+			public byte[] Un = new byte[16];
+		}
+
+		public class tItemResol
+		{
+			public tItemResolType type;
+			public int digits;
+			public uint res;
+		}
+
+		public class tItemPrintMask
+		{
+			public int[] arr;
+			public int digits;
+		}
+
+		public class tItemPrintFormat
+		{
+			public tItemPrintFormatType type;
+			public int numDigits;
+			public byte[] pattern = new byte[44];
+		}
+
+		public class tItemQualifier
+		{
+			public int len;
+			public uint qualCode;
+		}
+	}
+
+	/// <summary>
+	/// How the four value bytes of an item resolution are read.
+	/// </summary>
+	public enum tItemResolType
+	{
+		Unknown,
+		cardinal,
+		exponent,
+		scientific,
 	}
 }

@@ -124,5 +124,20 @@ namespace belberia
 		{
 			Dispose(true);
 		}
+
+		/// <summary>
+		/// True when bit n of the table mask is set.
+		/// </summary>
+		private bool dblmask(int n)
+		{
+			return (((int)mask >> n) & 1) != 0;
+		}
+
+		// Inside this class the name is the 24-byte name field of the record, not the code list
+		// of the same name in General.cs.
+		public class tTableName
+		{
+			public byte[] Nm = new byte[24];
+		}
 	}
 }

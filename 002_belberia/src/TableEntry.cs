@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace belberia
 {
     /// <summary>
@@ -24,6 +26,11 @@ namespace belberia
         public string retrievedX2;
         public string retrievedY2;
 
+        /// <summary>
+        /// Numeric columns of a Table row; a row of Double.MaxValue is the "wend" end marker.
+        /// </summary>
+        private double x, y, x2, y2, z;
+
         #endregion members
 
         #region methods
@@ -40,7 +47,7 @@ namespace belberia
             sourceY = s2;
             sourceZ = s3;
             sourceX2 = s4;
-            // No constructor sets sourceY2 or retrievedY2; they stay null unless assigned
+            // No string constructor sets sourceY2 or retrievedY2; they stay null unless assigned
             // directly.
             sourceY2 = null;
 
@@ -92,7 +99,39 @@ namespace belberia
             this.retrievedY2 = null;
         }
 
+        /// <summary>
+        /// Constructor of a Table row: x, y and, for a double table, x2, y2
+        /// </summary>
+        public TableEntry(double x, double y, double x2, double y2)
+        {
+            this.x = x;
+            this.y = y;
+            this.x2 = x2;
+            this.y2 = y2;
+        }
+
+        /// <summary>
+        /// Constructor of a Table row with a third column z
+        /// </summary>
+        public TableEntry(double x, double y, double x2, double y2, double z) : this(x, y, x2, y2)
+        {
+            this.z = z;
+        }
+
         #endregion constructors
+
+        public double GetX()
+        {
+            return this.x;
+        }
+
+        /// <summary>
+        /// The numeric columns as "x,y,x2,y2,z", written with the invariant culture.
+        /// </summary>
+        public string toString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4}", x, y, x2, y2, z);
+        }
 
         #endregion methods
     }
