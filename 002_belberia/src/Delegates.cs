@@ -85,7 +85,7 @@ namespace belberia
 	public delegate tPeer GetPeerDelegate();
 	public delegate string GetNamesDelegate(tNames name);
 	public delegate string GetStringConnectedPeerDelegate();
-	public delegate bool IsFeatureEnabledDelegate(tFeatureDL feature);
+	public delegate bool IsFeatureEnabledDelegate(VersionContainer.tFeature feature);
 	public delegate string LoadLineGenInfoDelegate(int pos);
 	public delegate void SetAccessStatusDelegate(tAccessStatus val);
 	public delegate void SetBoolDelegate(bool val);
@@ -130,4 +130,8 @@ namespace belberia
 	public delegate void TableLayoutPanelInitCallback(TableLayoutPanel tlp);
 	public delegate void TextBoxSetBoolDelegate(TextBox textBox, bool val);
 	public delegate void TextEditorAppendCallback(string str);
+
+	// Model access (VersionContainer, User)
+	public delegate void SetSerialNumberDelegate(string sn);
+	public delegate void SetUserDelegate(tUserId user);
 }

@@ -43,7 +43,7 @@ namespace belberia
         }
         catch
         {
-            belberia.ManualErrorReset(12423);
+            defs.ManualErrorReset(12423);
         }
     }
     /// <summary>Class Constructor from serialized string</summary>
@@ -62,7 +62,7 @@ namespace belberia
         }
         catch
         {
-            belberia.ManualErrorReset(12424);
+            defs.ManualErrorReset(12424);
         }
     }
     /// <summary>Ritorna il Font</summary>
@@ -92,7 +92,7 @@ namespace belberia
         font1 = (Font)TypeDescriptor.GetConverter(typeof(Font)).ConvertFromString(str);
         }catch
         {
-            belberia.ManualErrorReset(12425);
+            defs.ManualErrorReset(12425);
         }
     }
   }

@@ -18,6 +18,13 @@ namespace belberia
         private static tAccessStatus accessStatus = tAccessStatus.Unknown;
         private StringBuilder sb;
         private GetPeerDelegate GetConnectedPeer;
+        /// <summary>
+        /// How the user works: HITL and HITLhw take their trajectory files from exTraBase, every
+        /// other modality from traBase.
+        /// </summary>
+        public static UserModality modality = UserModality.Unknown;
+        public static string traBase = "";
+        public static string exTraBase = "";
 
         /// <summary>
         /// Leaves refVersionContainer null.
@@ -50,5 +57,28 @@ namespace belberia
         {
             userLevel = level;
         }
+
+        public void SetUser(tUserId id)
+        {
+            idUser.IdCode = id.IdCode;
+            idUser.FirstName = id.FirstName;
+            idUser.FamilyName = id.FamilyName;
+            idUser.Company = id.Company;
+        }
+
+        /// <summary>
+        /// The user's level by name, e.g. "Supervisor".
+        /// </summary>
+        public string extGetShortName()
+        {
+            return userLevel.ToString();
+        }
+    }
+
+    public enum UserModality
+    {
+        Unknown,
+        HITL,
+        HITLhw,
     }
 }

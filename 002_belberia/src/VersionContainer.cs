@@ -20,7 +20,7 @@ namespace belberia {
         /// <summary>
         /// oggetto della classe Version .NET che astrae il numero di versione
         /// </summary>
-        private Version myVersion;
+        private Version myVersion = typeof(VersionContainer).Assembly.GetName().Version;
         private static tDLplusVersion dlPlusVersion = tDLplusVersion.DLP_1_12;
         private static string nomeApplicativo = "BPEserialProgrammer"; // tipo "name+DLplus"
         private static string versione = ""; // tipo x.xx
@@ -438,7 +438,8 @@ namespace belberia {
 
         //verifica
         public string Ver() {
-            return null;
+            // The assembly version, written as in the About text, e.g. "ver. 1.0.9630.17462".
+            return "ver. " + myVersion;
         }
 
         public string VerBMm() { //restuisce la versione B.mm In develop equivale a MMB
@@ -447,7 +448,7 @@ namespace belberia {
         }
 
         public string Name() {
-            return null;
+            return nomeApplicativo;
         }
 
         public string VerMmbr() {  //restituisce la versione mm.B.revision
@@ -678,11 +679,24 @@ namespace belberia {
         }
 
         public GrantedProperties.tDvjLevel GetGrantedLevel() {
-            return default(GrantedProperties.tDvjLevel);
+            // The override (demo, all grants, elevation) wins over the licence's own level. With no
+            // licence in force there is no level.
+            string level = string.IsNullOrEmpty(overrideUserLevel) ? GetGrant(GrantedProperties.tGrantedKeys.UserLevel) : overrideUserLevel;
+            GrantedProperties.tDvjLevel lv;
+            if(IsLicenseInForce() && Enum.TryParse(level, true, out lv) && Enum.IsDefined(typeof(GrantedProperties.tDvjLevel), lv)) {
+                return lv;
+            }
+            return GrantedProperties.tDvjLevel.None;
         }
 
         public string GetGrant(GrantedProperties.tGrantedKeys key) {
-            return "0";
+            // Read from the fixed grants once SetFixed has run, else from the licence; "0" when the
+            // licence is not in force or the key is absent.
+            SortedList list = fixedGrants ? fixedGrantList : licenseList;
+            if(!IsLicenseInForce() || list == null || !list.ContainsKey(key.ToString())) {
+                return "0";
+            }
+            return list[key.ToString()] as string ?? "0";
         }
 
         public string GetOverrideUserLevel() {
@@ -719,15 +733,18 @@ namespace belberia {
         ////
 
         public bool Grant(GrantedProperties.tGrantedKeys key) {
-            return true;
+            GrantedProperties.tGrantedValues v = GetGrantedValue(key);
+            return v == GrantedProperties.tGrantedValues.True || v == GrantedProperties.tGrantedValues.Write;
         }
 
         public bool GrantRead(GrantedProperties.tGrantedKeys key) {
-            return true;
+            GrantedProperties.tGrantedValues v = GetGrantedValue(key);
+            return v == GrantedProperties.tGrantedValues.True || v == GrantedProperties.tGrantedValues.Write
+                || v == GrantedProperties.tGrantedValues.Read;
         }
 
         public bool GrantWrite(GrantedProperties.tGrantedKeys key) {
-            return true;
+            return Grant(key);
         }
 
         public string GetRegisteredCustomerAndSurnameName() {
@@ -747,19 +764,35 @@ namespace belberia {
         }
 
         public string[] GetAllowedPN() {
-            return null;
+            string pn = GetGrant(GrantedProperties.tGrantedKeys.PartNumbers);
+            return pn == "0" ? null : pn.Split(separatorComma, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public GrantedProperties.tAllowedSetDue GetAllowedSet() {
-            return default(GrantedProperties.tAllowedSetDue);
+            // The set is stored as a number or as names ("MAV, LAB3"); anything else allows none.
+            GrantedProperties.tAllowedSetDue set;
+            if(Enum.TryParse(GetGrant(GrantedProperties.tGrantedKeys.AllowedSet), true, out set)) {
+                return set & GrantedProperties.tAllowedSetDue.AllBoards;
+            }
+            return GrantedProperties.tAllowedSetDue.None;
         }
 
+        /// <summary>
+        /// True unless verLatest names a version newer than this program's. A text with no version
+        /// number in it says nothing newer, so it gives true.
+        /// </summary>
         public bool IsUpToDateVersion(string verLatest) {
-            return true;
+            Version latest = ParseVersion(verLatest);
+            return latest == null || myVersion.CompareTo(latest) >= 0;
         }
 
+        /// <summary>
+        /// A device interface runs only under a licence in force (or the demo grants) and only if
+        /// it asks for no newer program than this one; one with no readable version is refused.
+        /// </summary>
         public bool IsExecutable(string verInterface) {
-            return true;
+            Version needed = ParseVersion(verInterface);
+            return IsLicenseInForce() && needed != null && myVersion.CompareTo(needed) >= 0;
         }
 
         /// <summary>

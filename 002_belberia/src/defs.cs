@@ -20,5 +20,13 @@ namespace belberia
         {
             Trace.WriteLine(DateTime.Now + " " + ex);
         }
+
+        /// <summary>
+        /// Logs an error that was caught and passed over, by its code.
+        /// </summary>
+        public static void ManualErrorReset(int code)
+        {
+            Trace.WriteLine(DateTime.Now + " error " + code);
+        }
     }
 }
