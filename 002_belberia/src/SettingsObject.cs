@@ -45,6 +45,8 @@ namespace belberia
         public int bbForeColorWelraviaARGB;
         public int bbForeColorCustomerARGB;
         public bool debugLogOn;
+        public int RtfDisplayFontIndex;
+        public int RtfDisplayBufferMaxLength;
         public SettingsObject()
         {
             mainWindowSize = new Size(1200, 900);
@@ -72,6 +74,7 @@ namespace belberia
             terminalLogStyle = tDisplayLineTag.none;
             BlackboardColorReset();
             debugLogOn = false;
+            RtfDisplayBufferMaxLength = 200000;
         }
         public void BlackboardColorReset()
         {
