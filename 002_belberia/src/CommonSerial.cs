@@ -315,6 +315,20 @@ namespace belberia
 		/// Private event, so only code inside this class can subscribe to or raise the poll.
 		/// </summary>
 		private event EventHandler pollOnSerial;
+
+		/// <summary>
+		/// The receive buffer's lock, the poll that reads the port every pollPeriod ms, the send
+		/// line end, and the 8-bit text encoding of the port.
+		/// </summary>
+		private readonly object rxLock = new object();
+		private System.Threading.Timer pollTimer;
+		private const int pollPeriod = 10;
+		private tTerminatorSend terminatorSend;
+		private static Encoding latin1 = Encoding.GetEncoding(28591);
+		/// <summary>
+		/// Result codes that end a modem's answer.
+		/// </summary>
+		private static string[] arrResultAT = new string[] { "OK", "ERROR", "+CME ERROR", "CONNECT", "NO CARRIER", "BUSY", "NO DIALTONE", "NO ANSWER" };
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected void raise_pollOnSerial(object value0, EventArgs value1) {
 			EventHandler value2 = pollOnSerial;
@@ -363,9 +377,21 @@ namespace belberia
 		#endregion
 
 		#region public methods
+		/// <summary>
+		/// True while a GSM call is up: set by CONNECT and by the state Form1 sends, cleared by
+		/// NO CARRIER.
+		/// </summary>
 		public bool IsGsmRunning()
 		{
-			return true;
+			return gsmIsRunning;
+		}
+
+		/// <summary>
+		/// The line end Write appends to each string; ReturnAndNewLine (CR LF) until set.
+		/// </summary>
+		public void SetTerminatorSend(tTerminatorSend val)
+		{
+			terminatorSend = val;
 		}
 		#endregion
 
@@ -374,36 +400,119 @@ namespace belberia
 
 		#region Log Manager Part
 		protected virtual void OnLogManagerData(LogMessageEventArgs lmEA) {}
-		private void LogWrite(string str) {}
+		private void LogWrite(string str) {
+			logMessageEA.SetLine(str);
+			logMessageEA.SetLogChoice(tLogChoice.SerialWriteDebug);
+			OnLogManagerData(logMessageEA);
+			raise_logMessageData(this, logMessageEA);
+		}
 
-		private void Log(string str) {}
+		private void Log(string str) {
+			dbLog = str;
+			if (sbLogStart != null)
+				sbLogStart.AppendLine(str);
+			LogWrite(str);
+		}
 		#endregion
 
-		private void LogProcessaByte()	{}
+		private void LogProcessaByte()	{
+			Log(serialMode + " " + statusRec + ": " + rxIndex + " bytes");
+		}
 		
+		/// <summary>
+		/// Waits val ms on the local timer.
+		/// </summary>
 		private void WaitLocalTimer(int val) {
+			if (val <= 0)
+				return;
+			localAutoEvent = new AutoResetEvent(false);
+			localTimeoutChecker = new TimerChecker(localAutoEvent);
+			// The checker starts the event set: take that signal first.
+			localAutoEvent.WaitOne(0);
+			localTimerDelegate = new TimerCallback(localTimeoutChecker.FireTimeElapsed);
+			localTimer = new System.Threading.Timer(localTimerDelegate, null, val, Timeout.Infinite);
+			localAutoEvent.WaitOne();
+			localTimer.Dispose();
 		}
 
 		public void Wait(int delay)	{
+			if (delay > 0)
+				Thread.Sleep(delay);
 		}
+		/// <summary>
+		/// True when the port can be opened, or is the one this class has open.
+		/// </summary>
 		public bool CheckPortIsStillFree(tPortStatusGsm gsmStatus, string name) {
-			return true;
+			if (serialPort != null && serialPort.IsOpen && serialPort.PortName == name)
+				return true;
+			try {
+				using (SerialPort probe = new SerialPort(name)) {
+					probe.Open();
+					probe.Close();
+				}
+				return true;
+			}
+			catch (Exception ex) {
+				helpExcepMessage = ex.Message;
+				return false;
+			}
 		}
+		/// <summary>
+		/// Stops the poll and closes the port; true when the port is closed.
+		/// </summary>
 		public bool ReleaseSerialPort() {
-			return true;
+			try {
+				lock (rxLock) {
+					if (pollTimer != null) {
+						pollTimer.Dispose();
+						pollTimer = null;
+						pollOnSerial -= CommonSerial_OnPoll;
+					}
+					if (serialPort != null) {
+						serialPort.DataReceived -= CommonSerial_OnReceive;
+						serialPort.PinChanged -= CommonSerial_PinChanged;
+						serialPort.ErrorReceived -= CommonSerial_ErrorReceived;
+						if (serialPort.IsOpen)
+							serialPort.Close();
+					}
+				}
+				return serialPort == null || !serialPort.IsOpen;
+			}
+			catch (Exception ex) {
+				helpExcepMessage = ex.Message;
+				Log(ex.Message);
+				return false;
+			}
 		}
+		/// <summary>
+		/// Closes the current port and sets up the named one (not opened: see Open).
+		/// </summary>
 		public void UpdatePort(tPortStatusGsm gsmStatus, string name, int bd, Parity pr, int db, StopBits sb) {
-
+			ReleaseSerialPort();
+			portName = name;
+			provenancePortStatusGsm = gsmStatus;
+			gsm = gsmStatus == tPortStatusGsm.activeGSM;
+			serialPort = new SerialPort(name, bd, pr, db, sb);
+			serialPort.Handshake = Handshake.None;
+			serialPort.Encoding = latin1;
 		}
 		public int GetBaudRate() {
-			return 0;
+			return serialPort == null ? 0 : serialPort.BaudRate;
 		}
+		/// <summary>
+		/// Reads the system's serial ports: their sorted names as one ';'-separated record.
+		/// </summary>
 		public string CheckAvailablePorts() {
-			return null;
+			arrCheckComPort = SerialPort.GetPortNames();
+			Array.Sort(arrCheckComPort);
+			numAvailablePorts = arrCheckComPort.Length;
+			return string.Join(";", arrCheckComPort);
 		}
 		
 		private bool AvailablePortsContains(string name) {
-			return true;
+			if (arrCheckComPort == null)
+				CheckAvailablePorts();
+			return Array.IndexOf(arrCheckComPort, name) >= 0;
 		}
 		
 		/// <summary>
@@ -412,7 +521,33 @@ namespace belberia
 		/// <param name="j"></param>
 		/// <returns></returns>
 		public tPortStatusGsm CheckGSM(string portName, int j) {
-			return default(tPortStatusGsm);
+			CheckAvailablePorts();
+			if (j < 0 || j >= numAvailablePorts || !AvailablePortsContains(portName))
+				return tPortStatusGsm.Undefined;
+			if (!CheckPortIsStillFree(provenancePortStatusGsm, portName))
+				return tPortStatusGsm.busy;
+			tSerialMode mode = serialMode;
+			tPortStatusGsm status;
+			try {
+				if (serialPort == null || serialPort.PortName != portName || !serialPort.IsOpen) {
+					if (serialPort == null)
+						UpdatePort(tPortStatusGsm.standard, portName, 19200, Parity.Even, 8, StopBits.One);
+					else
+						UpdatePort(tPortStatusGsm.standard, portName, serialPort.BaudRate, serialPort.Parity, serialPort.DataBits, serialPort.StopBits);
+					Open();
+				}
+				SetMode(tSerialMode.PortCheck);
+				string answer = WriteAT_CommandAndGetAnsTimerTimeout("AT", 500);
+				status = (answer != null && answer.IndexOf("OK") >= 0) ? tPortStatusGsm.activeGSM : tPortStatusGsm.NOTmodemGSM;
+			}
+			catch (Exception ex) {
+				helpExcepMessage = ex.Message;
+				status = tPortStatusGsm.busy;
+			}
+			SetMode(mode);
+			provenancePortStatusGsm = status;
+			gsm = status == tPortStatusGsm.activeGSM;
+			return status;
 		}
 		/// <summary>
 		/// Inits stream array reTrans for incremental arrival from serial. Used to
@@ -421,86 +556,213 @@ namespace belberia
 		/// <param name="numPackets">number of packets to store</param>
 		/// <param name="lenPacket">size of each packet</param>
 		public void InitStreamReTrans(int numPackets, int lenPacket) {
+			expectedNumPackets = numPackets;
+			packetLenght = lenPacket;
+			packetCount = 0;
+			arrFlow = new byte[numPackets][];
 		}
 
 		public void InitHeaderFlow(int totalLen, int numPackets, int lenPacket) {
+			InitStreamReTrans(numPackets, lenPacket);
+			InitStream(totalLen);
 		}
 
 		public void InitStream(int expectedLen) {
+			csMemStream = new MemoryStream();
+			streamExpectedLen = expectedLen;
+			streamCount = 0;
 		}
+		/// <summary>
+		/// No mode and no wait: received bytes stay for the next read.
+		/// </summary>
 		public void SetIdle() {
+			lock (rxLock) {
+				serialMode = tSerialMode.Generic;
+				statusRec = tStatusReceive.Undefined;
+				ResetRxBuffer();
+			}
 		}
 
+		/// <summary>
+		/// Opens the port set by UpdatePort and starts reading it: DataReceived never fires under
+		/// Mono, so a poll every pollPeriod ms reads what arrived and hands it on per mode.
+		/// </summary>
 		public void Open() {
+			if (myOurExtendedAscii == null)
+				myOurExtendedAscii = new ASCIICustomEncodingWELRAVIA();
+			if (rxBuffer == null)
+				rxBuffer = new byte[rxBufferLen];
+			lock (rxLock) {
+				if (!serialPort.IsOpen) {
+					serialPort.Open();
+					serialPort.DataReceived += CommonSerial_OnReceive;
+					serialPort.PinChanged += CommonSerial_PinChanged;
+					serialPort.ErrorReceived += CommonSerial_ErrorReceived;
+				}
+				ResetRxBuffer();
+				if (pollTimer == null) {
+					sdrEA = EventArgs.Empty;
+					pollOnSerial += CommonSerial_OnPoll;
+					pollTimer = new System.Threading.Timer(delegate { raise_pollOnSerial(this, sdrEA); }, null, pollPeriod, pollPeriod);
+				}
+			}
 		}
 
+		/// <summary>
+		/// Sends str with the line end of SetTerminatorSend.
+		/// </summary>
 		public void Write(string str) {
+			WriteCharDelay(str, 0);
 		}
 
 		public void WriteDelay(string str, int delay) {
+			Write(str);
+			Wait(delay);
 		}
 
+		/// <summary>
+		/// Sends strToSerial and its line end one char at a time, chardelay ms apart.
+		/// </summary>
 		public void WriteCharDelay(string strToSerial, int chardelay) {
-
+			byte[] arr = latin1.GetBytes(strToSerial + Terminator());
+			Send(arr, 0, arr.Length, chardelay);
 		}
 		
+		/// <summary>
+		/// Bytes received and not yet read.
+		/// </summary>
 		public int BytesToRead() {
-			return 0;
+			return rxIndex + (serialPort != null && serialPort.IsOpen ? serialPort.BytesToRead : 0);
 		}
 		
 		public void ClearRQ() {
+			lock (rxLock) {
+				if (serialPort != null && serialPort.IsOpen)
+					serialPort.DiscardInBuffer();
+				ResetRxBuffer();
+			}
 		}
 		
 		public void ClearTQ() {
+			if (serialPort != null && serialPort.IsOpen)
+				serialPort.DiscardOutBuffer();
 		}
 
 		public void ClearQueues() {
+			ClearRQ();
+			ClearTQ();
 		}
 
 		public bool IsGSM() {
-			return true;
+			return gsm;
 		}
 		
+		/// <summary>
+		/// Takes up to count received bytes without waiting; returns how many.
+		/// </summary>
 		public int Read(byte[] buffer, int offset, int count) {
-			return 0;
+			lock (rxLock) {
+				ReadOnSerial();
+				int n = Math.Min(count, rxIndex);
+				Array.Copy(rxBuffer, 0, buffer, offset, n);
+				LeftShiftRxBuffer(n);
+				return n;
+			}
 		}
+		/// <summary>
+		/// len bytes, or null when they don't come within the default timeout.
+		/// </summary>
 		public byte[] ReadBinary(int len) {
-			return null;
+			ReturnBufferInit(len);
+			return GetAnswer(tStatusReceive.WaitBinaryPacketSingle, -1) ? returnBuffer : null;
 		}
+		/// <summary>
+		/// Takes the first len bytes of the receive buffer as text.
+		/// </summary>
 		private string ReadStr(int len) {
-			return null;
+			string str = len <= 0 ? "" : myOurExtendedAscii.Decode88591ToUTF8(rxBuffer, 0, len);
+			LeftShiftRxBuffer(len);
+			return str;
 		}
+		/// <summary>
+		/// All the text received so far ("" when none).
+		/// </summary>
 		public string ReadStrExisting() {
-			return null;
+			lock (rxLock) {
+				ReadOnSerial();
+				return ReadStr(rxIndex);
+			}
 		}
 		
+		/// <summary>
+		/// The text received within valTimeOut ms.
+		/// </summary>
 		public string ReadStrTimer(int valTimeOut) {
-			return null;
+			loopOnReceiveBuffer = true;
+			try {
+				WaitLocalTimer(valTimeOut);
+				return ReadStrExisting();
+			}
+			finally {
+				loopOnReceiveBuffer = false;
+			}
 		}
 		public string ReadBootMavTimer(int valTimeOut) {
-			return null;
+			return GetAnswer(tStatusReceive.WaitBootloaderMavReady, valTimeOut) ? ans : null;
 		}
 			
+		/// <summary>
+		/// The next line (CR, LF or CR LF ends it), or null after valTimeOut ms.
+		/// </summary>
 		public string ReadLineTimer(int valTimeOut) {
-			return null;
+			return GetAnswer(tStatusReceive.WaitLineCrNl, valTimeOut) ? ans : null;
 		}
 
+		/// <summary>
+		/// As ReadLineTimer, skipping blank lines.
+		/// </summary>
 		public string ReadLineTimerDue(int valTimeOut)	{
-			return null;
+			return GetAnswer(tStatusReceive.WaitLineCrNlSkipBlank, valTimeOut) ? ans : null;
 		}
 			
 
+		/// <summary>
+		/// As ReadLineTimer, with CR alone ending the line.
+		/// </summary>
 		public string ReadLineTimerTre(int valTimeOut) {
-			return null;
+			return GetAnswer(tStatusReceive.WaitLineCrOnly, valTimeOut) ? ans : null;
 		}
+		/// <summary>
+		/// All the complete lines received, up to the last line end.
+		/// </summary>
 		public string ReadLineTimerQuattro(int valTimeOut) {
-			return null;
+			return GetAnswer(tStatusReceive.WaitBufferCrNl, valTimeOut) ? ans : null;
 		}
+		/// <summary>
+		/// Waits for the lines asked by WriteAndGetLinesTimer (default timeout).
+		/// </summary>
 		public void WaitLines() {
+			GetAnswer(tStatusReceive.WaitLines, -1);
 		}
 		
+		/// <summary>
+		/// Reads the flow until it stays quiet for valTimeOut ms (at least one poll): the text read.
+		/// </summary>
 		public string FlowPeeker(int valTimeOut) {
-			return null;
+			loopOnReceiveBuffer = true;
+			try {
+				string str = ReadStrExisting();
+				string more;
+				do {
+					WaitLocalTimer(Math.Max(valTimeOut, pollPeriod));
+					more = ReadStrExisting();
+					str += more;
+				} while (more.Length > 0);
+				return str;
+			}
+			finally {
+				loopOnReceiveBuffer = false;
+			}
 		}
 		/// <summary>
 		/// Returns the stored field; until it is assigned it holds the default of tStatusReceive.
@@ -512,120 +774,223 @@ namespace belberia
 
 		public void SetStatusReceive(tStatusReceive val)
 		{
+			statusRec = val;
 		}
 
 		public string GetPortName()
 		{
-			return null;
+			return portName;
 		}
 
+		/// <summary>
+		/// The last text handed to the terminal or gathered by the port check.
+		/// </summary>
 		public string GetRxStr()
 		{
-			return null;
+			return rxStr;
 		}
 
+		/// <summary>
+		/// A copy of the bytes received and not yet read.
+		/// </summary>
 		public byte[] GetRxBuffer()
 		{
-			return null;
+			lock (rxLock) {
+				byte[] arr = new byte[rxIndex];
+				if (rxIndex > 0)
+					Array.Copy(rxBuffer, arr, rxIndex);
+				return arr;
+			}
 		}
 		public void WriteDelayTimer(string strToSerial, int delay) {
-
+			Write(strToSerial);
+			WaitLocalTimer(delay);
 		}
+		/// <summary>
+		/// Sends strToSerial and waits valTimeOut ms for the answer line waitStatus asks; null on
+		/// timeout.
+		/// </summary>
 		public string WriteAndGetLineTimer(string strToSerial, tStatusReceive waitStatus, int valTimeOut) {
-			return null;
+			return WriteAndGetLineTimeoutCharDelay(strToSerial, waitStatus, valTimeOut, 0);
 		}
 		/// <summary>
 		/// Same as the overload above but without an explicit timeout argument.
 		/// </summary>
 		public string WriteAndGetLineTimer(string str, tStatusReceive waitStatus) {
-			return null;
+			return WriteAndGetLineTimeoutCharDelay(str, waitStatus, -1, 0);
 		}
 
+		/// <summary>
+		/// The next lines answering strToSerial, or null when fewer came within valTimeOut ms.
+		/// </summary>
 		public string[] WriteAndGetLinesTimer(string strToSerial, tStatusReceive waitStatus, int valTimeOut, int lines) {
-			return null;
+			lineArr = new string[lines];
+			count = lines;
+			readCount = 0;
+			byte[] arr = latin1.GetBytes(strToSerial + Terminator());
+			return WriteAndGet(arr, 0, arr.Length, tStatusReceive.WaitLines, valTimeOut, 0) ? lineArr : null;
 		}
 		public string WriteAndGetLineTimeoutCharDelay(string strToSerial, tStatusReceive waitStatus, int valTimeOut, 
 			int chardelay) {
-				return null;
+				byte[] arr = latin1.GetBytes(strToSerial + Terminator());
+				return WriteAndGet(arr, 0, arr.Length, waitStatus, valTimeOut, chardelay) ? ans : null;
 		}
 
 		public string WriteAndGetLineTimerCharDelay(string strToSerial, tStatusReceive waitStatus, 
 			int chardelay) {
-				return null;
+				return WriteAndGetLineTimeoutCharDelay(strToSerial, waitStatus, -1, chardelay);
 		}		
 
 		// **************************************
+		/// <summary>
+		/// Sends strToSerial; the len bytes of the answer, or null on timeout.
+		/// </summary>
 		public byte[] WriteAndGetBytesPacketTimer(string strToSerial, tStatusReceive waitStatus, int len) {
-			return null;
+			return WriteAndGetBytesPacketTimerTre(strToSerial, waitStatus, len, -1);
 		}
 		private void ReturnBufferInit(int len) {
+			returnBuffer = new byte[len];
+			packetLenght = len;
 		}
+		/// <summary>
+		/// As WriteAndGetBytesPacketTimer, but on timeout the bytes that came, zero-padded to len.
+		/// </summary>
 		public byte[] WriteAndGetBytesPacketTimerDue(string strToSerial, tStatusReceive waitStatus, int len) {
-			return null;
+			if (WriteAndGetBytesPacketTimer(strToSerial, waitStatus, len) == null) {
+				lock (rxLock) {
+					returnBuffer = new byte[len];
+					Array.Copy(rxBuffer, returnBuffer, Math.Min(rxIndex, len));
+				}
+			}
+			return returnBuffer;
 		}
 		public byte[] WriteAndGetBytesPacketTimerTre(string strToSerial, tStatusReceive waitStatus, int len,
 			int wtime) {
-			return null;
+			ReturnBufferInit(len);
+			byte[] arr = latin1.GetBytes(strToSerial + Terminator());
+			return WriteAndGet(arr, 0, arr.Length, waitStatus, wtime, 0) ? returnBuffer : null;
 		}
 
+		/// <summary>
+		/// Sends str and returns: the poll gathers the answer in pLen-byte packets (see
+		/// InitStreamReTrans/InitStream) and raises the progress and dump-machine events.
+		/// </summary>
 		public void WriteAndGetBytesFlowTimer(string str, tStatusReceive waitStatus, int pLen) {
+			lock (rxLock) {
+				packetLenght = pLen;
+				statusRec = waitStatus;
+				ResetRxBuffer();
+			}
+			Write(str);
 		}
 
+		/// <summary>
+		/// Sends strToSerial and gathers packetNum packets of packetTotalLen bytes each.
+		/// </summary>
 		public SerialResult WriteAndGetPacketsResultTimer(string strToSerial, int packetNum, int packetTotalLen) {
-			return null;
+			sResult = new SerialResult();
+			try {
+				InitStreamReTrans(packetNum, packetTotalLen);
+				byte[] arr = latin1.GetBytes(strToSerial + Terminator());
+				if (WriteAndGet(arr, 0, arr.Length, tStatusReceive.WaitBinaryPacketFlow, -1, 0)) {
+					sResult.SetPackets(arrFlow);
+					sResult.SetStatus(tStatusSerialResult.PacketsAvailable);
+				}
+				else {
+					sResult.TimedOut();
+					sResult.SetStatus(tStatusSerialResult.TimedOut);
+				}
+			}
+			catch (Exception ex) {
+				helpExcepMessage2 = ex.Message;
+				SerialResultSafeExceptionExit();
+			}
+			return sResult;
 		}
 		public SerialResult WriteAndGetLineResultTimer(string strToSerial) {
-			return null;
+			sResult = new SerialResult();
+			string line = WriteAndGetLineTimer(strToSerial, tStatusReceive.WaitLineCrNl);
+			sResult.SetString(line);
+			sResult.SetStatus(line == null ? tStatusSerialResult.TimedOut : tStatusSerialResult.StrAvailable);
+			return sResult;
 		}
 		public string WriteAT_CommandAndGetAnsTimer(string strToSerial) {
-			return null;
+			return WriteAT_CommandAndGetAnsTimerTimeout(strToSerial, -1);
 		}
 
+		/// <summary>
+		/// Dials: CONNECT marks the call running.
+		/// </summary>
 		public string WriteATD_CommandAndGetAnsTimer(string strToSerial) {
-			return null;
+			string answer = WriteAT_CommandAndGetAnsTimerTimeout(strToSerial, -1);
+			if (answer != null && answer.IndexOf("CONNECT") >= 0)
+				gsmIsRunning = true;
+			return answer;
 		}
 
+		/// <summary>
+		/// The modem's answer lines up to its result code (OK, ERROR, CONNECT...), CR LF joined.
+		/// </summary>
 		public string WriteAT_CommandAndGetAnsTimerTimeout(string strToSerial, int valTimeOut) {
-			return null;
+			return WriteAndGetLineTimer(strToSerial, tStatusReceive.WaitAnsAT, valTimeOut);
 		}
 
 		#region RemoteMonitor part
 
 		public string WriteBinaryAndGetLineTimerTimeout(byte[] arr, int offset, int num, tStatusReceive
 			waitStatus, int tout) {
-				return null;
+				return WriteAndGet(arr, offset, num, waitStatus, tout, 0) ? ans : null;
 		}
 		public string WriteBinaryAndGetLineTimer(byte[] arr, int offset, int num, tStatusReceive
 			waitStatus) {
-				return null;
+				return WriteBinaryAndGetLineTimerTimeout(arr, offset, num, waitStatus, -1);
 		}
 		#endregion
 
+		/// <summary>
+		/// The answer's bytes (a line's without its end), or null on timeout.
+		/// </summary>
 		public byte[] WriteAndGetBytesTimer(string strToSerial, tStatusReceive waitStatus) {
-			return null;
+			byte[] arr = latin1.GetBytes(strToSerial + Terminator());
+			return WriteAndGet(arr, 0, arr.Length, waitStatus, -1, 0) ? returnBuffer : null;
 		}
 		
 		public void WriteBinary(byte[] arr, int num) {
+			Send(arr, 0, num, 0);
 		}
 
 		public void WriteBinaryOffset(byte[] arr, int offset, int num) {
+			Send(arr, offset, num, 0);
 		}
 		
 		public byte[] WriteBinAndGetPacketTimeout(byte[] arr, int offset, int sndLen, 
 			int recLen, int wtime) {
-				return null;
+				ReturnBufferInit(recLen);
+				return WriteAndGet(arr, offset, sndLen, tStatusReceive.WaitBinaryPacketSingle, wtime, 0) ? returnBuffer : null;
 		}
 
 		private void SerialResultSafeExceptionExit() {
+			TimeOutResetTimerStop();
+			loopOnReceiveBuffer = false;
+			statusRec = tStatusReceive.Undefined;
+			sResult.SetStatus(tStatusSerialResult.Aborted);
 		}
 
 		/// <summary>
 		/// Method to start autodetect mode. writes strToSerial to serial
 		/// </summary>
 		public string AutodetectWriteGetAns(string strToSerial, int valTimeOut, int chardelay) {
-			return null;
+			SetMode(tSerialMode.Autodetect);
+			string answer = WriteAndGetLineTimeoutCharDelay(strToSerial, tStatusReceive.WaitLineCrNlSkipBlank, valTimeOut, chardelay);
+			if (answer != null) {
+				commonSerialDataEventArgs.SetLine(answer);
+				raise_CommonSerialDataAutodetect(this, commonSerialDataEventArgs);
+			}
+			return answer;
 		}
 		public void SetMode(tSerialMode mode) {
+			lock (rxLock)
+				serialMode = mode;
 		}
 		/// <summary>
 		/// Returns the stored mode; before assignment it is the default of tSerialMode.
@@ -634,129 +999,575 @@ namespace belberia
 			return serialMode;
 		}
 
+		/// <summary>
+		/// False while a read waits on the port.
+		/// </summary>
 		public bool IsFree() {
-			return true;
+			return !loopOnReceiveBuffer;
 		}
 
 		#region serial callbacks
 		private void CommonSerial_SciComPortOnReceive(object sender, EventArgs e) {
+			OnSerialReceive();
 		}
 
 		/// <summary>
 		/// Callback for ReceivedBytesThreshold
 		/// </summary>
 		private void CommonSerial_OnReceive(object sender, SerialDataReceivedEventArgs e) {
+			OnSerialReceive();
 		}
 		private void CommonSerial_OnPoll(object sender, EventArgs e) {
+			OnPollOnSerial(e);
+			OnSerialReceive();
 		}
+		/// <summary>
+		/// Reads what arrived and hands it on per mode, unless a read waiting on the port owns the
+		/// receive buffer.
+		/// </summary>
 		private void OnSerialReceive() {
+			if (loopOnReceiveBuffer || !Monitor.TryEnter(rxLock))
+				return;
+			try {
+				int before = rxIndex;
+				if (!loopOnReceiveBuffer)
+					ReadOnSerial();
+				if (rxIndex > before) {
+					ProcessaByte();
+					ledTxRxEventArgs.SetState(tLedAmpel.RxOff);
+					raise_CommonSerialDataLedTxRx(this, ledTxRxEventArgs);
+				}
+			}
+			catch (Exception ex) {
+				helpExcepMessage2 = ex.Message;
+				Log(ex.Message);
+			}
+			finally {
+				Monitor.Exit(rxLock);
+			}
 		}
 		private void CommonSerial_PinChanged(object sender, SerialPinChangedEventArgs e) {
+			Log("pin changed: " + e.EventType);
 		}
 
 		private void CommonSerial_ErrorReceived(object sender, SerialErrorReceivedEventArgs e) {
+			Log("serial error: " + e.EventType);
 		}
 		#endregion
 
 		public void StateGsm_Received(object sender, GsmStateEventArgs gsea) {
+			gsmIsRunning = gsea.Value;
 		}
 
+		/// <summary>
+		/// Appends the bytes waiting in the port to the receive buffer.
+		/// </summary>
 		private void ReadOnSerial() {
+			if (serialPort == null || !serialPort.IsOpen)
+				return;
+			btr = serialPort.BytesToRead;
+			if (btr <= 0)
+				return;
+			if (rxIndex + btr > rxBuffer.Length)
+				Array.Resize(ref rxBuffer, Math.Max(2 * rxBuffer.Length, rxIndex + btr));
+			numBytesRead = serialPort.Read(rxBuffer, rxIndex, btr);
+			rxIndex += numBytesRead;
+			readOnSerialCount++;
+			ledTxRxEventArgs.SetState(tLedAmpel.RxOn);
+			raise_CommonSerialDataLedTxRx(this, ledTxRxEventArgs);
 		}
 
 		private void ProcessaByte() {
+			LogProcessaByte();
+			switch (serialMode) {
+				case tSerialMode.Terminal:
+					ProcessaByteTerminal();
+					break;
+				case tSerialMode.RemoteDisplay:
+					ProcessaByteRemoteDisplay();
+					break;
+				case tSerialMode.HeaderDL:
+					ProcessaByteHeaderDL();
+					break;
+				case tSerialMode.Connect:
+				case tSerialMode.GsmConnect:
+					ProcessaByteConnect();
+					break;
+				case tSerialMode.DumpMachine:
+				case tSerialMode.ReceivePacketsFlow:
+					ProcessaByteDumpMachine();
+					break;
+				case tSerialMode.PortCheck:
+					ProcessaBytePortCheck();
+					break;
+				case tSerialMode.RemoteMonitor:
+					ProcessaByteRemoteMonitor();
+					break;
+				case tSerialMode.BPEhost:
+					ProcessaByteBPEhost();
+					break;
+				case tSerialMode.Autodetect:
+					ProcessaByteAutodetect();
+					break;
+				case tSerialMode.GPDx:
+					ProcessaByteGPDx();
+					break;
+				default:
+					ProcessaByteGeneric();
+					break;
+			}
 		}
 
+		/// <summary>
+		/// Completes the wait statusRec names from the receive buffer: the answer goes to ans
+		/// (text) and returnBuffer (bytes), lines to lineArr, packets to arrFlow, and statusRec
+		/// becomes Undefined. With nothing waited for, the bytes stay for the next read.
+		/// </summary>
 		private void ProcessaByteGeneric() {
-
-			
+			string line;
+			switch (statusRec) {
+				case tStatusReceive.Undefined:
+					return;
+				case tStatusReceive.WaitStream:
+				case tStatusReceive.WaitGetTimeByte:
+				case tStatusReceive.WaitBinaryPacketGHP:
+				case tStatusReceive.WaitBinaryPacketSingle:
+				case tStatusReceive.WaitBinaryPacketDump:
+				case tStatusReceive.WaitBinaryDumpInfo:
+				case tStatusReceive.WaitBinaryPacketBPEH:
+				case tStatusReceive.WaitByteSingle:
+				case tStatusReceive.WaitAck:
+					if (rxIndex < packetLenght)
+						return;
+					returnBuffer = new byte[packetLenght];
+					Array.Copy(rxBuffer, returnBuffer, packetLenght);
+					LeftShiftRxBuffer(packetLenght);
+					break;
+				case tStatusReceive.WaitBinaryPacketFlow:
+				case tStatusReceive.WaitBinaryPacketFlowReTrans:
+				case tStatusReceive.WaitBinaryFlowShowStato:
+					while (rxIndex >= packetLenght && packetCount < expectedNumPackets) {
+						arrFlow[packetCount] = new byte[packetLenght];
+						Array.Copy(rxBuffer, arrFlow[packetCount], packetLenght);
+						LeftShiftRxBuffer(packetLenght);
+						packetCount++;
+						flowProgressDataEventArgs.SetProgress(100 * packetCount / expectedNumPackets);
+						OnFlowProgressDataDumpGsm(flowProgressDataEventArgs);
+						raise_FlowProgressDataDumpGsm(this, flowProgressDataEventArgs);
+					}
+					if (packetCount < expectedNumPackets)
+						return;
+					break;
+				case tStatusReceive.WaitLines:
+					while (readCount < count && (line = NextLine(false)) != null)
+						lineArr[readCount++] = line;
+					if (readCount < count)
+						return;
+					break;
+				case tStatusReceive.WaitAnsAT:
+					while ((line = NextLine(false)) != null) {
+						if (line.Trim().Length == 0)
+							continue;
+						ans = ans == null ? line : ans + "\r\n" + line;
+						if (line.StartsWith("NO CARRIER"))
+							ReactToNoCarrier();
+						if (Array.Exists(arrResultAT, r => line.StartsWith(r)))
+							break;
+					}
+					if (line == null)
+						return;
+					returnBuffer = latin1.GetBytes(ans);
+					break;
+				case tStatusReceive.WaitBufferCrNl:
+				case tStatusReceive.WaitCompletedCrNl:
+					int last = rxIndex - 1;
+					while (last >= 0 && rxBuffer[last] != '\r' && rxBuffer[last] != '\n')
+						last--;
+					if (last < 0)
+						return;
+					ans = ReadStr(last + 1).TrimEnd(arrTerminatori);
+					returnBuffer = latin1.GetBytes(ans);
+					break;
+				default:
+					do {
+						line = NextLine(statusRec == tStatusReceive.WaitLineCrOnly);
+					} while (line != null && line.Length == 0 && statusRec == tStatusReceive.WaitLineCrNlSkipBlank);
+					if (line == null)
+						return;
+					ans = line;
+					returnBuffer = latin1.GetBytes(ans);
+					break;
+			}
+			statusRec = tStatusReceive.Undefined;
 		}
+		/// <summary>
+		/// Hands the received text to the terminal, keeping back an escape sequence not yet
+		/// complete.
+		/// </summary>
 		private void ProcessaByteTerminal() {
+			int n = IndexOfPreviousCSI();
+			if (n < 0)
+				n = rxIndex;
+			if (n == 0)
+				return;
+			toDisplayStr = ReadStr(n);
+			rxStr = toDisplayStr;
+			commonSerialDataEventArgs.SetLine(toDisplayStr);
+			OnCommonSerialDataTerminal(commonSerialDataEventArgs);
+			raise_CommonSerialDataTerminal(this, commonSerialDataEventArgs);
 		}
+		/// <summary>
+		/// Each line, decoded with the GPD table (32 chars at most), goes to the device event.
+		/// </summary>
 		private void ProcessaByteGPDx() {
+			string line;
+			while ((line = NextLine(false)) != null) {
+				byte[] arr = latin1.GetBytes(line);
+				commonSerialDataEventArgs.SetLine(arr.Length == 0 ? "" : myOurExtendedAscii.GetStringGPD(arr, 0, Math.Min(arr.Length, 32)));
+				OnCommonSerialDataDevice(commonSerialDataEventArgs);
+				raise_CommonSerialDataDevice(this, commonSerialDataEventArgs);
+			}
 		}
 		private void ProcessaByteRemoteDisplay() {
+			string line;
+			while ((line = NextLine(false)) != null) {
+				commonSerialDataEventArgs.SetLine(line, tDisplayMode.RemoteDisplayService);
+				OnCommonSerialDataRemoteDisplay(commonSerialDataEventArgs);
+				raise_CommonSerialDataRemoteDisplay(this, commonSerialDataEventArgs);
+			}
 		}
+		/// <summary>
+		/// Each packet of packetLenght bytes goes to the header event.
+		/// </summary>
 		private void ProcessaByteHeaderDL() {
-			
+			while (packetLenght > 0 && rxIndex >= packetLenght) {
+				byte[] arr = new byte[packetLenght];
+				Array.Copy(rxBuffer, arr, packetLenght);
+				LeftShiftRxBuffer(packetLenght);
+				commonSerialDataEventArgs.SetBuffer(arr, arr.Length);
+				commonSerialDataEventArgs.SetLenUseful(arr.Length);
+				raise_CommonSerialDataHeaderDL(this, commonSerialDataEventArgs);
+			}
 		}
+		/// <summary>
+		/// Each line goes to the device event.
+		/// </summary>
 		private void ProcessaByteBPEhost() {
-
+			string line;
+			while ((line = NextLine(false)) != null) {
+				commonSerialDataEventArgs.SetLine(line, tDisplayMode.Standard);
+				OnCommonSerialDataDevice(commonSerialDataEventArgs);
+				raise_CommonSerialDataDevice(this, commonSerialDataEventArgs);
+			}
 		}
 		private void ProcessaByteAutodetect() {			
+			string line;
+			while ((line = NextLine(false)) != null) {
+				commonSerialDataEventArgs.SetLine(line);
+				raise_CommonSerialDataAutodetect(this, commonSerialDataEventArgs);
+			}
 		}
+		/// <summary>
+		/// Connect: all the bytes (and their text) go to the GSM-connect event. GsmConnect: each
+		/// modem line goes to the GSM controller; NO CARRIER ends the call.
+		/// </summary>
 		private void ProcessaByteConnect()	{
+			if (serialMode == tSerialMode.Connect) {
+				byte[] arr = GetRxBuffer();
+				commonSerialDataEventArgs.SetBuffer(arr, arr.Length);
+				commonSerialDataEventArgs.SetLenUseful(arr.Length);
+				commonSerialDataEventArgs.SetLine(ReadStr(arr.Length));
+				OnCommonSerialDataGsmConnect(commonSerialDataEventArgs);
+				raise_CommonSerialDataGsmConnect(this, commonSerialDataEventArgs);
+				return;
+			}
+			string line;
+			while ((line = NextLine(false)) != null) {
+				if (line.Trim().Length == 0)
+					continue;
+				if (line.StartsWith("NO CARRIER"))
+					ReactToNoCarrier();
+				commonSerialDataEventArgs.SetLine(line, tDisplayMode.GsmModemService);
+				OnCommonSerialDataGsmController(commonSerialDataEventArgs);
+				raise_CommonSerialDataGsmController(this, commonSerialDataEventArgs);
+			}
 		}
+		/// <summary>
+		/// Flow packets (WriteAndGetBytesFlowTimer) go out together once all came; a stream
+		/// (InitStream, WaitStream) once streamExpectedLen bytes came, with progress on the way;
+		/// anything else goes out as it comes, as bytes and text.
+		/// </summary>
 		private void ProcessaByteDumpMachine() {
+			switch (statusRec) {
+				case tStatusReceive.WaitBinaryPacketFlow:
+				case tStatusReceive.WaitBinaryPacketFlowReTrans:
+				case tStatusReceive.WaitBinaryFlowShowStato:
+					ProcessaByteGeneric();
+					if (statusRec != tStatusReceive.Undefined)
+						return;
+					commonSerialDataEventArgs.SetArrArrData(arrFlow);
+					commonSerialDataEventArgs.SetCount(packetCount);
+					commonSerialDataEventArgs.SetDisplayMode(tDisplayMode.DumpArrArrDataPassing);
+					break;
+				case tStatusReceive.WaitStream:
+					csMemStream.Write(rxBuffer, 0, rxIndex);
+					streamCount += rxIndex;
+					ResetRxBuffer();
+					flowProgressDataEventArgs.SetProgress(streamExpectedLen > 0 ? Math.Min(100, 100 * streamCount / streamExpectedLen) : 100);
+					raise_FlowProgressDataDumpGsm(this, flowProgressDataEventArgs);
+					if (streamCount < streamExpectedLen)
+						return;
+					statusRec = tStatusReceive.Undefined;
+					commonSerialDataEventArgs.SetStream(csMemStream);
+					commonSerialDataEventArgs.SetCount(streamCount);
+					commonSerialDataEventArgs.SetDisplayMode(tDisplayMode.DumpByteStream);
+					break;
+				default:
+					byte[] arr = GetRxBuffer();
+					commonSerialDataEventArgs.SetBuffer(arr, arr.Length);
+					commonSerialDataEventArgs.SetLenUseful(arr.Length);
+					commonSerialDataEventArgs.SetCount(arr.Length);
+					commonSerialDataEventArgs.SetLine(ReadStr(arr.Length), tDisplayMode.DumpBufferPassing);
+					break;
+			}
+			OnCommonSerialDataDumpMachine(commonSerialDataEventArgs);
+			raise_CommonSerialDataDumpMachine(this, commonSerialDataEventArgs);
 		}
+		/// <summary>
+		/// Gathers the port's answer text in rxStr.
+		/// </summary>
 		private void ProcessaBytePortCheck() {
+			rxStr = (rxStr ?? "") + ReadStr(rxIndex);
 		}
+		/// <summary>
+		/// Each packet of packetLenghtRM bytes goes to the remote-monitor event.
+		/// </summary>
 		private void ProcessaByteRemoteMonitor() {
+			while (packetLenghtRM > 0 && rxIndex >= packetLenghtRM) {
+				commonSerialDataEventArgs.SetDimMonitorBuffer(packetLenghtRM);
+				Array.Copy(rxBuffer, commonSerialDataEventArgs.GetMonitorBuffer(), packetLenghtRM);
+				LeftShiftRxBuffer(packetLenghtRM);
+				commonSerialDataEventArgs.SetLenUseful(packetLenghtRM);
+				commonSerialDataEventArgs.SetDisplayMode(tDisplayMode.RemoteMonitorBufferPassing);
+				OnCommonSerialDataRemoteMonitor(commonSerialDataEventArgs);
+				raise_CommonSerialDataRemoteMonitor(this, commonSerialDataEventArgs);
+			}
 		}
+		/// <summary>
+		/// The modem dropped the call.
+		/// </summary>
 		private void ReactToNoCarrier() {
-
+			gsmIsRunning = false;
+			Log("NO CARRIER");
 		}
 		public void SetPacketLenRemoteMonitor(int val) {
+			packetLenghtRM = val;
 		}
 		/// <summary>
 		/// The left-shift helpers below take a position to shift the receive buffer from; pos
 		/// counts bytes.
 		/// </summary>
 		public void ResetRxBuffer() {
-
+			rxIndex = 0;
+			pxIndex = 0;
 		}
 		private void LeftShiftRxBuffer(int pos) {
-
+			Array.Copy(rxBuffer, pos, rxBuffer, 0, rxIndex - pos);
+			rxIndex -= pos;
 		}
 		private void LeftShift(int pos) {
+			LeftShiftRxBuffer(pos);
+			pxIndex = Math.Max(0, pxIndex - pos);
 		}
 		private void LeftShiftUno() {
+			LeftShift(1);
 		}
 		public void TimeOutResetTimerStop()
 		{
+			if (stateTimer != null) {
+				stateTimer.Dispose();
+				stateTimer = null;
+			}
 		}
 		/// <summary>
 		/// Set timer with val ms timeout
 		/// </summary>
 		/// <param name="val">ms of timeout</param>
 		public void TimeOutResetTimer(int val) {
-
+			TimeOutResetTimerStop();
+			counterTimeOut = 0;
+			autoEvent = new AutoResetEvent(false);
+			timeoutChecker = new TimerChecker(autoEvent);
+			timerDelegate = new TimerCallback(timeoutChecker.FireTimeout);
+			stateTimer = new System.Threading.Timer(timerDelegate, null, val, Timeout.Infinite);
 		}
+		/// <summary>
+		/// The default timeout: the ini's timeOutValue (timeOutValueGSM on a GSM port) in ms, else
+		/// TimeOutValue polls.
+		/// </summary>
 		public void TimeOutResetTimer() {
+			int val;
+			string str = iniManager == null ? null : iniManager.GetValue(gsm ? tIniKeys.timeOutValueGSM : tIniKeys.timeOutValue);
+			if (!int.TryParse(str, out val))
+				val = TimeOutValue * pollPeriod;
+			TimeOutResetTimer(val);
 		}
 		public void ResetBufferAndTimer(bool messageEnabled)
 		{
+			lock (rxLock)
+				ResetRxBuffer();
+			TimeOutResetTimer();
+			if (messageEnabled)
+				Log("receive buffer and timer reset");
 		}
 		public bool TimedOutTimer()
 		{
-			return true;
+			return timeoutChecker != null && timeoutChecker.TimedOut();
 		}
+		/// <summary>
+		/// Reads the port until the wait set by SetStatusReceive is complete or the timer
+		/// (TimeOutResetTimer) runs out.
+		/// </summary>
 		public void WaitAnsOrTimeOut()
 		{
+			loopOnReceiveBuffer = true;
+			try {
+				while (statusRec != tStatusReceive.Undefined && !TimedOutTimer()) {
+					lock (rxLock) {
+						ReadOnSerial();
+						ProcessaByteGeneric();
+					}
+					if (statusRec != tStatusReceive.Undefined && autoEvent != null)
+						autoEvent.WaitOne(pollPeriod);
+				}
+			}
+			finally {
+				TimeOutResetTimerStop();
+				loopOnReceiveBuffer = false;
+			}
 		}
+		/// <summary>
+		/// Throws CommonSerialTimeoutException when the last wait timed out.
+		/// </summary>
 		public void TimeOutCheck()
 		{
-
+			if (TimedOutTimer())
+				throw new CommonSerialTimeoutException("Serial timeout on " + portName);
 		}
 		#region Index Of methods
 		private int IndexOfByte(byte[] sourceArr, int byteVal)	{
-			return 0;
+			return Array.IndexOf(sourceArr, (byte)byteVal);
 		}
 
 		private int IndexOfDifferentByte(byte[] sourceArr, int startIndex, int byteVal) {
-			return 0;
+			for (int i = startIndex; i < sourceArr.Length; i++)
+				if (sourceArr[i] != byteVal)
+					return i;
+			return -1;
 		}
 		#endregion
 
 		/// <summary>
 		/// Seeks for a CSI  
 		/// </summary>
-		/// <returns></returns>
+		/// <returns>where an escape sequence not yet complete starts in the last 32 bytes of the
+		/// receive buffer, or -1</returns>
 		private int IndexOfPreviousCSI() {
-			return 0;
+			for (int i = rxIndex - 1; i >= 0 && i >= rxIndex - 32; i--) {
+				if (rxBuffer[i] != 0x1B)
+					continue;
+				if (i + 1 == rxIndex)
+					return i;
+				if (rxBuffer[i + 1] != '[')
+					return -1;
+				for (int j = i + 2; j < rxIndex; j++)
+					if (rxBuffer[j] >= 0x40 && rxBuffer[j] <= 0x7E)
+						return -1;
+				return i;
+			}
+			return -1;
 		}
 
-		
+		/// <summary>
+		/// Sends and waits: the poll leaves the receive buffer to this read from before the send.
+		/// True when the answer came (see GetAnswer).
+		/// </summary>
+		private bool WriteAndGet(byte[] arr, int offset, int num, tStatusReceive waitStatus, int valTimeOut, int chardelay) {
+			loopOnReceiveBuffer = true;
+			lock (rxLock)
+				ResetRxBuffer();
+			Send(arr, offset, num, chardelay);
+			return GetAnswer(waitStatus, valTimeOut);
+		}
 
+		/// <summary>
+		/// Waits valTimeOut ms (below 0: the default) for what waitStatus asks; true when it came.
+		/// </summary>
+		private bool GetAnswer(tStatusReceive waitStatus, int valTimeOut) {
+			loopOnReceiveBuffer = true;
+			ans = null;
+			SetStatusReceive(waitStatus);
+			if (valTimeOut < 0)
+				TimeOutResetTimer();
+			else
+				TimeOutResetTimer(valTimeOut);
+			WaitAnsOrTimeOut();
+			return statusRec == tStatusReceive.Undefined;
+		}
+
+		/// <summary>
+		/// Writes num bytes of arr from offset; with chardelay above 0 one byte every chardelay ms.
+		/// </summary>
+		private void Send(byte[] arr, int offset, int num, int chardelay) {
+			ledTxRxEventArgs.SetState(tLedAmpel.TxOn);
+			raise_CommonSerialDataLedTxRx(this, ledTxRxEventArgs);
+			if (chardelay <= 0)
+				serialPort.Write(arr, offset, num);
+			else {
+				charDelayAutoEvent = new AutoResetEvent(false);
+				charDelayTimer = new System.Threading.Timer(delegate { charDelayAutoEvent.Set(); }, null, chardelay, chardelay);
+				for (int i = 0; i < num; i++) {
+					serialPort.Write(arr, offset + i, 1);
+					charDelayAutoEvent.WaitOne();
+				}
+				charDelayTimer.Dispose();
+			}
+			ledTxRxEventArgs.SetState(tLedAmpel.TxOff);
+			raise_CommonSerialDataLedTxRx(this, ledTxRxEventArgs);
+		}
+
+		private string Terminator() {
+			switch (terminatorSend) {
+				case tTerminatorSend.ReturnOnly:
+				case tTerminatorSend.CR_0x0D:
+					return "\r";
+				case tTerminatorSend.LF_0x0A:
+					return "\n";
+				case tTerminatorSend.None:
+					return "";
+				default:
+					return "\r\n";
+			}
+		}
+
+		/// <summary>
+		/// Takes the next line out of the receive buffer, without its end: CR, LF or CR LF (CR
+		/// alone with crOnly, LFs then dropped). Null while no line is complete. An empty line
+		/// ended by LF alone is the rest of a CR LF split between reads: skipped.
+		/// </summary>
+		private string NextLine(bool crOnly) {
+			while (true) {
+				int i = 0;
+				while (i < rxIndex && rxBuffer[i] != '\r' && (crOnly || rxBuffer[i] != '\n'))
+					i++;
+				if (i >= rxIndex)
+					return null;
+				bool loneLF = i == 0 && rxBuffer[0] == '\n';
+				string line = ReadStr(i);
+				LeftShiftRxBuffer(rxIndex > 1 && rxBuffer[0] == '\r' && rxBuffer[1] == '\n' ? 2 : 1);
+				if (!loneLF)
+					return crOnly ? line.Replace("\n", "") : line;
+			}
+		}
 	}
 }

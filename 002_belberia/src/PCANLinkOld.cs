@@ -35,6 +35,8 @@ namespace belberia
         private System.Threading.AutoResetEvent autoEvent;
         private TimerChecker timeoutChecker;
 
+        private delegate void ReadDelegateHandler();
+
         public PCANLink()
         {
             m_LastMsgsList = new System.Collections.ArrayList();

@@ -1,6 +1,4 @@
 namespace belberia {
-  using PortController32;  //  vedi: http://www.geekpedia.com/tutorial285_Detecting-the-status-of-a-physical-port-using-CSharp.html
-  using PortC32Core;
   using System;
   using System.Management;
   using System.IO.Ports;

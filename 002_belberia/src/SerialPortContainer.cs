@@ -116,6 +116,8 @@ namespace belberia
             {
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select * from WIN32_PnPEntity");
 
+                try
+                {
                 foreach (ManagementObject share in searcher.Get())
                 {
                     string s = share.GetPropertyValue("Name").ToString();
@@ -126,6 +128,19 @@ namespace belberia
                         // driver is installed
                         list.Add(s);
                         b = true;
+                    }
+                }
+                }
+                catch (NotImplementedException)
+                {
+                    // No WMI here: the USB serial devices are the system's ttyUSB/ttyACM ports.
+                    foreach (string name in System.IO.Ports.SerialPort.GetPortNames())
+                    {
+                        if (name.Contains("ttyUSB") || name.Contains("ttyACM"))
+                        {
+                            list.Add(strUsb + " (" + name + ")");
+                            b = true;
+                        }
                     }
                 }
             }

@@ -76,11 +76,14 @@ namespace belberia
         }
 
         /// <summary>
-        /// Accepts the name only if it exactly matches a WMI DeviceId, with case counting.
-        /// Otherwise portName becomes null, so GetPortName must be checked for null.
+        /// Accepts the name only if it exactly matches a WMI DeviceId (without WMI: a system port
+        /// name), with case counting. Otherwise portName becomes null, so GetPortName must be
+        /// checked for null.
         /// </summary>
         public void SetPortName(String str)
         {
+            try
+            {
 		    System.Management.ManagementScope xserv = new System.Management.ManagementScope();
 		    xserv.Connect ();
 		    System.Management.ManagementClass mc = new System.Management.ManagementClass ( xserv, new System.Management.ManagementPath( "Win32_SerialPort" ), new System.Management.ObjectGetOptions () );
@@ -94,6 +97,16 @@ namespace belberia
                 }
 			    serialPortObject.Dispose();
 		    }
+            }
+            catch (NotImplementedException)
+            {
+                // No WMI here: the name must be one of the system's serial ports.
+                if (Array.IndexOf(System.IO.Ports.SerialPort.GetPortNames(), str) >= 0)
+                {
+                    portName = str;
+                    return;
+                }
+            }
 
             portName = null;
         }
@@ -120,23 +133,23 @@ namespace belberia
 
         /// <summary>
         /// Returns the status of the first entry whose device ID matches and whose status is set,
-        /// or null if there is none.
+        /// or Undefined if there is none.
         /// </summary>
         public tPortStatusGsm GetGsmStatus ( String str )
         {
             int x = 0;
 
             if(arrComPort == null || arrComPort.Length == 0)
-                return null;
+                return tPortStatusGsm.Undefined;
 
             // Goo find valid ATTR : 
             while ( x < this.arrComPort.Length )
             {
-                if ( this.arrComPort[x].gsmStatus != null && this.arrComPort[x].deviceID == str )
-                    return this.arrComPort[x].gsmStatus;
+                if ( this.arrComPort[x].detectedStatus != tPortStatusGsm.Undefined && this.arrComPort[x].name == str )
+                    return this.arrComPort[x].detectedStatus;
                 x++;
             }
-            return null;
+            return tPortStatusGsm.Undefined;
         }
 
         /// <summary>
@@ -147,12 +160,12 @@ namespace belberia
             int x = 0;
             while ( x < this.arrComPort.Length )
             {
-                if ( this.arrComPort[x].gsmStatus != null )
-                    if ( this.arrComPort[x].gsmStatus.ready )
-                        return this.arrComPort[x].gsmStatus;
+                if ( this.arrComPort[x].detectedStatus != tPortStatusGsm.Undefined )
+                    if ( this.arrComPort[x].isReady )
+                        return this.arrComPort[x].detectedStatus;
                 x++;
             }
-            return null;
+            return tPortStatusGsm.Undefined;
         }
 
         /// <summary>
@@ -164,9 +177,9 @@ namespace belberia
             int x = 0;
             while ( x < this.arrComPort.Length )
             {
-                if ( this.arrComPort[x].deviceID == portName )
+                if ( this.arrComPort[x].name == portName )
                 {
-                    this.arrComPort[x].gsmStatus = st;
+                    this.arrComPort[x].detectedStatus = st;
                 }
                 x++;
             }
@@ -211,8 +224,7 @@ namespace belberia
             noSerialPorts = false;
             
             // Traces only the first port's device ID.
-            if ( PuProject.Ptf() )
-                PuProject.Pt(arrComPort[0].deviceID);
+            System.Diagnostics.Debug.WriteLine(arrComPort[0].name);
 
             return;
         }
@@ -235,7 +247,10 @@ namespace belberia
             // ------------------------- PORT AVAILABLE LIST 
 
            System.Management.ManagementScope xserv = new System.Management.ManagementScope(); 
+            System.Management.ManagementObjectCollection coll;
 
+            try
+            {
             // Connection options have to be set before Connect to apply to this connection.
             xserv.Options.Impersonation = ImpersonationLevel.Impersonate;
             xserv.Options.Authentication = AuthenticationLevel.PacketPrivacy;
@@ -243,7 +258,13 @@ namespace belberia
 
             xserv.Connect();
             System.Management.ManagementClass mc = new System.Management.ManagementClass(xserv, new System.Management.ManagementPath("Win32_SerialPort"), new System.Management.ObjectGetOptions());
-            System.Management.ManagementObjectCollection coll = mc.GetInstances();
+            coll = mc.GetInstances();
+            }
+            catch (NotImplementedException)
+            {
+                // No WMI here: the list is the system's serial ports.
+                return GetComPortScopeSystem();
+            }
 
             if(coll == null)
                 return null;
@@ -279,7 +300,7 @@ namespace belberia
 	        if ( numFound == 0 )
 	        {
                 portScopeException = true;
-                portScopeExceptionMsg = ((global::System.Resources.ResourceManager)(PuLang.Gu("sPoNingPOrt", global::belberia.Resources.ResourceManager))).GetString("Err_NoCpm");
+                portScopeExceptionMsg = "No COM port found";
 		        return null;
             }
 
@@ -304,11 +325,11 @@ namespace belberia
                     {
                         ret[cont] = new ComPortDescriptor();
                         // Gives the driver text, then " > ", then the Plug and Play device ID.
-                        ret[cont].vDeviceDescription = arrVidDriver[i] + " > " + serialPortDeviceId;
+                        ret[cont].description = arrVidDriver[i] + " > " + serialPortDeviceId;
                         // Every arrPortType entry must be a tPortType member name, or Enum.Parse
                         // throws here.
                         ret[cont].type = (tPortType)Enum.Parse(typeof(tPortType), arrPortType[i]);
-                        ret[cont].deviceID = vid;
+                        ret[cont].name = vid;
 				        cont ++;
 				        break;
 		            }
@@ -322,27 +343,50 @@ namespace belberia
 	        return ret;
         }
 
+        // The system's serial ports, sorted, each taking the first search entry (all texts are
+        // empty, so every port matches index 0).
+        private ComPortDescriptor[] GetComPortScopeSystem()
+        {
+            string[] names = System.IO.Ports.SerialPort.GetPortNames();
+            Array.Sort(names);
+            if (names.Length == 0)
+            {
+                portScopeException = true;
+                portScopeExceptionMsg = "No COM port found";
+                return null;
+            }
+            ComPortDescriptor[] ret = new ComPortDescriptor[names.Length];
+            for (int i = 0; i < names.Length; i++)
+            {
+                ret[i] = new ComPortDescriptor();
+                ret[i].description = arrVidDriver[0] + " > " + names[i];
+                ret[i].type = (tPortType)Enum.Parse(typeof(tPortType), arrPortType[0]);
+                ret[i].name = names[i];
+            }
+            this.numValidPorts = names.Length;
+            return ret;
+        }
+
         // ==============================================================
         // ShowReport
         // Returns string explaining action taken on AnyWay
         // ==============================================================
         public String ShowReport()
         {
-            String str = global::belberia.Resources.MsgPortReady + " : " + this.GetPortName()+ ".\r\n";
+            String str = "Port ready : " + this.GetPortName()+ ".\r\n";
             // With no ports, the ready message is replaced rather than extended.
             if ( this.noSerialPorts )
             {
-                str = global::belberia.Resources.MsgNoPorts + ".\r\n";
+                str = "No serial ports.\r\n";
             }
             // The GSM line goes only into the traced text. The returned string never contains it.
-            if ( PuProject.Ptf() )
             {
                 String str2 = "\r\nGSM GIS status : ";
-                if ( this.GetGsmStatus("A") != null )
+                if ( this.GetGsmStatus("A") != tPortStatusGsm.Undefined )
                     str2 += " OK..\r\n";
                 else
                     str2 += " is OFF..\r\n";
-                PuProject.Pt(str + str2);
+                System.Diagnostics.Debug.WriteLine(str + str2);
             }
             return str;
         }

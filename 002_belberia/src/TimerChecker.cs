@@ -9,6 +9,9 @@ namespace belberia
 	{
 	    bool timeoutExit;
 	    AutoResetEvent autoEvent;
+	    string name;
+	    string message;
+	    System.DateTime end;
 	    
 	    public TimerChecker(AutoResetEvent autoEvent)
 	    {
@@ -16,6 +19,32 @@ namespace belberia
 	        this.autoEvent = autoEvent;
 	        // The event starts set, so the first wait returns at once.
 	        TimeoutReset();
+	    }
+
+	    /// <summary>
+	    /// A checker that is asked, rather than woken: SetStart gives the start and the span,
+	    /// GetElapsed tells whether the span is over. name and message go to the debug output.
+	    /// </summary>
+	    public TimerChecker(string name, string message)
+	    {
+	        this.name = name;
+	        this.message = message;
+	    }
+
+	    public void SetStart(System.DateTime start, int ms)
+	    {
+	        this.end = start.AddMilliseconds(ms);
+	        this.timeoutExit = false;
+	    }
+
+	    public bool GetElapsed()
+	    {
+	        if (!timeoutExit && System.DateTime.UtcNow >= end)
+	        {
+	            timeoutExit = true;
+	            System.Diagnostics.Debug.WriteLine(name + ": " + message);
+	        }
+	        return timeoutExit;
 	    }
 
 	    public bool TimedOut()
@@ -34,16 +63,14 @@ namespace belberia
 	    
 	    public void FireTimeout(object stateInfo)
 	    {
-			LocalMachine.WriteDebug("serial", "Serial isn't available now, please close the port and retry again");
-			if (LocalMachine.firstUsePort.isOpen)
-				Daltaza.Programmer.me.CloseDetectPort(LocalMachine.firstUsePort);
+			System.Diagnostics.Debug.WriteLine("serial: Serial isn't available now, please close the port and retry again");
 	    	// The flag is set before Set, so the woken thread sees TimedOut as true.
 	    	this.timeoutExit = true;
 			this.autoEvent.Set();
 	    }
 		public void FireTimeElapsed(object stateInfo)
 		{
-			LocalMachine.WriteDebug("COM", "Serial is inactive");
+			System.Diagnostics.Debug.WriteLine("COM: Serial is inactive");
 			this.autoEvent.Set();
 		}
 	}
