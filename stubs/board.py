@@ -7,8 +7,11 @@ stubs/ptyfix.so in LD_PRELOAD so that Mono's SerialPort opens the pty.
 
 Protocols are handlers tried in order: each gets one received line (CR ends a line, LF is
 dropped) and returns the answer lines, or None when the line is not its own. The first
-handler that answers wins. Later protocols (datalogger, GSM modem, JSON device) are added as
-further handler classes in HANDLERS.
+handler that answers wins. A handler may also have `raw(data)`, offered the received bytes
+first: it returns the answer bytes when the data is its own (binary protocols), else None.
+Later protocols (datalogger, GSM modem, JSON device) live in modules stubs/board_*.py, each
+with its own HANDLERS list; they are loaded at start, in name order, and tried before
+Terminal.
 
     python3 stubs/board.py --port /dev/ttyUSB7 [--version "SIM 1.0"]
 """
@@ -35,13 +38,27 @@ class Terminal:
 HANDLERS = [Terminal]
 
 
+def load_handlers():
+    """Handlers of the board_*.py modules beside this file, then Terminal."""
+    import glob
+    import importlib.util
+    found = []
+    here = os.path.dirname(os.path.abspath(__file__))
+    for path in sorted(glob.glob(os.path.join(here, "board_*.py"))):
+        spec = importlib.util.spec_from_file_location(os.path.basename(path)[:-3], path)
+        mod = importlib.util.module_from_spec(spec)
+        spec.loader.exec_module(mod)
+        found += getattr(mod, "HANDLERS", [])
+    return found + HANDLERS
+
+
 class Board:
     def __init__(self, port, version):
         self.port = port
         self.version = version
         self.master, self.slave = os.openpty()
         tty.setraw(self.slave)
-        self.handlers = [h(self) for h in HANDLERS]
+        self.handlers = [h(self) for h in load_handlers()]
         self.pending = b""
 
     def link(self):
@@ -64,6 +81,12 @@ class Board:
         os.write(self.master, text.encode("latin-1"))
 
     def received(self, data):
+        for h in self.handlers:
+            out = h.raw(data) if hasattr(h, "raw") else None
+            if out is not None:
+                if out:
+                    os.write(self.master, out)
+                return
         self.pending += data.replace(b"\n", b"")
         while b"\r" in self.pending:
             raw, self.pending = self.pending.split(b"\r", 1)
