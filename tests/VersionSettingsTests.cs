@@ -60,31 +60,20 @@ namespace belberia.Tests
 		[Fact]
 		public void SettingsSavedAreLoadedBack()
 		{
-			string old = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-			string dir = Path.Combine(Path.GetTempPath(), "settings" + Guid.NewGuid().ToString("N"));
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", dir);
-			try
-			{
-				SettingsObject so = SettingsManager.Load();
-				so.portName = "/dev/ttyUSB7";
-				so.split1 = 123;
-				so.mainWindowSize = new Size(640, 480);
-				so.terminalLogStyle = tDisplayLineTag.Decorated;
-				SettingsManager.Save(so);
-				SettingsObject back = SettingsManager.Load();
-				Assert.Equal("/dev/ttyUSB7", back.portName);
-				Assert.Equal(123, back.split1);
-				Assert.Equal(new Size(640, 480), back.mainWindowSize);
-				Assert.Equal(tDisplayLineTag.Decorated, back.terminalLogStyle);
-				Assert.Equal(so.lastFwUpdateDialogFolder, back.lastFwUpdateDialogFolder);
-				Assert.True(File.Exists(Path.Combine(dir, "WELRAVIA", "LansaTecSettings.bin")));
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("XDG_DATA_HOME", old);
-				if (Directory.Exists(dir))
-					Directory.Delete(dir, true);
-			}
+			// The test command points XDG_DATA_HOME (where the settings file lives) at a fresh folder.
+			SettingsObject so = SettingsManager.Load();
+			so.portName = "/dev/ttyUSB7";
+			so.split1 = 123;
+			so.mainWindowSize = new Size(640, 480);
+			so.terminalLogStyle = tDisplayLineTag.Decorated;
+			SettingsManager.Save(so);
+			SettingsObject back = SettingsManager.Load();
+			Assert.Equal("/dev/ttyUSB7", back.portName);
+			Assert.Equal(123, back.split1);
+			Assert.Equal(new Size(640, 480), back.mainWindowSize);
+			Assert.Equal(tDisplayLineTag.Decorated, back.terminalLogStyle);
+			Assert.Equal(so.lastFwUpdateDialogFolder, back.lastFwUpdateDialogFolder);
+			Assert.True(File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WELRAVIA", "LansaTecSettings.bin")));
 		}
 
 		[Fact]

@@ -35,6 +35,8 @@ namespace belberia
 	public delegate void SmartPanelEventHandler(object sender, SmartPanelEventArgs e);
 	public delegate void SmileyStateEventHandler(object sender, SmileyStateEventArgs e);
 	public delegate void TablesDataEventHandler(object sender, TablesDataEventArgs e);
+	public delegate void StatusMessageEventHandler(object sender, StatusMessageEventArgs e);
+	public delegate void TArrowEventHandler(object sender, TArrowEventArgs e);
 	public delegate void TextFocusEventHandler(object sender, TextFocusEventArgs e);
 	public delegate void UploadDataEventHandler(object sender, UploadDataEventArgs e);
 
@@ -98,6 +100,8 @@ namespace belberia
 	public delegate void SetStringDelegate(string str);
 
 	// Thread-safe control callbacks
+	public delegate void BPEhSetCommandAnsTextLineCallback(string line);
+	public delegate void BPEhSetMonitorLayoutTextLinesCallback(string[] lines);
 	public delegate void ButtonSetIndexCallback(Button button, int index);
 	public delegate void CheckBoxSetBooleanDelegate(CheckBox checkBox, bool val);
 	public delegate void ControlControlDelegate(Control parent, Control child);
@@ -115,6 +119,7 @@ namespace belberia
 	public delegate void DataGridViewGenericCallback(DataGridView dgv);
 	public delegate void DataGridViewOneObjectCallback(DataGridView dgv, object obj);
 	public delegate void DataGridViewSetRowHeaderWidthCallback(DataGridView dgv, int width);
+	public delegate void OnArrowOperationDelegate(TArrowEventArgs e);
 	public delegate void NumUpDownInitDelegate(NumericUpDown nud, NumUpDownInitEventArgs e);
 	public delegate void RefreshGlobalGUICallback();
 	public delegate void RemoteDisplayExternalCloseCallback();

@@ -458,4 +458,12 @@ namespace belberia
         public tBPEhConfigStatus configStatus;
         public tBPEhTablesStatus tablesStatus;
     }
+
+    public class StatusMessageEventArgs : System.EventArgs
+    {
+    }
+
+    public class TArrowEventArgs : System.EventArgs
+    {
+    }
 }

@@ -25,6 +25,48 @@ namespace belberia
 		/// </summary>
 		public Form1()
 		{
+			this.InitializeComponent();
+			Application.AddMessageFilter(this);
+
+			myVC = new VersionContainer();
+			myVC.CheckGlobalizationNumberDecimalSeparator();
+			myIniManager = new IniManager();
+			mySettings = SettingsManager.Load();
+			TerminalMain.AppSettings = mySettings;
+			myNC = new NamesContainer(mySettings.savePath, mySettings.savePath, mySettings.lastUsername, mySettings.savePath, mySettings.logFolder, myVC);
+			myNC.SetDefaultDir(mySettings.savePath);
+			myNC.AddComputerToLogFilename(Environment.MachineName);
+			SetProgramEnvironment();
+
+			myUser = new User(myVC);
+			mySC = new SessionContainer();
+			myBFC = new BoardFamilyContainer();
+			myFontC = new FontContainer(mySettings.fontString);
+			myLP = new LineParser(";");
+			myTextEditor = new TextEditor();
+			myLogM = new LogManager();
+			statusMessageLog = new LogManager();
+			myConnectLog = new LogManager();
+
+			// The window comes back as it was closed; a location of (-1, -1) keeps the start position.
+			this.StartPosition = mySettings.mainWindowStartPosition;
+			this.Size = mySettings.mainWindowSize;
+			if (mySettings.mainWindowLocation.X >= 0 && mySettings.mainWindowLocation.Y >= 0)
+			{
+				this.StartPosition = FormStartPosition.Manual;
+				this.Location = mySettings.mainWindowLocation;
+			}
+
+			InitMainMenuIcons();
+			LanguageInit();
+			InitSerialPortDropDown();
+			InitBoardFamilyDropDown();
+			TerminalInitGUI();
+			GenInfoInit();
+			InitRestGUI();
+			RefreshOnTabControl1Selection(0, true);
+			LocalizeStrings();
+			isInitCompletedForm1 = true;
 		}
 
 		/// <summary>
@@ -40,7 +82,8 @@ namespace belberia
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool PreFilterMessage(ref Message m)
 		{
-			return true;
+			// Every message goes on to its control.
+			return false;
 		}
 
 		/// <summary>
@@ -295,7 +338,13 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("MS.Security", "CA2100:Review SQL queries for security vulnerabilities")]
 		private void Form1Closing(FormClosingEventArgs fcea) {
-}
+			if (this.WindowState == FormWindowState.Normal)
+			{
+				mySettings.mainWindowSize = this.Size;
+				mySettings.mainWindowLocation = this.Location;
+			}
+			SettingsManager.Save(mySettings);
+		}
 
 		/// <summary>
 		/// Terminal close brutal stop
@@ -498,6 +547,13 @@ namespace belberia
 		/// startTime and path read from INI file
 		/// </summary>
 		private void SetProgramEnvironment() {
+			// The INI's startEnvironment first; the command-line argument ("-fromWB1", "-fromWB2") wins.
+			myVC.SetStartEnv(myIniManager.GetValue(tIniKeys.startEnvironment));
+			string[] args = Environment.GetCommandLineArgs();
+			if (args.Length > 1)
+			{
+				myVC.SetStartEnv(args[1]);
+			}
 		}
 
 		/// <summary>
@@ -509,7 +565,7 @@ namespace belberia
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		[return: MarshalAs(UnmanagedType.U1)]
 		private bool IsProgramEnvironmentBPEexternal() {
-			return true;
+			return myVC.IsBPEexternal();
 		}
 
 		/// <summary>

@@ -110,11 +110,11 @@ namespace belberia
                             if (DisplayReduceBuffer != null)
                                 DisplayReduceBuffer();
                         }
-                        s = msg.txt;  
+                        s = msg.testoRaw;  
                         // Only text longer than two characters that starts with CRLF gets an extra
                         // CRLF in front.
-                        if ((msg.txt.Length > 2) && (msg.txt.Substring(0, 2).Equals("\r\n")))
-                            s = "\r\n" + msg.txt;                     // in questo modo i blocchi trasmessi su COM dal programma non si riperquotono 
+                        if ((msg.testoRaw.Length > 2) && (msg.testoRaw.Substring(0, 2).Equals("\r\n")))
+                            s = "\r\n" + msg.testoRaw;                     // in questo modo i blocchi trasmessi su COM dal programma non si riperquotono 
                         tea.SetLine(s, msg.dir, msg.dmode);
                         if (DisplayAddAndProcess != null)
                             DisplayAddAndProcess(tea);

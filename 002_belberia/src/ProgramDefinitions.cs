@@ -668,4 +668,8 @@ namespace belberia {
         simulazioneRegistrazioneCollaudi = 23,
         NULL = 24
     }
+
+    public enum tDefaultInterface : int {
+        dvb_2203sd = 0
+    }
 }
