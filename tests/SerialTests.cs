@@ -11,6 +11,8 @@ using Xunit;
 namespace belberia.Tests
 {
 	// The runner must run with LD_PRELOAD=stubs/ptyfix.so (stubs/build.sh builds it).
+	// CommonSerial's port is static: the classes that open it share a collection, so they never run at once.
+	[Collection("CommonSerial")]
 	public class SerialTests
 	{
 		static int boards;

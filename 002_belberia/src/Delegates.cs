@@ -134,4 +134,10 @@ namespace belberia
 	// Model access (VersionContainer, User)
 	public delegate void SetSerialNumberDelegate(string sn);
 	public delegate void SetUserDelegate(tUserId user);
+
+	// GSM modem
+	public delegate void GsmControllerDataEventHandler(object sender, GsmConnectDataEventArgs e);
+	public delegate void GsmControllerTransitionEventHandler(object sender, GsmControllerDataEventArgs e);
+	public delegate void PinManagerDataEventHandler(object sender, PinManagerDataEventArgs e);
+	public delegate void FromPinManagerDataEventHandler(object sender, FromPinManagerDataEventArgs e);
 }

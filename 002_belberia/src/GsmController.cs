@@ -17,15 +17,15 @@ namespace belberia
         /// </summary>
         private static tStatesGsmController state;
         /// <summary>
-        /// Public and static: any code may set it. ProcessTransitions always resets it to None
-        /// after acting.
+        /// Public and static: any code may set it. ProcessTransitions always resets it to Null
+        /// before acting.
         /// </summary>
         public static tTransitionsGsmController transition;
 
-        private delegate void SetIdleDelegate(object refThis);
-        private delegate void WriteSerialDelegate(object refThis, byte[] msg);
-        private delegate void SetModeDelegate(object refThis, tSerialMode mode);
-        public delegate tSerialMode GetModeDelegate(object refThis);
+        private delegate void SetIdleDelegate();
+        private delegate void WriteSerialDelegate(byte[] arr, int num);
+        private delegate void SetModeDelegate(tSerialMode mode);
+        public delegate tSerialMode GetModeDelegate();
         private static string phoneNumber = "";
         private static string phoneDescription = "";
         private static string pincode;
@@ -44,7 +44,7 @@ namespace belberia
         private static int cycleCount;
 
         static IAsyncResult ar;
-        private tStatusReceive dbStatusRec;
+        private tStatusRecord dbStatusRec = new tStatusRecord();
 
         private static string msg;
         private static bool goCycle = false;
@@ -85,19 +85,21 @@ namespace belberia
 
 
             // Resets the shared static state for all instances, not only this one.
-            state = tStatesGsmController.Disactive;
+            state = tStatesGsmController.NotActive;
 
 
             SetIdle = new SetIdleDelegate(myCommonSerial.SetIdle);
-            WriteSerial = new WriteSerialDelegate(myCommonSerial.WriteSerial);
+            WriteSerial = new WriteSerialDelegate(myCommonSerial.WriteBinary);
             SetMode = new SetModeDelegate(myCommonSerial.SetMode);
             GetMode = new GetModeDelegate(myCommonSerial.GetMode);
-            WriteAT_CommandAndGetAns = new AT_CommandAndGetAnsDelegate(myCommonSerial.WriteAT_CommandAndGetAns);
-            WriteATD_CommandAndGetAns = new AT_CommandAndGetAnsDelegate(myCommonSerial.WriteATD_CommandAndGetAns);
+            WriteAT_CommandAndGetAns = new AT_CommandAndGetAnsDelegate(myCommonSerial.WriteAT_CommandAndGetAnsTimer);
+            WriteATD_CommandAndGetAns = new AT_CommandAndGetAnsDelegate(myCommonSerial.WriteATD_CommandAndGetAnsTimer);
             // Each construction subscribes again. Handlers are never removed here, so a discarded
             // instance keeps receiving serial and PIN manager data.
-            myCommonSerial.DataReceived += GsmController_DataReceived;
+            myCommonSerial.CommonSerialDataGsmController += GsmController_DataReceived;
             myPinManager.PinManagerData += FromPinManager_DataReceived;
+            pinManagerDataHandler = new PinManagerDataEventHandler(myPinManager.FromGsmController_DataReceived);
+            PinManagerData += pinManagerDataHandler;
         }
 
         /// <summary>
@@ -107,7 +109,7 @@ namespace belberia
         /// </summary>
         private void SerialModeDebugWarning(tSerialMode modeToCheck, int lineNumber)
         {
-            if (GetMode(myCommonSerial) == modeToCheck)
+            if (GetMode() == modeToCheck)
                 MessageBox.Show("WARNING! GsmController.cs - "+ 
 
                     "Line: "
@@ -139,39 +141,269 @@ namespace belberia
 
         #region Process Status and Processing of Transitions
         /// <summary>
-        /// Acts once on the pending static transition. Most branches also set the next state or
+        /// Acts on the pending static transition, then on each one that acting sets: a modem
+        /// answer handled on the way sets the next. Most branches also set the next state or
         /// queue modem commands for ProcessStates and the reply handlers.
         /// </summary>
         public void ProcessTransitions()
         {
-            
-            switch (transition)
+            while (transition != tTransitionsGsmController.Null)
+            {
+            // The reset makes each transition act only once. A transition that has to repeat must
+            // be set again. It comes before acting, so the one an answer sets is kept.
+            tTransitionsGsmController acting = transition;
+            transition = tTransitionsGsmController.Null;
+            switch (acting)
         {
+    // Wake up: echo off, then the SIM's PIN state, then the network registration.
+    case tTransitionsGsmController.WakeUp:
+        {
+            SetMode(tSerialMode.ModeATCmd);
+            state = tStatesGsmController.WaitAnsStartATE;
+            WriteToDevice("ATE0", 2000);
+            break;
+        }
+    case tTransitionsGsmController.Sleep:
+        {
+            state = tStatesGsmController.NotActive;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.IsNotActive, ""));
+            break;
+        }
+    case tTransitionsGsmController.GoExit:
+        {
+            state = tStatesGsmController.Exit;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.IsNotActive, ""));
+            break;
+        }
+    case tTransitionsGsmController.JumpToCable:
+        {
+            state = tStatesGsmController.CableSerialPort;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.CableConnection, ""));
+            break;
+        }
+    case tTransitionsGsmController.VerifyCPIN:
+        {
+            state = tStatesGsmController.WaitAnsCPIN;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.CheckingPIN, ""));
+            WriteToDevice("AT+CPIN?", 2000);
+            break;
+        }
+    // The PIN tries left: before the PIN is asked, and after a bad one.
+    case tTransitionsGsmController.AskSPICPreceding:
+        {
+            state = tStatesGsmController.WaitAnsSPICPreceding;
+            WriteToDevice("AT^SPIC", 2000);
+            break;
+        }
+    case tTransitionsGsmController.AskSPIC:
+        {
+            state = tStatesGsmController.WaitAnsSPIC;
+            WriteToDevice("AT^SPIC", 2000);
+            break;
+        }
+    case tTransitionsGsmController.InsertPIN:
+        {
+            state = tStatesGsmController.WaitAnsInsertPIN;
+            WriteToDevice("AT+CPIN=\"" + pincode + "\"", 2000);
+            break;
+        }
+    case tTransitionsGsmController.OkPIN:
+        {
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.PinInsertedOk, ""));
+            OnPinManagerData(new PinManagerDataEventArgs(tPinManagerMessage.PinInsertedOK, ""));
+            transition = tTransitionsGsmController.GoRegistration;
+            break;
+        }
+    case tTransitionsGsmController.InsertedBadPIN:
+        {
+            state = tStatesGsmController.FailurePIN;
+            OnPinManagerData(new PinManagerDataEventArgs(tPinManagerMessage.BadPinInserted, ""));
+            transition = tTransitionsGsmController.AskSPIC;
+            break;
+        }
+    case tTransitionsGsmController.JumpToPINError:
+        {
+            state = tStatesGsmController.PINError;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.PIN_Error, ""));
+            OnPinManagerData(new PinManagerDataEventArgs(tPinManagerMessage.JumpToError, ""));
+            break;
+        }
+    // PIN manager: the SIM lock's state, and the lock set on or off with the PIN.
+    case tTransitionsGsmController.verifyCLCK:
+        {
+            state = tStatesGsmController.WaitAnsCLCK;
+            WriteToDevice("AT+CLCK=\"SC\",2", 2000);
+            break;
+        }
+    case tTransitionsGsmController.InsertEnablePIN:
+        {
+            state = tStatesGsmController.WaitAnsEnablePIN;
+            WriteToDevice("AT+CLCK=\"SC\",1,\"" + pincode + "\"", 2000);
+            break;
+        }
+    case tTransitionsGsmController.InsertDisablePIN:
+        {
+            state = tStatesGsmController.WaitAnsDisablePIN;
+            WriteToDevice("AT+CLCK=\"SC\",0,\"" + pincode + "\"", 2000);
+            break;
+        }
+    case tTransitionsGsmController.OkPinEnabled:
+        {
+            state = tStatesGsmController.PinEnabled;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.PinEnabled, ""));
+            OnPinManagerData(new PinManagerDataEventArgs(tPinManagerMessage.PinCorrectlyEnabled, ""));
+            break;
+        }
+    case tTransitionsGsmController.OkPinDisabled:
+        {
+            state = tStatesGsmController.PinDisabled;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.PinDisabled, ""));
+            OnPinManagerData(new PinManagerDataEventArgs(tPinManagerMessage.PinCorrectlyDisabled, ""));
+            break;
+        }
+    case tTransitionsGsmController.InsertedBadDisEnablePIN:
+        {
+            state = tStatesGsmController.DisEnablePINError;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.FailedPinDisEnable, ""));
+            OnPinManagerData(new PinManagerDataEventArgs(tPinManagerMessage.BadPinDisEnableInserted, ""));
+            break;
+        }
+    case tTransitionsGsmController.GoRegistration:
+        {
+            state = tStatesGsmController.WaitAnsCREG;
+            WriteToDevice("AT+CREG?", 2000);
+            break;
+        }
+    case tTransitionsGsmController.RegistrationOK:
+        {
+            state = tStatesGsmController.NetRegistered;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.NetRegistered, ""));
+            transition = tTransitionsGsmController.JumpToReady;
+            break;
+        }
+    case tTransitionsGsmController.JumpToNetSearching:
+        {
+            state = tStatesGsmController.NetSearching;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.NetSearching, ""));
+            break;
+        }
+    case tTransitionsGsmController.JumpToNetRegistrationError:
+        {
+            state = tStatesGsmController.NetRegistrationError;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.NetRegistrationError, ""));
+            break;
+        }
+    case tTransitionsGsmController.JumpToReady:
+        {
+            state = tStatesGsmController.IsReady;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.IsReady, ""));
+            break;
+        }
+    // Call: the modem alive (AT), then ATD to phoneNumber; CONNECT leaves the line to the peer.
+    case tTransitionsGsmController.BeginCall:
+        {
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.StartingConnection, phoneNumber));
+            transition = tTransitionsGsmController.VerifyAlive;
+            break;
+        }
+    case tTransitionsGsmController.VerifyAlive:
+        {
+            SetMode(tSerialMode.ModeATCmd);
+            state = tStatesGsmController.WaitAnsStartAT;
+            WriteToDevice("AT", 2000);
+            break;
+        }
+    case tTransitionsGsmController.CallNumber:
+        {
+            state = tStatesGsmController.WaitAnsCallNumber;
+            ReceiveAnswer(WriteATD_CommandAndGetAns("ATD" + phoneNumber));
+            break;
+        }
+    case tTransitionsGsmController.RecConnect:
+        {
+            state = tStatesGsmController.Connected;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.PeerIsConnected, phoneNumber));
+            break;
+        }
+    case tTransitionsGsmController.RecNoCarrier:
+        {
+            state = tStatesGsmController.NoCarrier;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.NoCarrierFromPC, phoneNumber));
+            transition = tTransitionsGsmController.JumpToReady;
+            break;
+        }
+    case tTransitionsGsmController.RecNoDialtone:
+        {
+            state = tStatesGsmController.NoCarrier;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.NoDialtoneFromPC, phoneNumber));
+            transition = tTransitionsGsmController.JumpToReady;
+            break;
+        }
+    case tTransitionsGsmController.JumpToStartCallError:
+        {
+            state = tStatesGsmController.StartCallError;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.AbortingConnection, phoneNumber));
+            break;
+        }
+    // Stop: the escape (+++ between 1 s of silence) back to command mode, then ATH.
+    case tTransitionsGsmController.BeginCloseCall:
+        {
+            state = tStatesGsmController.StopCall;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.ClosingConnection, phoneNumber));
+            transition = tTransitionsGsmController.SendEscape;
+            break;
+        }
+    case tTransitionsGsmController.SendEscape:
+        {
+            SetMode(tSerialMode.ModeATCmd);
+            state = tStatesGsmController.WaitAnsEscape;
+            Thread.Sleep(1000);
+            ReceiveAnswer(myCommonSerial.WriteBinaryAndGetLineTimerTimeout(Encoding.ASCII.GetBytes("+++"), 0, 3, tStatusReceive.WaitAnsAT, 3000));
+            break;
+        }
+    case tTransitionsGsmController.DropCall:
+        {
+            state = tStatesGsmController.WaitAnsATH;
+            WriteToDevice("ATH", 2000);
+            break;
+        }
+    case tTransitionsGsmController.CallEnd:
+        {
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.CorrectlyClosedConnection, phoneNumber));
+            transition = tTransitionsGsmController.JumpToReady;
+            break;
+        }
+    case tTransitionsGsmController.JumpToCloseCallError:
+        {
+            state = tStatesGsmController.CloseCallError;
+            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.AbortedCloseConnection, phoneNumber));
+            break;
+        }
     case tTransitionsGsmController.MessageArrivedFromPin:
         {
-            myCommonSerial.SetMode(SetMode, tSerialMode.ModeATCmd);        
+            SetMode(tSerialMode.ModeATCmd);        
             break;
         }
     case tTransitionsGsmController.MessagePinServiceProblem:
         {
             OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.PlmnGR_SXNetwReg, tGsmConnectProgress.InCourse, ""));
-            myCommonSerial.SetMode(SetMode, tSerialMode.ModeATCmd);
+            SetMode(tSerialMode.ModeATCmd);
             SetPIN(); break;
         }
     case tTransitionsGsmController.SetDisable:
         {
-            state = tStatesGsmController.Disactive;
+            state = tStatesGsmController.NotActive;
             break;
         }
-    // Stop handling: both cycle flags are cleared and the state set to Disactive before the port
+    // Stop handling: both cycle flags are cleared and the state set to NotActive before the port
     // is put into AT command mode and idle. Only then is the PIN manager answered with AT_Go.
     case tTransitionsGsmController.MessageGsmResetStop:
         {
-            state = tStatesGsmController.Disactive;
+            state = tStatesGsmController.NotActive;
             goCycle = false;
             dbCycle = false;
-            myCommonSerial.SetMode(SetMode, tSerialMode.ModeATCmd);
-            myCommonSerial.SetSerial(tSerial.Idle);
+            SetMode(tSerialMode.ModeATCmd);
+            myCommonSerial.SetIdle();
             myPinManager.SelectGsmAtCmdConnectAns(tGsmAtCmdConnectAns.AT_Go);
             break;
         }
@@ -184,18 +416,18 @@ namespace belberia
         {
             // The port rate is raised to 115200 before text mode is set and at+creg? is sent. The
             // commands after it run at the new rate.
-            myCommonSerial.SetIpr(115200);
+            SetIpr(115200);
             goCycle = true;
             SetSerialTextMode();
             state = tStatesGsmController.ChkCregInNet; 
-            myCommonSerial.SetMode(SetMode, tSerialMode.ModeATCmd);
-            myCommonSerial.SelectReceiveMessage(1);
-            myCommonSerial.WriteToDevice("at+creg?\r", 2000);         // verifica comando at+creg?
+            SetMode(tSerialMode.ModeATCmd);
+            SelectReceiveMessage(1);
+            WriteToDevice("at+creg?\r", 2000);         // verifica comando at+creg?
          break;
         }
     case tTransitionsGsmController.SetSms:
         {
-            myCommonSerial.WriteToDevice("at+cmgf=0\r", 2000);
+            WriteToDevice("at+cmgf=0\r", 2000);
             SetPin2();
          break;
         }
@@ -207,17 +439,17 @@ namespace belberia
     case tTransitionsGsmController.MessagePlmnStart:
         {
             // The 0x1A byte is written with a 3000 timeout before the registration query is sent.
-            myCommonSerial.WriteSerial(WriteSerial, new byte[] { 0x1A },3000);
-            myCommonSerial.SelectReceiveMessage(1);
-            myCommonSerial.WriteToDevice("at+creg?\r", 2000);         // verifica comando at+creg?
+            myCommonSerial.WriteBinaryAndGetLineTimerTimeout(new byte[] { 0x1A }, 0, 1, tStatusReceive.WaitAnsAT, 3000);
+            SelectReceiveMessage(1);
+            WriteToDevice("at+creg?\r", 2000);         // verifica comando at+creg?
         break;
         }
     case tTransitionsGsmController.SetSyncIdle:
         {
             // Drops the port rate to 57600 and goes idle. GsmReady and the CatchControlResponse
             // path raise it back to 115200.
-            myCommonSerial.SetIpr(57600);
-            state = tStatesGsmController.Disactive;
+            SetIpr(57600);
+            state = tStatesGsmController.NotActive;
         break;
         }
     case tTransitionsGsmController.SetSendGollo:
@@ -229,7 +461,7 @@ namespace belberia
         }
     case tTransitionsGsmController.CnmiOn:
         {
-            myCommonSerial.WriteToDevice("at+cnmi=2,2,0,0,0\r", 2000);
+            WriteToDevice("at+cnmi=2,2,0,0,0\r", 2000);
         break;
         }
     case tTransitionsGsmController.TestDbStatus:
@@ -263,9 +495,9 @@ namespace belberia
         {
             goCycle = true;
             state = tStatesGsmController.TestSet;
-            myCommonSerial.SetMode(SetMode, tSerialMode.ModeATCmd);
-            myCommonSerial.AT_CommandAndGetAnsAsync(WriteAT_CommandAndGetAns, "ate0q0", 2000);
-            myCommonSerial.AT_CommandAndGetAnsAsync(WriteAT_CommandAndGetAns ,"at+creg=2", 2000);
+            SetMode(tSerialMode.ModeATCmd);
+            answer = myCommonSerial.WriteAT_CommandAndGetAnsTimerTimeout("ate0q0", 2000);
+            answer = myCommonSerial.WriteAT_CommandAndGetAnsTimerTimeout("at+creg=2", 2000);
         break;
         }
     case tTransitionsGsmController.SetInsertReq:
@@ -276,36 +508,34 @@ namespace belberia
     case tTransitionsGsmController.MessageGsmAtCmdStop:
         {
             goCycle = false;
-            state = tStatesGsmController.Disactive;
-            myCommonSerial.SetMode(SetMode, tSerialMode.ModeATCmd);
-            myCommonSerial.SetSerial(tSerial.Idle);
+            state = tStatesGsmController.NotActive;
+            SetMode(tSerialMode.ModeATCmd);
+            myCommonSerial.SetIdle();
             myPinManager.SelectGsmAtCmdConnectAns(tGsmAtCmdConnectAns.AT_Go);
         break;
         }
     case tTransitionsGsmController.StopSupportSensEmul:
         {
             goCycle = false;
-            state = tStatesGsmController.Disactive;
+            state = tStatesGsmController.NotActive;
         break;
         }
     case tTransitionsGsmController.SetAlarmDIS:
         {
             state = tStatesGsmController.WaitForTestReq;
             UpdateLogStatus(LogDictionary.Find(DictKeys.LOG_ANTIFURTO_INATTIVO));
-            myCommonSerial.WriteToDevice("at+crc=1\r", 2000);
+            WriteToDevice("at+crc=1\r", 2000);
         break;
         }
     case tTransitionsGsmController.SetAlarmENA:
         {
             state = tStatesGsmController.WaitForTestAck;
             UpdateLogStatus(LogDictionary.Find(DictKeys.LOG_ANTIFURTO_ATTIVO));
-            myCommonSerial.WriteToDevice("at+crc=0\r", 2000);
+            WriteToDevice("at+crc=0\r", 2000);
         break;
         }
     }  
-            // The reset makes each transition act only once. A transition that has to repeat must
-            // be set again before the next call.
-            transition = tTransitionsGsmController.None;
+            }
         }
 
 
@@ -318,10 +548,17 @@ namespace belberia
         {
             switch (state)
             {
-
-                case tStatesGsmController.Disactive:
+                // Still searching the network: ask the registration again.
+                case tStatesGsmController.NetSearching:
                     {
-                        state = tStatesGsmController.Disactive;
+                        transition = tTransitionsGsmController.GoRegistration;
+                        ProcessTransitions();
+                        break;
+                    }
+
+                case tStatesGsmController.NotActive:
+                    {
+                        state = tStatesGsmController.NotActive;
                         break;
                     }
 
@@ -361,14 +598,14 @@ namespace belberia
                 case tStatesGsmController.SmsInMidSetup:
                     {
                         msg = "ate0q0";
-                        myCommonSerial.AT_CommandAndGetAnsAsync(WriteAT_CommandAndGetAns, msg, 2000);
+                        answer = myCommonSerial.WriteAT_CommandAndGetAnsTimerTimeout(msg, 2000);
 
                         break;
                     }
 
                 case tStatesGsmController.ReadBattStato:  // stato di lettura del comando at#battadc
                     {
-                        myCommonSerial.WriteToDevice("at#battadc\r", 2000);
+                        WriteToDevice("at#battadc\r", 2000);
                         break;
                     }
 
@@ -377,7 +614,7 @@ namespace belberia
                         // The service centre number is fixed here. The trailing 145 is the
                         // standard type-of-address value for an international number, so the
                         // number keeps its leading plus.
-                        myCommonSerial.WriteToDevice("at+csca=\"+390000000000\",145\r\n", 2000);
+                        WriteToDevice("at+csca=\"+390000000000\",145\r\n", 2000);
 
                         break;
                     }
@@ -385,13 +622,13 @@ namespace belberia
                 case tStatesGsmController.ChkPin:
                     {
 
-                        myCommonSerial.WriteToDevice("at+cpin?\r", 2000);
+                        WriteToDevice("at+cpin?\r", 2000);
                         break;
                     }
 
                 case tStatesGsmController.ProcessPin:
                     {
-                        myCommonSerial.WriteToDevice("at+cpin=\"" + pincode + "\"\r", 2000);
+                        WriteToDevice("at+cpin=\"" + pincode + "\"\r", 2000);
                         break;
                     }
 
@@ -402,7 +639,7 @@ namespace belberia
 
                 case tStatesGsmController.ChkCpasInNet:
                     {
-                        myCommonSerial.WriteToDevice("at+cpas\r", 2000);
+                        WriteToDevice("at+cpas\r", 2000);
                         break;
                     }
 
@@ -414,7 +651,7 @@ namespace belberia
                 case tStatesGsmController.ChkCregInNet:
                     {
 
-                        myCommonSerial.WriteToDevice("at+cpbs?\r", 2000);
+                        WriteToDevice("at+cpbs?\r", 2000);
                         break;
                     }
                 case tStatesGsmController.SendTestSms:
@@ -425,12 +662,12 @@ namespace belberia
 
                 case tStatesGsmController.DecodingService:
                     {
-                        myCommonSerial.WriteToDevice("at*pskil\r", 5000);
+                        WriteToDevice("at*pskil\r", 5000);
 
                         ProgressCheck = new tProgressPercent(tProgressPercent.ss, 0, 100);
                         UpdateLogStatusWithProgress(LogDictionary.Find(DictKeys.SERVICE_NAME), ProgressCheck);
                         btwait1init = true;
-                        myCommonSerial.SelectReceiveMessage(2);
+                        SelectReceiveMessage(2);
                         // Moving straight to CatchServName means at*pskil is sent only once. The
                         // service name is then expected through
                         // GsmController_InternalDataReceived.
@@ -441,7 +678,7 @@ namespace belberia
 
                 case tStatesGsmController.SignalLevel:
                     {
-                        myCommonSerial.WriteToDevice("AT*PSRXLEV\r", 2000);
+                        WriteToDevice("AT*PSRXLEV\r", 2000);
 
                         break;
                     }
@@ -451,7 +688,7 @@ namespace belberia
 
                         // phoneNumber is used as both ends of the at+cpbr range, so a single
                         // phonebook entry is read at that index.
-                        myCommonSerial.WriteToDevice("at+cpbr=" + phoneNumber + "," + phoneNumber + "\r", 2000);
+                        WriteToDevice("at+cpbr=" + phoneNumber + "," + phoneNumber + "\r", 2000);
                         break;
                     }
                 case tStatesGsmController.CatchSignalRead:
@@ -466,7 +703,7 @@ namespace belberia
 
                 case tStatesGsmController.SendingGollo:
                     {
-                        myCommonSerial.WriteToDevice("at+cmgf=0\r", 5000);
+                        WriteToDevice("at+cmgf=0\r", 5000);
 
                         break;
                     }
@@ -475,15 +712,15 @@ namespace belberia
                     {
                         // The 0x1A byte goes out before at+cmss=1, which asks the modem to send
                         // the message stored at index 1.
-                        WriteToPin(WriteSerial, new byte[] { 0x1A });   
-                        myCommonSerial.WriteToDevice("at+cmss=1\r", 5000);
+                        WriteSerial(new byte[] { 0x1A }, 1);   
+                        WriteToDevice("at+cmss=1\r", 5000);
                         
                         // The two tests are complementary, so exactly one state is chosen. Model
                         // 12 continues in SendingTextMode, every other model in SendingLiveTest.
-                        if (deviceModel != 12)
+                        if (modelloDispositivo != 12)
                                         
                         state = tStatesGsmController.SendingLiveTest;
-                        if (deviceModel == 12)
+                        if (modelloDispositivo == 12)
                         state = tStatesGsmController.SendingTextMode;
                  
                         break;
@@ -509,7 +746,7 @@ namespace belberia
                 // every pass until the internal handler moves away from SendingTextMode.
                 case tStatesGsmController.SendingTextMode:
                 {
-                    myCommonSerial.WriteToDevice("at+cmss=1\r", 5000);  
+                    WriteToDevice("at+cmss=1\r", 5000);  
                     break;
                 }
                 case tStatesGsmController.CatchControlResponse:
@@ -529,7 +766,7 @@ namespace belberia
 
                             case tStatusEntry.GsmNetLevel:
                                 {
-                                    myCommonSerial.WriteToDevice("AT*CREATT", 2000);
+                                    WriteToDevice("AT*CREATT", 2000);
                                     break;
                                }
                         }
@@ -565,14 +802,14 @@ namespace belberia
                 case tStatesGsmController.InitAlarm:
                     {
 
-                        myCommonSerial.WriteToDevice("at+crc=0\r", 2000);
+                        WriteToDevice("at+crc=0\r", 2000);
                         break;
                     }
 
                 case tStatesGsmController.ProcessAlarm:
                     {
 
-                        myCommonSerial.WriteToDevice("at+crc=1\r", 2000);
+                        WriteToDevice("at+crc=1\r", 2000);
                         break;
                     }
 
@@ -603,7 +840,7 @@ namespace belberia
 
                 case tStatesGsmController.DecodingRemainingTries:
                     {
-                        myCommonSerial.WriteToDevice("AT+CPINC?", 5000);
+                        WriteToDevice("AT+CPINC?", 5000);
                         break;
                     }
 
@@ -613,20 +850,20 @@ namespace belberia
                         // Sets the service centre to phoneNumber, which is field 0 of the last
                         // MessageGsmResetStart. If no such message has arrived, the quotes are
                         // empty.
-                        myCommonSerial.WriteToDevice("at+csca=\"" + phoneNumber + "\",145\r\n", 2000);
+                        WriteToDevice("at+csca=\"" + phoneNumber + "\",145\r\n", 2000);
 
                         break;
                     }
                 case tStatesGsmController.AtCmdWait:
                     {
 
-                        myCommonSerial.WriteToDevice("at+cenl?\r", 2000);
+                        WriteToDevice("at+cenl?\r", 2000);
                         break;
                     }
 
                 case tStatesGsmController.TestSet:
                     {
-                        myCommonSerial.WriteToDevice("ATE0\r", 2000);
+                        WriteToDevice("ATE0\r", 2000);
 
                         break;
                     }
@@ -676,7 +913,7 @@ namespace belberia
 
                         // Reads the message stored at index 3. The reply is handled by the
                         // ReadingMessage branch of GsmController_InternalDataReceived.
-                        myCommonSerial.WriteToDevice("at+cmgr=3\r", 90);
+                        WriteToDevice("at+cmgr=3\r", 90);
                         break;
                     }
                 case tStatesGsmController.WaitForAckConfirm:
@@ -749,15 +986,150 @@ namespace belberia
         }
 
         /// <summary>
-        /// Handles raw serial replies. The bytes are decoded as ASCII, so bytes above 127 become
-        /// '?' and cannot match any text test below.
+        /// Handles the modem's replies (display mode GsmModemService) and Form1's orders (the
+        /// GsmController display modes).
         /// </summary>
         public void GsmController_DataReceived(object sender, CommonSerialDataEventArgs csdea)
         {
+            if (OrderFromForm1(csdea))
+                return;
 
             switch (state)
             {
-                case tStatesGsmController.Disactive:
+                // The answers of the wake-up, PIN, call and stop steps set the next transition.
+                case tStatesGsmController.WaitAnsStartATE:
+                    {
+                        transition = csdea.GetLine().Contains("OK") ? tTransitionsGsmController.VerifyCPIN : tTransitionsGsmController.GoExit;
+                        break;
+                    }
+
+                case tStatesGsmController.WaitAnsCPIN:
+                    {
+                        ans = csdea.GetLine();
+                        if (ans.Contains("READY"))
+                        {
+                            OnPinManagerData(new PinManagerDataEventArgs(tPinManagerMessage.VerifyReady, ""));
+                            transition = tTransitionsGsmController.GoRegistration;
+                        }
+                        else if (ans.Contains("SIM PIN"))
+                        {
+                            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.PinManagerStart, ""));
+                            transition = tTransitionsGsmController.AskSPICPreceding;
+                        }
+                        else
+                            transition = tTransitionsGsmController.JumpToPINError;
+                        break;
+                    }
+
+                // The tries left go to the PIN manager, which then sends the PIN.
+                case tStatesGsmController.WaitAnsSPICPreceding:
+                    {
+                        state = tStatesGsmController.InitCheckPIN;
+                        OnPinManagerData(new PinManagerDataEventArgs(tPinManagerMessage.PinEnabledNotReady, AnswerValue(csdea.GetLine(), "^SPIC:")));
+                        break;
+                    }
+
+                case tStatesGsmController.WaitAnsSPIC:
+                    {
+                        state = tStatesGsmController.FailurePIN;
+                        OnPinManagerData(new PinManagerDataEventArgs(tPinManagerMessage.CounterSPIC, AnswerValue(csdea.GetLine(), "^SPIC:")));
+                        break;
+                    }
+
+                case tStatesGsmController.WaitAnsInsertPIN:
+                    {
+                        transition = csdea.GetLine().Contains("OK") ? tTransitionsGsmController.OkPIN : tTransitionsGsmController.InsertedBadPIN;
+                        break;
+                    }
+
+                case tStatesGsmController.WaitAnsCLCK:
+                    {
+                        // +CLCK: 1 the SIM asks its PIN, 0 it does not.
+                        ans = AnswerValue(csdea.GetLine(), "+CLCK:");
+                        if (ans == "1")
+                        {
+                            state = tStatesGsmController.PinEnabled;
+                            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.PinEnabled, ""));
+                            OnPinManagerData(new PinManagerDataEventArgs(tPinManagerMessage.PinEnabledReady, ""));
+                        }
+                        else if (ans == "0")
+                        {
+                            state = tStatesGsmController.PinDisabled;
+                            OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectionMessage.PinDisabled, ""));
+                            OnPinManagerData(new PinManagerDataEventArgs(tPinManagerMessage.PinDisabledReady, ""));
+                        }
+                        else
+                            transition = tTransitionsGsmController.JumpToPINError;
+                        break;
+                    }
+
+                case tStatesGsmController.WaitAnsEnablePIN:
+                    {
+                        transition = csdea.GetLine().Contains("OK") ? tTransitionsGsmController.OkPinEnabled : tTransitionsGsmController.InsertedBadDisEnablePIN;
+                        break;
+                    }
+
+                case tStatesGsmController.WaitAnsDisablePIN:
+                    {
+                        transition = csdea.GetLine().Contains("OK") ? tTransitionsGsmController.OkPinDisabled : tTransitionsGsmController.InsertedBadDisEnablePIN;
+                        break;
+                    }
+
+                case tStatesGsmController.WaitAnsCREG:
+                    {
+                        // +CREG: <n>,<stat>: 1 home and 5 roaming are registered, 0 and 2 still
+                        // searching, 3 denied.
+                        string[] arrCreg = AnswerValue(csdea.GetLine(), "+CREG:").Split(',');
+                        string stat = arrCreg.Length > 1 ? arrCreg[1].Trim() : arrCreg[0];
+                        if (stat == "1" || stat == "5")
+                            transition = tTransitionsGsmController.RegistrationOK;
+                        else if (stat == "0" || stat == "2")
+                            transition = tTransitionsGsmController.JumpToNetSearching;
+                        else
+                            transition = tTransitionsGsmController.JumpToNetRegistrationError;
+                        break;
+                    }
+
+                case tStatesGsmController.WaitAnsStartAT:
+                    {
+                        transition = csdea.GetLine().Contains("OK") ? tTransitionsGsmController.CallNumber : tTransitionsGsmController.JumpToStartCallError;
+                        break;
+                    }
+
+                case tStatesGsmController.WaitAnsCallNumber:
+                    {
+                        ans = csdea.GetLine();
+                        if (ans.Contains("CONNECT"))
+                            transition = tTransitionsGsmController.RecConnect;
+                        else if (ans.Contains("NO DIALTONE"))
+                            transition = tTransitionsGsmController.RecNoDialtone;
+                        else if (ans.Contains("NO CARRIER") || ans.Contains("BUSY") || ans.Contains("NO ANSWER"))
+                            transition = tTransitionsGsmController.RecNoCarrier;
+                        else
+                            transition = tTransitionsGsmController.JumpToStartCallError;
+                        break;
+                    }
+
+                // A call already dropped answers the escape with NO CARRIER: nothing to hang up.
+                case tStatesGsmController.WaitAnsEscape:
+                    {
+                        ans = csdea.GetLine();
+                        if (ans.Contains("OK"))
+                            transition = tTransitionsGsmController.DropCall;
+                        else if (ans.Contains("NO CARRIER"))
+                            transition = tTransitionsGsmController.CallEnd;
+                        else
+                            transition = tTransitionsGsmController.JumpToCloseCallError;
+                        break;
+                    }
+
+                case tStatesGsmController.WaitAnsATH:
+                    {
+                        transition = csdea.GetLine().Contains("OK") ? tTransitionsGsmController.CallEnd : tTransitionsGsmController.JumpToCloseCallError;
+                        break;
+                    }
+
+                case tStatesGsmController.NotActive:
                     {
                         break;
                     }
@@ -783,14 +1155,15 @@ namespace belberia
                         // A reply holding "OK", "SIM PIN" or "SIM PUK" counts as a usable PIN
                         // state. A reply with none of these and no "ERROR" is ignored, and the
                         // state stays ChkPin.
-                        if (Encoding.ASCII.GetString(csdea.DataG2S).Contains("OK") || Encoding.ASCII.GetString(csdea.DataG2S).Contains("SIM PUK") || Encoding.ASCII.GetString(csdea.DataG2S).Contains("SIM PIN") || Encoding.ASCII.GetString(csdea.DataG2S).Contains("PIN OK"))
+                        if (csdea.GetLine().Contains("OK") || csdea.GetLine().Contains("SIM PUK") || csdea.GetLine().Contains("SIM PIN") || csdea.GetLine().Contains("PIN OK"))
                         {
+                            ans = csdea.GetLine();
                             ChkResult();
                             UpdateLogStatus(LogDictionary.Find(DictKeys.PIN_CODE_OK));
                         }
                         else
                         {
-                            ans = Encoding.ASCII.GetString(csdea.DataG2S);
+                            ans = csdea.GetLine();
                             // On "ERROR" the cycle restarts at ChkPin, so the PIN query is
                             // repeated on the next pass.
                             if (ans.Contains("ERROR"))
@@ -806,13 +1179,13 @@ namespace belberia
 
                 case tStatesGsmController.ProcessPin:
                     {
-                        if (Encoding.ASCII.GetString(csdea.DataG2S).Contains("OK"))
+                        if (csdea.GetLine().Contains("OK"))
                         {
                             ProPinResult();
                         }
                         else
                         {
-                            ans = Encoding.ASCII.GetString(csdea.DataG2S);
+                            ans = csdea.GetLine();
                             if (ans.Contains("ERROR"))
                             {
                                 // Subscriber exceptions are swallowed so that the network item
@@ -862,11 +1235,11 @@ namespace belberia
                         // Any reply without "OK" is treated as a failure, but the state is left at
                         // ChkCregInNet. The next ProcessStates pass therefore sends at+cpbs?
                         // again.
-                        if (Encoding.ASCII.GetString(csdea.DataG2S).Contains("OK"))
+                        if (csdea.GetLine().Contains("OK"))
                             RegResult();
                         else
                         {
-                            ans = Encoding.ASCII.GetString(csdea.DataG2S);
+                            ans = csdea.GetLine();
                             NetworkOrSim = 1;
                             try
                             {
@@ -989,13 +1362,13 @@ namespace belberia
                     {
                         // Any reply without "OK" logs no network, reports the SMS as not sent and
                         // restarts the cycle.
-                        if (Encoding.ASCII.GetString(csdea.DataG2S).Contains("OK"))
+                        if (csdea.GetLine().Contains("OK"))
                         {
                             SmsResult();
                         }
                         else
                         {
-                            ans = Encoding.ASCII.GetString(csdea.DataG2S);
+                            ans = csdea.GetLine();
                             if (ans != "OK")
                             {
 
@@ -1048,7 +1421,7 @@ namespace belberia
                 case tStatesGsmController.WaitForAckConfirm:
                 {
                     // In this handler a reply lacking "OK" restarts the cycle without any report.
-                    if (Encoding.ASCII.GetString(csdea.DataG2S).Contains("OK"))
+                    if (csdea.GetLine().Contains("OK"))
                     {
                         AckResult();
                     }
@@ -1090,7 +1463,7 @@ namespace belberia
                                 OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.PlmnGR_SXNetwReg, tGsmConnectProgress.Stop, "\r\n*GOLD CARD*\r\nserv:" + gcdea.DataAlfanum));
                                 UpdateLogStatus(LogDictionary.Find(DictKeys.CARTA_SERVIZIO_ATTIVATA));
                                 state = tStatesGsmController.CyclePause;
-                                myCommonSerial.AT_CommandAndGetAnsAsync(WriteAT_CommandAndGetAns, "ATE1", 1000);
+                                answer = myCommonSerial.WriteAT_CommandAndGetAnsTimerTimeout("ATE1", 1000);
                                 cycleCount = 5;
                             }
                             else if (strService.Contains("STORIA FAMIGLIA"))
@@ -1105,7 +1478,7 @@ namespace belberia
                                 // seconds.
                                 UpdateLogStatus(LogDictionary.Find(DictKeys.ABONATO + gcdea.DataAlfanum.Substring(2, 2)));
                                 state = tStatesGsmController.CyclePause;
-                                myCommonSerial.AT_CommandAndGetAnsAsync(WriteAT_CommandAndGetAns, "ATE1", 1000);
+                                answer = myCommonSerial.WriteAT_CommandAndGetAnsTimerTimeout("ATE1", 1000);
                                 cycleCount = 60;
                             }
                             else
@@ -1126,7 +1499,7 @@ namespace belberia
 
                                 UpdateLogStatus(LogDictionary.Find(DictKeys.SERVICE_NAME));
                                 UpdateLogStatus(LogDictionary.Find(DictKeys.SERVIZIO_ATTIVATO));
-                                myCommonSerial.AT_CommandAndGetAnsAsync(WriteAT_CommandAndGetAns, "ATE1", 1000);
+                                answer = myCommonSerial.WriteAT_CommandAndGetAnsTimerTimeout("ATE1", 1000);
 
                                 cycleCount = 30;
 
@@ -1144,33 +1517,33 @@ namespace belberia
                             OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.TestDbRefused, tGsmConnectProgress.Stop, "Errore gsm - Segnale debole"));
                             // A weak-signal error reports to both the SMS and test listeners,
                             // idles the port and restarts the cycle.
-                            myCommonSerial.TransitionEngineAsync(SetIdle, myCommonSerial, tSerialTransitionTransfer.SetIdle);
-                            myCommonSerial.SelectReceiveMessage(1);
+                            SetIdle();
+                            SelectReceiveMessage(1);
                             NextCycle();
                         }
                         else if (gcdea.ModeSelected == tModeSelected.ModeData)
                         {
                             UpdateLogStatus(LogDictionary.Find(DictKeys.FORZA_SEGNALE));
-                            if (gsmControllerDataEventArgs.DataByteG2S[0] > 0)
+                            if (gcdea.DataByteG2S[0] > 0)
                             {
                                 OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.PlmnGR_SXNetwReg, tGsmConnectProgress.InCourse, ("signal:" + gcdea.DataByteG2S[0])));
 
-                                string strValue = gsmControllerDataEventArgs.DataAlfanum;
+                                string strValue = gcdea.DataAlfanum;
 
                                 UpdateLogStatusWithProgress(LogDictionary.Find(DictKeys.SEGNALE_RICEVUTO), new tProgressPercent(tProgressPercent.ss, 0, 100));
                                 if (state != tStatesGsmController.ReadDb)
                                 {
-                                    myCommonSerial.SetMode(SetMode, tSerialMode.ModeATCmd);
-                                    myCommonSerial.SelectReceiveMessage(1);
-                                    myCommonSerial.WriteToDevice("at+creg?\r", 2000);
+                                    SetMode(tSerialMode.ModeATCmd);
+                                    SelectReceiveMessage(1);
+                                    WriteToDevice("at+creg?\r", 2000);
                                 }
                                 else
                                 {
                                     goCycle = true;
                                     dbCycle = true;
                                     state = tStatesGsmController.ChkCregInNet;
-                                    myCommonSerial.TransitionEngine(SetIdle, myCommonSerial, tSerialTransitionTransfer.SetIdle);
-                                    myCommonSerial.AT_CommandAndGetAnsAsync(WriteAT_CommandAndGetAns, "at+creg?", 2000);
+                                    SetIdle();
+                                    answer = myCommonSerial.WriteAT_CommandAndGetAnsTimerTimeout("at+creg?", 2000);
                                 }
 
                             }
@@ -1183,8 +1556,8 @@ namespace belberia
                     {
                         if (gcdea.ModeSelected == tModeSelected.ModeData)
                         {
-                            dbStr = gsmControllerDataEventArgs.DataAlfanum;
-                            dbArr = gsmControllerDataEventArgs.DataByteG2S;
+                            dbStr = gcdea.DataAlfanum;
+                            dbArr = gcdea.DataByteG2S;
                             byte[] tempArr;
                             byte[] tempArr1;
 
@@ -1198,7 +1571,7 @@ namespace belberia
                                 case 1500:
                                     {
 
-                                        myCommonSerial.SelectReceiveMessage(1);
+                                        SelectReceiveMessage(1);
                                         switch (gcdea.DataByteG2S[0])
                                         {
                                             case 0:
@@ -1229,10 +1602,10 @@ namespace belberia
                                             default:
                                                 {
                                                     state = tStatesGsmController.DecodingService;
-                                                    myCommonSerial.SelectReceiveMessage(1);
-                                                    myCommonSerial.TransitionEngine(SetMode, myCommonSerial, tSerialTransitionTransfer.SetModeATCmd);
-                                                    myCommonSerial.TransitionEngine(SetIdle, myCommonSerial, tSerialTransitionTransfer.SetIdle);
-                                                    WriteAT_CommandAndGetAns(WriteSerial, new byte[] { 0x1A });
+                                                    SelectReceiveMessage(1);
+                                                    SetMode(tSerialMode.ModeATCmd);
+                                                    SetIdle();
+                                                    WriteSerial(new byte[] { 0x1A }, 1);
                                                     break;
                                                 }
                                         }
@@ -1312,15 +1685,15 @@ namespace belberia
                                         // The two model tests are complementary. Models 100, 133,
                                         // 160 and 200 go straight to SignalNumber. The others
                                         // first wait for the sync idle.
-                                        if (deviceModel == 100 || deviceModel == 133 || deviceModel == 160 || deviceModel == 200)
+                                        if (modelloDispositivo == 100 || modelloDispositivo == 133 || modelloDispositivo == 160 || modelloDispositivo == 200)
                                         {
 
-                                            myCommonSerial.SelectReceiveMessage(2);
+                                            SelectReceiveMessage(2);
                                             state = tStatesGsmController.SignalNumber;
                                             UpdateLogStatusWithProgress("Cerco numero", new tProgressPercent(tProgressPercent.yy, 0, 98));
 
                                         }
-                                        if (deviceModel != 100 && deviceModel != 133 && deviceModel != 160 && deviceModel != 200)
+                                        if (modelloDispositivo != 100 && modelloDispositivo != 133 && modelloDispositivo != 160 && modelloDispositivo != 200)
                                         {
 
                                             CallFuncIfState(SetSyncIdle, tStatesGsmController.SetSyncIdle);
@@ -1337,16 +1710,16 @@ namespace belberia
                                             } while (thID3 < 20);
                                             UpdateLogStatusWithProgress("Cerco numero", new tProgressPercent(tProgressPercent.yy, 0, 98));
 
-                                            myCommonSerial.SetIpr(115200);
+                                            SetIpr(115200);
                                             // The pause follows the switch to 115200 before AT
                                             // mode is selected and the 0x1A byte is written.
                                             System.Threading.Thread.Sleep(5500);
 
                                             state = tStatesGsmController.SignalNumber;
-                                            myCommonSerial.SelectReceiveMessage(2);
-                                            myCommonSerial.TransitionEngine(SetMode, myCommonSerial, tSerialTransitionTransfer.SetModeATCmd);
-                                            myCommonSerial.TransitionEngine(SetIdle, myCommonSerial, tSerialTransitionTransfer.SetIdle);
-                                            WriteSerial(myCommonSerial, new byte[] { 0x1A });
+                                            SelectReceiveMessage(2);
+                                            SetMode(tSerialMode.ModeATCmd);
+                                            SetIdle();
+                                            WriteSerial(new byte[] { 0x1A }, 1);
                                          
                                             UpdateLogStatusWithProgress("Cerco numero", new tProgressPercent(tProgressPercent.yy, 0, 98));
                                         }
@@ -1362,7 +1735,7 @@ namespace belberia
                         if (gcdea.ModeSelected == tModeSelected.ModeATCmd)
                         {
                             state = tStatesGsmController.SendingTM;
-                            WriteToPin(WriteSerial, new byte[] { 0x1A });
+                            WriteSerial(new byte[] { 0x1A }, 1);
 
                         }
                         break;
@@ -1377,11 +1750,11 @@ namespace belberia
                              // steps matters.
                              if (gcdea.ModeSelected == tModeSelected.ModeText)
                              {
-                              myCommonSerial.WriteToDevice("AT+CMGF=1\r\n", 2000);
+                              WriteToDevice("AT+CMGF=1\r\n", 2000);
                               state = tStatesGsmController.SendingCmt;
-                              if (gsmControllerDataEventArgs.DataAlfanum.Contains("ERROR"))
+                              if (gcdea.DataAlfanum.Contains("ERROR"))
                               {
-                              myCommonSerial.SelectReceiveMessage(1);
+                              SelectReceiveMessage(1);
                               state = tStatesGsmController.atCmdClear;
                               }
                              }
@@ -1389,9 +1762,9 @@ namespace belberia
                              {
                              // Only a reply holding the ">" text-entry prompt goes on to
                              // SendingCmt. Anything else clears to atCmdClear.
-                             if (gsmControllerDataEventArgs.DataAlfanum.Contains(">"))
+                             if (gcdea.DataAlfanum.Contains(">"))
                              {
-                             myCommonSerial.WriteToDevice("AT+CMGF=1\r\n", 2000);
+                             WriteToDevice("AT+CMGF=1\r\n", 2000);
                              state = tStatesGsmController.SendingCmt;
                              }
                              else
@@ -1409,15 +1782,15 @@ namespace belberia
                  if (gcdea.ModeSelected == tModeSelected.ModeATCmd)
                      {
                      
-                     WriteAT_CommandAndGetAns(WriteSerial, new byte[] { 0x1A });
-                     myCommonSerial.SelectReceiveMessage(1);
+                     WriteSerial(new byte[] { 0x1A }, 1);
+                     SelectReceiveMessage(1);
                      }
                       
                      
                  
-                      if (gsmControllerDataEventArgs.DataAlfanum.Contains("ERROR"))
+                      if (gcdea.DataAlfanum.Contains("ERROR"))
                     {
-                    myCommonSerial.SelectReceiveMessage(1);
+                    SelectReceiveMessage(1);
                    state = tStatesGsmController.atCmdClear;
                    }
                   break;
@@ -1451,7 +1824,7 @@ namespace belberia
                         // On the TESTDB path TestDbRefused and the idle request are sent here and
                         // again below, so listeners get them twice.
                         OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.TestDbRefused, tGsmConnectProgress.Stop, ""));
-                        myCommonSerial.TransitionEngineAsync(SetIdle, myCommonSerial, tSerialTransitionTransfer.SetIdle);
+                        SetIdle();
                         }
                         else
                         {
@@ -1471,7 +1844,7 @@ namespace belberia
                         // restart.
                         OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.PlmnSimpleSms, tGsmConnectProgress.Stop, "Bambino in pericolo"));
                         OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.TestDbRefused, tGsmConnectProgress.Stop, ""));
-                        myCommonSerial.TransitionEngineAsync(SetIdle, myCommonSerial, tSerialTransitionTransfer.SetIdle);
+                        SetIdle();
                
                         NextCycle();
                       }
@@ -1482,9 +1855,9 @@ namespace belberia
                     {
                         if (gcdea.ModeSelected == tModeSelected.ModeDataReceivedNoReco)
                         {
-                            myCommonSerial.TransitionEngine(SetIdle, myCommonSerial, tSerialTransitionTransfer.SetIdle);
-                            myCommonSerial.SelectReceiveMessage(1);
-                            myCommonSerial.AT_CommandAndGetAnsAsync(WriteAT_CommandAndGetAns, "AT+CMGF=1", 2000);
+                            SetIdle();
+                            SelectReceiveMessage(1);
+                            answer = myCommonSerial.WriteAT_CommandAndGetAnsTimerTimeout("AT+CMGF=1", 2000);
                         }
                         else if (gcdea.ModeSelected == tModeSelected.ModeData)
                         {
@@ -1530,7 +1903,7 @@ namespace belberia
                                                 break;
                                             }
                                     }
-                                    myCommonSerial.SelectReceiveMessage(2);
+                                    SelectReceiveMessage(2);
                                 }
 
                             }
@@ -1558,8 +1931,8 @@ namespace belberia
                             // picks the next step.
                             OnInternalTransitionGsmController(new GsmControllerDataEventArgs(dbStatusRec));
 
-                            myCommonSerial.TransitionEngine(SetIdle, myCommonSerial, tSerialTransitionTransfer.SetIdle);
-                            myCommonSerial.SelectReceiveMessage(1);
+                            SetIdle();
+                            SelectReceiveMessage(1);
 
                             // Cases 1, 2 and 5 read DataSplitG2S[0], so an empty list throws
                             // there. Case 0 stops the test. Unknown values report a SIM error and
@@ -1577,7 +1950,7 @@ namespace belberia
                                         registrationStat = (string)gcdea.DataSplitG2S[0];
 
                                         OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.PlmnGR_SXNetwReg, tGsmConnectProgress.InCourse, ""));
-                                        myCommonSerial.WriteToDevice("at+creg=2\r", 2000);
+                                        WriteToDevice("at+creg=2\r", 2000);
                                         state = tStatesGsmController.StopTestDbFromSms;
                                         break;
                                     }
@@ -1593,14 +1966,14 @@ namespace belberia
                                         if (modelloDispositivo == 12 && idDispositivo == 35)
                                         {
 
-                                            myCommonSerial.WriteToDevice("at+creg=2\r", 2000);
+                                            WriteToDevice("at+creg=2\r", 2000);
                                             state = tStatesGsmController.StopTestDbFromSms;
                                         }
 
                                         else
                                         {
                                             state = tStatesGsmController.SmsAtCmd;
-                                            myCommonSerial.WriteToDevice("at+cenl?\r", 2000);
+                                            WriteToDevice("at+cenl?\r", 2000);
                                         }
                                         break;
 
@@ -1610,7 +1983,7 @@ namespace belberia
                                         registrationStat = (string)gcdea.DataSplitG2S[0];
 
                                         OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.PlmnGR_SXNetwReg, tGsmConnectProgress.InCourse, ""));
-                                        myCommonSerial.WriteToDevice("at+creg=2\r", 2000);
+                                        WriteToDevice("at+creg=2\r", 2000);
                                         state = tStatesGsmController.StopTestDbFromSms;
                                         break;
                                     }
@@ -1644,17 +2017,17 @@ namespace belberia
                             // "TESTDB=NO" and "TESTDB=OK" must match exactly, while the CODE case
                             // matches any text containing it. Every data reply ends in
                             // TestingPresence; only the log line differs.
-                            if (gsmControllerDataEventArgs.DataAlfanum == "TESTDB=NO")
+                            if (gcdea.DataAlfanum == "TESTDB=NO")
                             {
                                 state = tStatesGsmController.TestingPresence;
                                 UpdateLogStatus(LogDictionary.Find(DictKeys.ALLARME_SPENTO));
                             }
-                            else if (gsmControllerDataEventArgs.DataAlfanum == "TESTDB=OK")
+                            else if (gcdea.DataAlfanum == "TESTDB=OK")
                             {
                                 state = tStatesGsmController.TestingPresence;
                                 UpdateLogStatus(LogDictionary.Find(DictKeys.ALLARME_ATTIVATO));
                             }
-                            else if (gsmControllerDataEventArgs.DataAlfanum.Contains("TESTDB=CODE"))
+                            else if (gcdea.DataAlfanum.Contains("TESTDB=CODE"))
                             {
                                 state = tStatesGsmController.TestingPresence;
                                 UpdateLogStatus(LogDictionary.Find(DictKeys.CODICE_ALARME_ERRATO));
@@ -1725,7 +2098,7 @@ namespace belberia
 
                                 // A missing ack stops the controller and reports the test as
                                 // refused.
-                                state = tStatesGsmController.Disactive;
+                                state = tStatesGsmController.NotActive;
                                 OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.TestDbRefused, tGsmConnectProgress.Stop, ""));
                                 UpdateLogStatus(LogDictionary.Find(DictKeys.ERRORE_ALLARME));
 
@@ -1756,14 +2129,22 @@ namespace belberia
 
             switch (transition)
             {
-                 
+                // The PIN the manager sends, for the SIM or to set its lock on or off.
+                case tTransitionsGsmController.InsertPIN:
+                case tTransitionsGsmController.InsertEnablePIN:
+                case tTransitionsGsmController.InsertDisablePIN:
+                    {
+                        pincode = fpmdea.DataSplitP2S[0];
+                        break;
+                    }
+
                 case tTransitionsGsmController.MessageGsmAtCmdStart:
                     {
                         state = tStatesGsmController.SmsAtCmd;
                         goCycle = true;
-                        myCommonSerial.SetMode(SetMode, tSerialMode.ModeATCmd);
-                        myCommonSerial.AT_CommandAndGetAnsAsync(WriteAT_CommandAndGetAns, "ate0q0", 2000);
-                        myCommonSerial.AT_CommandAndGetAnsAsync(WriteAT_CommandAndGetAns, "at+creg?", 2000);
+                        SetMode(tSerialMode.ModeATCmd);
+                        answer = myCommonSerial.WriteAT_CommandAndGetAnsTimerTimeout("ate0q0", 2000);
+                        answer = myCommonSerial.WriteAT_CommandAndGetAnsTimerTimeout("at+creg?", 2000);
 
                         break;
                     }
@@ -1828,9 +2209,9 @@ namespace belberia
                             item.Status = gsmLogs.networkNotOk;
                         }
                             goCycle = true;
-                            myCommonSerial.SelectReceiveMessage(1);
+                            SelectReceiveMessage(1);
                             state = tStatesGsmController.ChkPin;
-                           myCommonSerial.AT_CommandAndGetAnsAsync(WriteAT_CommandAndGetAns, "ate0q0", 2000);
+                           answer = myCommonSerial.WriteAT_CommandAndGetAnsTimerTimeout("ate0q0", 2000);
                         break;
                     }
 
@@ -1850,7 +2231,7 @@ namespace belberia
 
                         state = tStatesGsmController.ChkCpasInNet;
 
-                        myCommonSerial.SetMode(SetMode, tSerialMode.ModeATCmd);
+                        SetMode(tSerialMode.ModeATCmd);
 
 
                         break;
@@ -1863,7 +2244,7 @@ namespace belberia
                         // Anything shorter throws ArgumentOutOfRangeException.
                         strService = fpmdea.DataAlfanum.Substring(7, 7);
                         state = tStatesGsmController.ChkCpasInNet;
-                        myCommonSerial.SetMode(SetMode, tSerialMode.ModeATCmd);
+                        SetMode(tSerialMode.ModeATCmd);
 
                         break;
                     }
@@ -1875,7 +2256,7 @@ namespace belberia
             if (goCycle) NextCycle();
         
             // The transition that selected a branch above is processed again by
-            // ProcessTransitions, which then resets it to None. A transition handled in both
+            // ProcessTransitions, which resets it to Null. A transition handled in both
             // switches, such as MessageGsmResetRestart, therefore acts twice: once here and once
             // there.
             ProcessTransitions();

@@ -610,7 +610,8 @@ namespace belberia {
         PinManagerOperation = 18,
         NetSearching = 19,
         NetRegistered = 20,
-        PinInsertedOk = 21
+        PinInsertedOk = 21,
+        NetRegistrationError = 22
     }
 
     /// <summary>
