@@ -106,6 +106,7 @@ namespace belberia
 		TestSms, TestingPresence, WaitForAckConfirm, WaitForAlarm, WaitForCnmi, WaitForExternalEvent,
 		WaitForNextCycle, WaitForTestAck, WaitForTestReq, atCmdClear,
 	};
+
 	/// <summary>
 	/// The controller's other half: the members its cycle calls, the serial helpers that join it
 	/// to CommonSerial, and Form1's orders.
