@@ -5,8 +5,6 @@ namespace belberia
     public class AuxFormIcon { }            // model issue
     public class ParameterPanel { }         // JSON device pages (1)
     public class DLplusParser { }           // datalogger jobs (2)
-    public class PhoneBook { }              // GSM modem
-    public class PinManager { }             // GSM modem
     public class Terminal { }               // main-window jobs
     public class about { }                  // licence, about
     public class BPEdeviceParser { }        // JSON device pages (1)
@@ -16,7 +14,6 @@ namespace belberia
     public class BlackBoxDumpMachineDue { } // datalogger jobs (2)
     public class Connect { }                // datalogger jobs (1)
     public class DeviceObject { }           // JSON device pages (1)
-    public class GsmController { }          // GSM modem
     public class JsonExpando { }            // JSON device pages (1)
     public class LogicalExpressionParser { } // JSON device pages (1)
     public class Registration { }           // licence, about
