@@ -31,9 +31,17 @@ namespace belberia
             }
         }
 
+        /// <summary>
+        /// Shows message, one line per separator of arrSep, under title, with the main form's
+        /// icon and height.
+        /// </summary>
         public DifferenceBox(string title, string message, AuxFormIcon refAFI, int mainH)
         {
             this.InitializeComponent();
+            this.Text = title;
+            base.Icon = refAFI.formIcon;
+            base.Height = mainH;
+            this.textBox1.Lines = message.Split(arrSep, StringSplitOptions.None);
             this.mr();
         }
 
@@ -80,6 +88,15 @@ namespace belberia
             base.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Text Difference";
             base.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// Fits the text box above the Done button and lets it follow the form's size.
+        /// </summary>
+        private void mr()
+        {
+            this.textBox1.Size = new Size(base.ClientSize.Width, this.button1.Top - 4);
+            this.textBox1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         }
 
         private void button1_Click(object sender, EventArgs e)

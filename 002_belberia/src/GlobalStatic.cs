@@ -66,21 +66,42 @@ namespace belberia
             melsatraCommonIniPath = "";
         }
 
+        /// <summary>
+        /// Reads a hexadecimal number, with or without a leading "0x".
+        /// </summary>
         public static long Hex64Parser(string str)
         {
-            return 0;
+            str = str.Trim();
+            if (str.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+                str = str.Substring(2);
+            return long.Parse(str, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>
+        /// True when ver1 is a later "major.minor.build" than ver2; missing parts count as 0.
+        /// </summary>
         public static bool IsBiggerMajorMinorBuild(string ver1, string ver2)
         {
-            return true;
+            string[] a = ver1.Split(separatorDot);
+            string[] b = ver2.Split(separatorDot);
+            for (int i = 0; i < 3; i++)
+            {
+                int x = (i < a.Length) ? int.Parse(a[i], CultureInfo.InvariantCulture) : 0;
+                int y = (i < b.Length) ? int.Parse(b[i], CultureInfo.InvariantCulture) : 0;
+                if (x != y)
+                    return x > y;
+            }
+            return false;
         }
 
         #region wkWorker Numeric and String functions
 
+        /// <summary>
+        /// Internally numbers use the decimal point of decimalSeparatorPoint: "1,5" becomes "1.5".
+        /// </summary>
         public static string ConvertParameterValueForInternalUse(string val)
         {
-            return null;
+            return val.Replace(',', '.');
         }
 
         /// <summary>
@@ -88,7 +109,7 @@ namespace belberia
         /// </summary>
         public static int Abs(int val)
         {
-            return 0;
+            return (val < 0) ? -val : val;
         }
 
         /// <summary>
@@ -96,7 +117,7 @@ namespace belberia
         /// </summary>
         public static int Max(int p, int q)
         {
-            return 0;
+            return (p > q) ? p : q;
         }
 
         /// <summary>
@@ -104,7 +125,7 @@ namespace belberia
         /// </summary>
         public static int Min(int p, int q)
         {
-            return 0;
+            return (p < q) ? p : q;
         }
 
         /// <summary>
@@ -112,12 +133,19 @@ namespace belberia
         /// </summary>
         public static string LoadTextFile(string filepath)
         {
-            return null;
+            return File.ReadAllText(filepath);
         }
 
+        /// <summary>
+        /// Records split on sepRecord (empty ones dropped), each record's fields on sepField.
+        /// </summary>
         public static string[][] CsvReader(string source, char[] sepRecord, char[] sepField)
         {
-            return null;
+            string[] records = source.Split(sepRecord, StringSplitOptions.RemoveEmptyEntries);
+            string[][] result = new string[records.Length][];
+            for (int i = 0; i < records.Length; i++)
+                result[i] = records[i].Split(sepField);
+            return result;
         }
 
         /// <summary>
@@ -133,7 +161,33 @@ namespace belberia
         /// </summary>
         public static string ListStringToTableString(string source, int maxNumRows, string strColumnSeparator)
         {
-            return null;
+            // The lines of source are the rows (at most maxNumRows), strColumnSeparator splits
+            // the columns; every cell is right-aligned to its column's widest cell.
+            string[] lines = source.Split(separatorLineEnd, StringSplitOptions.RemoveEmptyEntries);
+            string[][] rows = new string[Math.Min(lines.Length, maxNumRows)][];
+            List<int> widths = new List<int>();
+            for (int i = 0; i < rows.Length; i++)
+            {
+                rows[i] = lines[i].Split(new string[] { strColumnSeparator }, StringSplitOptions.None);
+                for (int c = 0; c < rows[i].Length; c++)
+                {
+                    if (c == widths.Count)
+                        widths.Add(0);
+                    widths[c] = Max(widths[c], rows[i][c].Length);
+                }
+            }
+            string rule = new string('=', widths.Sum() + widths.Count);
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            for (int i = 0; i < rows.Length; i++)
+            {
+                for (int c = 0; c < widths.Count; c++)
+                    sb.Append(((c < rows[i].Length) ? rows[i][c] : "").PadLeft(widths[c]) + "|");
+                sb.AppendLine();
+                // The header row and the table end are underlined.
+                if (i == 0 || i == rows.Length - 1)
+                    sb.AppendLine(rule);
+            }
+            return sb.ToString();
         }
 
         #endregion

@@ -35,11 +35,15 @@ namespace belberia
         public InfoObject(string standardMemoPath, 
             string helpPath, string imgFolderPath, string ver)
         {
+            memoFile = standardMemoPath;
+            helpFile = helpPath;
+            imgFolder = imgFolderPath;
+            version = ver;
         }
 
         public string GetVersion()
         {
-            return null;
+            return version;
         }
     }
 }

@@ -29,6 +29,11 @@ namespace belberia
     /// </summary>
     public class ArrayKeyVal : ArrayList
     {
+        /// <summary>
+        /// The key the whole list stands under.
+        /// </summary>
+        public object Key;
+
         public void AddKeyVal(string str, object val)
         {
             this.Add(new KeyValuePair(str, val));

@@ -58,9 +58,40 @@ namespace belberia
         }
 
 
+        /// <summary>
+        /// A log with no header, footer or time stamp, written through Header and Body.
+        /// </summary>
+        public Log(string logFolder, string logFileName) : this(logFolder, logFileName, null, null, false)
+        {
+        }
+
+
         // *** Result Init
         public void Init()
         {
+            sbLog = new System.Text.StringBuilder();
+        }
+
+
+        /// <summary>
+        /// Header and Body write the text as it is, starting the log on the first call.
+        /// </summary>
+        public void Header(string str)
+        {
+            Write(str);
+        }
+
+        public void Body(string str)
+        {
+            Write(str);
+        }
+
+        private void Write(string str)
+        {
+            if (logIsActive == false)
+                Start();
+            swLog.Write(str);
+            swLog.Flush();
         }
 
 
@@ -83,7 +114,7 @@ namespace belberia
                     currTime = DateTime.Now;
                     long currenttick = DateTime.Now.Ticks;
 
-                    double d_extracted_ticks_in_1_minute = (double)(currenttick) / (double)(Globals.ConstTimeTicks.TICKS_PER_MINUTE);
+                    double d_extracted_ticks_in_1_minute = (double)(currenttick) / (double)(TimeSpan.TicksPerMinute);
 
                     // Only the first '.' in a custom numeric format counts, so this prints one
                     // culture-dependent decimal separator and ten decimals. The stamp follows the

@@ -1002,5 +1002,34 @@ namespace belberia
       phoneDescription = "";
 
     }
+
+    /// <summary>
+    /// The container's path (cfPath), e.g. the working folder Registration starts its tools in.
+    /// </summary>
+    public string sPath
+    {
+      get { return path; }
+    }
+
+    /// <summary>
+    /// Paths of the remote monitor's log: idxPath2 the file of its header lines, idxPath8 the file
+    /// of its legend lines, idxPath9 the folder the log is written to. Other selectors are those
+    /// of GetCompositeName.
+    /// </summary>
+    public string GetPath1(tNames selector)
+    {
+      switch (selector)
+      {
+        case tNames.idxPath2:
+          return this.genPath + "\\" + "RemoteMonitorHeader.txt";
+
+        case tNames.idxPath8:
+          return this.genPath + "\\" + "RemoteMonitorLegend.txt";
+
+        case tNames.idxPath9:
+          return this.genPath + "\\" + CostantData.logFolderName;
+      }
+      return GetCompositeName(selector);
+    }
   }
 }

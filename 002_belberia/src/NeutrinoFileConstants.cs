@@ -181,8 +181,8 @@ namespace belberia
 				// parentheses and brackets in the table definition.
 				Table3Dim=	
 					  "((CREATE[\\s^\n]*(?:TABLE)[\\s^\n]*"
-					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z\\_\\ ]*))"
-					+ "(\\^\']?[\'.^\\\']*[^\\']*[^\\^\\']*(\\')*[^\\']*[0-9a-zA-Z\\_\\ ]*)"
+					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z_\\ ]*))"
+					+ "([\\^\']?[\'.^\\\']*[^\\']*[^\\^\\']*(\\')*[^\\']*[0-9a-zA-Z_\\ ]*)"
 					+ "\\(idTable INTEGER,"
 					+ "idEColonne INTEGER,"
 					+ "Table_name TEXT\\(96\\)\\[NOT NULL\\] DEFAULT 'none',"
@@ -196,13 +196,13 @@ namespace belberia
 					+ "Table_idz_max INT\\(10\\),"
 					+ "PRIMARY[\\s^\n]*(?:KEY)[\\s^\n]*\\(" 
 					+ "idTable ASC" 
-					+ "\\));)";
+					+ "\\)\\);)";
 
 				// This is the same as Table3Dim but without the Table_idz_max column.
 				Table2Dim=				
 					  "((CREATE[\\s^\n]*(?:TABLE)[\\s^\n]*"
-					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z\\_\\ ]*))"
-					+ "(\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\')*[^\\']*[0-9a-zA-Z\\_\\ ]*)"
+					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z_\\ ]*))"
+					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\')*[^\\']*[0-9a-zA-Z_\\ ]*)"
 					+ "\\(idTable INTEGER,"
 					+ "idEColonne INTEGER,"
 					+ "Table_name TEXT\\(96\\)\\[NOT NULL\\] DEFAULT 'none',"
@@ -215,7 +215,7 @@ namespace belberia
 					+ "Table_idy_max INT\\(10\\),"
 					+ "PRIMARY[\\s^\n]*(?:KEY)[\\s^\n]*\\(" 
 					+ "idTable ASC" 
-					+ "\\));)"; 
+					+ "\\)\\);)"; 
 
 
 				// This is like Table2Dim, but it also accepts square brackets around Table_name, a
@@ -223,14 +223,14 @@ namespace belberia
 				// name, description and comment.
 				Table2DimSqParenth=				
 					  "((CREATE[\\s^\n]*(?:TABLE)[\\s^\n]*"
-					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z\\_\\ ]*))"
-					+ "(\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\')*[^\\']*[0-9a-zA-Z\\_\\ ]*)"
-					+ "\\([\\^\"]?[\\\"^\"]*[^\\\"]*[^\\^\\\"]*(\\\"*)*[^\\^\"]*[0-9a-zA-Z\\_\\ ]*[\\\"]?"
+					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z_\\ ]*))"
+					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\')*[^\\']*[0-9a-zA-Z_\\ ]*)"
+					+ "\\([\\^\"]?[\\\"^\"]*[^\\\"]*[^\\^\\\"]*(\\\"*)*[^\\^\"]*[0-9a-zA-Z_\\ ]*[\\\"]?"
 					+ "idTable INTEGER,"
 					+ "idEColonne INTEGER,"
-					+ "\\[?Table_name]? TEXT\\(96\\)\\[NOT NULL\\] DEFAULT ['^']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z\\_\\ ]*['^']?,"
-					+ "Table_descri TEXT NOT NULL DEFAULT ['^']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z\\_\\ ]*['^']?,"
-					+ "Table_comment TEXT DEFAULT ['^']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z\\_\\ ]*['^']?,"
+					+ "\\[?Table_name]? TEXT\\(96\\)\\[NOT NULL\\] DEFAULT ['^']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z_\\ ]*['^']?,"
+					+ "Table_descri TEXT NOT NULL DEFAULT ['^']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z_\\ ]*['^']?,"
+					+ "Table_comment TEXT DEFAULT ['^']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z_\\ ]*['^']?,"
 					+ "Table_size INT\\(10\\)\\[DEFAULT 0\\],"
 					+ "Table_tension INT\\(35\\)\\[DEFAULT 0\\],"
 					+ "Table_nb_dim TINYINT\\[DEFAULT 0\\],"
@@ -238,7 +238,7 @@ namespace belberia
 					+ "Table_idy_max INT\\(10\\),"
 					+ "PRIMARY[\\s^\n]*(?:KEY)[\\s^\n]*\\(" 
 					+ "idTable ASC" 
-					+ "\\));)";
+					+ "\\)\\);)";
 				
 				// One leading character and at most 35 more, so descriptions of 1 to 36 characters
 				// match. Environment.NewLine inside the class lets carriage return and line feed
@@ -246,22 +246,22 @@ namespace belberia
 				AllowedOnDescri=
 					  "([0-9a-zA-z"
 					+ Pattern.arrCharNotAllowedOnTableDescri
-					+ "\\_\\-й]"
+					+ "_\\-й]"
 					+ "[0-9a-zA-Z"
 					+ Pattern.arrCharNotAllowedOnTableDescri
 					+ System.Environment.NewLine
-					+ "\\_\\ \\-\\/\\-\\(й\\)\\,\\т]{0,35})";
+					+ "_\\ \\-\\/\\-\\(й\\)\\,т]{0,35})";
 		
 				// This uses the same character classes as AllowedOnDescri, without the capturing
 				// group.
 				AllowedOnDescriMessage=
 							  "[0-9a-zA-z"
 							+ Pattern.arrCharNotAllowedOnTableDescri
-					        + "\\_\\-й]"
+					        + "_\\-й]"
 					        + "[0-9a-zA-Z"
 					        + Pattern.arrCharNotAllowedOnTableDescri
 					        + System.Environment.NewLine
-					        + "\\_\\ \\-\\/\\-\\(й\\)\\,\\т]{0,35}";	
+					        + "_\\ \\-\\/\\-\\(й\\)\\,т]{0,35}";	
 
 
 				arrCharNotAllowedOnTableDescri=new char [1];
@@ -271,8 +271,8 @@ namespace belberia
 				// line runs.
 				TableDescri= 
 					  "(ALTER[\\s^\n]*(?:TABLE)[\\s^\n]*"
-					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z\\_\\ ]*))"
-					+ "(\\'[\\s^\n]*[0-9a-zA-Z\\_\\.\\ ]*[\\s^\n]*"
+					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z_\\ ]*))"
+					+ "(\\'[\\s^\n]*[0-9a-zA-Z_\\.\\ ]*[\\s^\n]*"
 					+ "RENAME[\\s^\n]*TO[\\s^\n]*)([\\^\']?[\\'^\\']*)"
 					+ AllowedOnDescri
 					+ @"([\^']?[\'^\']*)";

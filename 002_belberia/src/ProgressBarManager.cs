@@ -34,8 +34,16 @@ namespace belberia
             currrentVal = val;
         }
 
+        /// <summary>
+        /// Counts cnt more units; true once they reach the bar's next step, which then becomes
+        /// the bar's value (at most max).
+        /// </summary>
         public bool IncrementReady(int cnt)
         {
+            currrentVal += cnt;
+            if (currrentVal < valBar + stepBar)
+                return false;
+            valBar = (currrentVal < maxBar) ? currrentVal : maxBar;
             return true;
         }
 

@@ -15,11 +15,12 @@ namespace SnagDialogs
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return (string)null;
+				return label1.Text;
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				label1.Text = value;
 			}
 		}
 		public string MessageBoxCaption
@@ -27,11 +28,12 @@ namespace SnagDialogs
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return (string)null;
+				return label1.Text;
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				label1.Text = value;
 			}
 		}
 		/// <summary>
@@ -47,11 +49,12 @@ namespace SnagDialogs
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return (string)null;
+				return label2.Text;
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				label2.Text = value;
 			}
 		}
 		public string MessageBoxText
@@ -59,11 +62,12 @@ namespace SnagDialogs
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return (string)null;
+				return label2.Text;
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				label2.Text = value;
 			}
 		}
 		public global::System.Drawing.Color Gradient_Begin
@@ -71,11 +75,12 @@ namespace SnagDialogs
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return new Color();
+				return panel1.StartColor;
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				panel1.StartColor = value;
 			}
 		}
 		public global::System.Drawing.Color MessageBoxGradientBegin
@@ -83,11 +88,12 @@ namespace SnagDialogs
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return new Color();
+				return panel1.StartColor;
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				panel1.StartColor = value;
 			}
 		}
 		public global::System.Drawing.Color MessageBoxGradientEnd
@@ -95,11 +101,12 @@ namespace SnagDialogs
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return new Color();
+				return panel1.EndColor;
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				panel1.EndColor = value;
 			}
 		}
 		public global::System.Drawing.Color Gradient_End
@@ -107,11 +114,12 @@ namespace SnagDialogs
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				return new Color();
+				return panel1.EndColor;
 			}
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
+				panel1.EndColor = value;
 			}
 		}
 
@@ -122,6 +130,7 @@ namespace SnagDialogs
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public SnagMessageBox()
 		{
+			InitializeComponent();
 		}
 
 		/// <summary>
@@ -132,11 +141,48 @@ namespace SnagDialogs
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && (components != null))
+				components.Dispose();
+			base.Dispose(disposing);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
+			components = new global::System.ComponentModel.Container();
+			panel1 = new GradientPanel();
+			button1 = new global::System.Windows.Forms.Button();
+			label1 = new global::System.Windows.Forms.Label();
+			label2 = new global::System.Windows.Forms.Label();
+			panel1.SuspendLayout();
+			SuspendLayout();
+			// The caption in bold above the text, the button at the bottom, all on the gradient.
+			label1.BackColor = Color.Transparent;
+			label1.Font = new Font(Font, FontStyle.Bold);
+			label1.Location = new Point(12, 12);
+			label1.Size = new Size(336, 20);
+			label2.BackColor = Color.Transparent;
+			label2.Location = new Point(12, 40);
+			label2.Size = new Size(336, 80);
+			button1.Location = new Point(140, 128);
+			button1.Size = new Size(80, 26);
+			button1.Text = "OK";
+			button1.Click += new global::System.EventHandler(button1_Click);
+			panel1.Dock = DockStyle.Fill;
+			panel1.StartColor = SystemColors.Window;
+			panel1.EndColor = SystemColors.ActiveCaption;
+			panel1.Controls.Add(label1);
+			panel1.Controls.Add(label2);
+			panel1.Controls.Add(button1);
+			ClientSize = new Size(360, 166);
+			Controls.Add(panel1);
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			MaximizeBox = false;
+			MinimizeBox = false;
+			StartPosition = FormStartPosition.CenterParent;
+			AcceptButton = button1;
+			panel1.ResumeLayout(false);
+			ResumeLayout(false);
 		}
 
 		/// <summary>
@@ -164,11 +210,13 @@ namespace SnagDialogs
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				get
 				{
-					return new Color();
+					return startColor;
 				}
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				set
 				{
+					startColor = value;
+					Invalidate();
 				}
 			}
 
@@ -177,11 +225,12 @@ namespace SnagDialogs
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				get
 				{
-					return true;
+					return flag1;
 				}
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				set
 				{
+					flag1 = value;
 				}
 			}
 
@@ -190,11 +239,12 @@ namespace SnagDialogs
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				get
 				{
-					return true;
+					return flag2;
 				}
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				set
 				{
+					flag2 = value;
 				}
 			}
 
@@ -203,11 +253,12 @@ namespace SnagDialogs
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				get
 				{
-					return true;
+					return flag3;
 				}
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				set
 				{
+					flag3 = value;
 				}
 			}
 
@@ -216,11 +267,12 @@ namespace SnagDialogs
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				get
 				{
-					return true;
+					return flag4;
 				}
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				set
 				{
+					flag4 = value;
 				}
 			}
 
@@ -229,11 +281,12 @@ namespace SnagDialogs
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				get
 				{
-					return true;
+					return flag5;
 				}
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				set
 				{
+					flag5 = value;
 				}
 			}
 
@@ -242,17 +295,20 @@ namespace SnagDialogs
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				get
 				{
-					return new Color();
+					return endColor;
 				}
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				set
 				{
+					endColor = value;
+					Invalidate();
 				}
 			}
 
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			public GradientPanel()
 			{
+				SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
 			}
 
 			/// <summary>
@@ -263,6 +319,11 @@ namespace SnagDialogs
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			protected override void OnPaint(global::System.Windows.Forms.PaintEventArgs b)
 			{
+				// Top to bottom, from startColor to endColor.
+				if (ClientRectangle.Width > 0 && ClientRectangle.Height > 0)
+					using (global::System.Drawing.Drawing2D.LinearGradientBrush brush = new global::System.Drawing.Drawing2D.LinearGradientBrush(ClientRectangle, startColor, endColor, 90f))
+						b.Graphics.FillRectangle(brush, ClientRectangle);
+				base.OnPaint(b);
 			}
 		}
 
@@ -272,6 +333,7 @@ namespace SnagDialogs
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void button1_Click(object sender, global::System.EventArgs e)
 		{
+			Close();
 		}
 	}
 }
