@@ -2,7 +2,6 @@
 // Each line goes when the issue named beside it brings the real type in.
 namespace belberia
 {
-    public class AuxFormIcon { }            // model issue
     public class ParameterPanel { }         // JSON device pages (1)
     public class DLplusParser { }           // datalogger jobs (2)
     public class Terminal { }               // main-window jobs
@@ -24,7 +23,6 @@ namespace belberia
     public class ConnectLink { }        // datalogger jobs (1)
     public class DLplusCompiler { }     // datalogger jobs (1)
     public class DeviceReader { }       // JSON device pages (1)
-    public class DifferenceBox { }      // model issue
     public class GeneralInfoDue { }     // datalogger jobs (1)
     public class HeaderDLDue { }        // datalogger jobs (1)
     public class Produzione { }         // production
