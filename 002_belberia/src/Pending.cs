@@ -30,6 +30,7 @@ namespace belberia
     public class RemoteDisplay { }      // datalogger jobs (2)
     public class RemoteMonitor { }      // datalogger jobs (2)
     public class SmartPanel { }         // datalogger jobs (2)
+    public class LedDisplayGeneric { }  // JSON device pages (2)
 }
 namespace PrecisionTimer
 {

@@ -1,0 +1,43 @@
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace belberia.Tests
+{
+	public class StartTests
+	{
+		[Fact]
+		public void MainOpensTheWindowAndTheSizeItClosedWithComesBackAtTheNextStart()
+		{
+			MethodInfo main = typeof(TerminalMain).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+			Thread ui = new Thread(() => main.Invoke(null, new object[] { new string[0] }));
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.Start();
+			Form1 window = null;
+			for (int i = 0; i < 200 && window == null; i++)
+			{
+				Thread.Sleep(50);
+				window = Application.OpenForms.OfType<Form1>().FirstOrDefault();
+			}
+			Assert.NotNull(window);
+			bool shown = false;
+			window.Invoke((MethodInvoker)delegate
+			{
+				shown = window.Visible && window.MainMenuStrip.Items.Count == 5;
+				window.WindowState = FormWindowState.Normal;
+				window.Size = new Size(820, 610);
+				window.Close();
+			});
+			Assert.True(ui.Join(10000));
+			Assert.True(shown);
+
+			using (Form1 next = new Form1())
+			{
+				Assert.Equal(new Size(820, 610), next.Size);
+			}
+		}
+	}
+}
