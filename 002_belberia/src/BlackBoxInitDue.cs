@@ -11,12 +11,18 @@ namespace belberia
 {
    /// <summary>
    /// Sends clock, calibration and end-of-operation commands through a shared CommonSerial.
+   /// The clock is a UInt32 of seconds since epochWB1, 4 bytes least significant first: the
+   /// time getter's key is answered by them, the time setter's key by "OK" and then the 4 bytes
+   /// follow (SetAnyTimeDate).
    /// </summary>
    public class BlackBoxInitDue : IDisposable
    {
       CultureInfo currentCI;
 
       private static readonly tTimeM41T11 timeToSend;
+
+      public static readonly DateTime epochWB1 = new DateTime(2000, 1, 1);
+      private static System.Text.Encoding latin1 = System.Text.Encoding.GetEncoding(28591);
 
       private static byte[] bytes;
       private ValueType DateTimeWB1;
@@ -77,6 +83,18 @@ namespace belberia
       private void Setup(){
          // Room for one 32-bit time value, sent as four bytes.
          helpBuffer = new byte[4];
+
+         WriteSerial = myCommonSerial.Write;
+         SetStatusRec = myCommonSerial.SetStatusReceive;
+         GetStatusRec = myCommonSerial.GetStatusReceive;
+         TimeOut = myCommonSerial.TimedOutTimer;
+         TimeOutReset = myCommonSerial.TimeOutResetTimer;
+         WriteAndGetLine = myCommonSerial.WriteAndGetLineTimer;
+         WriteAndGetLineTimeout = myCommonSerial.WriteAndGetLineTimer;
+         WriteAndGetBytes = myCommonSerial.WriteAndGetBytesTimer;
+         WriteBinary = myCommonSerial.WriteBinary;
+         SetMode = myCommonSerial.SetMode;
+         TimeOutCheck = myCommonSerial.TimeOutCheck;
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -89,7 +107,34 @@ namespace belberia
       [MethodImpl(MethodImplOptions.NoInlining)]
       public String GetWB1TimeByte()
       {
-         return myCommonSerial.SendCommand(tCommand.TimeByteGetter);
+         return SendCommand(tCommand.TimeByteGetter);
+      }
+
+      /// <summary>
+      /// The datalogger's clock in seconds (null when the answer does not come or is not valid).
+      /// </summary>
+      [MethodImpl(MethodImplOptions.NoInlining)]
+      public ValueType GetAnyTimeDate()
+      {
+         string str = GetWB1TimeByte();
+         if (str == null)
+            return null;
+         return ConvertToWin(latin1.GetBytes(str), 0);
+      }
+
+      /// <summary>
+      /// Sends the command's key: the time getter is answered by the 4 time bytes (returned one
+      /// char each), any other command by a line. Null when the answer does not come.
+      /// </summary>
+      [MethodImpl(MethodImplOptions.NoInlining)]
+      private string SendCommand(tCommand command)
+      {
+         if (command == tCommand.TimeByteGetter)
+         {
+            byte[] arr = myCommonSerial.WriteAndGetBytesPacketTimer(SerialParser.GetKeyCommand(command), tStatusReceive.WaitGetTimeByte, helpBuffer.Length);
+            return arr == null ? null : latin1.GetString(arr);
+         }
+         return WriteAndGetLine(SerialParser.GetKeyCommand(command), tStatusReceive.WaitLineCrNl);
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -104,7 +149,7 @@ namespace belberia
       [MethodImpl(MethodImplOptions.NoInlining)]
       private void ConvertAnyTimeDate(ValueType anyDateTime)
       {
-         uint fullSeconds = (uint)DateTimeWB1;
+         uint fullSeconds = (uint)anyDateTime;
 
          helpBuffer[0] = (byte)(fullSeconds >> 24);
          helpBuffer[1] = (byte)(fullSeconds >> 16);
@@ -119,7 +164,7 @@ namespace belberia
       [MethodImpl(MethodImplOptions.NoInlining)]
       private void SendToSerialTimeBinary()
       {
-         myCommonSerial.WriteBinary(helpBuffer);
+         WriteBinary(helpBuffer, helpBuffer.Length);
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -138,13 +183,13 @@ namespace belberia
       [MethodImpl(MethodImplOptions.NoInlining)]
       public string GetCalib()
       {
-         return myCommonSerial.SendCommand(tCommand.ClockCalGetter);
+         return SendCommand(tCommand.ClockCalGetter);
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
       public void SetCalib(int val)
       {
-         myCommonSerial.WriteCalibration(val);
+         ExecCommandWithEndOperation(SerialParser.GetKeyCommand(tCommand.ClockCalSetter) + " " + val, 1000);
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -155,9 +200,9 @@ namespace belberia
          tStatusReceive waitStatus = tStatusReceive.IsWaitForEndOpCommand;
 
          SetStatusRec(waitStatus);
-         // This first attempt is outside the try. A timeout or I/O error here goes straight to the
-         // caller.
-         strAnswer = myCommonSerial.WriteAndGetLine(commandStr, waitStatus, timeout);
+         // This first attempt is outside the try. An I/O error here goes straight to the caller;
+         // no answer in time counts as an answer without "OK".
+         strAnswer = WriteAndGetLineTimeout(commandStr, waitStatus, timeout) ?? "";
 
          // Repeats until a reply contains "OK". The Again command retries without limit. Any other
          // command gets at most five more tries, and the counter is not advanced for Again.
@@ -167,7 +212,7 @@ namespace belberia
 
             try
             {
-               strAnswer = myCommonSerial.WriteAndGetLine(commandStr, waitStatus, timeout);
+               strAnswer = WriteAndGetLineTimeout(commandStr, waitStatus, timeout) ?? "";
             }
             catch (Exception ex)
             {
@@ -179,7 +224,7 @@ namespace belberia
                {
                   // The port is closed before giving up, so it must be reopened before further
                   // commands.
-                  myCommonSerial.myPort.PortControllerClose();
+                  myCommonSerial.ReleaseSerialPort();
                   break;
                }
                throw;

@@ -216,6 +216,7 @@ namespace belberia
             // Dispose then releases the timer through it.
             components = new System.ComponentModel.Container();
             myCL = refConnectLink;
+            serial = refSerial;
             InitializeComponent();
             this.Icon = refAFI.formIcon;
             refSettings = refSo;
@@ -257,15 +258,21 @@ namespace belberia
             bool isOkMyInfo = myCL.GetMyInfo();
             WriteText2File(" myCL.MyInfo=" + myCL.MyInfo);
 
-            GetGsmStatus = new GetGsmStatusDelegate(refGenInfo.extdbGetGsmStatus);
+            GetGsmStatus = new GetGsmStatusDelegate(refSerial.IsGsmRunning);
 
             GetGsmEn();
 
-            SetConnected = new SetStringDelegate(refGenInfo.setConnected);
-            GetConnectedPeer = new GetConnectedPeerDelegate(refGenInfo.extGetConnectedPeer);
-            GetStringConnectedPeer = new GetStringConnectedPeerDelegate(refGenInfo.extGetStringConnectedPeer);
+            SetConnected = new SetStringDelegate(refSessionContainer.SetConnectedPeerString);
+            GetConnectedPeer = new GetConnectedPeerDelegate(refSessionContainer.GetConnectedPeer);
+            GetStringConnectedPeer = new GetStringConnectedPeerDelegate(refSessionContainer.GetStringConnectedPeer);
             SetSerialNumberSC = new SetSerialNumberDelegate(refVersionContainer.SetSerialNumberSC);
+            SetSerialNumberSC += refSessionContainer.SetSerialNumber;
             SetHeader = new SetHeaderDelegate(refVersionContainer.SetHeader);
+            SetHeader += refSessionContainer.SetHeader;
+            SetArrGenInfo = new SetStrArrayDelegate(refGenInfo.SetArrConnect);
+            SetGenInfoLoadCompleted = new SetBoolDelegate(refGenInfo.SetLoadCompleted);
+            LoadLineGenInfo = new LoadLineGenInfoDelegate(refGenInfo.LoadLine);
+            CloseGenInfo = new DoSomethingDelegate(refGenInfo.Close);
             SetUser = new SetUserDelegate(refUser.SetUser);
             IsFeatureEnabled = new IsFeatureEnabledDelegate(refVersionContainer.IsFeatureEnabled);
 
@@ -279,13 +286,13 @@ namespace belberia
             ShowLevel = new GetStringDelegate(refUser.extGetShortName);
             SetLevel = new SetLevelDelegate(refUser.SetLevel);
 
-            IsCliente = new GetBoolDelegate(refBFC.BrdUsrIsCliente);
+            IsCliente = new GetBoolDelegate(refVersionContainer.IsCliente);
 
             labelHrName.Text = "";
             IsGsmRunning = (GetBoolDelegate)myCL.brdIsCodeSupported;
             SetCommandTypeList(CommandTypeList.Welravia);
 
-            CommandPath = ((GetStringDelegate)myCL.localGetLocalRootPath).Invoke();
+            CommandPath = GetCompositeName(tNames.cfRootDir);
             CommandPathSource = CommandPath + myCL.dirLocalSource;
             CommandPathSource = CommandPath + myCL.dirLocalScript;
             CommandPathSource = CommandPath + myCL.dirLocalResult;
@@ -467,15 +474,17 @@ namespace belberia
             bytesAuReq[2] = ASCIIEncoding.ASCII.GetBytes("AUREQ")[2];
             bytesAuReq[3] = ASCIIEncoding.ASCII.GetBytes("AUREQ")[3];
             bytesAuReq[4] = ASCIIEncoding.ASCII.GetBytes("AUREQ")[4];
-            bytesAuReq[5] = ASCIIEncoding.ASCII.GetBytes("AUREQ")[5];
-            // Bytes 6 to 9 are always three zeros and a final 0x0a line feed, and the frame is
-            // always ten bytes.
+            // Bytes 5 to 9 are always four zeros and a final 0x0a line feed, and the frame is
+            // always ten bytes. The challenge and its digest follow it.
+            bytesAuReq[5] = 0x00;
             bytesAuReq[6] = 0x00;
             bytesAuReq[7] = 0x00;
             bytesAuReq[8] = 0x00;
             bytesAuReq[9] = 0x0a;
 
-            serial.WriteStreamNormalized(bytesAuReq);
+            serial.WriteBinary(bytesAuReq, bytesAuReq.Length);
+            serial.WriteBinary(challenge, challenge.Length);
+            serial.WriteBinary(digest, digest.Length);
 
             // Invio il messaggio di richiesta di autenticazione
 
@@ -518,7 +527,7 @@ namespace belberia
             {
                 if ((int)LevelLista[ii] > userLevelLimit)
                 {
-                    string ss = ((GetStringDelegate)myCL.localGetUserName).Invoke();
+                    string ss = GetCompositeName(tNames.cfUsername);
 
                     if (Convert.ToString(FirstNameLista[ii]).Contains(ss))
                         listBox2.Items.Add(LevelToString(LevelLista[ii]) + "  " + FirstNameLista[ii] + "  " + FamilyNameLista[ii] + "  " + CompanyLista[ii]);
@@ -547,7 +556,8 @@ namespace belberia
             numByteToWrite = 2048;
             // The command ends with a carriage return. timeOut is reset afterwards so any wait on
             // the reply starts from zero.
-            serial.WriteStreamNormalized(("GSGI8" + '\r').ToCharArray());
+            byte[] bytesSGI8 = ascii.GetBytes("GSGI8" + '\r');
+            serial.WriteBinary(bytesSGI8, bytesSGI8.Length);
 
             timeOut = 0;
 
@@ -555,7 +565,7 @@ namespace belberia
 
         private void AuthenticationAllowed(int level)
         {
-            SetLevel(level);
+            SetLevel((tUserLevel)level);
             SetArrCode((ConnectedType)comboBox1.SelectedIndex, level);
         }
 
@@ -578,7 +588,7 @@ namespace belberia
                         if (SetCompositeName == null)
                             return;
 
-                        SetCompositeName.Invoke(GetUser().CN, ConnFirstNameComboBoxStr, ConnFamilyNameComboBoxStr);
+                        SetCompositeName.Invoke(GetUser().CN, ConnFirstNameComboBoxStr);
 
                         break;
                     }
@@ -636,7 +646,8 @@ namespace belberia
 #pragma warning restore CS0429 // Unreachable expression code detected
 #pragma warning restore CS0429 // Unreachable expression code detected
             {
-                serial.WriteStreamNormalized(("GBBLOG" + '\r').ToCharArray());
+                byte[] bytesBBLOG = ascii.GetBytes("GBBLOG" + '\r');
+                serial.WriteBinary(bytesBBLOG, bytesBBLOG.Length);
 
                 WaitingAnswer();
                 // answer is read right after WaitingAnswer returns. Only the exact reply "BBLOGOR"
@@ -655,7 +666,7 @@ namespace belberia
             #endregion
 
             // GAA is sent only after the optional GBBLOG exchange has returned.
-            serial.WriteStreamNormalized(bytesGAA);
+            serial.WriteBinary(bytesGAA, bytesGAA.Length);
 
 
             // messaggio di attesa stimato
@@ -676,13 +687,13 @@ namespace belberia
             j = 0;
 
             PutText2Verbose("WFA   " + strGAA, 1);
-            // The loop changes neither headerPacketOK nor timeOut. It ends only when other code
-            // sets the flag or advances timeOut to 128, and Wait's message pumping lets UI-thread
-            // handlers run meanwhile. Each pass waits about 64 passes of 1 ms. In Test2 mode it
-            // leaves after one pass.
+            // The loop ends when the receive handler sets the flag or after 128 passes, and Wait's
+            // message pumping lets UI-thread handlers run meanwhile. Each pass waits about 64
+            // passes of 1 ms. In Test2 mode it leaves after one pass.
             while ((!headerPacketOK) && (timeOut < 128))
             {
                 Wait(64);
+                timeOut++;
                 PutText2Verbose("##>  " + strGAA, 255, 128, 20);
 
                 if (Test2Config.isTest2Enable)
@@ -948,6 +959,7 @@ namespace belberia
             backgroundWorker1.WorkerSupportsCancellation = true;
             backgroundWorker2.DoWork += new DoWorkEventHandler(this.backgroundWorker2_DoWork);
             backgroundWorker2.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.backgroundWorker2_RunWorkerCompleted);
+            InitializeComponentDue();
         }
 
         #endregion
@@ -1006,12 +1018,12 @@ namespace belberia
             packetRecBuffer = (byte[])Array.CreateInstance(typeof(byte), 0);
             // Pending serial input is dropped before GAA goes out, so older bytes are not read
             // with the reply.
-            serial.ClearBuffered(true);
+            serial.ClearRQ();
 
             serialLogWriteStatus("SETUP: Send GAA command");
             PutText2Verbose("SETUP: Send GAA command " + strGAA, 128);
 
-            serial.WriteStreamNormalized(bytesGAA);
+            serial.WriteBinary(bytesGAA, bytesGAA.Length);
 
             StayWaitWithRefresh(6);
         }

@@ -45,13 +45,14 @@ namespace belberia
         {
             //inizializzo attributi interni
             myBFC = refBFC;              
+            myCS = refSerial;
             // Alloco degli array di dimensione fissa, per questioni di velocita'
             helpArrArr = new byte[255][];
             // Starts as an empty array, not null.
             ansArr = new byte[0];
 
             // Creo uno dei delegati da usare poi nel thread di ricezione della scheda (lo faccio qui per ottimizzare velocita)
-            WriteAndGetPacketsResult = new WriteAndGetPacketsResultDelegate(PacketsResultCompleted);
+            WriteAndGetPacketsResult = new WriteAndGetPacketsResultDelegate(refSerial.WriteAndGetPacketsResultTimer);
             autoEvent = new AutoResetEvent(false);
         }
         #endregion
@@ -65,10 +66,8 @@ namespace belberia
         public void InitFlow(int size, int num, int len)
         {
             // Creo una istanza del delegato associandolo al metodo che gestisce la ricezione
-            this.InitHeaderFlow = new InitHeaderFlowDelegate(myBFC.BoardFamily.SerialBoard.InitHeaderFlow);
+            this.InitHeaderFlow = new InitHeaderFlowDelegate(myCS.InitHeaderFlow);
 
-            // The delegate is rebuilt on each call so it targets the SerialBoard that is current
-            // at that moment.
             this.InitHeaderFlow(size, num, len);
 
         }
@@ -144,21 +143,19 @@ namespace belberia
             {
                 log.Write("Inizio apertura porta seriale...");
 
-                // setto la porta seriale
-                int portFromGsmConfig = myBFC.GsmStateObj.Port.GetPortNumber();
-                myBFC.BoardFamily.CommonSerial.Port = portFromGsmConfig;
-                log.Write("Utilizzo la porta COM: " + myBFC.GsmStateObj.Port.GetPortNumber() + " da file ini");
+                // la porta seriale e' quella scelta nel programma
+                log.Write("Utilizzo la porta COM: " + myCS.GetPortName());
 
-                myBFC.BoardFamily.CommonSerial.Open();
-                dlType = myBFC.GsmStateObj.DataloggerType;
+                myCS.Open();
+                dlType = dataloggerType;
                 // Creo una istanza del delegato associandolo ai metodi che gestiscono la configurazione ed il update dell'initialstate
-                this.SetMode = new SetModeDelegate(myBFC.BoardFamily.CommonSerial.SetMode);
-                this.GetMode = new GetModeDelegate(myBFC.BoardFamily.CommonSerial.GetMode);
-                this.WriteAndGetBytesPacket = new WriteAndGetBytesPacketDelegate(myBFC.BoardFamily.CommonSerial.WriteAndGetBytesPacket);
-                this.WriteAndGetLineTime = new WriteAndGetLineTimeDelegate(myBFC.BoardFamily.CommonSerial.WriteAndGetLineTime);
-                this.WriteDelay = new WriteDelayDelegate(myBFC.BoardFamily.CommonSerial.WriteDelay);
-                this.TimeOutCheck = new DoSomethingDelegate(myBFC.BoardFamily.CommonSerial.TimeOutCheck);
-                this.WriteBinary = new WriteBinaryDelegate(myBFC.BoardFamily.CommonSerial.WriteBin);     
+                this.SetMode = new SetModeDelegate(myCS.SetMode);
+                this.GetMode = new GetModeDelegate(myCS.GetMode);
+                this.WriteAndGetBytesPacket = new WriteAndGetBytesPacketDelegate(myCS.WriteAndGetBytesPacketTimer);
+                this.WriteAndGetLineTime = new WriteAndGetLineTimeDelegate(myCS.WriteAndGetLineTimer);
+                this.WriteDelay = new WriteDelayDelegate(myCS.WriteDelay);
+                this.TimeOutCheck = new DoSomethingDelegate(myCS.TimeOutCheck);
+                this.WriteBinary = new WriteBinaryDelegate(myCS.WriteBinary);     
             }
             catch (Exception ex)
             {
@@ -176,12 +173,12 @@ namespace belberia
             // type.
             if (dlType == tDataloggerType.GSM_GPRS_BASIC)
             {
-                WriteAndGetLine(myBFC.GsmStateObj.Apn);
-                WriteAndGetLine(myBFC.GsmStateObj.Port.GetDbInitPacketSizeCommand());
+                WriteAndGetLine(apn);
+                WriteAndGetLine(dbInitPacketSizeCommand);
             }
 
-            // Start's result is kept here; BoardFamily_DataReceived checks IsStarted instead.
-            this.gsmIsRunning = myBFC.GsmStateObj.Start();
+            // Whether the GSM call is up is kept here; BoardFamily_DataReceived asks the port.
+            this.gsmIsRunning = myCS.IsGsmRunning();
         }
 
 
@@ -208,7 +205,7 @@ namespace belberia
             // The port is closed in its own block so it runs even when the shutdown commands fail.
             try
             {
-                myBFC.BoardFamily.CommonSerial.Close();
+                myCS.ReleaseSerialPort();
             }
             catch { }
         }
@@ -216,12 +213,12 @@ namespace belberia
 
         public void GoDatalogger()
         {
-            myBFC.BoardFamily.SerialBoard.SetBoardMode(tSerBoardMode.DATALOGGER);
+            SetBoardMode(tSerBoardMode.DATALOGGER);
         }
 
         public void GoMainBoard()
         {
-            myBFC.BoardFamily.SerialBoard.SetBoardMode(tSerBoardMode.MAINBOARD);
+            SetBoardMode(tSerBoardMode.MAINBOARD);
         }
         #endregion
         #region Wrappers
@@ -233,7 +230,7 @@ namespace belberia
                 // The mode is reset on every call because WriteAndGetPacket leaves the shared port
                 // in WAITLENGTH.
                 SetMode(tSerialMode.WAITTERMINATOR);
-                ans = (string)WriteAndGetLineTime(str, 1);
+                ans = (string)WriteAndGetLineTime(str, tStatusReceive.WaitLineCrNlSkipBlank, -1);
                 // An empty reply is returned as null, just like a missing one.
                 if ((ans == null) || (ans == ""))
                     return null;
@@ -251,7 +248,7 @@ namespace belberia
             try
             {
                 SetMode(tSerialMode.WAITTERMINATOR);
-                ans = (string)WriteAndGetLineTime(str, 0);
+                ans = (string)WriteAndGetLineTime(str, tStatusReceive.WaitLineCrNlSkipBlank, 0);
                 if ((ans == null) || (ans == ""))
                     return null;
 
@@ -268,10 +265,9 @@ namespace belberia
             try
             {
                 SetMode(tSerialMode.WAITLENGTH);
-                // Replies are framed up to the bytes 0xD5, LF, CR; WAITLENGTH mode reads against
-                // both this terminator and len.
+                // Replies are framed up to the bytes 0xD5, LF, CR, within the len bytes read.
                 terminatore = "" + (char)0xd5 + (char)0x0a + (char)0x0d;
-                ansArr = (byte[])WriteAndGetBytesPacket(str, len, terminatore);
+                ansArr = (byte[])WriteAndGetBytesPacket(str, tStatusReceive.WaitBinaryPacketSingle, len);
 
                 if ((ansArr == null))
                 {
@@ -307,19 +303,14 @@ namespace belberia
 
         public void BoardFamily_DataReceived(object sender, BoardFamilyEventArgs bfea)
         {
-            // Ignores events once the GsmState thread is running, and starts it only while no
-            // error status is recorded.
-            if (myBFC.GsmStateObj.IsStarted == true)
+            // Ignores events once the GSM call is up; otherwise notes whether it came up.
+            if (gsmIsRunning == true)
             {
                 return;
             }
 
-            log.Write("Inizio il thread del GsmState.");
-            // avvio il thread del GsmState
-            if (myBFC.GsmStateObj.StatusErr == null)
-            {
-                myBFC.GsmStateObj.Start();
-            }
+            log.Write("Controllo lo stato GSM.");
+            gsmIsRunning = myCS.IsGsmRunning();
         }
 
         /// <summary>
@@ -332,7 +323,7 @@ namespace belberia
             // Get the delegate.
             WriteAndGetPacketsResultDelegate del = (WriteAndGetPacketsResultDelegate)OpResult.AsyncDelegate;
             // Call EndInvoke.
-            helpArrArr = del.EndInvoke(OpResult);
+            helpArrArr = del.EndInvoke(OpResult).GetPackets();
 
             // COMPLETED is set only when every slot is non-null; otherwise resultStatus keeps its
             // previous value.

@@ -20,8 +20,8 @@ namespace belberia
          byte[] tmp = { 0, 0, 0, 0 };  // WB1- LITLE ENDIAN
          for (int i = 0; i < 4; i++)
             tmp[i] = buffer[i + index];
-         Array.Reverse(tmp); // BIG ENDIAN
          DT = BitConverter.ToUInt32(tmp, 0);
+         Ok = true;
       }
    }
 }

@@ -134,4 +134,9 @@ namespace belberia
 	// Model access (VersionContainer, User)
 	public delegate void SetSerialNumberDelegate(string sn);
 	public delegate void SetUserDelegate(tUserId user);
+
+	// Datalogger jobs (1)
+	public delegate void DoSomethingDelegate();
+	public delegate bool GetGsmStatusDelegate();
+	public delegate void WriteBytesDelegate(byte[] arr);
 }

@@ -9,6 +9,8 @@ namespace belberia
 {
     /// <summary>
     /// Keeps connection lines in arrConnect, accessed 1-based through LoadLine and StoreLine.
+    /// Load reads the datalogger's general info lines ("GSGI8" answered by 8 lines), Store writes
+    /// each line back ("SSGI&lt;pos&gt;=&lt;text&gt;" answered by "OK").
     /// </summary>
     public class GeneralInfoDue
     {
@@ -20,9 +22,13 @@ namespace belberia
         private static bool completedUpLoadPwd = false;
         private static Char[] arrTerminatori = new char[] { '\r', '\n' };
         private byte[] a1;
-        private WriteDelegate WriteSerial;
+        private WriteBytesDelegate WriteSerial;
         private SetStatusReceiveDelegate SetStatusRec;
-        private WriteAndGetLineDelegate WriteAndGetLine;
+        private WriteBinaryAndGetLineDelegate WriteAndGetLine;
+        private WriteAndGetLinesTimeDelegate WriteAndGetLines;
+        private WriteAndGetLineTimeDelegate WriteAndGetLineTime;
+        private static int numGenInfoLines = 8;
+        private static int timeOutGenInfo = 2000;
         private SetModeDelegate SetMode;
         private DoSomethingDelegate TimeOutCheck;
         private SetIntDelegate Wait;
@@ -35,7 +41,14 @@ namespace belberia
         // Metodo costruttore
         public GeneralInfoDue(CommonSerial refSerial)
         {
-            WriteSerial = refSerial.WriteSerial;
+            WriteSerial = delegate (byte[] arr) { refSerial.WriteBinary(arr, arr.Length); };
+            SetStatusRec = refSerial.SetStatusReceive;
+            WriteAndGetLine = refSerial.WriteBinaryAndGetLineTimer;
+            WriteAndGetLines = refSerial.WriteAndGetLinesTimer;
+            WriteAndGetLineTime = refSerial.WriteAndGetLineTimer;
+            SetMode = refSerial.SetMode;
+            TimeOutCheck = refSerial.TimeOutCheck;
+            Wait = refSerial.Wait;
             // Only position 1 is valid until SetArrConnect replaces the array.
             arrConnect = new string[1];
         }
@@ -57,8 +70,9 @@ namespace belberia
                 WriteSerial(StrEncode.map["ESC"]);
                 Wait(200);
                 SetStatusRec(tStatusReceive.statIdle);
-                a1 = (Byte[])WriteAndGetLine(Encoding.ASCII.GetBytes(new char[]{ (char)eSymbol.SOH, 't', (char)eSymbol.STX,
-                       '2', (char)eSymbol.STX, '1', (char)eSymbol.STX, '0', (char)eSymbol.ETX }), tStatusReceive.statIdle);
+                byte[] query = Encoding.ASCII.GetBytes(new char[]{ (char)eSymbol.SOH, 't', (char)eSymbol.STX,
+                       '2', (char)eSymbol.STX, '1', (char)eSymbol.STX, '0', (char)eSymbol.ETX });
+                a1 = Encoding.ASCII.GetBytes(WriteAndGetLine(query, 0, query.Length, tStatusReceive.statIdle));
                 Wait(150);
                 Close();
             }
@@ -87,6 +101,34 @@ namespace belberia
         public void Close()
         {
             SetStatusRec(tStatusReceive.statIdle);
+        }
+
+        /// <summary>
+        /// Reads the general info lines from the datalogger into arrConnect. Loading stays not
+        /// completed when they don't all come.
+        /// </summary>
+        public void Load()
+        {
+            SetLoadCompleted(false);
+            string[] lines = WriteAndGetLines("GSGI" + numGenInfoLines, tStatusReceive.WaitLines, timeOutGenInfo, numGenInfoLines);
+            if (lines == null)
+                return;
+            SetArrConnect(lines);
+            SetLoadCompleted(true);
+        }
+
+        /// <summary>
+        /// Writes every line of arrConnect to the datalogger; false at the first one it does not
+        /// confirm.
+        /// </summary>
+        public bool Store()
+        {
+            for (int pos = 1; pos <= arrConnect.Length; pos++)
+            {
+                if (WriteAndGetLineTime("SSGI" + pos + "=" + arrConnect[pos - 1], tStatusReceive.WaitLineCrNl, timeOutGenInfo) != "OK")
+                    return false;
+            }
+            return true;
         }
 
         public string LoadLine(int pos)

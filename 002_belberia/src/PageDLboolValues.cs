@@ -42,5 +42,30 @@ namespace belberia
             clockDateTimePicker = false;
             remoteDisplay = false;
         }
+
+        /// <summary>
+        /// The flags of a user of this level: a Guest (or Unknown) has only BDL conversion; a User
+        /// also dump, general info and reading the clock; a Supervisor also monitor, header,
+        /// setting the clock and remote display; Root also reset and setting any time.
+        /// </summary>
+        public void SetLevel(tUserLevel level)
+        {
+            bool user = level >= tUserLevel.User;
+            bool supervisor = level >= tUserLevel.Supervisor;
+            bool root = level >= tUserLevel.Root;
+
+            groupBoxConvertBDL = true;
+            groupBoxDump = user;
+            groupBoxGenInfo = user;
+            groupBoxClockDL = user;
+            clockButtonRead = user;
+            groupBoxMonitor = supervisor;
+            groupBoxHeaderOp = supervisor;
+            clockButtonSet = supervisor;
+            clockDateTimePicker = supervisor;
+            remoteDisplay = supervisor;
+            groupBoxResetDL = root;
+            clockButtonSetAny = root;
+        }
     }
 }

@@ -248,5 +248,32 @@ namespace belberia
 				}
  			}
 		}
+
+		// GeneralInfoDue.UpLoadPwd (Datalogger jobs (1))
+
+		/// <summary>
+		/// The user the password is handed over for: the program's one user (User keeps it
+		/// shared).
+		/// </summary>
+		public User GetUser()
+		{
+			return new User();
+		}
+
+		/// <summary>
+		/// The first level's password (byte0), sent to the datalogger.
+		/// </summary>
+		public byte[] GetPsw()
+		{
+			return GetByte(1);
+		}
+
+		/// <summary>
+		/// Forgets the passwords once they are sent.
+		/// </summary>
+		public void Close()
+		{
+			SetByStr(null, null, null, null);
+		}
 	}
 }

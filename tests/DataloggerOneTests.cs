@@ -1,0 +1,250 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace belberia.Tests
+{
+	// The runner must run with LD_PRELOAD=stubs/ptyfix.so (stubs/build.sh builds it) and, for the
+	// login form, under xvfb-run. CommonSerial's port is static: the classes that open it share a
+	// collection, so they never run at once.
+	[Collection("CommonSerial")]
+	public class DataloggerOneTests
+	{
+		/// <summary>
+		/// The simulated board (stubs/board.py, with stubs/board_datalogger.py) on /dev/ttyUSB<n>,
+		/// stopped by Dispose.
+		/// </summary>
+		class Board : IDisposable
+		{
+			public readonly string port;
+			Process process;
+
+			public Board(int n)
+			{
+				port = "/dev/ttyUSB" + n;
+				string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+				process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false });
+				for (int i = 0; i < 100 && !File.Exists(port); i++)
+					Thread.Sleep(50);
+			}
+
+			public CommonSerial Open()
+			{
+				CommonSerial cs = new CommonSerial(null);
+				cs.UpdatePort(tPortStatusGsm.standard, port, 19200, Parity.Even, 8, StopBits.One);
+				cs.Open();
+				return cs;
+			}
+
+			public void Dispose()
+			{
+				process.Kill();
+				process.WaitForExit(5000);
+				if (File.Exists(port))
+					File.Delete(port);
+			}
+		}
+
+		[Fact]
+		public void LoginFillsTheSession()
+		{
+			using (Board board = new Board(20))
+			{
+				CommonSerial cs = board.Open();
+				try
+				{
+					SessionContainer sc = new SessionContainer();
+					VersionContainer vc = new VersionContainer();
+					NamesContainer nc = new NamesContainer("", "", "", "", "", vc);
+					User user = new User(vc);
+					GeneralInfoDue gi = new GeneralInfoDue(cs);
+					Connect connect = new Connect(cs, null, null, sc, vc, nc, user, new AuxFormIcon(SystemIcons.Application),
+						new ConnectLink(cs, null), gi, null, new SettingsObject());
+					try
+					{
+						connect.Show();
+						ListBox identities = (ListBox)connect.Controls.Find("listBox2", true)[0];
+						Assert.Equal(4, identities.Items.Count);
+						identities.SelectedIndex = 1;
+						((Button)connect.AcceptButton).PerformClick();
+						Stopwatch sw = Stopwatch.StartNew();
+						while (sc.GetHeader() == null && sw.ElapsedMilliseconds < 15000)
+						{
+							Application.DoEvents();
+							Thread.Sleep(10);
+						}
+
+						Assert.True(sc.IsRecognisedDL());
+						Assert.Equal("004711", sc.GetSerialNumber());
+						Assert.Equal(50, sc.GetSizeHeader());
+						Assert.Equal(Enumerable.Range(0, 50).Select(i => (byte)(i * 7 % 256)), sc.GetHeader());
+						Assert.Equal("004711", vc.GetSN());
+						Assert.Equal(tUserLevel.Supervisor, user.GetLevel());
+						Assert.Equal(tAccessStatus.AccesCompleted, user.GetAccessStatus());
+						Assert.True(gi.GetLoadCompleted());
+						Assert.Equal("SIM 1.0", gi.LoadLine(2));
+						Assert.True(connect.IsUpConnection());
+					}
+					finally
+					{
+						connect.Dispose();
+					}
+				}
+				finally
+				{
+					cs.ReleaseSerialPort();
+				}
+			}
+		}
+
+		[Fact]
+		public void GeneralInfoIsLoadedChangedStoredAndReadBack()
+		{
+			using (Board board = new Board(21))
+			{
+				CommonSerial cs = board.Open();
+				try
+				{
+					GeneralInfoDue gi = new GeneralInfoDue(cs);
+					gi.Load();
+					Assert.True(gi.GetLoadCompleted());
+					Assert.Equal("Crane AX-200", gi.LoadLine(3));
+
+					gi.StoreLine(3, "Crane AX-300");
+					Assert.True(gi.Store());
+					gi.SetArrConnect(new string[8]);
+					gi.Load();
+					Assert.Equal("Crane AX-300", gi.LoadLine(3));
+					Assert.Equal("004711", gi.LoadLine(1));
+				}
+				finally
+				{
+					cs.ReleaseSerialPort();
+				}
+			}
+		}
+
+		[Fact]
+		public void HeaderIsUploadedReadBackAndACompareFindsAChangedByte()
+		{
+			using (Board board = new Board(22))
+			{
+				CommonSerial cs = board.Open();
+				try
+				{
+					byte[] header = Enumerable.Range(0, 100).Select(i => (byte)(255 - i)).ToArray();
+					HeaderDLDue hd = new HeaderDLDue(cs);
+					hd.Open(header);
+					hd.StartUpload();
+					while (hd.IsRunning())
+						hd.UploadNextPacket();
+					Assert.True(hd.IsUploadCompleted());
+					Assert.Equal(13, hd.GetNumPackets());
+
+					hd.StartRead();
+					while (hd.IsRunning())
+						hd.ReadNextPacket();
+					Assert.True(hd.IsReadCompleted());
+					Assert.Equal(header, hd.GetReadBuffer());
+					Assert.True(hd.Verify());
+
+					header[37] ^= 0x10;
+					hd.Open(header);
+					hd.StartRead();
+					while (hd.IsRunning())
+						hd.ReadNextPacket();
+					Assert.False(hd.Verify());
+					Assert.False(hd.TimedOut());
+				}
+				finally
+				{
+					cs.ReleaseSerialPort();
+				}
+			}
+		}
+
+		[Fact]
+		public void DLplusTextCompilesToItsImageAndCheck()
+		{
+			DLplusCompiler compiler = new DLplusCompiler();
+			string source = "// table layout\r\nTA(1;1;7;3;2), TS(3;3;7;3;2;9)\r\n";
+			byte[] check = compiler.CompileAndAddCheck(source);
+			Assert.Equal(new byte[] { 3, 3, 7, 3, 2, 9 }, compiler.GetCompiled());
+			// (27 mod 256) + TS (4) + 256 * 6 = 1567
+			Assert.Equal(new byte[] { 0x1F, 0x06, 0, 0 }, check);
+			Assert.Equal(1567, compiler.CompileAndAddCheckDue(source));
+			Assert.Contains("1, 1, 7, 3, 2", compiler.GetStructure());
+
+			NTException ex = Assert.Throws<NTException>(() => compiler.Compile("CD(1;2;3)"));
+			Assert.Equal(30007, ex.code);
+			Assert.Equal(30008, Assert.Throws<NTException>(() => compiler.Compile("TS(3;3;7;3;9)")).code);
+		}
+
+		[Fact]
+		public void ClockIsSetAndReadBackToTheSecond()
+		{
+			using (Board board = new Board(23))
+			{
+				CommonSerial cs = board.Open();
+				try
+				{
+					BlackBoxInitDue bb = new BlackBoxInitDue(cs, CultureInfo.InvariantCulture);
+					uint seconds = (uint)(new DateTime(2031, 5, 6, 7, 8, 9) - BlackBoxInitDue.epochWB1).TotalSeconds;
+					bb.ExecCommandWithEndOperation(SerialParser.GetKeyCommand(tCommand.TimeSetter), 1000);
+					bb.SetAnyTimeDate(seconds);
+					Assert.Equal(seconds, (uint)bb.GetAnyTimeDate());
+
+					bb.SetCalib(-5);
+					Assert.Equal("-5", bb.GetCalib());
+					bb.ExecCommandWithEndOperation(SerialParser.GetKeyCommand(tCommand.Reset), 1000);
+					// A command the datalogger does not know gets no "OK".
+					Exception ex = Assert.Throws<Exception>(() => bb.ExecCommandWithEndOperation("nosuch", 200));
+					Assert.Contains("not connected", ex.Message);
+				}
+				finally
+				{
+					cs.ReleaseSerialPort();
+				}
+			}
+		}
+
+		[Fact]
+		public void DataloggerTabShowsLessToALowerLevel()
+		{
+			User user = new User();
+			PageDLboolValues vis = new PageDLboolValues();
+			try
+			{
+				user.SetLevel(tUserLevel.Guest);
+				vis.SetLevel(user.GetLevel());
+				Assert.True(vis.groupBoxConvertBDL);
+				Assert.False(vis.groupBoxGenInfo || vis.groupBoxDump || vis.groupBoxClockDL || vis.groupBoxHeaderOp || vis.groupBoxResetDL);
+
+				user.SetLevel(tUserLevel.User);
+				vis.SetLevel(user.GetLevel());
+				Assert.True(vis.groupBoxGenInfo && vis.clockButtonRead);
+				Assert.False(vis.groupBoxHeaderOp || vis.clockButtonSet);
+
+				user.SetLevel(tUserLevel.Supervisor);
+				vis.SetLevel(user.GetLevel());
+				Assert.True(vis.groupBoxHeaderOp && vis.clockButtonSet && vis.remoteDisplay);
+				Assert.False(vis.groupBoxResetDL || vis.clockButtonSetAny);
+
+				user.SetLevel(tUserLevel.Root);
+				vis.SetLevel(user.GetLevel());
+				Assert.True(vis.groupBoxResetDL && vis.clockButtonSetAny);
+			}
+			finally
+			{
+				user.SetLevel(tUserLevel.Unknown);
+			}
+		}
+	}
+}
