@@ -610,7 +610,8 @@ namespace belberia {
         PinManagerOperation = 18,
         NetSearching = 19,
         NetRegistered = 20,
-        PinInsertedOk = 21
+        PinInsertedOk = 21,
+        NetRegistrationError = 22
     }
 
     /// <summary>
@@ -667,5 +668,9 @@ namespace belberia {
         melsatraCommonIniPath = 22,
         simulazioneRegistrazioneCollaudi = 23,
         NULL = 24
+    }
+
+    public enum tDefaultInterface : int {
+        dvb_2203sd = 0
     }
 }
