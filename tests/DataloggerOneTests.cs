@@ -65,7 +65,7 @@ namespace belberia.Tests
 					NamesContainer nc = new NamesContainer("", "", "", "", "", vc);
 					User user = new User(vc);
 					GeneralInfoDue gi = new GeneralInfoDue(cs);
-					Connect connect = new Connect(cs, null, null, sc, vc, nc, user, new AuxFormIcon(SystemIcons.Application),
+					Connect connect = new Connect(cs, null, null, sc, vc, nc, user, new AuxFormIcon { formIcon = SystemIcons.Application },
 						new ConnectLink(cs, null), gi, null, new SettingsObject());
 					try
 					{

@@ -11,20 +11,14 @@ namespace belberia
     public class PiGui { }                  // bench and production-test panels
     public class BPEhLink { }               // JSON device pages (1)
     public class BlackBoxDumpMachineDue { } // datalogger jobs (2)
-    public class Connect { }                // datalogger jobs (1)
     public class DeviceObject { }           // JSON device pages (1)
     public class JsonExpando { }            // JSON device pages (1)
     public class LogicalExpressionParser { } // JSON device pages (1)
     public class Registration { }           // licence, about
     public class AutoLink { }           // datalogger jobs (2)
-    public class BlackBoxInitDue { }    // datalogger jobs (1)
     public class Bootloader { }         // datalogger jobs (2)
     public class ByteScan { }           // main-window jobs
-    public class ConnectLink { }        // datalogger jobs (1)
-    public class DLplusCompiler { }     // datalogger jobs (1)
     public class DeviceReader { }       // JSON device pages (1)
-    public class GeneralInfoDue { }     // datalogger jobs (1)
-    public class HeaderDLDue { }        // datalogger jobs (1)
     public class Produzione { }         // production
     public class RangeSelection { }     // JSON device pages (1)
     public class RemoteDisplay { }      // datalogger jobs (2)
