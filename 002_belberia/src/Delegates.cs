@@ -145,4 +145,9 @@ namespace belberia
 	public delegate void GsmControllerTransitionEventHandler(object sender, GsmControllerDataEventArgs e);
 	public delegate void PinManagerDataEventHandler(object sender, PinManagerDataEventArgs e);
 	public delegate void FromPinManagerDataEventHandler(object sender, FromPinManagerDataEventArgs e);
+
+	// Datalogger jobs (1)
+	public delegate void DoSomethingDelegate();
+	public delegate bool GetGsmStatusDelegate();
+	public delegate void WriteBytesDelegate(byte[] arr);
 }
