@@ -139,6 +139,12 @@ namespace belberia
             this.Name = "Form1";
             this.Text = Woerter.Program_Name.Trim();
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            // The jobs' controls, each area in its own Form1.<Area>.Designer.cs.
+            this.InitializeTerminalPage();
+            this.InitializeMenus();
+            this.InitializeDataloggerPage();
+            this.InitializeDevicePages();
+            this.InitializeLicence();
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.statusStrip1.ResumeLayout(false);
@@ -149,6 +155,12 @@ namespace belberia
             this.ResumeLayout(false);
             this.PerformLayout();
         }
+
+        partial void InitializeTerminalPage();
+        partial void InitializeMenus();
+        partial void InitializeDataloggerPage();
+        partial void InitializeDevicePages();
+        partial void InitializeLicence();
 
         private void exitToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
