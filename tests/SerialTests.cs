@@ -11,6 +11,7 @@ using Xunit;
 namespace belberia.Tests
 {
 	// The runner must run with LD_PRELOAD=stubs/ptyfix.so (stubs/build.sh builds it).
+	[Collection("SerialPort")]
 	public class SerialTests
 	{
 		static int boards;

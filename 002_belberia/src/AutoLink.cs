@@ -1,4 +1,5 @@
 using System;
+using System.IO.Ports;
 
 namespace belberia
 {
@@ -19,35 +20,36 @@ namespace belberia
 		public AutoLink(CommonSerial refSerial, BoardFamilyContainer refBFC)
 		{
 		   	myCommonSerial = refSerial;
-		   	WriteAndGetLineTimeoutCharDelay = myCommonSerial.WriteAndGetLinet;
+		   	WriteAndGetLineTimeoutCharDelay = myCommonSerial.WriteAndGetLineTimeoutCharDelay;
 		   	FlowPeeker = myCommonSerial.ReadLineTimer;
-		   	TimeOutCheck = myCommonSerial.SerialPort_OverTime;
-		   	GetMode = myCommonSerial.GetSerialMode;
-		   	SetMode = myCommonSerial.SetSerialMode;
-		   	ClearRX = myCommonSerial.remoteQueue.Clear;
+		   	TimeOutCheck = myCommonSerial.TimeOutCheck;
+		   	GetMode = myCommonSerial.GetMode;
+		   	SetMode = myCommonSerial.SetMode;
+		   	ClearRX = myCommonSerial.ClearRQ;
 		   	SetMode(tSerialMode.CONSOLE);
 		   	return;
 		}
 		
 		public void Open()
 		{
-			myCommonSerial.OpenSerialPort();
+			myCommonSerial.Open();
 		}
 			
 		public void Close()
 		{
-			myCommonSerial.CloseOutPort();
+			myCommonSerial.ReleaseSerialPort();
 		}
 		
 		public void Setup(string portname, int baudrate)
 		{
 			// Fixed framing: no parity, 8 data bits, 1 stop bit.
-			myCommonSerial.SetupSerial(portname, baudrate.ToString(), "N", "8", "1");;
+			myCommonSerial.UpdatePort(tPortStatusGsm.standard, portname, baudrate, Parity.None, 8, StopBits.One);
 		}
 		
 		public string ReadAnsStr(string str, tStatusReceive strec, int timeout, int chardelay)
 		{
-			return WriteAndGetLineTimeoutCharDelay(str, strec, timeout, chardelay);
+			// No answer within the timeout reads as an empty answer.
+			return WriteAndGetLineTimeoutCharDelay(str, strec, timeout, chardelay) ?? "";
 		}
 		
 		public void StopFlow(int time)

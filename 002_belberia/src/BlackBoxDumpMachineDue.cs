@@ -27,7 +27,7 @@ namespace belberia
 		public static SetIntDelegate TimeOutReset;
 		public static DoSomethingDelegate TimeOutStop;
 		public static ResetRxBufferDelegate ResetRxBuffer;
-		public static WriteAndGetLineDelegate WriteAndGetLine;
+		public static WriteBinaryResultDelegate WriteAndGetLine;
 		WriteAndGetLineTimeoutDelegate WriteAndGetLineTimeout;
 		GetBoolDelegate IsGsm;
 		public static SetModeDelegate SetMode;
@@ -237,28 +237,28 @@ namespace belberia
 			myEventSessionContainer = refSessionContainer;
             myNamesContainer	= refNC;
 
-			WriteSerial =				myCommonSerial.WriteSerialData;
+			WriteSerial =				myCommonSerial.Write;
 			ResetRxBuffer =				myCommonSerial.ResetRxBuffer;
 
 			InitStreamReTrans =			myCommonSerial.InitStreamReTrans;
 			InitStream =				myCommonSerial.InitStream;
 			ClearRQ =					myCommonSerial.ClearRQ;
-			SetStatusRec =				myCommonSerial.SetStatusRec;
-			WriteAndGetLine =			myCommonSerial.WriteAndGetLine;
-			WriteAndGetLineTimeout =	myCommonSerial.WriteAndGetLineTimeout;
+			SetStatusRec =				myCommonSerial.SetStatusReceive;
+			WriteAndGetLine =			myCommonSerial.WriteBinaryResult;
+			WriteAndGetLineTimeout =	myCommonSerial.WriteAndGetLineTimer;
 
 			SetMode = refSerial.SetMode;
-			WriteAndGetBytesPacket = myCommonSerial.WriteAndGetBytesPacket;
-			WriteAndGetResult = myCommonSerial.WriteAndGetResult;
-			WriteAndGetBytesFlow = myCommonSerial.WriteAndGetBytesFlow;
-			myCommonSerial.DataReceived += 
-				new CommonSerialDataReceivedEventHandler(this.CommonSerialDataReceived);
+			WriteAndGetBytesPacket = myCommonSerial.WriteAndGetBytesPacketTimer;
+			WriteAndGetResult = myCommonSerial.WriteAndGetPacketsResultTimer;
+			WriteAndGetBytesFlow = myCommonSerial.WriteAndGetBytesFlowTimer;
+			myCommonSerial.CommonSerialDataDumpMachine += 
+				new CommonSerialDataDumpMachineEventHandler(this.CommonSerialDataReceived);
 
-			IsGsm = myCommonSerial.IsGsmMode;
+			IsGsm = myCommonSerial.IsGSM;
 
-			TimedOut = myCommonSerial.TimedOut;
-			TimeOutReset = myCommonSerial.TimeOutReset;
-			TimeOutStop = myCommonSerial.TimeOutStop;
+			TimedOut = myCommonSerial.TimedOutTimer;
+			TimeOutReset = myCommonSerial.TimeOutResetTimer;
+			TimeOutStop = myCommonSerial.TimeOutResetTimerStop;
 
 			transition		= tTransitions.Null;
 			resultStatus	= tStatusSerialResult.Unknown;
@@ -359,8 +359,27 @@ namespace belberia
 			return;
 		}
 
+		/// <summary>
+		/// The packet gathered in dbStr (hex pairs ended by a zero character) goes to memStream
+		/// and workBuffer, and physicalPointer moves past it. A packet that is no hex is Rejected
+		/// and kept out.
+		/// </summary>
 		public void ProcessPacket()
 		{
+			byte[] packet = HexPacket((dbStr ?? "").TrimEnd('\0'));
+			dbStr = "";
+			if(packet == null)
+			{
+				lastPacket = tPacketState.Rejected;
+				return;
+			}
+			memStream.Write(packet, 0, packet.Length);
+			Array.Copy(packet, 0, workBuffer, physicalPointer, Math.Min(packet.Length, workBuffer.Length - physicalPointer));
+			logicalPointer = packet.Length;
+			physicalPointer += packet.Length;
+			numBytesReceived += packet.Length;
+			lastPacket = tPacketState.SafelyArrived;
+			transition = tTransitions.LastPacketProcessed;
 			return;
 		}
 
@@ -455,9 +474,9 @@ namespace belberia
 
 		public void DownloadRequest(tDMChoice choice)
 		{
-			// SaveChoice normalises the DMchoice field, not the choice argument. Counters and a
-			// fresh memStream are set before state becomes Idle, so the next session starts from
-			// zero.
+			// Counters and a fresh memStream are set before state becomes Idle, so the next
+			// session starts from zero.
+			DMchoice = choice;
 			SaveChoice();
 
 			packetCount			= 0;
@@ -467,6 +486,7 @@ namespace belberia
 
 			state			= tStates.Idle;
 			goWAD			= true;
+			RequestDump();
 			return;
 		}
 
@@ -650,6 +670,10 @@ namespace belberia
 					{
 						case tDumpCablePlusType.IRIDIUM:
 							state	= tStates.WaitForPacket;
+							// The board sends the first packet on DOWNLOAD_BEGIN.
+							tmpArr[0] = DOWNLOAD_BEGIN;
+							ClearRQ();
+							err = WriteAndGetLine(tmpArr, 1);
 							OnFlowProgressDataDumpCable
 							(new FlowProgressDataEventArgs
 							(DMchoice, tStatusDumpCable.ProgressUploadOperationData, myNamesContainer.myArr,
@@ -995,6 +1019,7 @@ namespace belberia
 					break;
 
 				case tStates.ProcessedPacket:
+					ProcessPacket();
 					state = tStates.WaitForPacket;
 					switch(DumpType)
 					{
@@ -1022,6 +1047,7 @@ namespace belberia
 									state = tStates.WaitEndOfSession;
 									break;
 							}
+							AskNextPacket();
 							break;
 
 						case tDumpCablePlusType.GSM:
@@ -1337,14 +1363,14 @@ namespace belberia
 		{
 			try
 			{
-				if(csdea.s == null) 
+				if(csdea.GetLine() == null) 
 				{
-					// A null chunk ends a transfer. Origins 8 and 13 mark the flow as
-					// synchronised. Any other origin sets packetCount to -1, which WaitForPacket
+					// A null chunk ends a transfer. Flow packets and streams mark the flow as
+					// synchronised. Anything else sets packetCount to -1, which WaitForPacket
 					// treats as an interface error.
-					switch(csdea.operationOrigin)
+					switch(csdea.GetDisplayMode())
 					{
-						case 8: case 13:
+						case tDisplayMode.DumpArrArrDataPassing: case tDisplayMode.DumpByteStream:
 									transition = tTransitions.FlowSynchCompleted;
 									break;
 
@@ -1364,7 +1390,7 @@ namespace belberia
 						{
 							case tTransitions.BadSessionCompleted:
 							case tTransitions.SessionCompleted:
-								ansStr = csdea.s;
+								ansStr = csdea.GetLine();
 								try
 								{
 									ProcessAnswer2();
@@ -1386,7 +1412,7 @@ namespace belberia
 						{
 							case tTransitions.Null:
 							case tTransitions.DownloadRequest:
-								ansStr = csdea.s;
+								ansStr = csdea.GetLine();
 								try
 								{
 									ProcessAnswer1();
@@ -1404,11 +1430,8 @@ namespace belberia
 						break;
 
 					case tStates.FlowWaitForSession:
-						ansStr = csdea.s;
-						// The assignment inside the switch sets transition to
-						// FlowStartSessionReady before it is tested, so this switch always takes
-						// the first case and the default branch below is never reached.
-						switch(transition = tTransitions.FlowStartSessionReady)
+						ansStr = csdea.GetLine();
+						switch(transition)
 						{
 							case tTransitions.FlowStartSessionReady:
 								if(ansStr.StartsWith(DEUE_REC_PARAMS))
@@ -1476,16 +1499,16 @@ namespace belberia
 					case tStates.WaitForPacket:
 						// A chunk ending in a zero character closes the packet. Until then the
 						// chunks are appended to dbStr, and dbStr is not cleared in this handler.
-						if(csdea.s.EndsWith("\0", StringComparison.Ordinal) == true)		// indica la fine del packet in arrivo
+						if(csdea.GetLine().EndsWith("\0", StringComparison.Ordinal) == true)		// indica la fine del packet in arrivo
 						{
-							dbStr += csdea.s;
+							dbStr += csdea.GetLine();
 							packetCount = (int)tStatusReceive.Received;
 							state = tStates.ProcessedPacket;
 							serialReceiving = false;
 						}
 						else
 						{
-							dbStr += csdea.s;
+							dbStr += csdea.GetLine();
 							packetCount = (int)tStatusReceive.Receiving;
 							serialReceiving = true;
 						}
@@ -1494,14 +1517,14 @@ namespace belberia
 					// ***** FLOW sessions gestite in WaitForRetransmittedPacket ********
 					case tStates.WaitForRetransmittedPacket:
 						bool endOfTransmission = false;
-						if(csdea.s.EndsWith("\0", StringComparison.Ordinal) == true)		// indica la fine del packet in arrivo
+						if(csdea.GetLine().EndsWith("\0", StringComparison.Ordinal) == true)		// indica la fine del packet in arrivo
 						{
 							endOfTransmission = true;
 						}
 
 						// Any chunk, complete or not, moves the machine to PrepareRetransmission.
 						// serialReceiving stays true until the zero terminator arrives.
-						dbStr += csdea.s;
+						dbStr += csdea.GetLine();
 						packetCount = (int)tStatusReceive.Received;
 						state = tStates.PrepareRetransmission;
 						serialReceiving = (endOfTransmission)? false:true;
@@ -1530,8 +1553,7 @@ namespace belberia
 			if(ar != null)
 			{
 				WriteAndGetPacketsResultDelegate deleg			= (WriteAndGetPacketsResultDelegate)(ar.AsyncState);
-				byte[] tempArrayOfByte = null;
-				tStatusSerialResult tRes = deleg.EndInvoke(ref tempArrayOfByte, ar);
+				tStatusSerialResult tRes = deleg.EndInvoke(ar).GetStatus();
 
 				if(tRes == tStatusSerialResult.FlowResult)
 				{

@@ -86,7 +86,7 @@ namespace belberia
             {
                 // If the port cannot be released, nothing is uploaded. Result -1 tells the
                 // completion handler to skip the 100% report and only restore MAV mode.
-                if (!ReleaseSerialPort(true))
+                if (!ReleaseSerialPort())
                 {
                     ea.Result = -1;
                     return;
@@ -141,13 +141,13 @@ namespace belberia
             // All serial traffic and mode changes go through these delegates bound to the shared
             // CommonSerial. Work done here therefore acts on the same port and mode as the rest of
             // the program.
-            WriteSerial = myCommonSerial.WriteSerial_NoVoid;
+            WriteSerial = myCommonSerial.Write;
             WriteBinAndGetPacketTimeout = myCommonSerial.WriteBinAndGetPacketTimeout;
             WriteAndGetLineTimeoutCharDelay = myCommonSerial.WriteAndGetLineTimeoutCharDelay;
-            WriteBinary = myCommonSerial.WriteBinary_NoVoid;
+            WriteBinary = myCommonSerial.WriteBinary;
             ReadBinary = myCommonSerial.ReadBinary;
-            ReleaseSerialPort = myCommonSerial.ReleasePort_ReturnIfSuccess;
-            OpenSerialPortAgain = myCommonSerial.OpenSerialPortAgain;
+            ReleaseSerialPort = myCommonSerial.ReleaseSerialPort;
+            OpenSerialPortAgain = myCommonSerial.Open;
             SetMode = myCommonSerial.SetMode;
             GetMode = myCommonSerial.GetMode;
             ReadLineTimer = myCommonSerial.ReadLineTimer;

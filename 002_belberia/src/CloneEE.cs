@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -13,6 +15,34 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CloneEE(CommonSerial refSerial, BoardFamilyContainer refBFC)
 		{
+			myCommonSerial = refSerial;
+
+			ClearRQ = myCommonSerial.ClearRQ;
+			WriteSerial = myCommonSerial.Write;
+			WriteSerialCharDelay = myCommonSerial.WriteCharDelay;
+			WriteAndGetLineTime = myCommonSerial.WriteAndGetLineTimer;
+			WriteAndGetLineTimeoutCharDelay = myCommonSerial.WriteAndGetLineTimeoutCharDelay;
+			SetMode = myCommonSerial.SetMode;
+			GetMode = myCommonSerial.GetMode;
+			WriteAndGetBytesPacket = myCommonSerial.WriteAndGetBytesPacketTimer;
+			WriteBinaryAndGetLine = myCommonSerial.WriteBinaryAndGetLineTimer;
+			ReadLineTimer = myCommonSerial.ReadLineTimer;
+			ReadStrExisting = myCommonSerial.ReadStrExisting;
+			GetRxBuffer = myCommonSerial.GetRxBuffer;
+			ResetRxBuffer = myCommonSerial.ResetRxBuffer;
+			ReadLineTimerDue = myCommonSerial.ReadLineTimerDue;
+			WriteAndGetBytesPacketDue = myCommonSerial.WriteAndGetBytesPacketTimerDue;
+			WriteAndGetBytesPacketTre = myCommonSerial.WriteAndGetBytesPacketTimerTre;
+			ReadLineTimerTre = myCommonSerial.ReadLineTimerTre;
+			ReadLineTimerQuattro = myCommonSerial.ReadLineTimerQuattro;
+			ReadStrTimer = myCommonSerial.ReadStrTimer;
+			TimeOutCheck = myCommonSerial.TimeOutCheck;
+
+			backgroundWorker = new System.ComponentModel.BackgroundWorker();
+			backgroundWorker.DoWork += backgroundWorker_DoWork;
+			backgroundWorker.RunWorkerCompleted += backgroundWorker_RunWorkerCompleted;
+			backgroundWorker.WorkerReportsProgress = true;
+			backgroundWorker.ProgressChanged += backgroundWorker_ProgressChanged;
 		}
 
 		#region DELEGATES
@@ -117,18 +147,61 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool CheckCRC(byte[] buffer)
 		{
-			return true;
+			// The last two bytes are the CRC-16 of the others, low byte first.
+			if (buffer == null || buffer.Length < 2)
+				return false;
+			byte[] data = new byte[buffer.Length - 2];
+			Array.Copy(buffer, data, data.Length);
+			int crc = new Crc16CLS().ComputeChecksum(data);
+			return buffer[buffer.Length - 2] == (crc & 0xFF) && buffer[buffer.Length - 1] == ((crc >> 8) & 0xFF);
+		}
+
+		/// <summary>
+		/// buffer with its CRC-16 appended, low byte first.
+		/// </summary>
+		private byte[] AddCRC(byte[] buffer, int offset, int len)
+		{
+			byte[] frame = new byte[len + 2];
+			Array.Copy(buffer, offset, frame, 0, len);
+			byte[] data = new byte[len];
+			Array.Copy(buffer, offset, data, 0, len);
+			int crc = new Crc16CLS().ComputeChecksum(data);
+			frame[len] = (byte)(crc & 0xFF);
+			frame[len + 1] = (byte)((crc >> 8) & 0xFF);
+			return frame;
 		}
 		#endregion
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitDownloadParameters(byte[] buffer)
 		{
-		}	
+			InitSizes(buffer);
+			readBuffer = new byte[sizeInfo + numBytesTotali];
+			Array.Copy(buffer, readBuffer, sizeInfo);
+		}
+
+		/// <summary>
+		/// The image's sizes, from its info (the first sizeInfo bytes, low bytes first): bytes of
+		/// the parameters, their packet size, bytes of the tables, their packet size.
+		/// </summary>
+		private void InitSizes(byte[] buffer)
+		{
+			numBytesPar = buffer[0] | (buffer[1] << 8);
+			dimPacchettoPar = buffer[2] | (buffer[3] << 8);
+			numBytesTab = buffer[4] | (buffer[5] << 8);
+			dimPacchettoTab = buffer[6] | (buffer[7] << 8);
+			numPacchettiPar = dimPacchettoPar == 0 ? 0 : (numBytesPar + dimPacchettoPar - 1) / dimPacchettoPar;
+			numPacchettiTab = dimPacchettoTab == 0 ? 0 : (numBytesTab + dimPacchettoTab - 1) / dimPacchettoTab;
+			numBytesTotali = numBytesPar + numBytesTab;
+		}
+
+		private const int sizeInfo = 8;	
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitUploadParameters(byte[] buffer)
 		{
+			InitSizes(buffer);
+			writeBuffer = buffer;
 		}
 		#region comunicazioni background worker
 		/// <summary>
@@ -137,6 +210,63 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void backgroundWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs ea)
 		{
+			object[] job = (object[])ea.Argument;
+			CheckAlive();
+			CheckIsReady();
+			if ((tActivityUploader)job[0] == tActivityUploader.CloneEEdown)
+			{
+				InitDownloadParameters(tmpBuffer);
+				TransferPackets("Par", numPacchettiPar, dimPacchettoPar, numBytesPar, sizeInfo, false);
+				TransferPackets("Tab", numPacchettiTab, dimPacchettoTab, numBytesTab, sizeInfo + numBytesPar, false);
+				File.WriteAllBytes((string)job[1], readBuffer);
+			}
+			else
+			{
+				// The image must have the board's info and sizes.
+				bool fits = writeBuffer.Length == sizeInfo + numBytesTotali;
+				for (int i = 0; i < sizeInfo; i++)
+					fits = fits && tmpBuffer[i] == writeBuffer[i];
+				if (!fits)
+					throw new Exception("The image does not fit this board");
+				TransferPackets("Par", numPacchettiPar, dimPacchettoPar, numBytesPar, sizeInfo, true);
+				TransferPackets("Tab", numPacchettiTab, dimPacchettoTab, numBytesTab, sizeInfo + numBytesPar, true);
+			}
+			ea.Result = job[0];
+		}
+
+		/// <summary>
+		/// Reads (line "Par n", answer: the packet and its CRC) or writes (frame "Par=", n in two
+		/// bytes high first, the packet, then the CRC of all these; answer line "OK") the packets of
+		/// one section.
+		/// </summary>
+		private void TransferPackets(string name, int num, int dim, int total, int offset, bool write)
+		{
+			for (int n = 0; n < num; n++)
+			{
+				int len = Math.Min(dim, total - n * dim);
+				if (write)
+				{
+					byte[] frame = new byte[6 + len];
+					System.Text.Encoding.ASCII.GetBytes(name + "=", 0, 4, frame, 0);
+					frame[4] = (byte)(n >> 8);
+					frame[5] = (byte)(n & 0xFF);
+					Array.Copy(writeBuffer, offset + n * dim, frame, 6, len);
+					frame = AddCRC(frame, 0, frame.Length);
+					ansStr = WriteBinaryAndGetLine(frame, 0, frame.Length, tStatusReceive.WaitLineCrNl);
+					if (ansStr != "OK")
+						throw new Exception(name + " " + n + " refused: " + ansStr);
+				}
+				else
+				{
+					tmpBuffer = WriteAndGetBytesPacketTre(name + " " + n, tStatusReceive.WaitBinaryPacketSingle, len + 2, connectionTimeOut);
+					if (!CheckCRC(tmpBuffer))
+						throw new Exception(name + " " + n + ": " + (tmpBuffer == null ? "no answer" : "CRC error"));
+					Array.Copy(tmpBuffer, 0, readBuffer, offset + n * dim, len);
+				}
+				percentProgress = 100 * (offset - sizeInfo + n * dim + len) / Math.Max(1, numBytesTotali);
+				msg = name + " " + (n + 1) + "/" + num;
+				backgroundWorker.ReportProgress(percentProgress, msg);
+			}
 		}
 
 		/// <summary>
@@ -146,11 +276,33 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void backgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
+			cea = new CloneEEDataEventArgs();
+			if (e.Error != null)
+			{
+				cea.SetProgress(0);
+				cea.SetMessage("Clone failed: " + e.Error.Message);
+			}
+			else
+			{
+				cea.SetProgress(100);
+				cea.SetMessage("Clone completed: " + ((tActivityUploader)e.Result == tActivityUploader.CloneEEdown ? "EEPROM read" : "EEPROM written"));
+			}
+			OnProgressChanged(cea);
+		}
+
+		private void backgroundWorker_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
+		{
+			cea = new CloneEEDataEventArgs();
+			cea.SetProgress(e.ProgressPercentage);
+			cea.SetMessage((string)e.UserState);
+			OnProgressChanged(cea);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnProgressChanged(CloneEEDataEventArgs ea)
 		{
+			qe = ProgressChanged;
+			qe(this, ea);
 		}
 		#endregion
 
@@ -162,6 +314,7 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Download(string filepath)
 		{
+			backgroundWorker.RunWorkerAsync(new object[] { tActivityUploader.CloneEEdown, filepath });
 		}		
 		
 		/// <summary>
@@ -170,6 +323,8 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Upload(byte[] buffer)
 		{
+			InitUploadParameters(buffer);
+			backgroundWorker.RunWorkerAsync(new object[] { tActivityUploader.CloneEEup, null });
 		}
 		#endregion
 
@@ -178,22 +333,34 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Open()
 		{
+			SetMode(tSerialMode.CloneEE);
+			ClearRQ();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Close()
 		{
+			SetMode(tSerialMode.Generic);
 		}
 		#endregion
 		#region support stringhe &&& Port.IO Port
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		/// <summary>
+		/// Asks the board for its EEPROM's info ("EEinfo": the info and its CRC) and keeps it in
+		/// tmpBuffer; throws syntaxErr when the board gives none.
+		/// </summary>
 		public void CheckIsReady(string syntaxErr)
 		{
+			ClearRQ();
+			tmpBuffer = WriteAndGetBytesPacketTre("EEinfo", tStatusReceive.WaitBinaryPacketSingle, sizeInfo + 2, connectionTimeOut);
+			if (!CheckCRC(tmpBuffer))
+				throw new Exception(syntaxErr);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void CheckIsReady()
 		{
+			CheckIsReady("The board gives no EEPROM info");
 		}
 
 
@@ -203,7 +370,7 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string ReadAnsStr(string expression)
 		{
-			return "";
+			return ReadAnsStr(expression, connectionTimeOut);
 		}
 
 		/// <summary>
@@ -212,17 +379,26 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string ReadAnsStr(string expression, int timeout)
 		{
-			return "";
+			ansStr = WriteAndGetLineTime(expression, tStatusReceive.WaitLineCrNlSkipBlank, timeout) ?? "";
+			return ansStr;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		/// <summary>
+		/// The board must answer "stat" within connectionTimeOut.
+		/// </summary>
 		public void CheckAlive()
 		{
+			ClearRQ();
+			if (ReadAnsStr("stat") == "")
+				throw new Exception("The board does not answer");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WriteDelay(string str, int del)
 		{
+			WriteSerial(str);
+			WaitDelay(del);
 		}
 		#endregion
 		#region Nuove funzioni di lettura 
@@ -232,12 +408,22 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public byte[] GetReadBuffer()
 		{
-			return null;
+			return readBuffer;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void WaitDelay(int val)
 		{
+			if (val <= 0)
+				return;
+			autoEvent = new AutoResetEvent(false);
+			delayChecker = new TimerChecker(autoEvent);
+			// The checker starts the event set: take that signal first.
+			autoEvent.WaitOne(0);
+			timerDelegate = new TimerCallback(delayChecker.FireTimeElapsed);
+			delayTimer = new System.Threading.Timer(timerDelegate, null, val, Timeout.Infinite);
+			autoEvent.WaitOne();
+			delayTimer.Dispose();
 		}
 
 		/// <summary>
@@ -246,6 +432,7 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SendTerminatedLineNoAns(string str)
 		{
+			WriteSerial(str);
 		}
 		#endregion
 		#region Supporto BoardFamilies

@@ -1569,5 +1569,24 @@ namespace belberia
 					return crOnly ? line.Replace("\n", "") : line;
 			}
 		}
+	
+
+		// Datalogger jobs (2)
+		/// <summary>
+		/// Writes num bytes of arr: 0, or -1 when the port refuses them (WarnErrorSend tells why).
+		/// </summary>
+		public int WriteBinaryResult(byte[] arr, int num) {
+			try {
+				WriteBinary(arr, num);
+				return 0;
+			}
+			catch (Exception ex) {
+				helpExcepMessage = ex.Message;
+				return -1;
+			}
+		}
+		public void WarnErrorSend(int err) {
+			Log("send error " + err + ": " + helpExcepMessage);
+		}
 	}
 }

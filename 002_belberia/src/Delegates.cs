@@ -134,4 +134,9 @@ namespace belberia
 	// Model access (VersionContainer, User)
 	public delegate void SetSerialNumberDelegate(string sn);
 	public delegate void SetUserDelegate(tUserId user);
+
+	// Datalogger jobs (2) (DoSomethingDelegate was declared in PdCnsMain.cs)
+	public delegate void DoSomethingDelegate();
+	public delegate int WriteBinaryResultDelegate(byte[] arr, int num);
+	public delegate string GetNamesTableDelegate(tGenTableSource source, tGenTableFormat format);
 }

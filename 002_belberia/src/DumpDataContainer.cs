@@ -51,5 +51,15 @@ namespace belberia
 		{
 			return physicalPointer;
 		}
+
+		/// <summary>
+		/// A flow of numPackets packets of lenPacket bytes: TotalDataLen is its length in bytes.
+		/// </summary>
+		public void FillArraysForFlow(int numPackets, int lenPacket)
+		{
+			TotalDataLen = (long)numPackets * lenPacket;
+		}
+
+		public long TotalDataLen;
 	}
 }

@@ -249,6 +249,16 @@ namespace belberia
         {
             state = val;
         }
+
+        // Datalogger jobs (2)
+        public enum Operation { WRITE }
+        Operation operation;
+        public UploadDataEventArgs(string msg, int val, Operation op)
+        {
+            message = msg;
+            progress = val;
+            operation = op;
+        }
     }
 
     public class SmartPanelEventArgs : System.EventArgs

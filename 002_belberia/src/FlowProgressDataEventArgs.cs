@@ -40,5 +40,30 @@ namespace belberia
         {
             idRepeatedPacket = num;
         }
+
+        /// <summary>
+        /// A step of the black-box dump: the dump, its status, the message to show or log.
+        /// </summary>
+        public FlowProgressDataEventArgs(BlackBoxDumpMachineDue.tDMChoice choice, tStatusDumpCable status, byte[][] data,
+            string message, int numPackets, float progress, int repeatedPacket, int state, int transition)
+        {
+            this.status = status;
+            this.message = message;
+            perCentProgress = (int)progress;
+            idRepeatedPacket = repeatedPacket;
+        }
+
+        private tStatusDumpCable status;
+        private string message;
+
+        public tStatusDumpCable GetStatus()
+        {
+            return status;
+        }
+
+        public string GetMessage()
+        {
+            return message;
+        }
     }
 }

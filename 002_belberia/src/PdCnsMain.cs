@@ -7,7 +7,6 @@ namespace belberia
     #region delegates
     public delegate void DisplayAddAndProcessDelegate(TerminalDataEventArgs eventArgs);
     public delegate void DisplayRefreshDelegate(RemoteDisplayDataEventArgs eventArgs);
-    public delegate void DoSomethingDelegate();
     #endregion delegates
 
     /// <summary>

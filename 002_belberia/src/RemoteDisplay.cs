@@ -6,6 +6,16 @@ using System.Windows.Forms;
 
 namespace belberia
 {
+    /// <summary>
+    /// What a remote display packet is: a marker, which carries no display data, or a line.
+    /// </summary>
+    public enum tReceivePackages { Marker, Line }
+
+    /// <summary>
+    /// Where a remote display line is shown.
+    /// </summary>
+    public enum tCallerLineTag { Terminal }
+
     public class RemoteDisplay
     {
 
@@ -50,19 +60,18 @@ namespace belberia
          
           // Each instance subscribes here and unsubscribes only in Close, so an instance that is
           // never closed keeps receiving packets.
-          myCommonSerial.CommonSerialDataReceived += new CommonSerialDataEventHandler(myCommonSerial_CommonSerialDataReceived);
-          myCommonSerial.BoardFamily_DataReceived += new BoardFamilyEventHandler(BoardFamily_DataReceived);
+          myCommonSerial.CommonSerialDataRemoteDisplay += new CommonSerialDataRemoteDisplayEventHandler(myCommonSerial_CommonSerialDataReceived);
 
-          SetIdle = NamesContainer.SetStatus_Idle;
-          ClearRQ = NamesContainer.SetStatus_ClearReceiveQueue;
-          WriteSerial = CommonSerial.Write;
-          SetStatusRec = NamesContainer.SetStatus_Receive;
-          ResetRxBuffer = CommonSerial.ResetRxBuffer;
-          WriteAndGetLine = CommonSerial.WriteAndGetLine;
-          SetMode = CommonSerial.SetMode;
-          IsGsm = NamesContainer.IsDLGsm;
-          GetPath = NamesContainer.GetResultShowPathName;
-          GetNameVerDate = VersionContainer.GetNameVerDate;
+          SetIdle = myCommonSerial.SetIdle;
+          ClearRQ = myCommonSerial.ClearRQ;
+          WriteSerial = myCommonSerial.Write;
+          SetStatusRec = myCommonSerial.SetStatusReceive;
+          ResetRxBuffer = myCommonSerial.ResetRxBuffer;
+          WriteAndGetLine = myCommonSerial.WriteAndGetLineTimer;
+          SetMode = myCommonSerial.SetMode;
+          IsGsm = myCommonSerial.IsGSM;
+          GetPath = refNC.GetCompositeName;
+          GetNameVerDate = refVC.GetNameVerDate;
 
         }
         #endregion
@@ -99,10 +108,9 @@ namespace belberia
 
           // Removing a new delegate works because delegates compare equal when their target and
           // method match.
-          myCommonSerial.CommonSerialDataReceived -= new CommonSerialDataEventHandler(myCommonSerial_CommonSerialDataReceived);
-          myCommonSerial.BoardFamily_DataReceived -= new BoardFamilyEventHandler(BoardFamily_DataReceived);
+          myCommonSerial.CommonSerialDataRemoteDisplay -= new CommonSerialDataRemoteDisplayEventHandler(myCommonSerial_CommonSerialDataReceived);
 
-          CommonSerial.SetMode(tSerialMode.BPE);
+          SetMode(tSerialMode.BPE);
           
           // Releases one thread waiting on autoEvent.
           this.autoEvent.Set();
@@ -128,7 +136,9 @@ namespace belberia
 
         /// <summary>
         /// Only Idle activates DL mode and reopens the current port at 9600 baud. Reset and Busy
-        /// keep the port as it is, but still clear the receive buffer and mark it open.
+        /// keep the port as it is, but still clear the receive buffer and mark it open. The board
+        /// is then asked for its display (openCommand): it answers its kind ("PVST", or "DLGSM" /
+        /// "CHST" for a tunnel) and the display lines.
         /// </summary>
         public void Open(tGsmConnection gsmStatus)
         {
@@ -137,12 +147,14 @@ namespace belberia
           switch (gsmStatus)
           {
             case tGsmConnection.Idle:
-              CommonSerial.ActivateDLMode();
+              ActivateDLMode();
               // isOpen is static, so IsOpen reports false on every instance during the 500 ms
               // pause and the reopen.
               isOpen = false;
               Thread.Sleep(500);
-              CommonSerial.OpenNoMessage(CommonSerial.sConnectionStatus.currentComPort.name, 9600); //När terminalet öppnas in BM driver skall port öppnas
+              myCommonSerial.UpdatePort(IsGsm() ? tPortStatusGsm.activeGSM : tPortStatusGsm.standard, myCommonSerial.GetPortName(), 9600,
+                  CommonSerial.serialPort.Parity, CommonSerial.serialPort.DataBits, CommonSerial.serialPort.StopBits); //När terminalet öppnas in BM driver skall port öppnas
+              myCommonSerial.Open();
 
               isOpen = true;
               break;
@@ -155,10 +167,11 @@ namespace belberia
           if (retVal != false)
               {
 
-                  CommonSerial.ResetRxBuffer();
+                  ResetRxBuffer();
                   Thread.Sleep(200);
 
                   isOpen = true;
+                  SendCommand(openCommand);
 
               }
               else
@@ -174,13 +187,25 @@ namespace belberia
         {
             if (statusActivity == tStatusTerminal.Idle)
             {
-                // The terminator is read on every call, so a changed setting applies to the next
-                // command.
-                lineTerminatorToSend = NamesContainer.GetLineTerminationToSend();
+                // WriteSerial adds the port's line end.
+                lineTerminatorToSend = "";
                 string[] strToRemoteSA = { str + lineTerminatorToSend };
-                CommonSerial.Write(strToRemoteSA[0]);
+                WriteSerial(strToRemoteSA[0]);
             }
         }
+
+        /// <summary>
+        /// Remote display mode of the port: each line received goes to the handler below.
+        /// </summary>
+        private void ActivateDLMode()
+        {
+            SetMode(tSerialMode.RemoteDisplay);
+        }
+
+        /// <summary>
+        /// The command asking the board for its display.
+        /// </summary>
+        private const string openCommand = "display";
 
         #region Log handling
 
@@ -207,7 +232,7 @@ namespace belberia
                 + "\n"
                 + "TimeStamp;" + DateTime.Now
                 + "\n");
-            belberia.BpeController.WriteTransferLog(this.sbLog.ToString());
+            System.IO.File.AppendAllText(fullLogPath, this.sbLog.ToString());
         }
         #endregion
 
@@ -220,114 +245,68 @@ namespace belberia
         if (statusActivity == tStatusTerminal.Waiting)
           return; 
 
-        // Marker packets carry no display data and are skipped.
-        if (csdea.tag == tReceivePackages.Marker)
-          return;
+        // Each line the board sends is one packet of one element.
+        string[] sa = { csdea.GetLine() };
+        int CSDEALength = sa.Length;
+        int tresholdNbr = 4;
 
-
-        // This if guards only the nested if below it; the lines after it run for every packet
-        // whatever the length of sa.
-        if (csdea.sa.Length == 1 && csdea.sa[0].Length > 4)         
-          if (csdea.s.Contains("11111" + NamesContainer.GetRootNameSerialNbr()[0]))
-                  hilfStr = "Terminalloop";
- 
-          int CSDEALength = csdea.sa.Length;
-          int tresholdNbr = 4;
-        
-          // HasFlag is true when every bit of resultTarget is also set in AndAlsoTerminalResult,
-          // so a resultTarget of zero also passes.
-          if (
-            (displayStyle.Equals(tDisplayLineTag.Terminal) ||
-            displayStyle.Equals(tDisplayLineTag.MultiLine))
-              && ((NamesContainer.modeDLGSM == true) || (tResultTarget.AndAlsoTerminalResult.HasFlag(NamesContainer.resultTarget))))         
-                    
-          {
-              // Setting None here means that, if a later packet takes the decoding branch, it
-              // decodes every element of sa.
-              statusTunnel = tStatusTunnel.None;
-              if (!tResultTarget.AndAlsoTerminalResult.HasFlag(NamesContainer.resultTarget))
-                OnRemoteDisplayData(new RemoteDisplayDataEventArgs(csdea.tag,
-                        tCallerLineTag.Terminal, csdea.s, csdea.sa));
-          }
-          else if ((counterComtype >= tresholdNbr) &&
-              NamesContainer.comType.HasFlag(tComType.ComtypeHandled) &&
-              ! tResultTarget.OnlyTerminalResult.HasFlag(NamesContainer.resultTarget))
-          {
-
-              // The decoding branch needs counterComtype to be at least 4, and this resets it to 0
-              // for the next packet.
-              counterComtype = 0;
-              decodedStr = "";
-              switch (statusTunnel)
-              {
-                  case tStatusTunnel.DL_Tunnel:
-                      if (NamesContainer.modeCHST)
-                      {
-                          decodedStr = "";
-                          for (int i = 0; i < CSDEALength; i++)
-                          {
-                            decodedStr += tRecovery.GetModeDescrStr(decodedStr,"\n\r");
-                            helpExcepMessage = CommonSerial.DecodeFilter(csdea.sa[i], out toDisplayStr);
-                            decodedStr += toDisplayStr;
-                          }
-                      }
-                      else
-                      { // C1 C2 - incoming markers has brought them in to the system and is to be remowed. 
-                        helpExcepMessage = CommonSerial.DecodeFilter(csdea.s, out toDisplayStr);
-                        decodedStr = toDisplayStr;
-                      }
-                      // Each loop pass overwrites helpExcepMessage, so only the message from the
-                      // last DecodeFilter call is checked. The exception goes back to whoever
-                      // raised CommonSerialDataReceived.
-                      if (helpExcepMessage != "")
-                      {
-                          throw new Exception(helpExcepMessage);
-                      }
-                      else if (decodedStr != "")
-                          OnRemoteDisplayData(new RemoteDisplayDataEventArgs(csdea.tag,
-                              tCallerLineTag.Terminal, decodedStr, csdea.sa));
-                      break;
-
-                  case tStatusTunnel.None:
-                      for (int i = 0; i < CSDEALength; i++)
-                      {
-                          helpExcepMessage = CommonSerial.DecodeFilter(csdea.sa[i], out toDisplayStr);
-                          decodedStr = decodedStr + toDisplayStr;
-                      }
-                      if (helpExcepMessage != "")
-                      {
-                          throw new Exception(helpExcepMessage);
-                      }
-                      else if (decodedStr != "")
-                          OnRemoteDisplayData(new RemoteDisplayDataEventArgs(csdea.tag,
-                              tCallerLineTag.Terminal, decodedStr, csdea.sa));
-                      break;
-                  // Detection step: this packet is never displayed. At most the first four
-                  // elements are decoded and joined, so a 6-element sa uses elements 0 to 3. The
-                  // joined text picks the mode, and any other text leaves the tunnel Undefined.
-                  case tStatusTunnel.Undefined:
-                      for (int i = 0; i < tresholdNbr && i < CSDEALength; i++)
-                      {
-                          helpExcepMessage = CommonSerial.DecodeFilter(csdea.sa[i], out toDisplayStr);
-                          decodedStr = decodedStr + toDisplayStr;
-                      }
-                      if (helpExcepMessage != "")
-                      {
-                          throw new Exception(helpExcepMessage);
-                      }
-                      switch (decodedStr)
-                      {
-                          case "DLGSM":
-                          case "CHST": statusTunnel = tStatusTunnel.DL_Tunnel; break;
-                          case "PVST": statusTunnel = tStatusTunnel.None; break;
-                          default: decodedStr = ""; statusTunnel = tStatusTunnel.Undefined; break;
-                      }
-                      rxStr = "";
-                      break;
-              }
-
-          }
+        decodedStr = "";
+        switch (statusTunnel)
+        {
+            case tStatusTunnel.DL_Tunnel:
+            case tStatusTunnel.None:
+                for (int i = 0; i < CSDEALength; i++)
+                {
+                    helpExcepMessage = DecodeFilter(sa[i], out toDisplayStr);
+                    decodedStr = decodedStr + toDisplayStr;
+                }
+                // The exception goes back to whoever raised the serial event.
+                if (helpExcepMessage != "")
+                {
+                    throw new Exception(helpExcepMessage);
+                }
+                else if (decodedStr != "")
+                    OnRemoteDisplayData(new RemoteDisplayDataEventArgs(tReceivePackages.Line,
+                        tCallerLineTag.Terminal, decodedStr, sa));
+                break;
+            // Detection step: this packet is never displayed. At most the first four
+            // elements are decoded and joined. The joined text picks the mode, and any other
+            // text leaves the tunnel Undefined.
+            case tStatusTunnel.Undefined:
+                for (int i = 0; i < tresholdNbr && i < CSDEALength; i++)
+                {
+                    helpExcepMessage = DecodeFilter(sa[i], out toDisplayStr);
+                    decodedStr = decodedStr + toDisplayStr;
+                }
+                if (helpExcepMessage != "")
+                {
+                    throw new Exception(helpExcepMessage);
+                }
+                switch (decodedStr)
+                {
+                    case "DLGSM":
+                    case "CHST": statusTunnel = tStatusTunnel.DL_Tunnel; break;
+                    case "PVST": statusTunnel = tStatusTunnel.None; break;
+                    default: decodedStr = ""; statusTunnel = tStatusTunnel.Undefined; break;
+                }
+                rxStr = "";
+                break;
+        }
     }
+
+        /// <summary>
+        /// The text of a received element without its control characters (C0 and C1); returns
+        /// the error, "" when none.
+        /// </summary>
+        private static string DecodeFilter(string str, out string decoded)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in str ?? "")
+                if (!char.IsControl(c))
+                    sb.Append(c);
+            decoded = sb.ToString();
+            return str == null ? "no data" : "";
+        }
     #endregion
 
         #region BoardFamily_DataReceived

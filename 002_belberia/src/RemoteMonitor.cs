@@ -9,6 +9,11 @@ using System.Timers;
 namespace belberia
 {
     /// <summary>
+    /// Reads one received packet: false for a data packet, which must be acknowledged.
+    /// </summary>
+    public delegate bool DLplusParser(byte[] packet, int size, string tag);
+
+    /// <summary>
     /// Monitor remoto
     /// </summary>
     public class RemoteMonitor
@@ -36,10 +41,9 @@ namespace belberia
         /// </summary>
         private static bool isOpen;
         private StringBuilder showStato;
-        private FDateTimeCheck TimeStampCk;
         public System.Timers.Timer timer;
         private DLplusParser myDLpP;
-        private GetBufferDelegate GetHeader;
+        private ReadBinaryDelegate GetHeader;
         private GetIntDelegate GetSizeHeader;
         private SetIntDelegate SetPacketLenRM;
 
@@ -68,25 +72,24 @@ namespace belberia
         public RemoteMonitor(CommonSerial refSerial, SessionContainer refSC, NamesContainer refNC, VersionContainer refVC)
         {
 
-            SetIdle = refSC.SetIdle;
-            WriteSerial = refSerial.WriteSerial;
-            ClearRQ = refSC.ClearRQ;
-            SetStatusRec = refSC.SetStatusReceive;
+            SetIdle = refSerial.SetIdle;
+            WriteSerial = refSerial.Write;
+            ClearRQ = refSerial.ClearRQ;
+            SetStatusRec = refSerial.SetStatusReceive;
             ResetRxBuffer = refSerial.ResetRxBuffer;
-            SetMode = refSC.SetServerMode;
+            SetMode = refSerial.SetMode;
 
             myCommonSerial = refSerial;
 
             //Ho separato TimeStampCk, myDLpP da myCommonSerial, prima appartenevano entrambi
             //all'oggetto unico serial, ma avendone  bisogno processi separati, hanno le proprie
             //variabili d'istanza passate per riferimento (quindi sono bound e si aggiornano)
-            TimeStampCk = refSC.CheckTimeStamp;
-            myDLpP = refSC.DLpP;
+            myDLpP = ParseDLplus;
 
-            GetHeader = refSC.GetHeader;
-            GetSizeHeader = refVC.SizeHeader;
-            SetPacketLenRM = refVC.SetPacketLenRM;
-            myCommonSerial.CommonSerialDataReceived += new CommonSerialDataEventHandler(myCommonSerial_CommonSerialDataReceived);
+            GetHeader = PacketHeader;
+            GetSizeHeader = SizeHeader;
+            SetPacketLenRM = refSerial.SetPacketLenRemoteMonitor;
+            myCommonSerial.CommonSerialDataRemoteMonitor += new CommonSerialDataRemoteMonitorEventHandler(myCommonSerial_CommonSerialDataReceived);
             showStato = new StringBuilder(1024);
 
             Array.Resize(ref arrStr, 0);  //inizializzo l'array a 0.
@@ -150,7 +153,7 @@ namespace belberia
 
                     // With DSR still high the link stays up, so three STX/ETX-framed WAIT SESSION
                     // lines are reported and the timer is re-armed for 3 minutes.
-                    if (myCommonSerial.myHPi.DSR())
+                    if (CommonSerial.serialPort.DsrHolding)
                     {
                         SetIdle();
                         remoteMonitorDataEventArgs.RecvLogString(((char)eSymbol.STX).ToString() + "@1;WAIT SESSION" + ((char)eSymbol.ETX).ToString());
@@ -195,7 +198,7 @@ namespace belberia
         /// </summary>
         public void Close()
         {
-            if (!myCommonSerial.myHPi.CD())
+            if (!CommonSerial.serialPort.CDHolding)
                 SetIdle();
             ClearRQ();
         }
@@ -207,7 +210,7 @@ namespace belberia
         /// </summary>
         public void ExternalClose()
         {
-            SetIdle(); ClearRQ(); myCommonSerial.myPC.RTSout(false); System.Threading.Thread.Sleep(300);
+            SetIdle(); ClearRQ(); CommonSerial.serialPort.RtsEnable = false; System.Threading.Thread.Sleep(300);
         }
 
 
@@ -228,7 +231,7 @@ namespace belberia
         {
             // RTS is raised and then held for 2.5 s before any session state changes; this blocks
             // the calling thread.
-            myCommonSerial.myPC.RTSout(true);
+            CommonSerial.serialPort.RtsEnable = true;
             System.Threading.Thread.Sleep(2500);
 
             // Set before the mode switch so data that arrives from here on is parsed as session
@@ -237,7 +240,7 @@ namespace belberia
             remoteMonitorDataEventArgs = new RemoteMonitorDataEventArgs();
 
             ClearRQ();
-            SetMode(tSerialMode.modeRemoteMonitor);
+            SetMode(tSerialMode.RemoteMonitor);
             Array.Resize(ref arrStr, 0);
             switch (gsmStatus)
             {
@@ -252,17 +255,16 @@ namespace belberia
                     ResetRxBuffer();
                     // The receive buffer is cleared before DTR goes up, so stale bytes are not
                     // read as session packets.
-                    myCommonSerial.myHPi.CPrel(true);
                     //10/11/05 aggiunto un dormi(0,30 secondi) nella DTRout se sto gia' ricevendo attese piu' brevi
-                    myCommonSerial.myPC.DTRout(true);
+                    CommonSerial.serialPort.DtrEnable = true;
                     System.Threading.Thread.Sleep(300);
                     //se sto ricevendo senza aver ancora fatto SetDSR vuol dire che ho perso il carrier durante il Sleep 
                     //esco chiudendo subito perche' il nodo remoto ha deciso di chiudere e e' inutile provare a stare aperto comunque
-                    if ((!myCommonSerial.myHPi.DSR()) && (myCommonSerial.myHPi.CD()))
+                    if ((!CommonSerial.serialPort.DsrHolding) && (CommonSerial.serialPort.CDHolding))
                     {
                         // DTR is lowered and the method returns before timer.Start, so this early
                         // exit arms no timeout.
-                        myCommonSerial.myPC.DTRout(false);
+                        CommonSerial.serialPort.DtrEnable = false;
                         System.Threading.Thread.Sleep(300);
                         Close();
                         return;
@@ -290,6 +292,8 @@ namespace belberia
 
             // Invariant culture keeps the 19-character stamp in ASCII digits on every locale.
             sbLog.Append(DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss", System.Globalization.CultureInfo.InvariantCulture));
+            // The session's log file is named after the same stamp.
+            fullLogPath = Path.Combine(GetPath(tNames.idxPath9), "RemoteMonitor_" + sbLog.ToString() + ".txt");
 
             int length = 0;
             while (sr2.Peek() >= 0)
@@ -301,7 +305,7 @@ namespace belberia
             // length ends as the number of header lines + 1.
             ++length;
 
-            sbLog.Append(" - DEBUG MODE - " + GetNameVerDate(0, eVersion1.verDate));
+            sbLog.Append(" - DEBUG MODE - " + GetNameVerDate());
 
             // colWidth keeps the unhalved value for SetLegenda. The padding is then about half of
             // it: length 7 gives (7-3)/2 = 2 spaces, length 8 gives (8-2)/2 = 3.
@@ -341,8 +345,6 @@ namespace belberia
 
             if (!Directory.Exists(GetPath(tNames.idxPath9)))
                 Directory.CreateDirectory(GetPath(tNames.idxPath9));
-
-            TimeStampCk();
 
             // File.Create truncates, so each call rewrites the whole log from the builders.
             using (FileStream fsLog = File.Create(fullLogPath))
@@ -436,9 +438,9 @@ namespace belberia
 
                 // Any data, even outside a session, restarts the quiet-expiry count.
                 TimeOutReset();
-                Byte[] bRecv = null;
-                int bufLen = 0;
-                myCommonSerial.SerialRead(out bRecv, out bufLen);
+                Byte[] bRecv = csdea.GetMonitorBuffer();
+                int bufLen = csdea.GetLenUseful();
+                rxPacket = bRecv;
 
                 // Appended before the isOpen check, 8 characters per byte, so it grows with all
                 // traffic.
@@ -501,6 +503,65 @@ namespace belberia
             catch (SystemException ex)
             { MessageBox.Show("me\n" + ex.ToString(), "RemMon COMMON SERIAL DATA RECEIVED 1"); }
             return;
+        }
+
+        /// <summary>
+        /// A remote monitor packet: "DL+", two digits, the control byte (SOH or S0 for data, EOT
+        /// ending the session), 's' for a data packet, then the text between STX and ETX
+        /// ("@1;text" for line 1), padded with spaces to the packet length.
+        /// </summary>
+        private const int sizeHeaderRM = 7;
+        private byte[] rxPacket;
+
+        private int SizeHeader()
+        {
+            return sizeHeaderRM;
+        }
+
+        /// <summary>
+        /// The index-th packet beginning with "DL+" in the last read, or null.
+        /// </summary>
+        private byte[] PacketHeader(int index)
+        {
+            int start = -1;
+            for (int i = 0; i + 2 < rxPacket.Length && index >= 0; i++)
+                if (rxPacket[i] == 'D' && rxPacket[i + 1] == 'L' && rxPacket[i + 2] == '+')
+                {
+                    start = i;
+                    index--;
+                }
+            if (index >= 0 || start < 0)
+                return null;
+            int end = start + 3;
+            while (end + 2 < rxPacket.Length && !(rxPacket[end] == 'D' && rxPacket[end + 1] == 'L' && rxPacket[end + 2] == '+'))
+                end++;
+            if (end + 2 >= rxPacket.Length)
+                end = rxPacket.Length;
+            byte[] packet = new byte[end - start];
+            Array.Copy(rxPacket, start, packet, 0, packet.Length);
+            return packet;
+        }
+
+        /// <summary>
+        /// A data packet's text goes to the session's lines, to the log and to the handlers; true
+        /// for any other packet.
+        /// </summary>
+        private bool ParseDLplus(byte[] packet, int size, string tag)
+        {
+            if (packet.Length <= size || Encoding.ASCII.GetString(packet, 0, tag.Length) != tag
+                || packet[5] == (byte)eSymbol.EOT || packet[6] != 's')
+                return true;
+            string text = Encoding.GetEncoding(1252).GetString(packet, size, packet.Length - size).Trim();
+            int stx = text.IndexOf((char)eSymbol.STX), etx = text.IndexOf((char)eSymbol.ETX);
+            if (stx >= 0 && etx > stx)
+                text = text.Substring(stx + 1, etx - stx - 1);
+            Array.Resize(ref arrStr, arrStr.Length + 1);
+            arrStr[arrStr.Length - 1] = text;
+            if (sbLogLegenda_2 != null)
+                sbLogLegenda_2.Append("\r\n" + text);
+            remoteMonitorDataEventArgs.RecvLogString(text);
+            OnRemoteMonitorData(remoteMonitorDataEventArgs);
+            return false;
         }
     }
 }

@@ -60,6 +60,15 @@ namespace belberia
         {
             return this.timeout;
         }
+
+        /// <summary>
+        /// A received line: the second line moves up to the first, str becomes the second.
+        /// </summary>
+        public void RecvLogString(string str)
+        {
+            this.line1 = this.line2;
+            this.line2 = str;
+        }
         #endregion methods
     }
 }

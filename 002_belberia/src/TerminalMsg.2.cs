@@ -22,6 +22,20 @@ namespace belberia
         public RemoteDisplayDataEventArgs()
         {
         }
+
+        /// <summary>
+        /// A remote display packet: a marker carries no line.
+        /// </summary>
+        public RemoteDisplayDataEventArgs(tReceivePackages tag, tCallerLineTag caller)
+        {
+            this.displayMode = tDisplayMode.RemoteDisplayService;
+        }
+
+        public RemoteDisplayDataEventArgs(tReceivePackages tag, tCallerLineTag caller, string str, string[] arr)
+        {
+            this.line = str;
+            this.displayMode = tDisplayMode.RemoteDisplayService;
+        }
         #endregion constructors
 
 

@@ -7,10 +7,16 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public UploaderInit(tActivityUploader activity, string str)
 		{
+			uploaderActivity = activity;
+			hexPath = str;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public UploaderInit(tActivityUploader activity, string str, bool aux, string path)
 		{
+			uploaderActivity = activity;
+			hexPath = str;
+			isAux = aux;
+			txtFile = path;
 		}
 		
 		/// <summary>

@@ -15,6 +15,10 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public sDevice(string str, int i, int p, eFamily ef)
 		{
+			Name = str;
+			Id = i;
+			ProcessId = p;
+			Family = ef;
 		}
 	}
 }
