@@ -150,4 +150,8 @@ namespace belberia
 	public delegate void DoSomethingDelegate();
 	public delegate bool GetGsmStatusDelegate();
 	public delegate void WriteBytesDelegate(byte[] arr);
+
+	// Datalogger jobs (2)
+	public delegate int WriteBinaryResultDelegate(byte[] arr, int num);
+	public delegate string GetNamesTableDelegate(tGenTableSource source, tGenTableFormat format);
 }

@@ -113,6 +113,12 @@ namespace belberia
     VersionContainer refVC;
 
     /// <summary>
+    /// Dump data by name index; the black-box dump hands it on in its progress events.
+    /// </summary>
+    public byte[][] myArr;
+    public byte[][] myArrArr;
+
+    /// <summary>
     /// Resets the shared user, phone, root-dir and computer-name values for all instances, so a
     /// second container clears what the first one set. genPath becomes path2 plus "\Z", e.g.
     /// "C:\Data" gives "C:\Data\Z".

@@ -3,24 +3,17 @@ using System.Collections.Generic;
 namespace belberia
 {
 	/// <summary>
-	/// ASCII control characters the datalogger frames use.
-	/// </summary>
-	public enum eSymbol
-	{
-		SOH = 0x01,
-		STX = 0x02,
-		ETX = 0x03
-	}
-
-	/// <summary>
-	/// Named control sequences sent to the datalogger, by name.
+	/// Named control sequences sent to the board, by name. The remote monitor acknowledges a data
+	/// packet with ACK and "R1" or "R0" (its sequence).
 	/// </summary>
 	public static class StrEncode
 	{
 		public static Dictionary<string, byte[]> map = new Dictionary<string, byte[]>
 		{
 			{ "ESC", new byte[] { 0x1B } },
-			{ "STXNUL", new byte[] { (byte)eSymbol.STX, 0x00 } }
+			{ "STXNUL", new byte[] { (byte)eSymbol.STX, 0x00 } },
+			{ "ack_R1_Modo_RM", new byte[] { 0x06, (byte)'R', (byte)'1' } },
+			{ "ack_R0_Modo_RM", new byte[] { 0x06, (byte)'R', (byte)'0' } }
 		};
 	}
 }
