@@ -47,6 +47,9 @@ namespace belberia
 			myLogM = new LogManager();
 			statusMessageLog = new LogManager();
 			myConnectLog = new LogManager();
+			mySPMG = new SerialPortMgmt(myIniManager.GetValue(tIniKeys.piReservedSerialPort));
+			myCommonSerial = new CommonSerial(myIniManager);
+			myNC.SetCompositeName(tNames.cfSavePathDLdump, mySettings.savePathDLdump);
 
 			// The window comes back as it was closed; a location of (-1, -1) keeps the start position.
 			this.StartPosition = mySettings.mainWindowStartPosition;
@@ -528,19 +531,44 @@ namespace belberia
 		/// helper method - exploring a folder
 		/// </summary>
 		private void ExploreFolder(string path) {
-}
+			// Windows' explorer; here the desktop's opener, xdg-open. Where there is none, the status bar says so.
+			try
+			{
+				bool unix = Environment.OSVersion.Platform == PlatformID.Unix;
+				ProcessStartInfo psi = new ProcessStartInfo(unix ? "xdg-open" : "explorer.exe", "\"" + (unix ? path.Replace('\\', '/') : path) + "\"");
+				psi.UseShellExecute = false;
+				Process.Start(psi);
+			}
+			catch (Exception ex)
+			{
+				statusMessage.Text = path + ": " + ex.Message;
+			}
+		}
 
 		/// <summary>
 		/// helper method - execute batch on path
 		/// </summary>
 		private void Execute(string batchPath) {
-}
+			try
+			{
+				ProcessStartInfo psi = new ProcessStartInfo(batchPath);
+				psi.UseShellExecute = false;
+				psi.WorkingDirectory = System.IO.Directory.Exists(CostantData.HomePath) ? CostantData.HomePath : Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
+				Process.Start(psi);
+			}
+			catch (Exception ex)
+			{
+				statusMessage.Text = batchPath + ": " + ex.Message;
+			}
+		}
 
 		/// <summary>
 		/// command console start
 		/// </summary>
 		private void ConsoleStart() {
-}
+			// cmd.exe on Windows; here the desktop's terminal.
+			Execute(Environment.OSVersion.Platform == PlatformID.Unix ? "x-terminal-emulator" : "cmd.exe");
+		}
 
 		/// <summary>
 		/// set program environment
@@ -781,12 +809,29 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void SetDumpPathDialog() {
+			try
+			{
+				myfolderBrowserDialog.Description = Woerter.TS_Menu_SetFolderDLDump;
+				myfolderBrowserDialog.SelectedPath = mySettings.savePathDLdump;
+				if (myfolderBrowserDialog.ShowDialog(this) != DialogResult.OK)
+					return;
+				mySettings.savePathDLdump = myfolderBrowserDialog.SelectedPath;
+				myNC.SetCompositeName(tNames.cfSavePathDLdump, mySettings.savePathDLdump);
+			}
+			catch (Exception ex)
+			{
+				statusMessage.Text = ex.Message;
+			}
 		}
 
 		/// <summary>
 		/// set folder for log
 		/// </summary>
 		private void SetLogFolderDialog() {
+			myfolderBrowserDialog.Description = Woerter.TS_Menu_SetLogFolder;
+			myfolderBrowserDialog.SelectedPath = mySettings.logFolder;
+			if (myfolderBrowserDialog.ShowDialog(this) == DialogResult.OK)
+				mySettings.logFolder = myfolderBrowserDialog.SelectedPath;
 		}
 
 		/// <summary>
@@ -794,18 +839,49 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		private void SetLingua(string lingua) {
+			// "" is the neutral culture; a culture without resources of its own gets the neutral texts.
+			try
+			{
+				System.Globalization.CultureInfo ci = new System.Globalization.CultureInfo(lingua);
+				System.Threading.Thread.CurrentThread.CurrentUICulture = ci;
+				Woerter.Culture = ci;
+				myCI = ci;
+			}
+			catch (Exception ex)
+			{
+				statusMessage.Text = lingua + ": " + ex.Message;
+				return;
+			}
+			LocalizeStrings();
+			LanguageMenuCheck(lingua);
 		}
 
 		/// <summary>
 		/// save desired language to BELBERIASettings.xml
 		/// </summary>
 		private void SaveLingua(string lingua) {
+			mySettings.language = lingua;
+			SettingsManager.Save(mySettings);
 		}
 
 		/// <summary>
 		/// init language dropdown menu
 		/// </summary>
 		private void InitLanguageDropDown() {
+			myLangDropDown = new ToolStripDropDownMenu();
+			arrLangtems = new ToolStripItem[numActiveLang];
+			int k = 0;
+			for (int i = 0; i < availableCultures.Length; i++)
+			{
+				if (!enabledCultures[i])
+					continue;
+				arrLangtems[k] = new ToolStripMenuItem(availableCultures[i] == "" ? Woerter.TS_Menu_English : new System.Globalization.CultureInfo(availableCultures[i]).NativeName);
+				arrLangtems[k].Tag = availableCultures[i];
+				arrLangtems[k].Click += languageToolStripMenuItem_Click;
+				k++;
+			}
+			myLangDropDown.Items.AddRange(arrLangtems);
+			toolStripDropDownButtonLang.DropDown = myLangDropDown;
 		}
 
 		/// <summary>
@@ -813,7 +889,12 @@ namespace belberia
 		/// </summary>
 		private void LanguageMenuCheck(string lang)
 		{
-           }
+			foreach (ToolStripMenuItem item in setLanguageToolStripMenuItem.DropDownItems)
+				item.Checked = (string)item.Tag == lang;
+			foreach (ToolStripMenuItem item in arrLangtems)
+				item.Checked = (string)item.Tag == lang;
+			toolStripDropDownButtonLang.Text = lang == "" ? "en" : lang;
+		}
 
 		/// <summary>
 		/// init language selection
@@ -821,6 +902,24 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("Microsoft.Usage", "CA1806:DoNotIgnoreMethodResults")]
 		private void LanguageInit() {
+			// A culture is offered when this system knows it.
+			numActiveLang = 0;
+			for (int i = 0; i < availableCultures.Length; i++)
+			{
+				try
+				{
+					new System.Globalization.CultureInfo(availableCultures[i]);
+					enabledCultures[i] = true;
+					numActiveLang++;
+				}
+				catch (Exception)
+				{
+					enabledCultures[i] = false;
+				}
+			}
+			InitLanguageDropDown();
+			SetLingua(mySettings.language ?? "");
+			LanguageMenuEnable(numActiveLang);
 		}
 
 		/// <summary>
@@ -828,19 +927,52 @@ namespace belberia
 		/// </summary>
 		private void LanguageMenuDisable()
 		{
-           }
+			setLanguageToolStripMenuItem.Enabled = false;
+			toolStripDropDownButtonLang.Enabled = false;
+		}
 
 		/// <summary>
 		/// enable language selection menu
 		/// </summary>
 		private void LanguageMenuEnable(int sel)
 		{
-           }
+			// Only a choice of more than one language is offered.
+			setLanguageToolStripMenuItem.Enabled = sel > 1;
+			toolStripDropDownButtonLang.Enabled = sel > 1;
+		}
 
 		/// <summary>
 		/// localize all strings in code
 		/// </summary>
 		private void LocalizeStrings() {
+			this.Text = Woerter.Program_Name.Trim();
+			fileToolStripMenuItem.Text = Woerter.TS_Menu_File;
+			exitToolStripMenuItem.Text = Woerter.TS_Menu_Exit;
+			editToolStripMenuItem.Text = Woerter.TS_Menu_Edit;
+			toolsToolStripMenuItem.Text = Woerter.TS_Menu_Tools;
+			optionsToolStripMenuItem.Text = Woerter.TS_Menu_Options;
+			tabPage1.Text = Woerter.tabPage_Terminal;
+			tabPage3.Text = Woerter.tabPage_Datalogger;
+			toolStripDropDownButtonSerialPort.ToolTipText = mySPMG != null && mySPMG.NoSerialPort() ? Woerter.TT_262_NoSerialPort : Woerter.TT_26_SerialPort;
+			toolStripDropDownButtonBoard.ToolTipText = Woerter.TT_27_Board;
+			toolStripDropDownButtonLang.ToolTipText = Woerter.TS_Menu_SetLanguage;
+			toolStripStatusLabelBaudRate.ToolTipText = Woerter.TT_28_BaudRate;
+			setLanguageToolStripMenuItem.Text = Woerter.TS_Menu_SetLanguage;
+			englishToolStripMenuItem.Text = Woerter.TS_Menu_English;
+			italianToolStripMenuItem.Text = Woerter.TS_Menu_Italian;
+			spanishToolStripMenuItem.Text = Woerter.TS_Menu_Spanish;
+			russianToolStripMenuItem.Text = Woerter.TS_Menu_Russian;
+			frenchToolStripMenuItem.Text = Woerter.TS_Menu_French;
+			germanToolStripMenuItem.Text = Woerter.TS_Menu_German;
+			forceComPortToolStripMenuItem.Text = Woerter.TS_Menu_ForceComPort;
+			showComPortScopeToolStripMenuItem.Text = Woerter.TS_Menu_ComPortsScope;
+			setFoldertoolStripMenuItem.Text = Woerter.TS_Menu_SetFolderDLDump;
+			setLogFolderToolStripMenuItem.Text = Woerter.TS_Menu_SetLogFolder;
+			folderHomeToolStripMenuItem.Text = Woerter.TS_Menu_FolderHome;
+			folderUserToolStripMenuItem.Text = Woerter.TS_Menu_FolderUser;
+			folderLogToolStripMenuItem.Text = Woerter.TS_Menu_FolderLog;
+			zipLogFolderToolStripMenuItem.Text = Woerter.TS_Menu_ZipLogFolder;
+			shellToolStripMenuItem.Text = Woerter.TS_Menu_CMD;
 		}
 
 		/// <summary>
@@ -898,18 +1030,49 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void InitSerialPortDropDown() {
+			// Built again each time the list opens, so a port plugged in later shows up.
+			mySPMG.Analize();
+			if (mySPDropDown == null)
+			{
+				mySPDropDown = new ToolStripDropDownMenu();
+				toolStripDropDownButtonSerialPort.DropDown = mySPDropDown;
+			}
+			mySPDropDown.Items.Clear();
+			arrSPItems = new ToolStripItem[mySPMG.NoSerialPort() ? 0 : mySPMG.arrComPort.Length];
+			for (int i = 0; i < arrSPItems.Length; i++)
+			{
+				arrSPItems[i] = new ToolStripMenuItem(mySPMG.arrComPort[i].name);
+				arrSPItems[i].ToolTipText = mySPMG.arrComPort[i].description;
+				arrSPItems[i].Click += serialPortItem_Click;
+			}
+			mySPDropDown.Items.AddRange(arrSPItems);
+			// At start the port of the last session comes back when it is still there.
+			if (mySPMG.GetPortName() == null && Array.Exists(arrSPItems, item => item.Text == mySettings.portName))
+				ChangeSerialPort(mySettings.portName, false);
+			SelectActivePort();
+			ShowSerialPortOnStatusBar();
 		}
 
 		/// <summary>
 		/// select active port in serial port smenu
 		/// </summary>
 		private void SelectActivePort() {
+			foreach (ToolStripMenuItem item in arrSPItems)
+			{
+				item.Checked = item.Text == mySPMG.GetPortName();
+				item.Enabled = true;
+			}
 		}
 
 		/// <summary>
 		/// select active port open in serial port smenu
 		/// </summary>
 		private void SelectActivePortOpen() {
+			// While the port is open no other can be chosen.
+			SelectActivePort();
+			bool open = CommonSerial.serialPort != null && CommonSerial.serialPort.IsOpen;
+			foreach (ToolStripMenuItem item in arrSPItems)
+				item.Enabled = !open || item.Checked;
 		}
 
 		/// <summary>
@@ -938,6 +1101,17 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void InitBoardFamilyDropDown() {
+			ToolStripMenuItem tree = AddBoardTreeMenuItem(myBFC.boardTree);
+			arrBFItems = new ToolStripItem[tree.DropDownItems.Count];
+			tree.DropDownItems.CopyTo(arrBFItems, 0);
+			myBFDropDown = new ToolStripDropDownMenu();
+			myBFDropDown.Items.AddRange(arrBFItems);
+			toolStripDropDownButtonBoard.DropDown = myBFDropDown;
+			// The family of the last session comes back.
+			if (arrBFItems.Length > 0 && myBFC.boardTree.ContainsBoard(mySettings.boardFamilyName))
+				ChangeBoardFamily(mySettings.boardFamilyName);
+			else
+				BoardFamilyButtonSetText(mySettings.boardFamilyName);
 		}
 
 		/// <summary>
@@ -948,7 +1122,27 @@ namespace belberia
 		[SuppressMessage("Microsoft.Performance", "CA1804:RemoveUnusedLocals", MessageId = "valueLevelAreaArray")]
 		[ResourceConsumption(ResourceScope.None)]
 		private ToolStripMenuItem AddBoardTreeMenuItem(BoardPropertiesTree bpt) {
-			return null;
+			// A board is an item named after the board and showing its alias; a sub-tree a sub-menu.
+			ToolStripMenuItem menuItem = new ToolStripMenuItem(bpt.GetMemo());
+			int n = bpt.GetBoardList() == null ? 0 : bpt.GetLength();
+			for (int i = 0; i < n; i++)
+			{
+				object item = bpt.GetItem(i);
+				if (item is BoardPropertiesTree)
+				{
+					menuItem.DropDownItems.Add(AddBoardTreeMenuItem((BoardPropertiesTree)item));
+				}
+				else
+				{
+					BoardPropertiesObject bpo = (BoardPropertiesObject)item;
+					ToolStripMenuItem boardItem = new ToolStripMenuItem(bpo.alias);
+					boardItem.Name = bpo.name;
+					boardItem.Visible = bpo.Visible;
+					boardItem.Click += boardItem_Click;
+					menuItem.DropDownItems.Add(boardItem);
+				}
+			}
+			return menuItem;
 		}
 
 		/// <summary>
@@ -1077,12 +1271,59 @@ namespace belberia
 		/// set serial port dialog - dialog to change serial port parameters if allowed
 		/// </summary>
 		private void SetSerialDialog() {
+			// Allowed on a chosen port that is not open.
+			SerialPort sp = CommonSerial.serialPort;
+			if (sp == null || sp.IsOpen)
+				return;
+			string[] captions = { Woerter.SerialPortDialog_BaudRate, Woerter.SerialPortDialog_Parity, Woerter.SerialPortDialog_DataBits, Woerter.SerialPortDialog_StopBits };
+			object[][] choices = {
+				new object[] { 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 },
+				new object[] { Parity.None, Parity.Odd, Parity.Even, Parity.Mark, Parity.Space },
+				new object[] { 7, 8 },
+				new object[] { StopBits.One, StopBits.OnePointFive, StopBits.Two } };
+			object[] values = { sp.BaudRate, sp.Parity, sp.DataBits, sp.StopBits };
+			ComboBox[] boxes = new ComboBox[captions.Length];
+			using (Form dialog = new Form())
+			{
+				TableLayoutPanel table = new TableLayoutPanel();
+				table.Dock = DockStyle.Fill;
+				table.ColumnCount = 2;
+				for (int i = 0; i < captions.Length; i++)
+				{
+					boxes[i] = new ComboBox();
+					boxes[i].DropDownStyle = ComboBoxStyle.DropDownList;
+					boxes[i].Items.AddRange(choices[i]);
+					boxes[i].SelectedItem = values[i];
+					Label label = new Label();
+					label.Text = captions[i];
+					label.AutoSize = true;
+					table.Controls.Add(label, 0, i);
+					table.Controls.Add(boxes[i], 1, i);
+				}
+				Button ok = new Button();
+				ok.Text = Woerter.Button_Ok;
+				ok.DialogResult = DialogResult.OK;
+				table.Controls.Add(ok, 1, captions.Length);
+				dialog.Controls.Add(table);
+				dialog.AcceptButton = ok;
+				dialog.Text = Woerter.SerialPortDialog_Config + " - " + Woerter.SerialPortDialog_PortName + " " + sp.PortName;
+				dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+				dialog.StartPosition = FormStartPosition.CenterParent;
+				if (dialog.ShowDialog(this) == DialogResult.OK && boxes[0].SelectedItem != null && boxes[1].SelectedItem != null && boxes[2].SelectedItem != null && boxes[3].SelectedItem != null)
+					myCommonSerial.UpdatePort(selectedPortnameStatusGsm, sp.PortName, (int)boxes[0].SelectedItem, (Parity)boxes[1].SelectedItem, (int)boxes[2].SelectedItem, (StopBits)boxes[3].SelectedItem);
+			}
+			ShowSerialPortOnStatusBar();
 		}
 
 		/// <summary>
 		/// show serial port on status bar
 		/// </summary>
 		public void ShowSerialPortOnStatusBar() {
+			// The port on its drop-down button, the baud rate in the status bar.
+			string port = mySPMG.GetPortName();
+			toolStripDropDownButtonSerialPort.Text = port ?? (mySPMG.NoSerialPort() ? Woerter.DropDownButton_NoSerial : Woerter.TT_26_SerialPort);
+			toolStripDropDownButtonSerialPort.ToolTipText = mySPMG.NoSerialPort() ? Woerter.TT_262_NoSerialPort : Woerter.TT_26_SerialPort;
+			toolStripStatusLabelBaudRate.Text = port == null ? "" : myCommonSerial.GetBaudRate() + " bps";
 		}
 
 		/// <summary>
@@ -1090,12 +1331,26 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		public void ShowComPortReport() {
+			try
+			{
+				System.Text.StringBuilder sb = new System.Text.StringBuilder(mySPMG.ShowReport());
+				ComPortDescriptor[] scope = mySPMG.GetComPortScope();
+				if (scope != null)
+					foreach (ComPortDescriptor cpd in scope)
+						sb.AppendLine(cpd.name + "  " + cpd.type + "  " + cpd.description);
+				MessageBox.Show(this, sb.ToString(), Woerter.TS_Menu_ComPortsScope);
+			}
+			catch (Exception ex)
+			{
+				statusMessage.Text = Woerter.TS_Menu_ComPortsScope + ": " + ex.Message;
+			}
 		}
 
 		/// <summary>
 		/// set text Board Family button
 		/// </summary>
 		private void BoardFamilyButtonSetText(string str) {
+			toolStripDropDownButtonBoard.Text = str;
 		}
 
 		/// <summary>
@@ -1104,6 +1359,25 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void ChangeBoardFamily(string boardName) {
+			BoardPropertiesObject bpo = myBFC.boardTree.GetBoard(boardName);
+			if (bpo == null)
+				return;
+			// The port takes the family's line settings, so no change while it is open.
+			if (CommonSerial.serialPort != null && CommonSerial.serialPort.IsOpen)
+			{
+				statusMessage.Text = Woerter.TT_27_Board + ": " + CommonSerial.serialPort.PortName + " is open";
+				return;
+			}
+			myBFC.SetCurrentBoardPropertiesInit(boardName);
+			myBFC.SetCurrentBF(boardName);
+			mySettings.boardFamilyName = boardName;
+			BoardFamilyButtonSetText(bpo.alias);
+			foreach (ToolStripItem item in arrBFItems)
+				if (item is ToolStripMenuItem)
+					((ToolStripMenuItem)item).Checked = item.Name == boardName;
+			if (mySPMG.GetPortName() != null)
+				SetSerialPort(mySPMG.GetPortName(), selectedPortnameStatusGsm, false);
+			OnFromForm1BoardFamily(new BoardFamilyEventArgs(myBFC.currentBoard));
 		}
 
 		/// <summary>
@@ -1111,6 +1385,8 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		private void ChangeSerialPort(string clickedItemText, [MarshalAs(UnmanagedType.U1)] bool gsmFromINI) {
+			// A port of the list.
+			SetSerialPort(clickedItemText, mySPMG.GetGsmStatus(clickedItemText), gsmFromINI);
 		}
 
 		/// <summary>
@@ -1119,6 +1395,12 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void ChangeSerialPort(string strPortName) {
+			// A port named by hand (forced), taken even if the list does not hold it.
+			if (string.IsNullOrEmpty(strPortName))
+				return;
+			mySPMG.SetForcedPortName(strPortName);
+			mySettings.forcedPortName = strPortName;
+			SetSerialPort(strPortName, tPortStatusGsm.standard, false);
 		}
 
 		/// <summary>
@@ -1126,6 +1408,26 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void SetSerialPort(string portName, tPortStatusGsm portStatus, [MarshalAs(UnmanagedType.U1)] bool gsm_from_ini) {
+			// An open port of this program stays as it is; a port another program holds is refused.
+			if (CommonSerial.serialPort != null && CommonSerial.serialPort.IsOpen)
+			{
+				statusMessage.Text = Woerter.TT_26_SerialPort + " " + CommonSerial.serialPort.PortName + " is open";
+				return;
+			}
+			if (!myCommonSerial.CheckPortIsStillFree(portStatus, portName))
+			{
+				statusMessage.Text = Woerter.TT_26_SerialPort + " " + portName + ": busy";
+				return;
+			}
+			// The line settings are the board family's.
+			BoardPropertiesObject bpo = myBFC.currentBoard ?? new BoardPropertiesObject();
+			myCommonSerial.UpdatePort(portStatus, portName, bpo.baudRate, bpo.parity, bpo.dataBits, bpo.stopBits);
+			mySPMG.SetPortNameRetrieved(portName);
+			selectedPortname = portName;
+			selectedPortnameStatusGsm = portStatus;
+			mySettings.portName = portName;
+			SelectActivePort();
+			ShowSerialPortOnStatusBar();
 		}
 
 		/// <summary>

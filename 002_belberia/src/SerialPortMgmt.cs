@@ -205,7 +205,7 @@ namespace belberia
         // ANALIZE
         // Analiza serial ports disponibles
         // =========================================================
-        private void Analize()
+        public void Analize()
         {
             // Normalizes a null busy port to "" before the scan.
             piBusyComPort = piBusyComPort == null ? "" : piBusyComPort;
