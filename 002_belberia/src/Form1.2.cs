@@ -953,7 +953,7 @@ namespace belberia
 			optionsToolStripMenuItem.Text = Woerter.TS_Menu_Options;
 			tabPage1.Text = Woerter.tabPage_Terminal;
 			tabPage3.Text = Woerter.tabPage_Datalogger;
-			toolStripDropDownButtonSerialPort.ToolTipText = mySPMG != null && mySPMG.NoSerialPort() ? Woerter.TT_262_NoSerialPort : Woerter.TT_26_SerialPort;
+			toolStripDropDownButtonSerialPort.ToolTipText = mySPMG.NoSerialPort() ? Woerter.TT_262_NoSerialPort : Woerter.TT_26_SerialPort;
 			toolStripDropDownButtonBoard.ToolTipText = Woerter.TT_27_Board;
 			toolStripDropDownButtonLang.ToolTipText = Woerter.TS_Menu_SetLanguage;
 			toolStripStatusLabelBaudRate.ToolTipText = Woerter.TT_28_BaudRate;
