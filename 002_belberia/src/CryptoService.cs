@@ -133,7 +133,7 @@ namespace belberia
         public void SaveDecrypted(string filepath)
         {
             string body = ReadEncrypted(filepath);
-            int j = filepath.LastIndexOf("\\");
+            int j = filepath.LastIndexOfAny(new char[] { '\\', '/' });
             string extension = filepath.Substring(j);
             int i = extension.IndexOf(".");
             extension = extension.Substring(i, Math.Min(4, extension.Length - i)); //rawat kalo ada dotname yg kepotong

@@ -37,6 +37,7 @@ namespace belberia
 			myNC.SetDefaultDir(mySettings.savePath);
 			myNC.AddComputerToLogFilename(Environment.MachineName);
 			SetProgramEnvironment();
+			LicenseInit();
 
 			myUser = new User(myVC);
 			mySC = new SessionContainer();

@@ -5,7 +5,6 @@ namespace belberia
     public class ParameterPanel { }         // JSON device pages (1)
     public class DLplusParser { }           // datalogger jobs (2)
     public class Terminal { }               // main-window jobs
-    public class about { }                  // licence, about
     public class BPEdeviceParser { }        // JSON device pages (1)
     public class GuiGenFrontEnd { }         // bench and production-test panels
     public class PiGui { }                  // bench and production-test panels
@@ -14,7 +13,6 @@ namespace belberia
     public class DeviceObject { }           // JSON device pages (1)
     public class JsonExpando { }            // JSON device pages (1)
     public class LogicalExpressionParser { } // JSON device pages (1)
-    public class Registration { }           // licence, about
     public class AutoLink { }           // datalogger jobs (2)
     public class Bootloader { }         // datalogger jobs (2)
     public class ByteScan { }           // main-window jobs

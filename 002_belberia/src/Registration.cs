@@ -203,7 +203,6 @@ namespace belberia
 
       [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] void InitializeComponent()
       {
-      	System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Registration));
          this.panelApplicationInfo = new System.Windows.Forms.Panel();
          this.label13 = new System.Windows.Forms.Label();
          this.label12 = new System.Windows.Forms.Label();
@@ -350,6 +349,16 @@ namespace belberia
          this.panelComputerInfo.Controls.Add(this.button2);
          this.panelComputerInfo.Controls.Add(this.label_012);
          this.panelComputerInfo.Controls.Add(this.comboBox1);
+         this.panelComputerInfo.Controls.Add(this.label_01);
+         this.panelComputerInfo.Controls.Add(this.textBox0);
+         this.panelComputerInfo.Controls.Add(this.label_11);
+         this.panelComputerInfo.Controls.Add(this.textBox1);
+         this.panelComputerInfo.Controls.Add(this.label_12);
+         this.panelComputerInfo.Controls.Add(this.textBox2);
+         this.panelComputerInfo.Controls.Add(this.label_14);
+         this.panelComputerInfo.Controls.Add(this.textBox3);
+         this.panelComputerInfo.Controls.Add(this.label_15);
+         this.panelComputerInfo.Controls.Add(this.textBox4);
          this.panelComputerInfo.Location = new System.Drawing.Point(4, 12);
          this.panelComputerInfo.Name = "panelComputerInfo";
          this.panelComputerInfo.Size = new System.Drawing.Size(556, 279);
@@ -417,7 +426,7 @@ namespace belberia
          this.button2.TabIndex = 11;
          this.button2.Text = "Back";
          this.button2.Visible = false;
-         this.button2.Click += new System.EventHandler(this.button2_Click_1);
+         this.button2.Click += new System.EventHandler(this.button2_Click);
          // 
          // label_012
          // 
@@ -438,16 +447,29 @@ namespace belberia
          // 
          // label1
          // 
+         this.label1.Location = new System.Drawing.Point(12, 12);
+         this.label1.AutoSize = true;
          this.label1.Name = "label1";
+         this.label1.Text = "Licence request for this computer";
          // 
          // button1
          // 
+         this.button1.Location = new System.Drawing.Point(8, 300);
+         this.button1.Size = new System.Drawing.Size(170, 26);
          this.button1.Name = "button1";
+         this.button1.TabIndex = 40;
+         this.button1.Text = "OK";
          this.button1.Click += new System.EventHandler(this.button1_Click);
          // 
          // groupBox1
          // 
+         this.groupBox1.Controls.Add(this.checkBox1);
+         this.groupBox1.Controls.Add(this.linkLabel1);
+         this.groupBox1.Location = new System.Drawing.Point(189, 330);
+         this.groupBox1.Size = new System.Drawing.Size(360, 60);
          this.groupBox1.Name = "groupBox1";
+         this.groupBox1.TabIndex = 41;
+         this.groupBox1.Text = "Licence agreement";
          // 
          // label2
          // 
@@ -455,7 +477,11 @@ namespace belberia
          // 
          // checkBox1
          // 
+         this.checkBox1.Location = new System.Drawing.Point(10, 24);
+         this.checkBox1.AutoSize = true;
          this.checkBox1.Name = "checkBox1";
+         this.checkBox1.TabIndex = 0;
+         this.checkBox1.Text = "I accept the licence agreement";
          this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
          this.checkBox1.Click += new System.EventHandler(this.checkBox1_Click);
          // 
@@ -465,7 +491,12 @@ namespace belberia
          // 
          // groupBox2
          // 
+         this.groupBox2.Controls.Add(this.checkBox2);
+         this.groupBox2.Location = new System.Drawing.Point(555, 330);
+         this.groupBox2.Size = new System.Drawing.Size(190, 60);
          this.groupBox2.Name = "groupBox2";
+         this.groupBox2.TabIndex = 42;
+         this.groupBox2.Text = "Licence creation";
          // 
          // label5
          // 
@@ -473,42 +504,66 @@ namespace belberia
          // 
          // checkBox2
          // 
+         this.checkBox2.Location = new System.Drawing.Point(10, 24);
+         this.checkBox2.AutoSize = true;
          this.checkBox2.Name = "checkBox2";
+         this.checkBox2.TabIndex = 0;
+         this.checkBox2.Text = "Application panel";
          this.checkBox2.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
          // 
          // label_15
          // 
+         this.label_15.Location = new System.Drawing.Point(26, 260);
+         this.label_15.AutoSize = true;
          this.label_15.Name = "label_15";
+         this.label_15.Text = "Operating system";
          // 
          // textBox4
          // 
+         this.textBox4.Location = new System.Drawing.Point(152, 257);
+         this.textBox4.Size = new System.Drawing.Size(382, 20);
          this.textBox4.Name = "textBox4";
          this.textBox4.ReadOnly = true;
          // 
          // label_14
          // 
+         this.label_14.Location = new System.Drawing.Point(26, 203);
+         this.label_14.AutoSize = true;
          this.label_14.Name = "label_14";
+         this.label_14.Text = "MAC address";
          // 
          // textBox3
          // 
+         this.textBox3.Location = new System.Drawing.Point(152, 200);
+         this.textBox3.Size = new System.Drawing.Size(382, 20);
          this.textBox3.Name = "textBox3";
          this.textBox3.ReadOnly = true;
          // 
          // label_12
          // 
+         this.label_12.Location = new System.Drawing.Point(26, 144);
+         this.label_12.AutoSize = true;
          this.label_12.Name = "label_12";
+         this.label_12.Text = "IP address";
          // 
          // textBox2
          // 
+         this.textBox2.Location = new System.Drawing.Point(152, 141);
+         this.textBox2.Size = new System.Drawing.Size(382, 20);
          this.textBox2.Name = "textBox2";
          this.textBox2.ReadOnly = true;
          // 
          // label_11
          // 
+         this.label_11.Location = new System.Drawing.Point(26, 118);
+         this.label_11.AutoSize = true;
          this.label_11.Name = "label_11";
+         this.label_11.Text = "DNS name";
          // 
          // textBox1
          // 
+         this.textBox1.Location = new System.Drawing.Point(152, 115);
+         this.textBox1.Size = new System.Drawing.Size(382, 20);
          this.textBox1.Name = "textBox1";
          this.textBox1.ReadOnly = true;
          // 
@@ -538,17 +593,27 @@ namespace belberia
          // 
          // linkLabel1
          // 
+         this.linkLabel1.Location = new System.Drawing.Point(230, 26);
+         this.linkLabel1.AutoSize = true;
          this.linkLabel1.Name = "linkLabel1";
+         this.linkLabel1.TabIndex = 1;
+         this.linkLabel1.Text = "Licence agreement (EULA)";
          this.linkLabel1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
          // 
          // textBox0
          // 
+         this.textBox0.Location = new System.Drawing.Point(152, 15);
+         this.textBox0.Size = new System.Drawing.Size(382, 20);
          this.textBox0.Name = "textBox0";
+         this.textBox0.TabIndex = 1;
          this.textBox0.TextChanged += new System.EventHandler(this.textBox_TextChanged);
          // 
          // label_01
          // 
+         this.label_01.Location = new System.Drawing.Point(26, 18);
+         this.label_01.AutoSize = true;
          this.label_01.Name = "label_01";
+         this.label_01.Text = "Name";
          // 
          // label9
          // 
@@ -574,26 +639,38 @@ namespace belberia
          // 
          this.groupBox11.Controls.Add(this.radioButton2);
          this.groupBox11.Controls.Add(this.radioButton1);
+         this.groupBox11.Location = new System.Drawing.Point(8, 46);
+         this.groupBox11.Size = new System.Drawing.Size(170, 70);
          this.groupBox11.Name = "groupBox11";
+         this.groupBox11.Text = "Licence for";
          // 
          // radioButton2
          // 
+         this.radioButton2.Location = new System.Drawing.Point(10, 42);
+         this.radioButton2.AutoSize = true;
          this.radioButton2.Name = "radioButton2";
+         this.radioButton2.Text = "Computer";
          // 
          // radioButton1
          // 
+         this.radioButton1.Location = new System.Drawing.Point(10, 20);
+         this.radioButton1.AutoSize = true;
          this.radioButton1.Name = "radioButton1";
+         this.radioButton1.Text = "Application";
          // 
          // linkLabel2
          // 
+         this.linkLabel2.Location = new System.Drawing.Point(12, 130);
+         this.linkLabel2.AutoSize = true;
          this.linkLabel2.Name = "linkLabel2";
+         this.linkLabel2.Text = "Help";
          this.linkLabel2.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel2_LinkClicked);
          // 
          // Registration
          // 
          this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
          this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-         this.ClientSize = new System.Drawing.Size(752, 302);
+         this.ClientSize = new System.Drawing.Size(752, 400);
          this.Controls.Add(this.panelApplicationInfo);
          this.Controls.Add(this.panelComputerInfo);
          this.Controls.Add(this.groupBox11);
@@ -611,26 +688,13 @@ namespace belberia
          this.Controls.Add(this.label10);
          this.Controls.Add(this.label16);
          this.Controls.Add(this.label1_1);
-         this.Controls.Add(this.label_01);
-         this.Controls.Add(this.label_11);
-         this.Controls.Add(this.label_12);
          this.Controls.Add(this.label_13);
-         this.Controls.Add(this.label_14);
-         this.Controls.Add(this.label_15);
          this.Controls.Add(this.label_step1);
          this.Controls.Add(this.label_step2);
-         this.Controls.Add(this.textBox0);
-         this.Controls.Add(this.textBox1);
-         this.Controls.Add(this.textBox2);
-         this.Controls.Add(this.textBox3);
-         this.Controls.Add(this.textBox4);
-         this.Controls.Add(this.checkBox1);
-         this.Controls.Add(this.checkBox2);
          this.Controls.Add(this.button1);
-         this.Controls.Add(this.linkLabel1);
          this.Controls.Add(this.linkLabel2);
-         this.Icon = ((System.Drawing.Icon) (resources.GetObject("$this.Icon")));
          this.Name = "Registration";
+         this.Text = "Registration";
          this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
          this.panelApplicationInfo.ResumeLayout(false);
          this.panelApplicationInfo.PerformLayout();

@@ -641,8 +641,17 @@ namespace belberia {
         }
 
 
+        /// <summary>
+        /// The grants in force, one "key = value" line each ("0" where none is given), the level
+        /// by name and the boards allowed.
+        /// </summary>
         public string ShowGrants() {
-            return null;
+            string str = "";
+            foreach(GrantedProperties.tGrantedKeys key in Enum.GetValues(typeof(GrantedProperties.tGrantedKeys))) {
+                str += key + " = " + GetGrant(key) + "\r\n";
+            }
+            str += "Level = " + GetGrantedLevel() + "\r\n";
+            return str + "Boards = " + GrantedProperties.AllowedSetFun.ShowListAS(GetAllowedSet());
         }
         ////
         /// ↑ Grants or Denials ↑

@@ -13,9 +13,12 @@ namespace GrantedProperties
             return null;
         }
 
+        /// <summary>
+        /// The names of the board families in the set, e.g. "MAV, LAB3", "AllBoards" or "None".
+        /// </summary>
         public static string ShowListAS(tAllowedSetDue val)
         {
-            return null;
+            return val.ToString();
         }
 
         public static string ShowListAS(int val)

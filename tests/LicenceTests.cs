@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Windows.Forms;
+using GrantedProperties;
+using Xunit;
+
+namespace belberia.Tests
+{
+	public class LicenceTests
+	{
+		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+		static T Get<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, Private).GetValue(o);
+		}
+
+		static object Call(object o, string name, params object[] args)
+		{
+			return o.GetType().GetMethod(name, Private).Invoke(o, args);
+		}
+
+		[Fact]
+		public void TheStartRunsUnregisteredWithTheDemoGrantsOnly()
+		{
+			using (Form1 form = new Form1())
+			{
+				VersionContainer vc = Get<VersionContainer>(form, "myVC");
+				Assert.True(vc.IsExpired());
+				Assert.False(vc.IsExpiring());
+				Assert.Equal(tDvjLevel.DEMO, vc.GetGrantedLevel());
+				Assert.True(vc.Grant(tGrantedKeys.Terminal));
+				Assert.True(vc.GrantRead(tGrantedKeys.Datalogger));
+				Assert.False(vc.GrantWrite(tGrantedKeys.Datalogger));
+				Assert.False(vc.Grant(tGrantedKeys.Bootloader));
+				Assert.Equal(tAllowedSetDue.None, vc.GetAllowedSet());
+				Assert.Contains("Bootloader = 0", vc.ShowGrants());
+
+				using (about splash = new about(vc, Get<CryptoService>(form, "myCrypto"), tAboutCall.StartingWindow))
+				{
+					Assert.Contains(vc.NameVer(), Get<Label>(splash, "labelVersion").Text);
+					Assert.StartsWith("Unregistered", Get<Label>(splash, "labelRegistration").Text);
+				}
+			}
+		}
+
+		[Fact]
+		public void RegistrationRefusesHereByTheHostNameRuleAndWithoutTheAgreement()
+		{
+			using (Form1 form = new Form1())
+			using (Registration reg = new Registration(Get<VersionContainer>(form, "myVC"), Get<NamesContainer>(form, "myNC"), 2))
+			{
+				string host = Dns.GetHostName();
+				TextBox dnsBox = Get<TextBox>(reg, "textBox1");
+				Assert.Equal(host, dnsBox.Text);
+
+				// The agreement ticked: the host name decides (length 10, then the "km-" prefix).
+				Get<CheckBox>(reg, "checkBox1").Checked = true;
+				Call(reg, "CheckFields");
+				Assert.Equal(host.Length != 10 ? 4 : (host.StartsWith("km-") ? 2 : 3), Get<int>(reg, "error"));
+
+				// A company host name, but no agreement file beside the program.
+				dnsBox.Text = "km-0000001";
+				Get<CheckBox>(reg, "checkBox1").Checked = false;
+				Call(reg, "CheckFields");
+				Assert.Equal(2, Get<int>(reg, "error"));
+
+				// The request letter names this computer.
+				Get<TextBox>(reg, "textBox0").Text = "A. Tester";
+				ComputerInfo ci = Get<ComputerInfo>(reg, "ci");
+				Assert.Contains("name = A. Tester", ci.EmailBody);
+				Assert.Contains("DNS-name " + host, ci.EmailBody);
+				Assert.Contains("MAC " + ci.MacAddress, ci.EmailBody);
+				Assert.Contains(Environment.OSVersion.ToString(), ci.EmailBody);
+
+				// Back, shown by the second box, goes to the application panel.
+				reg.Show();
+				Get<CheckBox>(reg, "checkBox2").Checked = true;
+				Get<Button>(reg, "button2").PerformClick();
+				Assert.True(Get<Panel>(reg, "panelApplicationInfo").Visible);
+				Assert.False(Get<Panel>(reg, "panelComputerInfo").Visible);
+			}
+		}
+
+		[Fact]
+		public void EveryServiceUserAndElevationPasswordIsRefused()
+		{
+			VersionContainer vc = new VersionContainer();
+			CryptoService cs = new CryptoService();
+			Assert.Throws<CryptographicException>(() => vc.VerifySuperuserPwd("", cs));
+			foreach (tAboutCall call in new[] { tAboutCall.SuperuserAuthentication, tAboutCall.ElevationAuthentication })
+			{
+				foreach (string pwd in new[] { "", "0", "<SUPERUSER_SEED_HEX>", vc.GetHash("", "") })
+				{
+					using (about box = new about(vc, cs, call))
+					{
+						box.Show();
+						Get<TextBox>(box, "textBoxPwd").Text = pwd;
+						Get<Button>(box, "buttonOK").PerformClick();
+						Assert.Equal(DialogResult.Abort, box.DialogResult);
+					}
+				}
+			}
+			Assert.False(vc.IsSuperuser());
+		}
+
+		[Fact]
+		public void ADvjEncryptedToDvjxDecryptsBackEqual()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "licence-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			try
+			{
+				string plain = Path.Combine(dir, "board.dvj");
+				string text = "{ \"device\": \"MAV\",\r\n  \"baud\": 19200 }\r\n";
+				File.WriteAllText(plain, text);
+				using (Form1 form = new Form1())
+				{
+					string encrypted = (string)Call(form, "EncryptFile", plain, FileExtensions.dvjEncrypted);
+					Assert.Equal(Path.Combine(dir, "board.dvjx"), encrypted);
+					Assert.DoesNotContain("MAV", File.ReadAllText(encrypted));
+					Assert.True((bool)Call(form, "DecryptFile", encrypted));
+					Assert.Equal(text, File.ReadAllText(Path.Combine(dir, "board.decrypted.dvj")));
+
+					// A file encrypted elsewhere does not open.
+					File.WriteAllBytes(Path.Combine(dir, "other.dvjx"), new byte[32]);
+					Assert.ThrowsAny<CryptographicException>(() => Get<CryptoService>(form, "myCrypto").ReadEncrypted(Path.Combine(dir, "other.dvjx")));
+				}
+			}
+			finally
+			{
+				Directory.Delete(dir, true);
+			}
+		}
+	}
+}
