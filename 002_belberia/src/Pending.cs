@@ -4,7 +4,6 @@ namespace belberia
 {
     public class ParameterPanel { }         // JSON device pages (1)
     public class Terminal { }               // main-window jobs
-    public class about { }                  // licence, about
     public class BPEdeviceParser { }        // JSON device pages (1)
     public class GuiGenFrontEnd { }         // bench and production-test panels
     public class PiGui { }                  // bench and production-test panels
@@ -12,7 +11,6 @@ namespace belberia
     public class DeviceObject { }           // JSON device pages (1)
     public class JsonExpando { }            // JSON device pages (1)
     public class LogicalExpressionParser { } // JSON device pages (1)
-    public class Registration { }           // licence, about
     public class ByteScan { }           // main-window jobs
     public class DeviceReader { }       // JSON device pages (1)
     public class Produzione { }         // production
