@@ -15,6 +15,8 @@ BlackBoxInitDue/SerialParser):
 - "times" -> "OK", then the next 4 bytes set the clock.
 - "calg" -> the calibration; "cals <n>" -> "OK"; "reset", "again" -> "OK".
 - ESC -> nothing; SOH 't' STX '2' STX '1' STX '0' ETX (ready query) -> the serial number line.
+- STX NUL, then the 5 password bytes (GeneralInfoDue.UpLoadPwd) -> no answer; the board keeps the
+  password and prints "password <it>" on its output.
 """
 import hashlib
 import os
@@ -22,7 +24,8 @@ import time
 
 EPOCH = 946684800  # 2000-01-01 00:00:00 UTC in Unix seconds
 PACKET = 8
-BINARY = (b"AUREQ", b"GAA", b"hByte", b"gByte", b"\x1b", b"\x01")
+PWDLEN = 5
+BINARY = (b"AUREQ", b"GAA", b"hByte", b"gByte", b"\x1b", b"\x01", b"\x02\x00")
 
 
 class Datalogger:
@@ -35,6 +38,7 @@ class Datalogger:
         self.clock_at = time.monotonic()
         self.calibration = 0
         self.expect_time = False
+        self.password = None
         self.buf = b""
 
     def clock(self):
@@ -104,6 +108,12 @@ class Datalogger:
             return n, bytes(self.header[k * PACKET:(k + 1) * PACKET])
         if b.startswith(b"\x1b"):
             return 1, b""
+        if b.startswith(b"\x02\x00"):
+            if len(b) < 2 + PWDLEN:
+                return 0, None
+            self.password = b[2:2 + PWDLEN].decode("latin-1")
+            print("password " + self.password, flush=True)
+            return 2 + PWDLEN, b""
         if b.startswith(b"\x01"):
             end = b.find(b"\x03")
             if end < 0:

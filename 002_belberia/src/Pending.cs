@@ -19,7 +19,6 @@ namespace belberia
     public class Bootloader { }         // datalogger jobs (2)
     public class ByteScan { }           // main-window jobs
     public class DeviceReader { }       // JSON device pages (1)
-    public class Produzione { }         // production
     public class RangeSelection { }     // JSON device pages (1)
     public class RemoteDisplay { }      // datalogger jobs (2)
     public class RemoteMonitor { }      // datalogger jobs (2)

@@ -61,6 +61,25 @@ namespace belberia
         private static string eticCodice;
 
         /// <summary>
+        /// ScSep ends the records and lines of the production lists (paths use "\"). The label
+        /// placeholders stand in the label template and in the lists' label texts.
+        /// </summary>
+        static Produzione()
+        {
+            ScSep = "\u00A7"; // section sign
+            spazi = " ";
+            tokenUpLoadNonEffettuato = "Upload non effettuato\r\n";
+            tokenUpLoadEffettuato = "Upload effettuato\r\n";
+            TimeFormat = "yyyy-MM-dd HH:mm:ss";
+            eticSN = "#SN#";
+            eticUser = "#USER#";
+            eticCodice = "#CODE#";
+            eticSupervisor = "#SUPERVISOR#";
+            arrSeparatori[0] = "\r\n";
+            templateEtic = @"Etichette\Etichetta.txt";
+        }
+
+        /// <summary>
         /// Used with StringSplitOptions.None, so empty pieces between separators are kept.
         /// </summary>
         private static string[] arrSeparatori = new string[1];
@@ -89,7 +108,7 @@ namespace belberia
 
         private static string folderTxt = "";
         
-        GetNamesDelegate GetCompositeName;
+        Func<int, string> GetCompositeName;
         SetNamesDelegate SetCompositeName;
 
         public int lastSelectedIndex = 0;
@@ -98,8 +117,9 @@ namespace belberia
         public Produzione(NamesContainer refNC, IniManager refIM, SettingsObject refSo)
         {
             // GetCompositeName maps a numeric text id to display text. All user-visible labels
-            // here go through it.
-            GetCompositeName = new GetNamesDelegate(refNC.GetCompositeName);
+            // here go through it. The ids reach NamesContainer as tNames values, which have no
+            // text there, so these labels come out empty.
+            GetCompositeName = id => refNC.GetCompositeName((tNames)id);
             SetCompositeName = new SetNamesDelegate(refNC.SetCompositeName);
             refSettings = refSo;
         }
@@ -114,7 +134,7 @@ namespace belberia
             try
             {
                 str = GetEtichettePathVariabile() + @"ListaProduzione.txt";
-                sr = new StreamReader(str);
+                sr = new StreamReader(str, Encoding.GetEncoding("iso-8859-15"));
                 str = sr.ReadToEnd();
                 sr.Close();
             }
@@ -244,7 +264,7 @@ namespace belberia
             // The file name is the entry that follows the code in ListaProduzione.
             fileName=RetrieveHeaderLocation(codice);
 
-            position = GetEtichettePathVariabile() + @"Impostazioni" + ScSep + fileName;
+            position = GetEtichettePathVariabile() + @"Impostazioni" + @"\" + fileName;
    
             try
             {
@@ -270,7 +290,7 @@ namespace belberia
             string[] files;
             string[] retFiles;
 
-            position = GetEtichettePathVariabile() + @"Impostazioni" + ScSep + codice;
+            position = GetEtichettePathVariabile() + @"Impostazioni" + @"\" + codice;
 
             try
             {
@@ -305,7 +325,7 @@ namespace belberia
             string[] files;
             string[] retFiles;
 
-            position = GetEtichettePathVariabile() + @"Impostazioni" + ScSep + codice;
+            position = GetEtichettePathVariabile() + @"Impostazioni" + @"\" + codice;
 
             try
             {
@@ -348,9 +368,10 @@ namespace belberia
                 actualSN = (int)(inizioLottoSN + i);
                 listaSnPwd += codiceWELRAVIALotto + ScSep+ "Serial Numbers Information" + ScSep+
                               "NAME    S/N       PWD-1  PWD-2" + ScSep + "WB1 SN:" + actualSN.ToString() + ScSep+ "\r\n";
-                // The record source is the second-to-last ';' field of listaProduzione. GetRecord
-                // returns "" when the serial is absent, and the line then holds only ScSep.
-                listaSnPwd += GetRecord(actualSN.ToString(), listaProduzione.Split(';')[listaProduzione.Split(';').Length-2]) + ScSep + "\r\n" + "\r\n";
+                // The record source is the second-to-last ScSep record of listaProduzione, as in
+                // SetActualGenInfo. GetRecord returns "" when the serial is absent, and the line
+                // then holds only ScSep.
+                listaSnPwd += GetRecord(actualSN.ToString(), listaProduzione.Split(ScSep[0])[listaProduzione.Split(ScSep[0]).Length-2]) + ScSep + "\r\n" + "\r\n";
             }
         }
         private void SalvaNelFilePwd()
@@ -375,7 +396,7 @@ namespace belberia
             sw.Write(listaSnPwd);
             sw.Close();
 
-            position = GetEtichettePathVariabile()+ @"Allegato" + ScSep + @"Lotto" + ScSep;
+            position = GetEtichettePathVariabile()+ @"Allegato" + @"\" + @"Lotto" + @"\";
 
             System.IO.Directory.CreateDirectory(position);
 
@@ -507,7 +528,7 @@ namespace belberia
                 MessageBox.Show(GetCompositeName(105285)+heap.file_selected+GetCompositeName(105257));
                 return;
             }
-            position = GetEtichettePathVariabile() + @"Allegato" + ScSep + @"Lotto" + ScSep;
+            position = GetEtichettePathVariabile() + @"Allegato" + @"\" + @"Lotto" + @"\";
 
             System.IO.Directory.CreateDirectory(position);
 
@@ -524,14 +545,15 @@ namespace belberia
             {
                 file = codice + "-" + (snInizio + (ulong)iEtic).ToString() + ".txt";
                 
-                swPwdList = new StreamWriter(folderTxt + ScSep + file, false, Encoding.GetEncoding("iso-8859-15"));
+                swPwdList = new StreamWriter(folderTxt + @"\" + file, false, Encoding.GetEncoding("iso-8859-15"));
                 tmpFile = "";
 
                 arrStr=listaSnPwd.Split('\r');
                 k=0;
-                // Matching is by substring, so the first line that contains the digits anywhere is
-                // taken. If no line does, k runs past the array and the indexing throws.
-                while(arrStr[k++].IndexOf(actualSN.ToString(),StringComparison.InvariantCulture) < 0)
+                // The piece's record is the line holding its serial as a ';' field (the heading
+                // line above it holds the serial too, with no ';'). If no line does, k runs past
+                // the array and the indexing throws.
+                while(arrStr[k++].IndexOf(";" + (snInizio + (ulong)iEtic).ToString() + ";",StringComparison.InvariantCulture) < 0)
                 {
                 
                 }
@@ -578,9 +600,9 @@ namespace belberia
             // The folder comes from the code-specific config entry, which can differ from
             // pathDaRicercare[0]. When uploadProduzione is false, files go under SimulatoUG.
             if(uploadProduzione)
-                position = GetEtichettePathVariabile(codiceWELRAVIALotto) + @"BatchUpload" + ScSep + @"Lotto" + ScSep;
+                position = GetEtichettePathVariabile(codiceWELRAVIALotto) + @"BatchUpload" + @"\" + @"Lotto" + @"\";
             else
-                position = GetEtichettePathVariabile(codiceWELRAVIALotto) +@"SimulatoUG"+ScSep+@"BatchUpload" + ScSep + @"Lotto" + ScSep;
+                position = GetEtichettePathVariabile(codiceWELRAVIALotto) +@"SimulatoUG"+@"\"+@"BatchUpload" + @"\" + @"Lotto" + @"\";
             if (Directory.Exists(position)==false)
                 Directory.CreateDirectory(position);
 
@@ -1121,7 +1143,7 @@ namespace belberia
             StreamWriter sw;
             string position;
 
-            position = GetEtichettePathVariabile() + @"LastBatch" + ScSep + @"Lotto" + ScSep;
+            position = GetEtichettePathVariabile() + @"LastBatch" + @"\" + @"Lotto" + @"\";
 
             System.IO.Directory.CreateDirectory(position);
 
@@ -1136,7 +1158,7 @@ namespace belberia
 
             str += ScSep;
 
-            File.WriteAllText(GetEtichettePathVariabile() + @"LastBatch" + ScSep + @"LottoUltimo.txt", str);
+            File.WriteAllText(GetEtichettePathVariabile() + @"LastBatch" + @"\" + @"LottoUltimo.txt", str);
 
 
             
@@ -1201,9 +1223,10 @@ namespace belberia
 
                 eticheta = listaSnPwd.Split('\r');
                 j = 0;
-                // The comparison uses s normalized through UInt64, so s must parse. If no line
+                // The comparison uses s normalized through UInt64, so s must parse; the record is
+                // the line holding it as a ';' field, as in ProduciEtichetteLotto. If no line
                 // matches, j runs past the array and throws.
-                while (!(listaSnPwd.Split('\r')[j].Split(';')[2] == UInt64.Parse(this.workingPwd.s.ToString()).ToString()))
+                while (listaSnPwd.Split('\r')[j].IndexOf(";" + UInt64.Parse(this.workingPwd.s.ToString()).ToString() + ";") < 0)
                 {
                     j++;
                 }

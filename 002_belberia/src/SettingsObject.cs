@@ -28,6 +28,10 @@ namespace belberia
         public string forcedPortName;
         public string lastCheckUpdateSigned;
         public string etichettePathVariabileUltimoLotto;
+        /// <summary>
+        /// The production settings list read last (Produzione reads it before ListaImpostazioni.txt).
+        /// </summary>
+        public string WB1pathUltimoFileImpostazioni;
         public string lastUsername;
         public string fontString;
         public string lastFwUpdateDialogFolder;
@@ -64,6 +68,7 @@ namespace belberia
             forcedPortName = "";
             lastCheckUpdateSigned = "";
             etichettePathVariabileUltimoLotto = "";
+            WB1pathUltimoFileImpostazioni = "";
             lastUsername = "";
             fontString = "";
             lastFwUpdateDialogFolder = FirmwareUpdaterDialog.defaultPath;

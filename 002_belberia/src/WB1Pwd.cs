@@ -249,6 +249,37 @@ namespace belberia
  			}
 		}
 
+		// Produzione (issue 14)
+
+		/// <summary>
+		/// The serial number (a batch's first one).
+		/// </summary>
+		public string s {
+			get { return this.strSerialNumber; }
+			set { this.strSerialNumber = value; }
+		}
+
+		/// <summary>
+		/// The number of pieces of the batch.
+		/// </summary>
+		public string N;
+
+		/// <summary>
+		/// The first level's password (byte0, the one GetPsw sends): PWD-2 of the lists.
+		/// </summary>
+		public string USER {
+			get { return GetString(0); }
+			set { SetString(0, value); }
+		}
+
+		/// <summary>
+		/// The second level's password (byte1): PWD-1 of the lists.
+		/// </summary>
+		public string CODE {
+			get { return GetString(1); }
+			set { SetString(1, value); }
+		}
+
 		// GeneralInfoDue.UpLoadPwd (Datalogger jobs (1))
 
 		/// <summary>

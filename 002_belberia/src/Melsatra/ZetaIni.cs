@@ -222,8 +222,9 @@ namespace Melsatra
             foreach (string folderPath in arrFolderZpl)
             {
                 // Only names containing '_' are candidates. The part before the first '_' is the
-                // code that gets compared.
-                string[] arrFile = Directory.GetFiles(folderPath, "*_*.zpl");
+                // code that gets compared. The folder is made absolute, as Mono maps the '\' of a
+                // relative path only there.
+                string[] arrFile = Directory.GetFiles(Path.GetFullPath(folderPath), "*_*.zpl");
                 // Cerco in questa cartella
 
                 foreach (string filePath in arrFile)
@@ -926,10 +927,9 @@ namespace Melsatra
 
             // Variabili
             int z = 12;
-            // arrVarValues holds numFieldsValues - 11 entries copied from arrVal[12] onward.
-            // numFieldsValues 20 gives 9 values, arrVal[12] to arrVal[20].
-            string[] arrVarValues = new string[numFieldsValues - z + 1];
-            Array.Copy(arrVal, z, arrVarValues, 0, (numFieldsValues - z + 1));
+            // arrVarValues holds the row's values: the part number at [0], and up to [11] (z - 1)
+            // what SostituzioneZpl fills in, e.g. [9] the evnenor code and [11] the description.
+            string[] arrVarValues = (string[])arrVal.Clone();
             if (taiWan == true)
             {
                 // [z-1] e' taiwan, [z] e' 'cina'
@@ -957,12 +957,12 @@ namespace Melsatra
             // Mando la label
             const bool forcePrintAll = false;
             const bool insertFooter = false;
-            // Switches are activated on the raw template before the general pass. SostituzioneZpl
-            // runs with sostituzioneData false, so the date, weekday, week and serial block is
-            // skipped.
-            string tmp = ZetaIni.AttivazioneSwitches(zplSource, arrVarValues);
+            // Switches are activated on the raw template before the general pass. The date,
+            // weekday, week and this label's serial go in next (SostituzioneZplSingola needs $PN;
+            // still in place), so SostituzioneZpl runs with sostituzioneData false.
+            string tmp = ZetaIni.SostituzioneZplSingola(ZetaIni.AttivazioneSwitches(zplSource, arrVarValues), dataCorrente, numeroseriale);
             string zpl0 = ZetaIni.SostituzioneZpl(tmp, false, dataCorrente, numeroseriale, numSn, arrVarValues);
-            string zpl00 = (forcePrintAll) ? ((insertFooter) ? PrintingLabelAdv.SostituzioneTemplate(zpl0, arrVarValues[0], arrVarValues)
+            string zpl00 = (forcePrintAll) ? ((insertFooter) ? ZetaIni.SostituzioneTemplateZpl(zpl0, arrVarValues[0], arrVarValues)
                                                              : zpl0)
                                            : zpl0;
             // Printing method

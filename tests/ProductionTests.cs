@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using Melsatra;
+using Xunit;
+
+namespace belberia.Tests
+{
+	// The production files are worked on in a copy of the shipped Etichette tree; the labels read
+	// zplfiles, Associations.ini and Melsatra/ from the working directory (the test output). The
+	// runner must run with MONO_IOMAP=all (the program's paths use '\') and LD_PRELOAD=stubs/ptyfix.so.
+	[Collection("CommonSerial")]
+	public class ProductionTests
+	{
+		static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+		static readonly Encoding iso = Encoding.GetEncoding("iso-8859-15");
+
+		/// <summary>
+		/// A stand-in of stubs/ run with its output lines collected, stopped by Dispose.
+		/// </summary>
+		class Host : IDisposable
+		{
+			public readonly BlockingCollection<string> lines = new BlockingCollection<string>();
+			Process process;
+
+			public Host(string script, string args, string ready)
+			{
+				process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", script) + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true });
+				process.OutputDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };
+				process.BeginOutputReadLine();
+				WaitFor(ready);
+			}
+
+			public void WaitFor(string start)
+			{
+				string line;
+				while (lines.TryTake(out line, 10000))
+					if (line.StartsWith(start))
+						return;
+				throw new TimeoutException(start);
+			}
+
+			public void Dispose()
+			{
+				process.Kill();
+				process.WaitForExit(5000);
+			}
+		}
+
+		/// <summary>
+		/// A Produzione working on a fresh copy of the shipped production folder, its lists loaded as
+		/// the production page loads them.
+		/// </summary>
+		static Produzione NewProduction(out string folder)
+		{
+			folder = Path.Combine(Path.GetTempPath(), "prod-" + Guid.NewGuid().ToString("N")) + "/";
+			foreach (string file in Directory.GetFiles(Path.Combine(root, "002_belberia", "Etichette"), "*", SearchOption.AllDirectories))
+			{
+				string copy = folder + file.Substring(Path.Combine(root, "002_belberia", "Etichette").Length + 1);
+				Directory.CreateDirectory(Path.GetDirectoryName(copy));
+				File.Copy(file, copy);
+			}
+			Etichette.EtichetteConfig cfg = new Etichette.EtichetteConfig { codiciWelravia = new[] { "BF70" }, pathDaRicercare = new[] { folder } };
+			typeof(Etichette).GetField("settings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, cfg);
+			Produzione prod = new Produzione(new NamesContainer("", "", "", "", "", new VersionContainer()), null, new SettingsObject());
+			Assert.Equal("BF70", prod.GetCodiciWELRAVIA()[0]);
+			Produzione.codiceWELRAVIALotto = "BF70";
+			return prod;
+		}
+
+		[Fact]
+		public void ALotIsFiledWithAFilePerPieceItsPasswordsAndTheUploadPacket()
+		{
+			string folder;
+			Produzione prod = NewProduction(out folder);
+			prod.ProduciEtichetteLotto("BF70", 1000, 3);
+
+			string lot = File.ReadAllText(folder + "Allegato/Lotto/LottoBF70-1000-3.txt", iso);
+			Assert.Equal(3, lot.Split(new[] { "Serial Numbers Information" }, StringSplitOptions.None).Length - 1);
+			Assert.Contains("WB1 BF70;70;1002;S/N #SN#  PWD-1 #CODE#  PWD-2 #USER#;B5N8C;X3J6T;\u00a7", lot);
+			Assert.DoesNotContain(";1003;", lot);
+			Assert.Equal(lot, File.ReadAllText(folder + "LottoUltimo.txt", iso));
+
+			string piece = File.ReadAllText(folder + "Allegato/Lotto/LottoBF70-1000-3/BF70-1001.txt", iso);
+			Assert.Contains(" WB1 datalogger Firmware 1.0 Baud rate 19200\r\n", piece);
+			Assert.EndsWith("\r\nS/N 1001  PWD-1 Q9D3K  PWD-2 M2H7R\r\n", piece);
+			Assert.Equal(3, Directory.GetFiles(folder + "Allegato/Lotto/LottoBF70-1000-3").Length);
+
+			Assert.StartsWith("Upload non effettuato\r\n", File.ReadAllText(folder + "SimulatoUG/BatchUpload/Lotto/LottoBF70-1000-3.pkt", iso));
+			Assert.Matches("\u00a7\u00a7BF70;\\d{4}-\\d\\d-\\d\\d \\d\\d:\\d\\d:\\d\\d;1000;3;0\r\n$", File.ReadAllText(folder + "ListaProduzione.txt", iso));
+		}
+
+		[Fact]
+		public void APasswordOfTheListIsUploadedToTheBoard()
+		{
+			string folder;
+			Produzione prod = NewProduction(out folder);
+			Assert.StartsWith("\nWB1 BF70;70;1001;", prod.ProduciListaPwd("BF70", new[] { "", "1001", "Q9D3K", "M2H7R" }));
+			Assert.Equal("M2H7R", prod.GetWorkingPwd(1));
+			Assert.Equal("Q9D3K", prod.GetWorkingPwd(2));
+
+			using (Host board = new Host("board.py", "--port /dev/ttyUSB70", "board on"))
+			{
+				CommonSerial cs = new CommonSerial(null);
+				cs.UpdatePort(tPortStatusGsm.standard, "/dev/ttyUSB70", 19200, Parity.Even, 8, StopBits.One);
+				cs.Open();
+				try
+				{
+					GeneralInfoDue gi = new GeneralInfoDue(cs);
+					gi.UpLoadPwd(prod.GetActualWB1Pwd());
+					board.WaitFor("password M2H7R");
+					Assert.True(gi.IsUploadPwdCompleted());
+					Assert.Equal(tSerialMode.modeSecrPwd, cs.GetMode());
+					Assert.Null(prod.GetActualWB1Pwd().GetPsw());
+				}
+				finally
+				{
+					cs.ReleaseSerialPort();
+				}
+			}
+		}
+
+		static void LoadPrintServerSettings()
+		{
+			GlobalStatic.melsatraCommonIniPath = @"Melsatra\common.ini";
+			GlobalStatic.melsatraIniDictionary = ZetaIni.RetrieveDictionaryFromIni(GlobalStatic.melsatraCommonIniPath);
+		}
+
+		[Fact]
+		public void AProductLabelIsFilledWithTheSerialAndTheServerGetsItWhole()
+		{
+			LoadPrintServerSettings();
+			string spool = Path.Combine(Path.GetTempPath(), "spool-" + Guid.NewGuid().ToString("N"));
+			using (new Host("printserver.py", "--port " + GlobalStatic.melsatraIniDictionary["EVNENOR_PORT"].Trim() + " --folder " + spool, "print server on"))
+				ZetaIni.PrintEtichettaSingola("bf70", 1000, false);
+
+			string label = File.ReadAllText(Path.Combine(spool, "label-1.zpl"));
+			Assert.StartsWith("zyMDp|;|" + DateTime.Now.ToString("yyyy-MM-dd"), label);
+			Assert.Contains("\r\n^XA\r\n^FO40,30^A0N,40,40^FDBF70^FS\r\n^FO40,80^A0N,28,28^FD WB1 datalogger^FS\r\n", label);
+			Assert.Contains("^FDS/N $SN;\r\n1000\r\n^FS", label);
+			Assert.Contains(DateTime.Now.DayOfWeek + "\r\n^FS", label);
+			Assert.Contains("^FD2947110^FS", label);
+			Assert.DoesNotContain("$DA;", label);
+			Assert.EndsWith("^XZ\r\n", label);
+			Assert.StartsWith("LABEL |;|0|;|pgsql|;|PRINT|;|", File.ReadAllText(Path.Combine(spool, "label-1.txt")));
+		}
+
+		[Fact]
+		public void AMissingTemplateOrProductRowIsReportedAndNothingIsPrinted()
+		{
+			LoadPrintServerSettings();
+			Exception e = Assert.ThrowsAny<Exception>(() => ZetaIni.PrintEtichettaSingola("CF1C", 1000, false));
+			Assert.Contains("Associations.ini", e.Message);
+			Assert.Contains("=CF1C", e.Message);
+
+			e = Assert.ThrowsAny<Exception>(() => ZetaIni.PrintEtichettaSingola("XX99", 1000, false));
+			Assert.Contains("zvarchi", e.Message);
+			Assert.Contains("'XX99'", e.Message);
+		}
+	}
+}
