@@ -93,6 +93,7 @@ namespace belberia.Tests
 
 			Assert.StartsWith("Upload non effettuato\r\n", File.ReadAllText(folder + "SimulatoUG/BatchUpload/Lotto/LottoBF70-1000-3.pkt", iso));
 			Assert.Matches("\u00a7\u00a7BF70;\\d{4}-\\d\\d-\\d\\d \\d\\d:\\d\\d:\\d\\d;1000;3;0\r\n$", File.ReadAllText(folder + "ListaProduzione.txt", iso));
+			Directory.Delete(folder, true);
 		}
 
 		[Fact]
@@ -123,6 +124,7 @@ namespace belberia.Tests
 					cs.ReleaseSerialPort();
 				}
 			}
+			Directory.Delete(folder, true);
 		}
 
 		static void LoadPrintServerSettings()
@@ -148,6 +150,7 @@ namespace belberia.Tests
 			Assert.DoesNotContain("$DA;", label);
 			Assert.EndsWith("^XZ\r\n", label);
 			Assert.StartsWith("LABEL |;|0|;|pgsql|;|PRINT|;|", File.ReadAllText(Path.Combine(spool, "label-1.txt")));
+			Directory.Delete(spool, true);
 		}
 
 		[Fact]

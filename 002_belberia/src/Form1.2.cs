@@ -66,6 +66,7 @@ namespace belberia
 			InitRestGUI();
 			RefreshOnTabControl1Selection(0, true);
 			LocalizeStrings();
+			InitializeProduction();
 			isInitCompletedForm1 = true;
 		}
 
@@ -847,6 +848,7 @@ namespace belberia
 		/// temporary inizializations for 1001 production
 		/// </summary>
 		private void provvisorioInitProduzione_parte1() {
+			myProd = new Produzione(myNC, myIniManager, mySettings);
 		}
 
 		/// <summary>
