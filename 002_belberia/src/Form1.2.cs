@@ -70,6 +70,7 @@ namespace belberia
 			InitRestGUI();
 			RefreshOnTabControl1Selection(0, true);
 			LocalizeStrings();
+			InitializeProduction();
 			isInitCompletedForm1 = true;
 		}
 
@@ -980,6 +981,7 @@ namespace belberia
 		/// temporary inizializations for 1001 production
 		/// </summary>
 		private void provvisorioInitProduzione_parte1() {
+			myProd = new Produzione(myNC, myIniManager, mySettings);
 		}
 
 		/// <summary>

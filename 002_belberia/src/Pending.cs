@@ -13,7 +13,6 @@ namespace belberia
     public class LogicalExpressionParser { } // JSON device pages (1)
     public class ByteScan { }           // main-window jobs
     public class DeviceReader { }       // JSON device pages (1)
-    public class Produzione { }         // production
     public class RangeSelection { }     // JSON device pages (1)
     public class SmartPanel { }         // datalogger jobs (2)
     public class LedDisplayGeneric { }  // JSON device pages (2)
