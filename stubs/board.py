@@ -115,6 +115,13 @@ def main():
     args = ap.parse_args()
     signal.signal(signal.SIGTERM, lambda *a: sys.exit(0))
     try:
+        # PR_SET_PDEATHSIG: the board ends with the process that started it (a launcher such as
+        # a python3 shim may stand between the test and this process).
+        import ctypes
+        ctypes.CDLL("libc.so.6").prctl(1, signal.SIGTERM)
+    except (OSError, AttributeError):
+        pass
+    try:
         Board(args.port, args.version).run()
     except KeyboardInterrupt:
         pass
