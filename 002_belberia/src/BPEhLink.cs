@@ -9,8 +9,9 @@ using System.Text;
 namespace belberia
 {
 	/// <summary>
-	/// Most traffic goes through delegate fields that this class never assigns. Callers must set
-	/// them before use, or the call throws NullReferenceException.
+	/// Most traffic goes through delegate fields bound to the CommonSerial given to the
+	/// constructor. Without one (the constructor without arguments) they stay null and a call
+	/// throws NullReferenceException.
 	/// </summary>
 	public class BPEhLink {
 		#region Fields
@@ -96,6 +97,35 @@ namespace belberia
         {
             myCommonSerial = refSerial;
             bfcRef = refBFC;
+            if (myCommonSerial != null)
+            {
+                ClearRQ = myCommonSerial.ClearRQ;
+                WriteSerial = myCommonSerial.Write;
+                WriteSerialCharDelay = myCommonSerial.WriteCharDelay;
+                WaitLines = myCommonSerial.WaitLines;
+                ResetRxBuffer = myCommonSerial.ResetRxBuffer;
+                WriteAndGetLineTime = myCommonSerial.WriteAndGetLineTimer;
+                WriteAndGetLinesTime = myCommonSerial.WriteAndGetLinesTimer;
+                ReadLineTime = myCommonSerial.ReadLineTimer;
+                WriteAndGetLineTimeoutCharDelay = myCommonSerial.WriteAndGetLineTimeoutCharDelay;
+                SetMode = myCommonSerial.SetMode;
+                GetMode = myCommonSerial.GetMode;
+                WriteAndGetBytesPacketTre = myCommonSerial.WriteAndGetBytesPacketTimerTre;
+                WriteBinaryAndGetLine = myCommonSerial.WriteBinaryAndGetLineTimer;
+                WriteBinaryAndGetLineTimeout = myCommonSerial.WriteBinaryAndGetLineTimerTimeout;
+                TimeOutCheck = myCommonSerial.TimeOutCheck;
+            }
+        }
+
+        public BPEhLink() : this(null, null)
+        {
+        }
+
+        /// <summary>
+        /// bck (the panels' debug back colour) plays no part in the link.
+        /// </summary>
+        public BPEhLink(bool bck, CommonSerial refSerial, BoardFamilyContainer refBFC) : this(refSerial, refBFC)
+        {
         }
 
 		#region BPEhMonitorData EventHandler delegate list
@@ -131,6 +161,7 @@ namespace belberia
 		#region TIMEOUT CHECK HOW?
 		public void SetTimeOut(int val)
 		{
+            myCommonSerial.TimeOut = val;
 		}
 		/// <summary>
 		/// counterTimeOut is static and shared by all instances. -1 then becomes the timeout that
@@ -155,7 +186,7 @@ namespace belberia
 		{
             if (!myCommonSerial.IsOpen())
             {
-				myCommonSerial.CustomOpen();
+				myCommonSerial.Open();
 
             }
 		}
@@ -163,7 +194,7 @@ namespace belberia
         {
             if (myCommonSerial.IsOpen())
             {
-                myCommonSerial.Close();
+                myCommonSerial.ReleaseSerialPort();
             }
         }
 		#endregion
@@ -184,13 +215,13 @@ namespace belberia
 			int counter = 0;
 			string ansStr;
 			
-			ansStr = WriteAndGetLineTime("$board;", 20);
+			ansStr = WriteAndGetLineTime("$board;", tStatusReceive.WaitLineCrNl, 20);
 			
 			while (ansStr != "$CONSOLE;" && counter <= 5)
 			{
 				System.Threading.Thread.Sleep(200);
 				counter++;
-				ansStr = WriteAndGetLineTime("$board;", 20);
+				ansStr = WriteAndGetLineTime("$board;", tStatusReceive.WaitLineCrNl, 20);
 			}
 			if(counter > 5)
 			{
@@ -212,7 +243,7 @@ namespace belberia
             int counter = 0;
             string ansStr;
 
-            ansStr = WriteAndGetLineTime("$" + 1 + ";", 100);
+            ansStr = WriteAndGetLineTime("$" + 1 + ";", tStatusReceive.WaitLineCrNl, 100);
             while (ansStr != "$CONSOLE;" && counter <= 5)
             {
                 counter++;
@@ -220,12 +251,12 @@ namespace belberia
                 {
                     throw new BPECommTimeOutException(LanguageCenter.ApplicationResource.getString("StringBPECommTimeoutCheckCable"));
                 }
-                ansStr = WriteAndGetLineTime("$" + 1 + ";", 50);
+                ansStr = WriteAndGetLineTime("$" + 1 + ";", tStatusReceive.WaitLineCrNl, 50);
             }
         }
         public void CheckIsReady()
         {
-            WriteAndGetLineTime("$29 2;",1000);
+            WriteAndGetLineTime("$29 2;", tStatusReceive.WaitLineCrNl, 1000);
         }
         #endregion
 
@@ -243,7 +274,7 @@ namespace belberia
 		}
 		public string ReadAnsStr(string expression, int timeout)
 		{
-		    return myCommonSerial.ReadStrTimeout(timeout);
+		    return myCommonSerial.ReadStrTimer(timeout);
 		}
 		/// <summary>
 		/// Re-reads up to 501 more times while the first result is empty. The outer loop then ends
@@ -273,7 +304,7 @@ namespace belberia
 			
 				while(!b)
 				{
-				    tmpReadAnsStr = myCommonSerial.ReadStrTimeout(500);
+				    tmpReadAnsStr = myCommonSerial.ReadStrTimer(500);
 					
 					if(resultReadAnsStr != "")
 					{
@@ -349,7 +380,7 @@ namespace belberia
 			mResult = WaitStr(timeout);
 			if(mResult=="TIMEOUT")
 			{
-            	myCommonSerial.CustomOpen();
+            	myCommonSerial.Open();
     		    return "OK";				
 			}
 			else
@@ -358,16 +389,16 @@ namespace belberia
 				{
 				    mResult = WaitStr(myCommonSerial.TimeOut);
 				}
-	            mResult = WriteAndGetLinesTime("~C",1);
+	            WriteAndGetLinesTime("~C", tStatusReceive.WaitLines, -1, 1);
                 return "FACTORY_CONDITIONS";
 		   }
 		}
 		public string WaitStr(int timeout)
 		{
-			myCommonSerial.WaitLines(timeout);
+			myCommonSerial.Wait(timeout);
 			// An empty buffer after the wait raises TimeOut and returns the literal "TIMEOUT" that
 			// callers compare against.
-			if(myCommonSerial.BufferLength == 0)
+			if(myCommonSerial.BytesToRead() == 0)
 			{
 				toea = new MessageBoxEventArgs(LanguageCenter.ApplicationResource.getString("StringBPECommTimeoutPowerCycle"));				
 				OnCommTimeout(toea);
@@ -377,7 +408,7 @@ namespace belberia
 			{
 				// Encoding.Default is the machine's ANSI code page, so bytes above 0x7F decode
 				// according to the local system settings.
-				return Encoding.Default.GetString(myCommonSerial.ReadBuffer);
+				return Encoding.Default.GetString(myCommonSerial.GetRxBuffer());
 			}
 		}
 		#endregion
@@ -391,7 +422,7 @@ namespace belberia
 			try
 			{
 				WriteSerialCharDelay("$11;", charDelay);
-				return myCommonSerial.ReadBuffString(myCommonSerial.BufferLength - 1);
+				return myCommonSerial.ReadBuffString(myCommonSerial.BytesToRead() - 1);
 			}
 			catch
 			{
@@ -407,7 +438,7 @@ namespace belberia
 			{
 				// Sends the single byte 0x2E as the terminator.
 				WriteSerialCharDelay(Encoding.Default.GetString(new byte[] {0x2E}), charDelay);
-				return myCommonSerial.ReadBuffString(myCommonSerial.BufferLength - 1);
+				return myCommonSerial.ReadBuffString(myCommonSerial.BytesToRead() - 1);
 			}
 			catch
 			{
@@ -418,7 +449,7 @@ namespace belberia
 		public string ReadAnsCmd(string expression)
 		{
 			SendAndWaitAns(expression, 2);
-			return myCommonSerial.ReadStrLength(1);
+			return myCommonSerial.ReadBuffString(1);
 		}
 		public string ReadAnsCmd(string expression, int timeout)
 		{
@@ -431,7 +462,7 @@ namespace belberia
 		private string ReadAnsCmdMsgChoice(string expression, int timeout, bool msgOnTimeout)
 		{
 			SendAndWaitAnsWarning(expression, timeout, msgOnTimeout);
-			return myCommonSerial.ReadStrLength(1);
+			return myCommonSerial.ReadBuffString(1);
 		}
 		#endregion
 		
@@ -439,8 +470,8 @@ namespace belberia
 		public string ReadMonitorWithAns(string commandToMonitor)
 		{
 			myCommonSerial.ResetRxBuffer();
-			myCommonSerial.WriteStr("$DB "+commandToMonitor+";\r");
-			return myCommonSerial.ReadStrTimeout(200);
+			myCommonSerial.Write("$DB "+commandToMonitor+";\r");
+			return myCommonSerial.ReadStrTimer(200);
 		}
 		/// <summary>
 		/// Returns two elements. Element 0 is the command, and element 1 holds every reply with a
@@ -486,7 +517,7 @@ namespace belberia
 
     		while (i < num)
     		{
-    		    strAppoggio = myCommonSerial.ReadStrTimeout(40);
+    		    strAppoggio = myCommonSerial.ReadStrTimer(40);
     			Console.WriteLine("PRINT4 "+strAppoggio);
     			strArrayAnsMat = strAppoggio.Split('~');
     			if(strArrayAnsMat.Length >= 3)
@@ -507,8 +538,8 @@ namespace belberia
 			string input = "";
 			
 			myCommonSerial.ResetRxBuffer();
-			myCommonSerial.WriteStr("$db "+commandToMonitor+";");
-			input = myCommonSerial.ReadLines(1, 42);
+			myCommonSerial.Write("$db "+commandToMonitor+";");
+			input = myCommonSerial.ReadLineTimer(42);
 			return input;
 		}
 		#endregion
@@ -527,7 +558,7 @@ namespace belberia
 			string ansStr;
 			myCommonSerial.ResetRxBuffer();
 			
-			ansStr = WriteAndGetLineTimeoutCharDelay(str, timeout, 5);
+			ansStr = WriteAndGetLineTimeoutCharDelay(str, tStatusReceive.WaitLineCrNl, timeout, 5);
 			Console.WriteLine("SendAndWaitAnsBPE: " + ansStr);
 			
 			
@@ -561,7 +592,7 @@ namespace belberia
 				if(counter<5)
 				{
 					myCommonSerial.ResetRxBuffer();
-					decodedStr = WriteAndGetLineTime(str,timeout);
+					decodedStr = WriteAndGetLineTime(str, tStatusReceive.WaitLineCrNl, timeout);
 					len = decodedStr.Length;
 					// A reply is accepted when its first '$' is its last character. "OK$" passes,
 					// while "$OK" and "A$B$" fail. An empty reply also passes, since IndexOf gives
@@ -594,7 +625,7 @@ namespace belberia
 		#region WriteCmdReadBytesTimer() methods
 		public byte[] WriteCmdReadBytesTimer(string cmd, int len, int to)
 		{
-			byte[] buf = myCommonSerial.WriteBufAndGetLength(cmd, len, to, false);
+			byte[] buf = myCommonSerial.WriteAndGetBytesPacketTimerTre(cmd, tStatusReceive.WaitBinaryPacketSingle, len, to);
 
 			return buf;
 		}
@@ -644,7 +675,7 @@ namespace belberia
         }
         public byte[] GetReadBuffer()
         {
-            return myCommonSerial.ReadBuffer;
+            return readBuffer;
         }
 
 		public int GetLineDelay()
@@ -659,7 +690,7 @@ namespace belberia
         public void SendLineCfg(string str, int chardelay___)
         {
             WriteDelay(str, chardelay___);
-            WriteBinaryAndGetLine(13, 10, out readBuffer);
+            readBuffer = Encoding.Default.GetBytes(ReadLineTime(-1) ?? "");
         }
 		
 		
@@ -716,22 +747,19 @@ namespace belberia
         #region SerialMethodsTest - CommonSerialDataReceived - GsmState_DataReceived - BoardFamily_DataReceived
 
 		/// <summary>
-		/// Data is dropped only when a GSM state exists and is false. A missing state lets it
-		/// through. The handler sends "$board;", and with seven or more bytes buffered it publishes
+		/// Data is dropped while the GSM state last received (GsmState_DataReceived) is false, as
+		/// it is until one is received. The handler sends "$board;", and with seven or more bytes buffered it publishes
 		/// the last six. After ten failed attempts the BPECommTimeOutException leaves the handler.
 		/// </summary>
 		private void CommonSerialDataReceived(object sender, CommonSerialDataEventArgs csdea)
 		{
-            if (bfcRef.GsmState != null)
+            if (gsmIsRunning == false)
             {
-                if (bfcRef.GsmState.ValueBool == false)
-                {
-                    return;
-                }
+                return;
             }
 
 			SendAndWaitAns("$board;", myCommonSerial.TimeOut);
-            if (myCommonSerial.ReadBuffer.Length >= 7)
+            if (myCommonSerial.GetRxBuffer().Length >= 7)
             {
                 mdea = new BPEhMonitorDataEventArgs(Encoding.Default.GetString(myCommonSerial.TakeLastNReadBuffer(6)));
                 OnBPEhMonitorManagerData(mdea);	

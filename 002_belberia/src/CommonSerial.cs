@@ -1569,5 +1569,54 @@ namespace belberia
 					return crOnly ? line.Replace("\n", "") : line;
 			}
 		}
+
+		// JSON device pages
+		/// <summary>
+		/// The BPEh console's waits, in ms: BPEhLineDelay after each character of a configuration
+		/// line (BPEhLink.WriteDelay), BPEhTerminalLineDelay for terminal lines.
+		/// </summary>
+		public class BPEhDelays {
+			public int BPEhLineDelay;
+			public int BPEhTerminalLineDelay;
+		}
+		public BPEhDelays BPEh = new BPEhDelays();
+
+		/// <summary>
+		/// The timeout BPEhLink passes on to the reads, in ms; -1 is the default timeout.
+		/// </summary>
+		public int TimeOut = -1;
+
+		public bool IsOpen() {
+			return serialPort != null && serialPort.IsOpen;
+		}
+
+		/// <summary>
+		/// Sends str as it is, without the line end of SetTerminatorSend.
+		/// </summary>
+		public void WriteStrLow(string str) {
+			byte[] arr = latin1.GetBytes(str);
+			Send(arr, 0, arr.Length, 0);
+		}
+
+		/// <summary>
+		/// Takes the first len bytes received (all of them when fewer came) as text.
+		/// </summary>
+		public string ReadBuffString(int len) {
+			lock (rxLock) {
+				ReadOnSerial();
+				return ReadStr(Math.Max(0, Math.Min(len, rxIndex)));
+			}
+		}
+
+		/// <summary>
+		/// A copy of the last n bytes received and not yet read (fewer when fewer came).
+		/// </summary>
+		public byte[] TakeLastNReadBuffer(int n) {
+			byte[] arr = GetRxBuffer();
+			n = Math.Min(n, arr.Length);
+			byte[] last = new byte[n];
+			Array.Copy(arr, arr.Length - n, last, 0, n);
+			return last;
+		}
 	}
 }

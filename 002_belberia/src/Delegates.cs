@@ -150,4 +150,7 @@ namespace belberia
 	public delegate void DoSomethingDelegate();
 	public delegate bool GetGsmStatusDelegate();
 	public delegate void WriteBytesDelegate(byte[] arr);
+
+	// JSON device pages (1)
+	public delegate void BPEhMonitorDataEventHandler(object sender, BPEhMonitorDataEventArgs e);
 }

@@ -46,6 +46,10 @@ namespace belberia
         public MessageBoxEventArgs()
         {
         }
+        public MessageBoxEventArgs(string str)
+        {
+            msg = str;
+        }
         public string GetMsg()
         {
             return msg;
@@ -465,5 +469,27 @@ namespace belberia
 
     public class TArrowEventArgs : System.EventArgs
     {
+    }
+
+    /// <summary>
+    /// A value read from the device (BPEhLink) or a monitor notice with the interval, in ms, of
+    /// the monitoring it starts (-1 when none).
+    /// </summary>
+    public class BPEhMonitorDataEventArgs : System.EventArgs
+    {
+        public long interval;
+        public string message;
+
+        public BPEhMonitorDataEventArgs(string msg)
+        {
+            interval = -1;
+            message = msg;
+        }
+
+        public BPEhMonitorDataEventArgs(long ms, string msg)
+        {
+            interval = ms;
+            message = msg;
+        }
     }
 }

@@ -14,10 +14,6 @@ using Ionic.Zip;
 using System.Drawing;
 // custom lib
 using ThreadMessaging;
-using PortController;
-using Dvj.ExpressionParser;
-using Dvj.DrawMeter;
-using Dvj.GraphLib;
 
 namespace belberia {
     public partial class Form1 : System.Windows.Forms.Form, IMessageFilter {

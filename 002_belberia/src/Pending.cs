@@ -9,7 +9,6 @@ namespace belberia
     public class BPEdeviceParser { }        // JSON device pages (1)
     public class GuiGenFrontEnd { }         // bench and production-test panels
     public class PiGui { }                  // bench and production-test panels
-    public class BPEhLink { }               // JSON device pages (1)
     public class BlackBoxDumpMachineDue { } // datalogger jobs (2)
     public class DeviceObject { }           // JSON device pages (1)
     public class JsonExpando { }            // JSON device pages (1)
