@@ -1,6 +1,9 @@
 namespace belberia
 {
     using System;
+    using System.Collections;
+    using System.Drawing;
+    using System.Reflection;
     using System.Windows.Forms;
 
     /// <summary>
@@ -14,6 +17,21 @@ namespace belberia
         public int colPos;
         public int X;
         public int Y;
+        /// <summary>
+        /// The value the panel stands for, as sent to the device; currStrValue is the last one a
+        /// rule has seen.
+        /// </summary>
+        public string strValue;
+        public string currStrValue;
+        public GroupPanel Group;
+        public string Args;
+        public int ImageIndex;
+        public ArrayList CrossLoadData = new ArrayList();
+        public ActivePanelCtrl ctrl;
+        /// <summary>
+        /// Id of the panel, given by bind.
+        /// </summary>
+        protected string ns;
 
         public event EventHandler PanelEnterFired;
 
@@ -57,6 +75,53 @@ namespace belberia
 
         public ActivePanel()
         {
+        }
+
+        /// <summary>
+        /// Places a panel: its cell in the grid, its size and its padding (left, top, right,
+        /// bottom: the first four of pad).
+        /// </summary>
+        public static void Populate(ActivePanel panel, int row, int col, int w, int h, int[] pad, bool autoSize, bool og)
+        {
+            panel.rowPos = row;
+            panel.colPos = col;
+            panel.Size = new Size(w, h);
+            panel.Padding = new Padding(pad[0], pad[1], pad[2], pad[3]);
+            panel.AutoSize = autoSize;
+            panel.outgrid = og;
+        }
+
+        /// <summary>
+        /// Fore and back colour by name ("Red") or by "a,r,g,b"; an empty or null name leaves the
+        /// colour as it is.
+        /// </summary>
+        protected void color(string fColor, string bColor)
+        {
+            if (!string.IsNullOrEmpty(fColor)) this.ForeColor = ParseColor(fColor);
+            if (!string.IsNullOrEmpty(bColor)) this.BackColor = ParseColor(bColor);
+        }
+
+        public static Color ParseColor(string str)
+        {
+            string[] argb = str.Split(',');
+            if (argb.Length == 4)
+                return Color.FromArgb(int.Parse(argb[0]), int.Parse(argb[1]), int.Parse(argb[2]), int.Parse(argb[3]));
+            if (argb.Length == 3)
+                return Color.FromArgb(int.Parse(argb[0]), int.Parse(argb[1]), int.Parse(argb[2]));
+            return Color.FromName(str.Trim());
+        }
+
+        /// <summary>
+        /// Binds a control to the panel under an id: the control takes the id as name, and its
+        /// clicks go to the panel's Button_Click when the panel has one.
+        /// </summary>
+        protected void bind(Control c, string id)
+        {
+            this.ns = id;
+            c.Name = id;
+            MethodInfo m = this.GetType().GetMethod("Button_Click", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            if (m != null)
+                c.Click += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), this, m);
         }
     }
 }

@@ -13,6 +13,10 @@ namespace belberia
     public class BoardPropertiesObject
     {
         private static string[] arrSepCRLF = { "\r\n" };
+        /// <summary>
+        /// The open device is of the M93 family (its parameters are stored by command).
+        /// </summary>
+        public static bool m93;
 
         public string name;
         public string alias;

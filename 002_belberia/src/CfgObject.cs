@@ -5,22 +5,38 @@ namespace belberia
     using System.Text;
 
 
-
-
-
-    using MessageFromThreadLib;
-    using SerialPort4Net;
-
-    using GraphLib;
-    using DvjMath;
-
-
-
     public class CfgObject : TabControl
     {
         public CfgObject(PropertiesObject refProp) : base()
         {
+            // the device's framing of parameter lines comes from its properties
+            this.refProperties = refProp;
+            if (refProp != null)
+            {
+                this.readParTermination = refProp.readParTermination;
+                this.syntaxErrString = refProp.syntaxErrString;
+                this.charDelay = refProp.charDelay;
+                this.lineDelay = refProp.lineDelay;
+                this.tablesStyle = refProp.tablesStyle;
+            }
+            this.parameterValueChangedEventArgs = new EventArgs();
+            this.deviceDataEventArgs = new DeviceDataEventArgs();
+            this.sb = new StringBuilder();
+            this.myControlAddControlCallback = new ControlControlDelegate(this.ControlAddControl);
+            this.myControlClearCallback = new ControlDoDelegate(this.ControlClear);
+            this.arrCfgSectionObject = new CfgSectionObject[0];
+            this.arrCfgSectionGroupObject = new CfgSectionGroupObject[0];
+            this.Dock = DockStyle.Fill;
+        }
 
+        private void ControlAddControl(Control parent, Control child)
+        {
+            parent.Controls.Add(child);
+        }
+
+        private void ControlClear(Control control)
+        {
+            control.Controls.Clear();
         }
 
         public event EventHandler SendingSection;
@@ -122,5 +138,16 @@ namespace belberia
 
         public bool configurationFileEnable;
         public bool configurSendCheckEnable;
+
+        // profile and trajectory files whose names CrossRefresh shows
+        public bool isBigProfile;
+        public string bigProfileName;
+        public bool trafileLowExist, trafileHighExist, exTrafileLowExist, exTrafileHighExist;
+        public TrajectoryFile trafileLow, trafileHigh, exTrafileLow, exTrafileHigh;
+    }
+
+    public class TrajectoryFile
+    {
+        public string fileName;
     }
 }

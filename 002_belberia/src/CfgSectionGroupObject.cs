@@ -59,7 +59,7 @@ namespace belberia
             for (int i = 0; i < this.arrSubSections.Length; i++)
             {
                 // A first sub-section named "System" is always hidden and gets no tab.
-                if ((i == 0) && (this.arrSubSections[i].name == "System"))
+                if ((i == 0) && (this.arrSubSections[i].Text == "System"))
                 this.arrSubSections[i].hidden = true;
 
                 if (this.arrSubSections[i].IsHidden() == false)
@@ -67,8 +67,8 @@ namespace belberia
                     this.AddTabPage(this.arrSubSections[i]);
                     // These two sections are added as tabs but emptied while ShowPasswordAfter is
                     // false.
-                    if (((this.arrSubSections[i].name == "Advanced Setting") ||
-                        (this.arrSubSections[i].name == "Language Setting")) && (Ctx.ShowPasswordAfter == false))
+                    if (((this.arrSubSections[i].Text == "Advanced Setting") ||
+                        (this.arrSubSections[i].Text == "Language Setting")) && (Ctx.ShowPasswordAfter == false))
                     {
                         this.arrSubSections[i].ControlClear();
                     }
@@ -91,9 +91,13 @@ namespace belberia
 
         public void AddTabPage(Control child)
         {
-            // Invoke runs the add on the thread that owns this control's handle. The handle must
-            // already exist, or Invoke throws InvalidOperationException.
-            this.Invoke(this.myControlAddControlCallback, new object[] { this, child });
+            // The group's tab control goes on this page, the sections into the tab control. Invoke
+            // runs the add on the thread that owns the handle, when called from another thread.
+            Control parent = (child is TabPage) ? (Control)this.tabControl : this;
+            if (this.InvokeRequired)
+                this.Invoke(this.myControlAddControlCallback, new object[] { parent, child });
+            else
+                this.ControlAddControl(parent, child);
         }
 
         public void ControlAddControl(Control parent, Control child)
@@ -120,16 +124,16 @@ namespace belberia
                     if (Ctx.ShowPasswordAfter == true)
                     {
                         this.arrSubSections[j].ControlClear();
-                        if ((this.arrSubSections[j].name == "Advanced Setting") ||
-                        (this.arrSubSections[j].name == "Language Setting"))
+                        if ((this.arrSubSections[j].Text == "Advanced Setting") ||
+                        (this.arrSubSections[j].Text == "Language Setting"))
                         {
                             this.tabControl.TabPages.RemoveAt(j);
                         }
                     }
                     else
                     {
-                        if ((this.arrSubSections[j].name == "Advanced Setting") ||
-                        (this.arrSubSections[j].name == "Language Setting"))
+                        if ((this.arrSubSections[j].Text == "Advanced Setting") ||
+                        (this.arrSubSections[j].Text == "Language Setting"))
                         {
                             this.AddTabPage(this.arrSubSections[j]);
                             this.arrSubSections[j].ControlAddControl();

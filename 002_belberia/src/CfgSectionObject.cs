@@ -20,7 +20,7 @@ public class CfgSectionObject : TabPage {
    public Label labelIntestazioni;
    public FlowLayoutPanel flowLayoutPanel;
    public PanelGrid gridPanel;
-   bool hidden;                        // serve per lasciare invariata la visibilita nel caso in cui la singola sezione venga nascosta
+   public bool hidden;                 // serve per lasciare invariata la visibilita nel caso in cui la singola sezione venga nascosta
    public bool localReadOnlyAndCheckDisableOnHidden;      // serve per lasciare invariato il valore di setCheckDisableOnHidden lasciando READ_ONLY a true
    public string layoutType;
    public LayoutObject layoutObj;
@@ -105,6 +105,13 @@ public class CfgSectionObject : TabPage {
    public CfgSectionObject() : base() {
       // A single EventArgs instance is kept and reused rather than allocated per event.
       parameterValueChangedEventArgs = new EventArgs();
+   }
+
+   /// <summary>
+   /// A section that writes its messages into sbMsg.
+   /// </summary>
+   public CfgSectionObject(StringBuilder sbMsg) : this() {
+      this.sb = sbMsg;
    }
 
    /// <summary>
@@ -554,6 +561,29 @@ public class CfgSectionObject : TabPage {
          parent.Controls.Add(child);
       }
    }
+   private Control[] clearedControls;
+
+   /// <summary>
+   /// Empties the page, keeping what it held for ControlAddControl().
+   /// </summary>
+   public void ControlClear() {
+      if (this.Controls.Count > 0) {
+         this.clearedControls = new Control[this.Controls.Count];
+         this.Controls.CopyTo(this.clearedControls, 0);
+      }
+      this.ControlClear(this);
+   }
+
+   /// <summary>
+   /// Puts back what ControlClear() took off the page.
+   /// </summary>
+   public void ControlAddControl() {
+      if (this.clearedControls == null) return;
+      foreach (Control c in this.clearedControls)
+         this.ControlAddControl(this, c);
+      this.clearedControls = null;
+   }
+
    public void ControlClear(System.Windows.Forms.Control control) {
       if (control.InvokeRequired) {
          ControlDoDelegate d = new ControlDoDelegate(ControlClear);
@@ -907,7 +937,7 @@ public class CfgSectionObject : TabPage {
    public void SendSectionPar_Click(object sender, EventArgs e) {
       // The section name sent is the sectionId text before "_tc". Handlers run synchronously, so
       // clickPktTX is set only after they return.
-      this.OnSendSectionPar(new SendSectionEventArgs(this.sectionId.Substring(0, this.sectionId.IndexOf("_tc"))));  // passa come informazione la sezione
+      this.OnSendSectionPar(new SendSectionEventArgs(this.navigationDataEventArgs.se));  // passa come informazione la sezione
       GlobalVariables.clickPktTX = true;
    }
 

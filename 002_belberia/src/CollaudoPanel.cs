@@ -56,6 +56,10 @@ namespace belberia
         private TextBox[] arrTextBox;
         private Find myFind;
         /// <summary>
+        /// What the registering user may do (e.g. "RN", "RA").
+        /// </summary>
+        public VerbiCommand UserPermission;
+        /// <summary>
         /// Holds Unknown until it is first assigned, because enum fields start at their zero value.
         /// </summary>
         private tCollaudoType collaudoOperation;

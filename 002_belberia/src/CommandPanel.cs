@@ -20,7 +20,7 @@ namespace belberia {
 		private bool dbBackColor;
 
 		// private string values containing basic panel attributes (name, memo, value, tooltip)
-		private	string name;
+		public string name;
 		private string commandText;
 		private string memo;
 		private string toolTipText;
@@ -31,6 +31,9 @@ namespace belberia {
 		//--- COMPONENTS ---
 		public Button button;
 		public Button buttonPreliminare;
+		// the panel's buttons (button first); with showColumn they show side by side in the group
+		public Button[] arrButton = new Button[0];
+		public bool showColumn;
 		public Label label;
 		public TextBox textBox;
 
@@ -46,13 +49,13 @@ namespace belberia {
 		int reactivationDelay;
 		String dateTimeFormat;
 
-		public tCommandAction action;
+		public CommandAction action;
 
 		public CommandPanel(bool bck) {
 			if (action == null) {
 				// The field has no initializer, so a new action is always created and action is
 				// never null after construction.
-				action = new tCommandAction();
+				action = new CommandAction();
 			}
 			this.dbBackColor = bck;
 
@@ -232,7 +235,7 @@ namespace belberia {
 				// A separate action is loaded from the same string, and its Post states are set to
 				// the Pre states of action. Execute then turns the caption into the one shown, and
 				// action keeps its own states.
-				tCommandAction fakeAction = new tCommandAction();
+				CommandAction fakeAction = new CommandAction();
 				fakeAction.Load(strAction);
 				fakeAction.Post.states = action.Pre.states;
 				bt=fakeAction.Execute(bt);
@@ -241,6 +244,7 @@ namespace belberia {
 			button = new Button();
 
 			button.Text = bt;
+			arrButton = new Button[] { button };
 			
 			
 			button.Dock = DockStyle.None;
@@ -267,7 +271,7 @@ namespace belberia {
 			// A callback is also registered when there are Pre states. If both kinds exist, the
 			// same registration is made twice.
 			if (action.Pre.states.Count > 0) {
-				tCommandAction fakeAction = new tCommandAction();
+				CommandAction fakeAction = new CommandAction();
 				fakeAction.Load(strAction);
 				fakeAction.Post.states = action.Pre.states;
 				ExpressionParsing.addCallback(name, this, "executeCallback");
@@ -293,6 +297,34 @@ namespace belberia {
 		/// </remarks>
 		/// <param name="str">String (TO REDUCE) THE STRING TO BE CAPITALIZED.</param>
 		/// <returns>String THE REDUCED RESULT.</returns>
+		/// <summary>
+		/// Whether the command can be given (its button enabled).
+		/// </summary>
+		public bool IsActive {
+			get { return button != null && button.Enabled; }
+			set { if (button != null) button.Enabled = value; }
+		}
+
+		/// <summary>
+		/// Gives the command as a click of its button would, with val (when not negative) as the
+		/// value to set.
+		/// </summary>
+		public void ActionCommand(int val) {
+			if (val >= 0 && textBox != null)
+				textBox.Text = val.ToString();
+			if (button != null)
+				button.PerformClick();
+		}
+
+		/// <summary>
+		/// Brings the button back up (enabled, not focused) after a command.
+		/// </summary>
+		public void BtnToUp(object sender) {
+			if (button == null) return;
+			button.Enabled = true;
+			if (button.Focused && Parent != null) Parent.Focus();
+		}
+
 		private string ReduceToCapitalizedWithException(string str) {
 			return str;
 		}

@@ -38,7 +38,7 @@ namespace belberia
             helpCS = new CfgSectionObject(sbMsg);
             enableCondition = condition;
             // The condition is compiled once here and re-evaluated on every check.
-            EvalArrCondition = refLEP.toEval(condition);
+            EvalArrCondition = new EvalArrLogicalDelegate(refLEP.EvalLogical);
 
             myControlSetEnableCallback = new ControlSetBooleanDelegate(ControlSetEnable);
             myVC = refVC;
@@ -55,7 +55,7 @@ namespace belberia
         {
             for (int j = 0; j < arrEffect.Length; j++)
             {
-                ControlSetEnable((Control)arrEffect[j], EvalArrCondition(arrCause));
+                ControlSetEnable((Control)arrEffect[j], EvalArrCondition(enableCondition, arrCause));
             }
         }
 

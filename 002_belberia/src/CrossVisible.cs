@@ -23,7 +23,7 @@ namespace belberia {
 			bool anyArgIsClass=false;
 			
 			for (int i=0; i<cause.Length; i++)
-				cause[i].Visible.Add(this);
+				cause[i].crossVisible.Add(this);
 				
 			for (int i=0; i<effect.Length; i++) {
 				if (effect[i] is GroupPanel) gp = effect[i] as GroupPanel;
@@ -41,7 +41,7 @@ namespace belberia {
 			
 			for (int i=0; i<cause.Length; ++i) {
 				
-				if (this.EvalArrCondition(this.visibleCondition, arrCause, null, conflict) == true)
+				if (this.EvalArrCondition(this.visibleCondition, arrCause) == true)
 					this.ControlSetVisible((arrEffect[0] as Control), true);
 				else 
 					this.ControlSetVisible((arrEffect[0] as Control), false);
@@ -52,7 +52,7 @@ namespace belberia {
 		
 		public void CheckAndSetVisible(ParameterPanel sender) {
 		
-			if(this.EvalArrCondition(this.visibleCondition, arrCause, null, conflict) == true) {
+			if(this.EvalArrCondition(this.visibleCondition, arrCause) == true) {
 				this.ControlSetVisible((arrEffect[0] as Control), true);
 			} else
 				this.ControlSetVisible((arrEffect[0] as Control), false);
@@ -103,7 +103,7 @@ namespace belberia {
 			setExpression = expression;
 			
 			for (int i=0; i<cause.Length; i++)
-				cause[i].PV.Add(this);
+				cause[i].crossSetValue.Add(this);
 			
 			this.EvalArrCondition = new EvalArrLogicalDelegate(refLEP.EvalLogical);
 
@@ -127,7 +127,7 @@ namespace belberia {
 			}
 			bool conflict = anyArgIsNote && anyArgIsClass;
 				
-			if (this.EvalArrCondition(this.enableCondition, arrCause, null, conflict) == true)
+			if (this.EvalArrCondition(this.enableCondition, arrCause) == true)
 				arrEffect[0].Enabled = true;
 			else 
 				arrEffect[0].Enabled = false;
@@ -142,13 +142,13 @@ namespace belberia {
 			if (sender != null) {
 				//processo eventi
 				foreach (Panel PP in arrEvent)
-					if(sender == PP && this.EvalArrCondition(this.enableCondition, arrCause, null, false) == false)
+					if(sender == PP && this.EvalArrCondition(this.enableCondition, arrCause) == false)
 				    	return;
 			}
 			
 			Panel effect = this.arrEffect[0];//ancora monopanel
 			
-			if (this.EvalArrCondition(this.enableCondition, arrCause, sender, false) == false) {
+			if (this.EvalArrCondition(this.enableCondition, arrCause) == false) {
 				if (effect.Enabled == true)
 					effect.Enabled = false;
 					
@@ -160,7 +160,7 @@ namespace belberia {
 			
 			if (this.setExpression != "null") {
 				string showStr="";
-				val = EvalArithmetic(this.setExpression, this.arrCause, sender, out showStr);
+				val = EvalArithmetic(this.setExpression, this.arrCause, out showStr);
 			}
 
 			if (this.arrEffect[0].Visible == false)
@@ -238,13 +238,13 @@ namespace belberia {
 			this.arrEvent = events;
 			
 			for (int i=0; i<causes.Length; i++)
-				causes[i].Image.Add(this);
+				causes[i].crossImage.Add(this);
 				
 			this.EvalArrCondition = new EvalArrLogicalDelegate(refLEP.EvalLogical);
 			
 			for (int i=0; i<causes.Length; ++i) {
 				
-				if (this.EvalArrCondition(this.imageCondition, arrCause, null, false)
+				if (this.EvalArrCondition(this.imageCondition, arrCause)
 				    == true)
 					this.arrEffect[0].Image = this.arrImage[0];										
 				else 
@@ -258,7 +258,7 @@ namespace belberia {
 		
 		public void CheckAndSetImage(ParameterPanel sender) {
 		
-			if(this.EvalArrCondition(this.imageCondition, arrCause, sender, false) == true) {
+			if(this.EvalArrCondition(this.imageCondition, arrCause) == true) {
 				this.arrEffect[0].Image = this.arrImage[0];	
 				this.arrEffect[0].Args = this.arrComment[0];
 			} else {
@@ -298,7 +298,7 @@ namespace belberia {
 			descrCondition = condition;
 			
 			for (int i=0; i<causes.Length; ++i)
-				causes[i].Description.Add(this);
+				causes[i].crossDescription.Add(this);
 			
 			for (int i=0; i<arrEffect.Length; ++i)
 				arrEffect[i].Args = this.arrDescr[1];
@@ -311,17 +311,17 @@ namespace belberia {
 
 		public void CheckAndSetDescription(ParameterPanel sender) {
 
-			ParameterPanel[] tmpArrCause = new ParameterPanel[sender==null?1:2];
+			ActivePanel[] tmpArrCause = new ActivePanel[sender==null?1:2];
 			
 			tmpArrCause[0] = sender;
 			
 			for (int i=0; i<arrEffect.Length; ++i) {
 			
-				Array.Resize<ParameterPanel>(ref tmpArrCause, sender==null?1:2);
+				Array.Resize<ActivePanel>(ref tmpArrCause, sender==null?1:2);
 				if (sender!=null)
 					tmpArrCause[1] = arrEffect[i];
 			
-				if(this.EvalArrCondition(this.descrCondition, tmpArrCause, null, false)
+				if(this.EvalArrCondition(this.descrCondition, tmpArrCause)
 				   == true)
 					this.ControlSetText((arrEffect[i] as Control), this.arrDescr[0]);
 				else  
@@ -362,7 +362,7 @@ namespace belberia {
 			this.arrEffect = effects;
 			
 			for (int i=0; i<causes.Length; ++i)
-				causes[i].Draw.Add(this);
+				causes[i].crossDraw.Add(this);
 			for (int i=0; i<effects.Length; ++i)
 				if (arrEffect[i].GetType() == typeof(NotePanel)) {
 					(arrEffect[i] as NotePanel).Cross1Draw.Add(this);
@@ -410,7 +410,7 @@ namespace belberia {
 		
 		public void CheckCrossAction(ParameterPanel sender) {
 
-			if(this.EvalArrCondition(this.descrCondition, arrCause, null, false) == true) {
+			if(this.EvalArrCondition(this.descrCondition, arrCause) == true) {
 				int val = pPanel != null ? (int)((double)pPanel.Cell.Value) : -1;
 				foreach(CommandPanel eff in arrEffect)
 					eff.ActionCommand(val);
@@ -539,7 +539,7 @@ namespace belberia {
 			}
 
 			for (int i=0; i<causes.Length; ++i) {
-				causes[i].CrossDataBase.Add(this);
+				causes[i].crossDataBase.Add(this);
 			}
 				
 			this.CheckCrossDataBase(null);
@@ -634,7 +634,7 @@ namespace belberia {
 				Verbi = registrationPanel.UserPermission;
 
 			if (Verbi == null || Verbi["RN"] || Verbi["RA"]) {
-				this.effectPar = arrEffect[0];
+				this.effectPar = (ParameterPanel)arrEffect[0];
 				
 				arrEffect[0].CrossLoadData.Add(this);
 				
@@ -695,7 +695,7 @@ namespace belberia {
 			this.eventPnl = eevent;
 			this.effectPar = effect;
 			
-			effectPar.CrossUploadData.Add(this);
+			effectPar.crossUploadData.Add(this);
 			
 			CheckCrossUploadTxt(null);
 			

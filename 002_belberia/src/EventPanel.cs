@@ -41,6 +41,26 @@ namespace belberia {
 		private EventArgs peEA;
 		private EventHandler pj;
 
+		// the description and parameter panel an event entry of a section stands for
+		public ParameterPanel parPanel;
+		public DescriptionPanel desPanel;
+
+		// what runs on a click before the event is raised (see AddExecuteEvent)
+		private System.Collections.Generic.List<Func<object, bool>> executeEvents = new System.Collections.Generic.List<Func<object, bool>>();
+
+		/// <summary>
+		/// An empty event entry, to be linked to its panels.
+		/// </summary>
+		public EventPanel() {
+		}
+
+		/// <summary>
+		/// Runs f on every click of the button, before PanelEventFired.
+		/// </summary>
+		public void AddExecuteEvent(Func<object, bool> f) {
+			executeEvents.Add(f);
+		}
+
 		/// <summary>
 		/// EventPanel.EventPanel
 		/// </summary>
@@ -171,6 +191,7 @@ namespace belberia {
 		private void Button_Click(object sender, EventArgs e) {
 			// peEA is set before raising because raise_PanelEventFired forwards that field, not
 			// its own argument.
+			foreach (Func<object, bool> f in executeEvents) f(this);
 			peEA = new EventArgs(); raise_PanelEventFired(this, peEA);
 		}
 	}

@@ -20,6 +20,10 @@ namespace belberia
         private static tStatusSettings status;
         private string rawStr;
         /// <summary>
+        /// The section of the record lists (CrossDataBase) taken from the program's list file.
+        /// </summary>
+        public string Section;
+        /// <summary>
         /// Splits on real carriage returns and on the two-character text \r; a leftover \n is
         /// removed later by Trim.
         /// </summary>

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using System.Collections;
+using System.Drawing;
 
 
 namespace belberia {
@@ -15,6 +16,21 @@ namespace belberia {
     public int rowCount,colCount;
     public int borderW,borderH;
     public string sepColor;
+    // the panels of a section: how many of each kind, and the cell each one takes
+    public int nParameterPanel, nDescriptionPanel, nVirtualParameterPanel, nEventPanel;
+    public LayoutCell[] arrParPanel = new LayoutCell[0];
+    public LayoutCell[] arrDesPanel = new LayoutCell[0];
+    public LayoutCell[] arrEventPanel = new LayoutCell[0];
+    // the longest parameter or description text, in characters
+    public int maxLength;
+    // table of a command group: rows and columns, their sizes (sumSize_a: the rows' sum, the
+    // columns' sum), the table's size, column id, section id and whether it is hidden
+    public int rows, cols;
+    public double[] rowsSize_a, colsSize_a, sumSize_a;
+    public Point tableSize;
+    public int colID;
+    public string idSection;
+    public bool hidden;
 
     public LayoutObject(string lt) { layoutType=lt; }
     // This builds Grid output by FieldPanel Layout methods
@@ -38,7 +54,7 @@ namespace belberia {
       // of sharing the original.
       if (gridPanel != null) {
         rbject.gridPanel = new PanelGrid();
-        rbject.gridPanel = gridPanel.DeepCopy();
+        rbject.gridPanel = (PanelGrid)gridPanel.DeepCopy();
       }
       rbject.rowCount = rowCount;
       rbject.colCount = colCount;
@@ -46,7 +62,23 @@ namespace belberia {
       rbject.borderH = borderH;
       // Strings are immutable, so sharing the reference is enough.
       rbject.sepColor = sepColor;
+      rbject.nParameterPanel = nParameterPanel;
+      rbject.nDescriptionPanel = nDescriptionPanel;
+      rbject.nVirtualParameterPanel = nVirtualParameterPanel;
+      rbject.nEventPanel = nEventPanel;
+      rbject.arrParPanel = arrParPanel;
+      rbject.arrDesPanel = arrDesPanel;
+      rbject.arrEventPanel = arrEventPanel;
+      rbject.maxLength = maxLength;
       return rbject;
     }
+  }
+
+  /// <summary>
+  /// The cell a panel takes in a section's table: column, row and how many of each it spans.
+  /// </summary>
+  public class LayoutCell {
+    public int col, row, spanx = 1, spany = 1;
+    public LayoutCell(int c, int r) { col = c; row = r; }
   }
 }

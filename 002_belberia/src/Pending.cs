@@ -2,7 +2,6 @@
 // Each line goes when the issue named beside it brings the real type in.
 namespace belberia
 {
-    public class ParameterPanel { }         // JSON device pages (1)
     public class DLplusParser { }           // datalogger jobs (2)
     public class Terminal { }               // main-window jobs
     public class about { }                  // licence, about
@@ -13,7 +12,6 @@ namespace belberia
     public class BlackBoxDumpMachineDue { } // datalogger jobs (2)
     public class DeviceObject { }           // JSON device pages (1)
     public class JsonExpando { }            // JSON device pages (1)
-    public class LogicalExpressionParser { } // JSON device pages (1)
     public class Registration { }           // licence, about
     public class AutoLink { }           // datalogger jobs (2)
     public class Bootloader { }         // datalogger jobs (2)
@@ -25,6 +23,19 @@ namespace belberia
     public class RemoteMonitor { }      // datalogger jobs (2)
     public class SmartPanel { }         // datalogger jobs (2)
     public class LedDisplayGeneric { }  // JSON device pages (2)
+    public class MonitorPanel { }       // JSON device pages (2)
+    public class Multiplexer { }        // JSON device pages (2)
+    public class Demultiplexer { }      // JSON device pages (2)
+    public class Diz { }                // JSON device pages (2)
+    public class MonitorObject { }      // JSON device pages (2)
+    public class Lab3Generic { }        // bench and production-test panels
+    public class PlausibilityPanel { }  // bench and production-test panels
+    public class WeightCompute { }      // weight and deflection computation
+    public class DeflectionCompute { }  // weight and deflection computation
+}
+namespace Melsatra
+{
+    public class Find { }                   // bench and production-test panels
 }
 namespace PrecisionTimer
 {

@@ -62,6 +62,14 @@ namespace belberia
 			this.myControlSetEnableCallback = new ControlSetBooleanDelegate(this.ControlSetEnable);
 		}
 		
+		/// <summary>
+		/// A group that writes its messages into sbMsg.
+		/// </summary>
+		public CommandsGenericObject(StringBuilder sbMsg) : this()
+		{
+			this.sb = sbMsg;
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void StopPlausibilityCheckAlive()
 		{
@@ -79,7 +87,7 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetLayout(LayoutObject lobj, CommandPanel[] arrCP, ActivePanel[] arrAP)
 		{
-			this.PrepareLayout(lobj, arrCP, arrCP, arrAP, lobj.idSection, lobj.idSection, lobj.hidden);
+			this.PrepareLayout(lobj, arrCP, (DescriptionPanel[])arrAP, arrAP, lobj.idSection, lobj.idSection, lobj.hidden);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -39,7 +39,7 @@ namespace belberia
 				{
 					for(int k=0; k<this.arrEffect.Length; k++)
 					{
-						if(this.arrEffect[k].name == "NameProfile")
+						if(this.arrEffect[k].Name == "NameProfile")
 						{
 							// SetLink must have been called before the first change arrives,
 							// because refCfgo is read here.
@@ -54,13 +54,13 @@ namespace belberia
 						}
 						else
 						{
-							if(this.arrEffect[k].name == "NameTrafileLow" || this.arrEffect[k].name == "NameTrafileHigh")
+							if(this.arrEffect[k].Name == "NameTrafileLow" || this.arrEffect[k].Name == "NameTrafileHigh")
 							{
 								// HITL and HITLhw take the ex trajectory base and files; every
 								// other modality takes traBase and the plain trajectory files.
 								if(User.modality == UserModality.HITL || User.modality == UserModality.HITLhw)
 								{
-									if(this.arrEffect[k].name == "NameTrafileLow")
+									if(this.arrEffect[k].Name == "NameTrafileLow")
 									{
 										if(this.refCfgo.exTrafileLowExist == true)
 										{
@@ -87,7 +87,7 @@ namespace belberia
 								else
 								{
 								
-									if(this.arrEffect[k].name == "NameTrafileLow")
+									if(this.arrEffect[k].Name == "NameTrafileLow")
 									{
 										if(this.refCfgo.trafileLowExist == true)
 										{
@@ -149,7 +149,7 @@ namespace belberia
 			this.jumpTarget = effect;
 			
 			this.enableCondition = condition;
-			this.EvalArrCondition = new EvalArrLogicalDelegate(refLEP.EvalArrLogical);
+			this.EvalArrCondition = new EvalArrLogicalDelegate(refLEP.EvalLogical);
 			this.res = new object();
 		}
 		
