@@ -60,6 +60,13 @@ namespace belberia
             byte[] buffArr = Encoding.Convert(Encoding.GetEncoding("iso-8859-1"), Encoding.ASCII, arr, index, c); // ISO-8859-1
             return Encoding.ASCII.GetString(buffArr);
         }
+        /// <summary>
+        /// The bytes as hex text, two digits each: { 0x7B, 0x0A } gives "7B0A".
+        /// </summary>
+        public string ConvertToHEX(byte[] arr)
+        {
+            return BitConverter.ToString(arr).Replace("-", "");
+        }
         public string Decode88591ToUTF8(byte[] arr, int index, int count)
         {
             int c = count > 0 ? count : (arr.Length - index);

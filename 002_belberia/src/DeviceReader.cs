@@ -116,7 +116,7 @@ namespace belberia
                     }
                 }
 
-                rawHelpStr += "{";
+                rawHelpStr = "{";
                 for (int i = 0; i < max; ++i)
                 {
                     string clean = noBrackets[i];

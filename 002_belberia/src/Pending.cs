@@ -10,13 +10,10 @@ namespace belberia
     public class PiGui { }                  // bench and production-test panels
     public class BPEhLink { }               // JSON device pages (1)
     public class BlackBoxDumpMachineDue { } // datalogger jobs (2)
-    public class DeviceObject { }           // JSON device pages (1)
-    public class JsonExpando { }            // JSON device pages (1)
     public class Registration { }           // licence, about
     public class AutoLink { }           // datalogger jobs (2)
     public class Bootloader { }         // datalogger jobs (2)
     public class ByteScan { }           // main-window jobs
-    public class DeviceReader { }       // JSON device pages (1)
     public class Produzione { }         // production
     public class RangeSelection { }     // JSON device pages (1)
     public class RemoteDisplay { }      // datalogger jobs (2)
@@ -28,6 +25,12 @@ namespace belberia
     public class Demultiplexer { }      // JSON device pages (2)
     public class Diz { }                // JSON device pages (2)
     public class MonitorObject { }      // JSON device pages (2)
+    public class MonitorSectionObject { } // JSON device pages (2)
+    public class CommandsObject { }     // JSON device pages (2)
+    public class StepObject { }         // JSON device pages (2)
+    public class DrawPanel { }          // JSON device pages (2)
+    public class LinearGaugePanel { }   // JSON device pages (2)
+    public class CfgComposedSectionObject { } // JSON device pages (1)
     public class Lab3Generic { }        // bench and production-test panels
     public class PlausibilityPanel { }  // bench and production-test panels
     public class WeightCompute { }      // weight and deflection computation
