@@ -144,6 +144,158 @@ namespace belberia
         public string bigProfileName;
         public bool trafileLowExist, trafileHighExist, exTrafileLowExist, exTrafileHighExist;
         public TrajectoryFile trafileLow, trafileHigh, exTrafileLow, exTrafileHigh;
+
+        public void SetLink(BPEhLink refLink)
+        {
+            this.link = refLink;
+        }
+
+        /// <summary>
+        /// Stops the read, send or check running after the parameter in progress.
+        /// </summary>
+        public void Cancel()
+        {
+            this.cancelOperation = true;
+        }
+
+        /// <summary>
+        /// The sections of the pages: arrCfgSectionObject, else the groups' sub-sections.
+        /// </summary>
+        public CfgSectionObject[] GetSections()
+        {
+            if (this.arrCfgSectionObject != null)
+                return this.arrCfgSectionObject;
+            System.Collections.ArrayList al = new System.Collections.ArrayList();
+            if (this.arrCfgSectionGroupObject != null)
+                foreach (CfgSectionGroupObject g in this.arrCfgSectionGroupObject)
+                    if (g.arrSubSections != null)
+                        al.AddRange(g.arrSubSections);
+            return (CfgSectionObject[])al.ToArray(typeof(CfgSectionObject));
+        }
+
+        /// <summary>
+        /// Reads every parameter from the board into its page: the line "NAME" + the read
+        /// terminator is answered "NAME=value" (or the value alone). Parameters the board refuses
+        /// (its syntax error answer) keep their value and are listed in the report; a board that
+        /// does not answer throws BPECommTimeOutException. False when one was refused or the
+        /// operation was cancelled.
+        /// </summary>
+        public bool Read()
+        {
+            return Run(tBPEhConfigOperation.Read);
+        }
+
+        /// <summary>
+        /// Sends every parameter's line "NAME=value", one character at a time; the board answers
+        /// it with a line, its syntax error answer when it refuses it.
+        /// </summary>
+        public bool Send()
+        {
+            return Run(tBPEhConfigOperation.Send);
+        }
+
+        /// <summary>
+        /// Reads every parameter and compares it with the page's value: the differences go to
+        /// the report (deviceDataEventArgs.checkResultStr, raised as ShowCheckPar). True when
+        /// the board holds the pages' values.
+        /// </summary>
+        public bool Check()
+        {
+            return Run(tBPEhConfigOperation.Check);
+        }
+
+        private bool Run(tBPEhConfigOperation op)
+        {
+            CfgSectionObject[] arrSections = GetSections();
+            bool ok = true;
+
+            this.cancelOperation = false;
+            this.sb.Length = 0;
+            this.deviceDataEventArgs.ResetCheck();
+            this.deviceDataEventArgs.SetCheckReport("");
+            this.deviceDataEventArgs.configOperation = op;
+            if (this.checkAlive == tOnOff.On)
+                this.link.CheckIsReady(this.syntaxErrString, this.lineDelay);
+
+            this.totalNumParameter = 0;
+            foreach (CfgSectionObject cso in arrSections)
+                this.totalNumParameter += cso.GetParNumber();
+            this.reportCount = 0;
+
+            foreach (CfgSectionObject cso in arrSections)
+            {
+                for (int j = 0; j < cso.GetParNumber(); j++)
+                {
+                    if (this.cancelOperation)
+                    {
+                        this.sb.AppendLine(op + ": cancelled");
+                        return false;
+                    }
+                    this.str = cso.GetParName(j);
+                    if (op == tBPEhConfigOperation.Send)
+                    {
+                        this.link.SendLineCfg(this.str + "=" + cso.GetParValue(j) + "\r", this.lineDelay);
+                        this.str2 = Encoding.Default.GetString(this.link.GetReadBuffer());
+                        if (this.str2.Length == 0)
+                            throw new BPECommTimeOutException(LanguageCenter.ApplicationResource.getString("StringBPECommTimeoutCheckCable"));
+                        if (IsSyntaxError(this.str2))
+                        {
+                            this.sb.AppendLine(this.str + ": " + this.str2);
+                            ok = false;
+                        }
+                    }
+                    else
+                    {
+                        this.str2 = ReadPar(this.str);
+                        if (this.str2 == null)
+                            ok = false;
+                        else if (op == tBPEhConfigOperation.Read)
+                            cso.SetParValue(j, this.str2);
+                        else
+                        {
+                            this.isEqualPar_0 = this.str2 == cso.GetParValue(j);
+                            if (!this.isEqualPar_0)
+                                this.deviceDataEventArgs.SetCheckReport(this.str + ": " + this.str2 + " <> " + cso.GetParValue(j));
+                        }
+                    }
+                    this.reportCount++;
+                    this.percentProgress = this.totalNumParameter == 0 ? 100 : 100 * this.reportCount / this.totalNumParameter;
+                    this.deviceDataEventArgs.selector = tDeviceDataSelector.ReportProgressConfig;
+                    this.deviceDataEventArgs.percentProgress = this.percentProgress;
+                    OnConfigData(this.deviceDataEventArgs);
+                }
+            }
+            this.deviceDataEventArgs.fullReport = this.sb.ToString();
+            if (op == tBPEhConfigOperation.Check)
+            {
+                this.deviceDataEventArgs.selector = tDeviceDataSelector.ShowCheckPar;
+                OnConfigData(this.deviceDataEventArgs);
+                ok &= this.deviceDataEventArgs.GetCheckResult() == tCheckResult.Ok;
+            }
+            return ok;
+        }
+
+        /// <summary>
+        /// The board's value of the parameter, or null when it refused it (noted in the report).
+        /// </summary>
+        private string ReadPar(string name)
+        {
+            string ans = this.link.SendAndWaitAnsBPE(name + this.readParTermination, -1);
+            if (ans == null)
+                throw new BPECommTimeOutException(LanguageCenter.ApplicationResource.getString("StringBPECommTimeoutCheckCable"));
+            if (IsSyntaxError(ans))
+            {
+                this.sb.AppendLine(name + ": " + ans);
+                return null;
+            }
+            int i = ans.IndexOf('=');
+            return i >= 0 ? ans.Substring(i + 1) : ans;
+        }
+
+        private bool IsSyntaxError(string ans)
+        {
+            return !string.IsNullOrEmpty(this.syntaxErrString) && ans.StartsWith(this.syntaxErrString);
+        }
     }
 
     public class TrajectoryFile

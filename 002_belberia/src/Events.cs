@@ -119,6 +119,8 @@ namespace belberia
         public int AllowedPageBackValue;
         public int AllowedPageNextValue;
         public int se;
+        public int SectionIndex;
+        public byte[] DeviceData;
 
         /// <summary>
         /// Both objects start as null. A handler reading them must allow for no back or next

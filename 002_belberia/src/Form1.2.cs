@@ -61,6 +61,7 @@ namespace belberia
 			LanguageInit();
 			InitSerialPortDropDown();
 			InitBoardFamilyDropDown();
+			InitDeviceDropDown();
 			TerminalInitGUI();
 			GenInfoInit();
 			InitRestGUI();
@@ -405,12 +406,22 @@ namespace belberia
 		/// ------------------- on device change, needed by communication -----------------
 		/// </summary>
 		protected virtual void OnDeviceStatusChange(tBPEhDeviceStatus ds) {
+			bpehDeviceStatus = ds;
+			if (bpehStatusEventArgs == null)
+				bpehStatusEventArgs = new BPEhStatusEventArgs();
+			bpehStatusEventArgs.deviceStatus = ds;
+			raise_DeviceStatusData(this, bpehStatusEventArgs);
 }
 
 		/// <summary>
 		/// ------------------- on config change, needed by communication -----------------
 		/// </summary>
 		protected virtual void OnConfigStatusChange(tBPEhConfigStatus cs) {
+			bpehConfigStatus = cs;
+			if (bpehStatusEventArgs == null)
+				bpehStatusEventArgs = new BPEhStatusEventArgs();
+			bpehStatusEventArgs.configStatus = cs;
+			raise_ConfigStatusData(this, bpehStatusEventArgs);
 }
 
 		/// <summary>
@@ -916,6 +927,20 @@ namespace belberia
 		/// init device dropdown menu
 		/// </summary>
 		private void InitDeviceDropDown() {
+			myDeviceDropDown = new ToolStripDropDownMenu();
+			deviceOpenDialogItem = new ToolStripMenuItem(Woerter.TS_Menu_OpenDevice);
+			deviceOpenDialogItem.Click += new EventHandler(deviceOpenDialogItem_Click);
+			deviceMenuSeparator = new ToolStripSeparator();
+			deviceSelectionItem = new ToolStripMenuItem(Woerter.TS_Menu_SelectDevice);
+			if (myBFC.boardInterfaceTree != null && myBFC.boardInterfaceTree.GetLength() > 0)
+				deviceSelectionItem.DropDown = AddDeviceTreeMenuItem(myBFC.boardInterfaceTree).DropDown;
+			else
+				deviceSelectionItem.Enabled = false;
+			deviceMenuSeparator2 = new ToolStripSeparator();
+			deviceCloseItem = new ToolStripMenuItem(Woerter.TS_Menu_CloseDevice);
+			deviceCloseItem.Click += new EventHandler(deviceCloseItem_Click);
+			myDeviceDropDown.Items.AddRange(new ToolStripItem[] { deviceOpenDialogItem, deviceMenuSeparator, deviceSelectionItem, deviceMenuSeparator2, deviceCloseItem });
+			toolStripDropDownButton1.DropDown = myDeviceDropDown;
 		}
 
 		/// <summary>
@@ -930,7 +955,20 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private ToolStripMenuItem AddDeviceTreeMenuItem(BoardInterfaceTree bit) {
-			return null;
+			ToolStripMenuItem node = new ToolStripMenuItem(bit.GetMemo());
+			for (int i = 0; i < bit.GetLength(); i++) {
+				object item = bit.GetItem(i);
+				if (item is BoardInterfaceTree) {
+					node.DropDownItems.Add(AddDeviceTreeMenuItem((BoardInterfaceTree)item));
+				} else {
+					BoardInterfaceObject bio = (BoardInterfaceObject)item;
+					ToolStripMenuItem leaf = new ToolStripMenuItem(bio.alias);
+					leaf.Tag = bio.filepath;
+					leaf.Click += delegate(object sender, EventArgs e) { DeviceOpen((string)((ToolStripMenuItem)sender).Tag); };
+					node.DropDownItems.Add(leaf);
+				}
+			}
+			return node;
 		}
 
 		/// <summary>

@@ -242,12 +242,12 @@ namespace belberia {
             // BPEhShowGenericCompleted swaps them back.
             this.BPEhShowRun.Visible = false;
             this.cmdBPEhParameterOperationAbort.Visible = true;
-            if (choice == tBPEhShowOperation.ShowCfg) { 
+            if (choice == tBPEhShowOperation.Config) { 
                 // Only ShowCfg turns on parsing of the active editor text.
                 respondBPEh.ParseTextEditorActiveText = true;
                 BPEhMonitorCommand = null; BPEquestion = "";
             }
-            if (choice == tBPEhShowOperation.ShowTables) {
+            if (choice == tBPEhShowOperation.Tables) {
                 BPEhMonitorCommand = null; BPEquestion = "";
             }
 
@@ -263,7 +263,7 @@ namespace belberia {
 
             // With an empty byteBuffer nothing is parsed, and the configuration labels keep their
             // previous values.
-            if (choice == tBPEhShowOperation.ShowCfg && byteBuffer.Length > 0) {
+            if (choice == tBPEhShowOperation.Config && byteBuffer.Length > 0) {
                 // If buffer is not zero parse
                 respondBPEh.Parse(this.richTextBoxConfig.Text);
                 // Cuts the last 20 characters only when the text is longer than 20. For example,
@@ -421,7 +421,7 @@ namespace belberia {
             this.BPEhAcqMomLabelApplyTableValues.SuspendLayout();
             this.BPEhMonitorFeedback.SuspendLayout();
             this.BPEhAcqMomInputTable.SuspendLayout();
-            this.BPEhAcqMomData.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.BPEhAcqMomData)).BeginInit();
             this.noteIndexEncoder = 2;
 
             // 
@@ -506,7 +506,7 @@ namespace belberia {
             this.BPEhAcqMomLabelApplyTableValues.ResumeLayout(false);
             this.BPEhMonitorFeedback.ResumeLayout(false);
             this.BPEhAcqMomInputTable.ResumeLayout(false);
-            this.BPEhAcqMomData.EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.BPEhAcqMomData)).EndInit();
         }
 
         // BPEhAcqMomInitJson
@@ -524,7 +524,7 @@ namespace belberia {
             this.BPEhDeflectionLabelApplyTableValues.SuspendLayout();
             this.BPEhMonitorFeedbackDeflection.SuspendLayout();
             this.BPEhDeflectionInputTable.SuspendLayout();
-            this.BPEhDeflectionData.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.BPEhDeflectionData)).BeginInit();
             this.noteIndexGap0 = 2;
 
             // 
@@ -607,7 +607,7 @@ namespace belberia {
             this.BPEhDeflectionLabelApplyTableValues.ResumeLayout(false);
             this.BPEhMonitorFeedbackDeflection.ResumeLayout(false);
             this.BPEhDeflectionInputTable.ResumeLayout(false);
-            this.BPEhDeflectionData.EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.BPEhDeflectionData)).EndInit();
         }
 
         // BPEhDeflectionInitJson

@@ -41,7 +41,8 @@ namespace belberia {
         Help = 4,
         Produzione = 5,
         Etichette = 6,
-        Uploader = 7
+        Uploader = 7,
+        ASebph = 8
     }
 
     public enum tActivityDatalogger : int {
@@ -264,7 +265,9 @@ namespace belberia {
         CheckGrid = 14,
         CancelOperation = 15,
         SendSinglePoint = 16,
-        SendSingleTable = 17
+        SendSingleTable = 17,
+        BPEhIdle = 18,
+        ExecutingTablesVerbose = 19
     }
 
     public enum tBPEhTablesStatus : int {

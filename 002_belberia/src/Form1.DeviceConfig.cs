@@ -1,0 +1,315 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Forms;
+
+namespace belberia
+{
+    /// <summary>
+    /// The device part of the main window: a device description opened into its pages (the
+    /// Device tab), its configuration loaded from and saved to a .cfg file, read from, sent to
+    /// and checked against the board (backgroundWorkerBPEh, through BPEhLink).
+    /// </summary>
+    public partial class Form1
+    {
+        /// <summary>
+        /// Opens the description chosen in the dialog.
+        /// </summary>
+        private void DeviceOpenDialog()
+        {
+            if (openFileDialogDvj.ShowDialog(this) == DialogResult.OK)
+                DeviceOpen(openFileDialogDvj.FileName);
+        }
+
+        /// <summary>
+        /// Reads the description (.dvj as it is, .dvjx through CryptoService), expands it into
+        /// deviceObject and shows its pages. A description that does not decode or expand is
+        /// refused with its message.
+        /// </summary>
+        private void DeviceOpen(string filepath)
+        {
+            DeviceClose();
+            OnDeviceStatusChange(tBPEhDeviceStatus.Loading);
+            try
+            {
+                deviceReader = new DeviceReader();
+                deviceReader.SetRawStr(File.ReadAllBytes(filepath));
+                deviceJson = new JSON();
+                jsonObject = deviceJson.JsonDecode(deviceReader.GetRawStr());
+                if (jsonObject == null)
+                    throw new FormatException(deviceJson.GetErrorMessage());
+                if (myLEparser == null)
+                    myLEparser = new LogicalExpressionParser();
+                if (jsonExpando == null)
+                    jsonExpando = new JsonExpando(myIniManager, myVC, myNC, myLEparser, mySettings, myCommonSerial, myBFC, myPCANLink, myPiSerial);
+                jsonExpando.SetIcon(this.Icon);
+                deviceObject = (DeviceObject)jsonExpando.Expand(jsonObject, deviceReader, debugColorEnable);
+                deviceObject.SetFilepath(filepath);
+            }
+            catch (Exception ex)
+            {
+                deviceObject = null;
+                OnDeviceStatusChange(tBPEhDeviceStatus.LoadingError);
+                statusMessage.Text = Path.GetFileName(filepath) + ": " + ex.Message;
+                MessageBox.Show(this, ex.Message, Path.GetFileName(filepath), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            if (deviceObject.tabControlCfg != null)
+            {
+                CfgDeviceData = new DeviceDataEventHandler(this.CfgObject_DeviceData);
+                deviceObject.tabControlCfg.DeviceData += CfgDeviceData;
+            }
+            DevicePlaceTabs(Path.GetFileNameWithoutExtension(filepath));
+            statusMessage.Text = Path.GetFileName(filepath);
+            OnDeviceStatusChange(tBPEhDeviceStatus.Loaded);
+            OnConfigStatusChange(tBPEhConfigStatus.Unknown);
+            BPEhDeviceRefresh();
+        }
+
+        /// <summary>
+        /// Takes the device's pages away.
+        /// </summary>
+        private void DeviceClose()
+        {
+            if (backgroundWorkerBPEh.IsBusy)
+                return;
+            tabControlH2.TabPages.Clear();
+            panelConfig.Controls.Clear();
+            tabControl1.TabPages.Remove(tabPageDevice);
+            if (deviceObject != null && deviceObject.tabControlCfg != null)
+                deviceObject.tabControlCfg.DeviceData -= CfgDeviceData;
+            deviceObject = null;
+            currentCfgFilename = null;
+            OnDeviceStatusChange(tBPEhDeviceStatus.None);
+            BPEhDeviceRefresh();
+        }
+
+        /// <summary>
+        /// The device's pages in the order of arrTabOrder (the Config page alone when the
+        /// description gives none) in the Device tab, which is selected.
+        /// </summary>
+        private void DevicePlaceTabs(string name)
+        {
+            tDeviceTab[] order = deviceObject.arrTabOrder;
+            if (order == null || order.Length == 0)
+                order = new tDeviceTab[] { tDeviceTab.Config };
+            tabControlH2.TabPages.Clear();
+            foreach (tDeviceTab tab in order)
+            {
+                switch (tab)
+                {
+                    case tDeviceTab.Config:
+                        if (deviceObject.tabControlCfg == null)
+                            break;
+                        deviceObject.tabControlCfg.Dock = DockStyle.Fill;
+                        panelConfig.Controls.Add(deviceObject.tabControlCfg);
+                        tabControlH2.TabPages.Add(tabPageH21);
+                        break;
+                    case tDeviceTab.Monitor:
+                        AddDeviceTab(deviceObject.tabControlMonitor, Woerter.groupBox_Monitor);
+                        break;
+                    case tDeviceTab.Command:
+                        AddDeviceTab(deviceObject.tabControlCmd, Woerter.groupBox_Commands);
+                        break;
+                    case tDeviceTab.Tables:
+                        AddDeviceTab(deviceObject.tablesObj, Woerter.tabPage_Tables);
+                        break;
+                    case tDeviceTab.Lab3Auto:
+                        AddDeviceTab(deviceObject.lab3auto, tab.ToString());
+                        break;
+                    case tDeviceTab.Lab3Manual:
+                        AddDeviceTab(deviceObject.lab3manual, tab.ToString());
+                        break;
+                    case tDeviceTab.Lab3Load:
+                        AddDeviceTab(deviceObject.lab3load, tab.ToString());
+                        break;
+                }
+            }
+            tabPageDevice.Text = name;
+            if (!tabControl1.TabPages.Contains(tabPageDevice))
+                tabControl1.TabPages.Add(tabPageDevice);
+            tabControl1.SelectedTab = tabPageDevice;
+        }
+
+        /// <summary>
+        /// A page of tabControlH2 holding the device's control (none when it is not one).
+        /// </summary>
+        private void AddDeviceTab(object obj, string text)
+        {
+            Control c = obj as Control;
+            if (c == null)
+                return;
+            TabPage tp = new TabPage(text);
+            c.Dock = DockStyle.Fill;
+            tp.Controls.Add(c);
+            tabControlH2.TabPages.Add(tp);
+        }
+
+        /// <summary>
+        /// The configuration buttons: the file ones while a configuration is shown and no
+        /// operation runs; Cancel while one runs.
+        /// </summary>
+        private void BPEhDeviceRefresh()
+        {
+            bool cfg = deviceObject != null && deviceObject.tabControlCfg != null;
+            bool busy = backgroundWorkerBPEh.IsBusy;
+            buttonH2.Enabled = buttonH22.Enabled = cfg && !busy;
+            buttonH41.Enabled = buttonH42.Enabled = buttonH43.Enabled = cfg && !busy;
+            buttonH44.Enabled = busy;
+        }
+
+        /// <summary>
+        /// Loads the .cfg file chosen into the Config pages.
+        /// </summary>
+        private void CfgOpenDialog()
+        {
+            if (openFileDialogH.ShowDialog(this) == DialogResult.OK)
+                CfgLoad(openFileDialogH.FileName);
+        }
+
+        private void CfgLoad(string filepath)
+        {
+            OnConfigStatusChange(tBPEhConfigStatus.LoadingFromFile);
+            try
+            {
+                deviceObject.LoadCfgJson(File.ReadAllText(filepath), filepath);
+            }
+            catch (Exception ex)
+            {
+                OnConfigStatusChange(tBPEhConfigStatus.LoadingError);
+                statusMessage.Text = Path.GetFileName(filepath) + ": " + ex.Message;
+                return;
+            }
+            currentCfgFilename = filepath;
+            cfgAtLeastOnceLoadedOrRetrieved = true;
+            OnConfigStatusChange(tBPEhConfigStatus.LoadedFromFile);
+            statusMessage.Text = Path.GetFileName(filepath) + (deviceObject.ParsedCfgOK() ? "" : ": " + tBPEhConfigStatus.LoadingError);
+        }
+
+        /// <summary>
+        /// Saves the Config pages' values to the .cfg file chosen.
+        /// </summary>
+        private void CfgSaveDialog()
+        {
+            saveFileDialog2.FileName = currentCfgFilename ?? "";
+            if (saveFileDialog2.ShowDialog(this) == DialogResult.OK)
+                CfgSave(saveFileDialog2.FileName);
+        }
+
+        private void CfgSave(string filepath)
+        {
+            try
+            {
+                File.WriteAllText(filepath, deviceObject.SaveCfgJson());
+            }
+            catch (Exception ex)
+            {
+                OnConfigStatusChange(tBPEhConfigStatus.SaveError);
+                statusMessage.Text = Path.GetFileName(filepath) + ": " + ex.Message;
+                return;
+            }
+            currentCfgFilename = filepath;
+            OnConfigStatusChange(tBPEhConfigStatus.SavedToFile);
+            statusMessage.Text = Path.GetFileName(filepath);
+        }
+
+        /// <summary>
+        /// Starts reading (Read), sending (Upload) or checking (Check) the configuration on the
+        /// board of the serial port (opened if it is not).
+        /// </summary>
+        private void BPEhConfigOperationStart(tBPEhOperation op)
+        {
+            if (deviceObject == null || deviceObject.tabControlCfg == null || backgroundWorkerBPEh.IsBusy)
+                return;
+            try
+            {
+                if (!myCommonSerial.IsOpen())
+                    myCommonSerial.Open();
+            }
+            catch (Exception ex)
+            {
+                statusMessage.Text = ex.Message;
+                return;
+            }
+            if (myBPEhLink == null)
+                myBPEhLink = new BPEhLink(myCommonSerial, myBFC);
+            myCommonSerial.SetMode(tSerialMode.Generic);
+            deviceObject.tabControlCfg.SetLink(myBPEhLink);
+            bpehOpRunning = op;
+            OnConfigStatusChange(op == tBPEhOperation.Read ? tBPEhConfigStatus.RetrievingFromBoard : op == tBPEhOperation.Upload ? tBPEhConfigStatus.UploadingToBoard : tBPEhConfigStatus.Checking);
+            statusMessage.Text = bpehConfigStatus.ToString();
+            StatusProgressBar.Value = 0;
+            backgroundWorkerBPEh.RunWorkerAsync(op);
+            BPEhDeviceRefresh();
+        }
+
+        private void BPEhConfigOperationCancel()
+        {
+            if (backgroundWorkerBPEh.IsBusy)
+            {
+                backgroundWorkerBPEh.CancelAsync();
+                deviceObject.tabControlCfg.Cancel();
+            }
+        }
+
+        private void backgroundWorkerBPEh_DoWork(object sender, DoWorkEventArgs e)
+        {
+            CfgObject cfg = deviceObject.tabControlCfg;
+            switch ((tBPEhOperation)e.Argument)
+            {
+                case tBPEhOperation.Read:
+                    e.Result = cfg.Read();
+                    break;
+                case tBPEhOperation.Upload:
+                    e.Result = cfg.Send();
+                    break;
+                default:
+                    e.Result = cfg.Check();
+                    break;
+            }
+            e.Cancel = backgroundWorkerBPEh.CancellationPending;
+        }
+
+        /// <summary>
+        /// CfgObject's progress (on the worker's thread) goes to the progress bar.
+        /// </summary>
+        private void CfgObject_DeviceData(object sender, DeviceDataEventArgs e)
+        {
+            if (e.selector == tDeviceDataSelector.ReportProgressConfig && backgroundWorkerBPEh.IsBusy)
+                backgroundWorkerBPEh.ReportProgress(e.percentProgress);
+        }
+
+        private void backgroundWorkerBPEh_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            StatusProgressBar.Value = Math.Max(0, Math.Min(100, e.ProgressPercentage));
+        }
+
+        /// <summary>
+        /// The operation's outcome in the status bar; the check's differences and the
+        /// parameters the board refused in a window.
+        /// </summary>
+        private void backgroundWorkerBPEh_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            tBPEhOperation op = bpehOpRunning;
+            bpehOpRunning = tBPEhOperation.Idle;
+            DeviceDataEventArgs dd = deviceObject.tabControlCfg.deviceDataEventArgs;
+            // done, cancelled, failed
+            tBPEhConfigStatus[] st = op == tBPEhOperation.Read ? new tBPEhConfigStatus[] { tBPEhConfigStatus.RetrievedFromBoard, tBPEhConfigStatus.RetrieveAborted, tBPEhConfigStatus.RetrieveError }
+                : op == tBPEhOperation.Upload ? new tBPEhConfigStatus[] { tBPEhConfigStatus.UploadedToBoard, tBPEhConfigStatus.UploadAborted, tBPEhConfigStatus.UploadError }
+                : new tBPEhConfigStatus[] { tBPEhConfigStatus.Checked, tBPEhConfigStatus.CheckAborted, tBPEhConfigStatus.CheckError };
+            OnConfigStatusChange(e.Error != null ? st[2] : e.Cancelled ? st[1] : st[0]);
+            if (op == tBPEhOperation.Read && e.Error == null && !e.Cancelled)
+                cfgAtLeastOnceLoadedOrRetrieved = true;
+            statusMessage.Text = bpehConfigStatus + (e.Error != null ? ": " + e.Error.Message : "");
+            string report = (dd.fullReport ?? "") + (op == tBPEhOperation.Check ? (dd.checkResultStr ?? "").Replace("<b>** ", "").Replace("</b><br>", "\n") : "");
+            if (e.Error == null && !e.Cancelled && report.Trim().Length > 0)
+            {
+                if (myAuxFormIcon == null)
+                    myAuxFormIcon = new AuxFormIcon { formIcon = this.Icon };
+                myBPEhDiffBox = new DifferenceBox(op == tBPEhOperation.Check ? Woerter.TT_58_CheckCfg : bpehConfigStatus.ToString(), report, myAuxFormIcon, this.Height);
+                myBPEhDiffBox.Show(this);
+            }
+            BPEhDeviceRefresh();
+        }
+    }
+}
