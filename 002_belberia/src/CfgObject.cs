@@ -163,7 +163,7 @@ namespace belberia
         /// </summary>
         public CfgSectionObject[] GetSections()
         {
-            if (this.arrCfgSectionObject != null)
+            if (this.arrCfgSectionObject != null && this.arrCfgSectionObject.Length > 0)
                 return this.arrCfgSectionObject;
             System.Collections.ArrayList al = new System.Collections.ArrayList();
             if (this.arrCfgSectionGroupObject != null)

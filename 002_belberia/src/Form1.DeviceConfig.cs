@@ -167,6 +167,10 @@ namespace belberia
                 CfgLoad(openFileDialogH.FileName);
         }
 
+        /// <summary>
+        /// Loads the .cfg file into the Config pages. When the file and the pages don't hold the
+        /// same parameters the ones in common are loaded, and the others listed in a window.
+        /// </summary>
         private void CfgLoad(string filepath)
         {
             OnConfigStatusChange(tBPEhConfigStatus.LoadingFromFile);
@@ -182,8 +186,15 @@ namespace belberia
             }
             currentCfgFilename = filepath;
             cfgAtLeastOnceLoadedOrRetrieved = true;
-            OnConfigStatusChange(tBPEhConfigStatus.LoadedFromFile);
-            statusMessage.Text = Path.GetFileName(filepath) + (deviceObject.ParsedCfgOK() ? "" : ": " + tBPEhConfigStatus.LoadingError);
+            OnConfigStatusChange(deviceObject.ParsedCfgOK() ? tBPEhConfigStatus.LoadedFromFile : tBPEhConfigStatus.LoadingError);
+            statusMessage.Text = Path.GetFileName(filepath) + ": " + bpehConfigStatus;
+            if (!deviceObject.ParsedCfgOK())
+            {
+                if (myAuxFormIcon == null)
+                    myAuxFormIcon = new AuxFormIcon { formIcon = this.Icon };
+                myBPEhDiffBox = new DifferenceBox(Path.GetFileName(filepath), deviceObject.GetCfgMessages(), myAuxFormIcon, this.Height);
+                myBPEhDiffBox.Show(this);
+            }
         }
 
         /// <summary>
