@@ -580,7 +580,6 @@ namespace belberia
 		    int counter;
 		    int count;
 		    bool isOk;
-		    int len;
 		    string decodedStr = "";
 
             isOk = false;
@@ -593,11 +592,10 @@ namespace belberia
 				{
 					myCommonSerial.ResetRxBuffer();
 					decodedStr = WriteAndGetLineTime(str, tStatusReceive.WaitLineCrNl, timeout);
-					len = decodedStr.Length;
 					// A reply is accepted when its first '$' is its last character. "OK$" passes,
 					// while "$OK" and "A$B$" fail. An empty reply also passes, since IndexOf gives
-					// -1 and len - 1 is -1. A null reply throws here.
-					if(decodedStr.IndexOf('$') == len - 1)
+					// -1 and len - 1 is -1. No reply in time (null) is a failed try.
+					if(decodedStr != null && decodedStr.IndexOf('$') == decodedStr.Length - 1)
 					{
 						isOk = true;
 						return decodedStr;

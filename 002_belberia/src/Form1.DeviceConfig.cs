@@ -33,7 +33,16 @@ namespace belberia
             try
             {
                 deviceReader = new DeviceReader();
-                deviceReader.SetRawStr(File.ReadAllBytes(filepath));
+                if (Path.GetExtension(filepath).Equals(".dvjx", StringComparison.OrdinalIgnoreCase))
+                {
+                    string plain = null;
+                    DeviceReadEncrypted(filepath, ref plain);
+                    if (plain == null)
+                        throw new NotSupportedException(Path.GetExtension(filepath));
+                    deviceReader.SetRawStr(plain);
+                }
+                else
+                    deviceReader.SetRawStr(File.ReadAllBytes(filepath));
                 deviceJson = new JSON();
                 jsonObject = deviceJson.JsonDecode(deviceReader.GetRawStr());
                 if (jsonObject == null)
@@ -65,6 +74,12 @@ namespace belberia
             OnConfigStatusChange(tBPEhConfigStatus.Unknown);
             BPEhDeviceRefresh();
         }
+
+        /// <summary>
+        /// The text of an encrypted description (Form1.DeviceCrypto.cs, through CryptoService);
+        /// plain stays null while CryptoService's reading is not in the build.
+        /// </summary>
+        partial void DeviceReadEncrypted(string filepath, ref string plain);
 
         /// <summary>
         /// Takes the device's pages away.
