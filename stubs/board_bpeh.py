@@ -13,13 +13,14 @@ What it speaks (the program writes the same in BPEhLink, CfgObject):
 Parameter names match in any case. Lines of other names are not this board's: the other
 handlers get them (at last Terminal's "Unknown command: <line>", the syntax error).
 
-The table starts as PARAMETERS below, or as BOARD_BPEH_PARAMS="NAME=value,NAME=value" names it.
+The table starts as PARAMETERS below (the parameters of 002_belberia/Devices/simboard.dvj, with
+their defaults), or as BOARD_BPEH_PARAMS="NAME=value,NAME=value" names it.
 """
 import os
 import re
 import time
 
-PARAMETERS = {"GAIN": "10", "MODE": "0", "ENABLE": "1", "LABEL": "SIM"}
+PARAMETERS = {"MODE": "1", "GAIN": "10", "OFFSET": "0", "LABEL": "SIM", "ALARM": "0", "LEDS": "3"}
 READ_TERMINATORS = ("=", "?", ":")
 
 

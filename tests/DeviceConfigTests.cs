@@ -1,8 +1,10 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
-using System.Text;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -14,30 +16,27 @@ namespace belberia.Tests
 	[Collection("CommonSerial")]
 	public class DeviceConfigTests
 	{
+		static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+		static readonly string dvj = Path.Combine(root, "002_belberia", "Devices", "simboard.dvj");
+
 		/// <summary>
 		/// The simulated board (stubs/board.py, with stubs/board_bpeh.py) on /dev/ttyUSB<n>,
-		/// stopped by Dispose.
+		/// stopped by Dispose; params, when given, is its parameter table.
 		/// </summary>
 		class Board : IDisposable
 		{
 			public readonly string port;
 			Process process;
 
-			public Board(int n)
+			public Board(int n, string parameters = null)
 			{
 				port = "/dev/ttyUSB" + n;
-				string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-				process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false });
+				ProcessStartInfo psi = new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false };
+				if (parameters != null)
+					psi.EnvironmentVariables["BOARD_BPEH_PARAMS"] = parameters;
+				process = Process.Start(psi);
 				for (int i = 0; i < 100 && !File.Exists(port); i++)
 					Thread.Sleep(50);
-			}
-
-			public CommonSerial Open()
-			{
-				CommonSerial cs = new CommonSerial(null);
-				cs.UpdatePort(tPortStatusGsm.standard, port, 19200, Parity.Even, 8, StopBits.One);
-				cs.Open();
-				return cs;
 			}
 
 			public void Dispose()
@@ -49,24 +48,172 @@ namespace belberia.Tests
 			}
 		}
 
-		[Fact]
-		public void LinkSpeaksTheConsole()
+		static CommonSerial OpenPort(string port)
 		{
-			using (Board board = new Board(60))
+			CommonSerial cs = new CommonSerial(null);
+			cs.UpdatePort(tPortStatusGsm.standard, port, 19200, Parity.Even, 8, StopBits.One);
+			cs.Open();
+			return cs;
+		}
+
+		static T Field<T>(Form1 f, string name)
+		{
+			return (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public).GetValue(f);
+		}
+
+		static void Call(Form1 f, string name, params object[] args)
+		{
+			typeof(Form1).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, args);
+		}
+
+		static Form1 OpenDevice()
+		{
+			Form1 f = new Form1();
+			f.Show();
+			Call(f, "DeviceOpen", dvj);
+			return f;
+		}
+
+		static ParameterPanel Par(Form1 f, string name)
+		{
+			return Field<DeviceObject>(f, "deviceObject").tabControlCfg.GetSections().SelectMany(s => s.arrParPanel).First(p => p.Name == name);
+		}
+
+		/// <summary>
+		/// Clicks the button and waits for the configuration operation it starts to end.
+		/// </summary>
+		static void Run(Form1 f, string button)
+		{
+			Field<Button>(f, button).PerformClick();
+			BackgroundWorker bw = Field<BackgroundWorker>(f, "backgroundWorkerBPEh");
+			Stopwatch sw = Stopwatch.StartNew();
+			while ((bw.IsBusy || Field<tBPEhOperation>(f, "bpehOpRunning") != tBPEhOperation.Idle) && sw.ElapsedMilliseconds < 30000)
 			{
-				CommonSerial cs = board.Open();
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void DeviceOpenedFromTheMainWindowShowsItsConfigTab()
+		{
+			using (Form1 f = OpenDevice())
+			{
+				TabPage device = Field<TabPage>(f, "tabPageDevice");
+				Assert.Same(device, Field<TabControl>(f, "tabControl1").SelectedTab);
+				Assert.Same(Field<TabPage>(f, "tabPageH21"), Field<TabControl>(f, "tabControlH2").TabPages[0]);
+				CfgObject cfg = Field<DeviceObject>(f, "deviceObject").tabControlCfg;
+				Assert.Same(cfg, Field<Panel>(f, "panelConfig").Controls[0]);
+				Assert.Equal(new[] { "MODE", "GAIN", "OFFSET", "LABEL", "ALARM", "LEDS" }, cfg.GetSections().SelectMany(s => s.arrParPanel).Select(p => p.Name));
+				Assert.True(Field<Button>(f, "buttonH42").Enabled);
+			}
+		}
+
+		[Fact]
+		public void ParameterEditedAndSentIsHeldByTheBoardAndReadBack()
+		{
+			using (Board board = new Board(61))
+			using (Form1 f = OpenDevice())
+			{
+				Form1.myCommonSerial = OpenPort(board.port);
 				try
 				{
-					BPEhLink link = new BPEhLink(cs, null);
-					link.CheckIsReady("Unknown command", 0);
-					link.SendLineCfg("GAIN=33\r", 0);
-					Assert.Equal("GAIN=33", Encoding.Default.GetString(link.GetReadBuffer()));
-					Assert.Equal("GAIN=33", link.SendAndWaitAnsBPE("GAIN=", -1));
-					Assert.Equal("$", link.SendAndWaitAns("$reset;", 200));
+					ParameterPanel gain = Par(f, "GAIN");
+					((NumericUpDown)gain.parValue).Value = 42;
+					Run(f, "buttonH42");
+					Assert.Equal(tBPEhConfigStatus.UploadedToBoard, Field<tBPEhConfigStatus>(f, "bpehConfigStatus"));
+					Assert.Equal("GAIN=42", new BPEhLink(Form1.myCommonSerial, null).SendAndWaitAnsBPE("GAIN", -1));
+
+					((NumericUpDown)gain.parValue).Value = 7;
+					Run(f, "buttonH41");
+					Assert.Equal(tBPEhConfigStatus.RetrievedFromBoard, Field<tBPEhConfigStatus>(f, "bpehConfigStatus"));
+					Assert.Equal("42", gain.strValue);
+					Assert.Equal(42m, ((NumericUpDown)gain.parValue).Value);
+
+					Run(f, "buttonH43");
+					Assert.Equal(tBPEhConfigStatus.Checked, Field<tBPEhConfigStatus>(f, "bpehConfigStatus"));
+					Assert.Equal("", Field<DeviceObject>(f, "deviceObject").tabControlCfg.deviceDataEventArgs.checkResultStr);
 				}
 				finally
 				{
-					cs.ReleaseSerialPort();
+					Form1.myCommonSerial.ReleaseSerialPort();
+				}
+			}
+		}
+
+		[Fact]
+		public void CfgSavedAndLoadedBackIsEqual()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "devicecfg63.cfg");
+			using (Form1 f = OpenDevice())
+			{
+				DeviceObject device = Field<DeviceObject>(f, "deviceObject");
+				((NumericUpDown)Par(f, "GAIN").parValue).Value = 33;
+				Par(f, "LABEL").parValue.Text = "north";
+				Call(f, "CfgSave", file);
+				string saved = device.SaveCfgJson();
+				((NumericUpDown)Par(f, "GAIN").parValue).Value = 5;
+				Par(f, "LABEL").parValue.Text = "south";
+
+				Call(f, "CfgLoad", file);
+				Assert.Equal(tBPEhConfigStatus.LoadedFromFile, Field<tBPEhConfigStatus>(f, "bpehConfigStatus"));
+				Assert.Equal("33", Par(f, "GAIN").strValue);
+				Assert.Equal("north", Par(f, "LABEL").strValue);
+				Assert.Equal(saved, device.SaveCfgJson());
+				Assert.Equal(saved, File.ReadAllText(file));
+			}
+			File.Delete(file);
+		}
+
+		/// <summary>
+		/// A parameter the board does not have is listed (its syntax error answer) and the others
+		/// are read; a check lists a value that differs; a silent board fails the operation.
+		/// </summary>
+		[Fact]
+		public void RefusedParameterDifferenceAndSilentBoardAreReported()
+		{
+			using (Form1 f = OpenDevice())
+			{
+				using (Board board = new Board(62, "MODE=2,GAIN=12,OFFSET=5,LABEL=east,ALARM=1"))
+				{
+					Form1.myCommonSerial = OpenPort(board.port);
+					try
+					{
+						Run(f, "buttonH41");
+						CfgObject cfg = Field<DeviceObject>(f, "deviceObject").tabControlCfg;
+						Assert.Equal(tBPEhConfigStatus.RetrievedFromBoard, Field<tBPEhConfigStatus>(f, "bpehConfigStatus"));
+						Assert.Equal("12", Par(f, "GAIN").strValue);
+						Assert.Equal("east", Par(f, "LABEL").strValue);
+						Assert.StartsWith("LEDS: ", cfg.deviceDataEventArgs.fullReport);
+
+						((NumericUpDown)Par(f, "GAIN").parValue).Value = 13;
+						Run(f, "buttonH43");
+						Assert.Contains("GAIN: 12 <> 13", cfg.deviceDataEventArgs.checkResultStr);
+					}
+					finally
+					{
+						Form1.myCommonSerial.ReleaseSerialPort();
+					}
+				}
+
+				// a port with nothing answering on it
+				Process silent = Process.Start(new ProcessStartInfo("python3", "-c \"import os,time; m,s=os.openpty(); os.symlink(os.ttyname(s), '/dev/ttyUSB63'); time.sleep(60)\"") { UseShellExecute = false });
+				try
+				{
+					for (int i = 0; i < 100 && !File.Exists("/dev/ttyUSB63"); i++)
+						Thread.Sleep(50);
+					Form1.myCommonSerial = OpenPort("/dev/ttyUSB63");
+					Run(f, "buttonH41");
+					Assert.Equal(tBPEhConfigStatus.RetrieveError, Field<tBPEhConfigStatus>(f, "bpehConfigStatus"));
+					Assert.Contains(LanguageCenter.ApplicationResource.getString("StringBPECommTimeoutCheckCable"), Field<ToolStripStatusLabel>(f, "statusMessage").Text);
+				}
+				finally
+				{
+					Form1.myCommonSerial.ReleaseSerialPort();
+					silent.Kill();
+					silent.WaitForExit(5000);
+					File.Delete("/dev/ttyUSB63");
 				}
 			}
 		}

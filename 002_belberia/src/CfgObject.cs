@@ -250,7 +250,7 @@ namespace belberia
                         if (this.str2 == null)
                             ok = false;
                         else if (op == tBPEhConfigOperation.Read)
-                            cso.SetParValue(j, this.str2);
+                            SetParValue(cso, j, this.str2);
                         else
                         {
                             this.isEqualPar_0 = this.str2 == cso.GetParValue(j);
@@ -290,6 +290,17 @@ namespace belberia
             }
             int i = ans.IndexOf('=');
             return i >= 0 ? ans.Substring(i + 1) : ans;
+        }
+
+        /// <summary>
+        /// The page shows the value read (on its own thread when called from another).
+        /// </summary>
+        private void SetParValue(CfgSectionObject cso, int j, string val)
+        {
+            if (this.InvokeRequired)
+                this.Invoke(new Action<CfgSectionObject, int, string>(SetParValue), cso, j, val);
+            else
+                cso.SetParValue(j, val);
         }
 
         private bool IsSyntaxError(string ans)
