@@ -89,7 +89,7 @@ namespace belberia
 		public SelectionBase CrossBase = new SelectionBase();
 
 		public SelectionPanel(string nm)
-			: base(false, nm, "", tBPEhParameterPanelType.Combo, null, null, 0, 1, 0, false, false, "", 0, 0, 0, 0, 0)
+			: base(false, nm, "", tBPEhParameterPanelType.Combo, null, null, null, 1, 0, false, false, "", 0, 0, 0, 0, 0)
 		{
 		}
 

@@ -508,6 +508,13 @@ namespace belberia {
             return arr;
         }
 
+        /// <summary>
+        /// The parameters named, in section sel or in any section when sel is negative.
+        /// </summary>
+        public ParameterPanel[] FindParameters(int sel, string[] names) {
+            return Causes(sel, names);
+        }
+
         private ParameterPanel[] Causes(int sel, string[] names) {
             return Find<ParameterPanel>(sel, names);
         }

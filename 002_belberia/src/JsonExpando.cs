@@ -1,5 +1,7 @@
+using System;
 using System.Runtime.CompilerServices;
 using System.Collections;
+using System.Globalization;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -553,17 +555,42 @@ namespace belberia
 		private CommandsObject commandsTab;
 
 		/// <summary>
+		/// The device being expanded, and the section groups of its configuration.
+		/// </summary>
+		private DeviceObject deviceObj;
+
+		private CfgSectionGroupObject[] arrSectionGroupObj;
+
+		/// <summary>
 		/// NoInlining on this member and on every other one keeps each as its own JIT frame. Stack
 		/// traces and frame-based lookups therefore report it even when its body is tiny.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public JsonExpando(IniManager refIni, VersionContainer refVC, NamesContainer refNC, LogicalExpressionParser refLEP, SettingsObject refSo, CommonSerial refCS, BoardFamilyContainer refBFC, PCANLink refPCANLink, PiSerial refPiSerial)
 		{
+			iniManager = refIni;
+			vC = refVC;
+			nC = refNC;
+			leParser = refLEP;
+			refSettings = refSo;
+			rCS = refCS;
+			rBFC = refBFC;
+			rPCAN = refPCANLink;
+			rPI = refPiSerial;
+			deviceJson = new JSON();
+			expandoRes = new JsonExpandoResource();
+			sbMessage = new StringBuilder();
+			sbMsgConfirmReq = new StringBuilder();
+			hsb = new StringBuilder();
+			parameterNames = new ArrayList();
+			// a section hidden for a level shows only to that level and those above it
+			currentUserlevel = vC != null ? vC.GetGrantedLevel() : GrantedProperties.tDvjLevel.None;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetIcon(Icon ico)
 		{
+			iconPic = ico;
 		}
 
 		/// <summary>
@@ -572,61 +599,225 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public object Expand(object jsObj, DeviceReader refDR, bool bckEn)
 		{
-			return null;
+			// jsObj is the decoded description, or its text (decoded here). The top holds a Device,
+			// or the trees of the device list. A description that does not fit is refused with a
+			// FormatException telling why.
+			devReader = refDR;
+			backColorEnable = bckEn;
+			if (jsObj is string)
+			{
+				jsObj = deviceJson.JsonDecode((string)jsObj);
+				if (jsObj == null)
+					throw new FormatException("device description, " + deviceJson.GetErrorMessage());
+			}
+			jsonObject = jsObj;
+			ArrayKeyVal top = jsObj as ArrayKeyVal;
+			if (top == null)
+				throw new FormatException("device description: the text is not a JSON object");
+			expObj = null;
+			foreach (KeyValuePair kv in top)
+			{
+				switch (Token(kv.GetKey()))
+				{
+					case tDvjToken.Device:
+						deviceObj = new DeviceObject(leParser, iconPic, vC, iniManager);
+						propObj = new PropertiesObject();
+						cfgFileEnable = true;
+						cfgSendCheckEnable = true;
+						checkAliveStr = null;
+						ParseKeyVal(Obj(kv));
+						expObj = deviceObj;
+						break;
+					case tDvjToken.BoardInterfaceTree:
+					case tDvjToken.Board_interface_tree:
+						expObj = ParseBoardInterfaceTree(kv.GetValue());
+						break;
+					case tDvjToken.BoardPropertiesTree:
+					case tDvjToken.Board_properties_tree:
+						expObj = ParseBoardPropertiesTree(kv.GetValue());
+						break;
+					case tDvjToken.Tree:
+					case tDvjToken.Node:
+						expObj = ParseNode(kv.GetValue());
+						break;
+					default:
+						throw new FormatException("device description: \"" + kv.GetKey() + "\" cannot stand at its top");
+				}
+			}
+			if (expObj == null)
+				throw new FormatException("device description: no Device in it");
+			return expObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private InfoObject ParseInfo(object obj)
 		{
-			return null;
+			ParseKeyVal(Obj(tDvjToken.Info, obj));
+			memoRes = RetrieveExternalResource(memoFile);
+			helpRes = RetrieveExternalResource(helpFile);
+			return new InfoObject(memoFile, helpFile, imageFolder, infoVersion);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private BoardPropertiesObject ParseBoardProperties(string str)
 		{
-			return null;
+			BoardPropertiesObject bpo = new BoardPropertiesObject();
+			bpo.Load(str);
+			return bpo;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private PropertiesObject ParseProperties(object obj)
 		{
-			return null;
+			ParseKeyVal(Obj(tDvjToken.Properties, obj));
+			propObj.readParTermination = readParameterTerminator;
+			propObj.syntaxErrString = syntaxErr;
+			propObj.charDelay = jcharDelay;
+			propObj.lineDelay = jDelay;
+			return propObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private BoardPropertiesTree ParseBoardPropertiesTree(object obj)
 		{
-			return null;
+			// { "Memo": ..., "BoardProperties": [ "<board line>", ... ], "Nodes": [ <tree>, ... ] }
+			BoardPropertiesTree tree = new BoardPropertiesTree();
+			foreach (KeyValuePair kv in Obj(tDvjToken.BoardPropertiesTree, obj))
+			{
+				switch (Token(kv.GetKey()))
+				{
+					case tDvjToken.Memo:
+						tree.SetMemo(Str(kv));
+						break;
+					case tDvjToken.BoardProperties:
+					case tDvjToken.Board_properties:
+						foreach (string str in StrArr(kv))
+							tree.AddLeaf(ParseBoardProperties(str));
+						break;
+					case tDvjToken.Nodes:
+						foreach (object node in List(kv))
+							tree.AddNode(ParseBoardPropertiesTree(node));
+						break;
+					default:
+						Skip(kv.GetValue());
+						break;
+				}
+			}
+			return tree;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private BoardInterfaceObject ParseBoardInterface(string str)
 		{
-			return null;
+			BoardInterfaceObject bio = new BoardInterfaceObject();
+			bio.Load(str);
+			return bio;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private BoardInterfaceTree ParseBoardInterfaceTree(object obj)
 		{
-			return null;
+			// { "Memo": ..., "NodeId": ..., "Cluster": ..., "BoardInterface": [ "AliasFile[alias;path", ... ],
+			//   "Nodes": [ <tree>, ... ] }
+			BoardInterfaceTree tree = new BoardInterfaceTree();
+			foreach (KeyValuePair kv in Obj(tDvjToken.BoardInterfaceTree, obj))
+			{
+				switch (Token(kv.GetKey()))
+				{
+					case tDvjToken.Memo:
+						tree.SetMemo(Str(kv));
+						break;
+					case tDvjToken.NodeId:
+						tree.SetNodeId(Str(kv));
+						break;
+					case tDvjToken.Cluster:
+						tree.SetCluster(Str(kv));
+						break;
+					case tDvjToken.BoardInterface:
+					case tDvjToken.Board_interface:
+						foreach (string str in StrArr(kv))
+							tree.AddLeaf(ParseBoardInterface(str));
+						break;
+					case tDvjToken.Nodes:
+						foreach (object node in List(kv))
+							tree.AddNode(ParseBoardInterfaceTree(node));
+						break;
+					default:
+						Skip(kv.GetValue());
+						break;
+				}
+			}
+			return tree;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TreeNodeObject ParseNode(object obj)
 		{
-			return null;
+			// { "Name": ..., "Memo": ..., "BoardInterface": "AliasFile[alias;path", "Nodes": [ <node>, ... ] }
+			TreeNodeObject tno = new TreeNodeObject();
+			foreach (KeyValuePair kv in Obj(tDvjToken.Node, obj))
+			{
+				switch (Token(kv.GetKey()))
+				{
+					case tDvjToken.Name:
+						tno.Text = Str(kv);
+						break;
+					case tDvjToken.Memo:
+						tno.SetMemo(Str(kv));
+						break;
+					case tDvjToken.BoardInterface:
+					case tDvjToken.Board_interface:
+						tno.SetGenericLeaf(ParseBoardInterface(Str(kv)));
+						break;
+					case tDvjToken.Nodes:
+						foreach (object node in List(kv))
+							tno.AddNode(ParseNode(node));
+						break;
+					default:
+						Skip(kv.GetValue());
+						break;
+				}
+			}
+			return tno;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CfgObject ParseCfgObject(object obj)
 		{
-			return null;
+			// { "SectionGroupList": [ <group>, ... ] }
+			arrSectionGroupObj = new CfgSectionGroupObject[0];
+			ParseKeyVal(Obj(tDvjToken.Configuration, obj));
+			CfgObject cfg = new CfgObject(propObj);
+			ArrayList sections = new ArrayList();
+			foreach (CfgSectionGroupObject g in arrSectionGroupObj)
+			{
+				if (g.arrSubSections == null)
+					continue; // hidden for the user's level
+				cfg.TabPages.Add(g);
+				sections.AddRange(g.arrSubSections);
+			}
+			cfg.arrCfgSectionGroupObject = arrSectionGroupObj;
+			cfg.arrCfgSectionObject = (CfgSectionObject[])sections.ToArray(typeof(CfgSectionObject));
+			cfg.numSezioni = cfg.arrCfgSectionObject.Length;
+			cfg.totalNumParameter = 0;
+			foreach (CfgSectionObject cso in cfg.arrCfgSectionObject)
+				cfg.totalNumParameter += cso.GetParNumber();
+			cfg.checkAlive = (checkAliveStr == null || checkAliveStr == "Off" || checkAliveStr == "False") ? tOnOff.Off : tOnOff.On;
+			cfg.configurationFileEnable = cfgFileEnable;
+			cfg.configurSendCheckEnable = cfgSendCheckEnable;
+			return cfg;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CfgSectionGroupObject ParseSectionGroup(object obj)
 		{
-			return null;
+			// { "SectionGroupName": ..., "SectionGroupId": ..., "HideGroup": <level>,
+			//   "ParameterSection": [ <section>, ... ] }
+			arrSubSections = new CfgSectionObject[0];
+			ParseKeyVal(Obj(tDvjToken.SectionGroup, obj));
+			sectionGroupObj = new CfgSectionGroupObject();
+			sectionGroupObj.Load(backColorEnable, sectionGroupName, sectionGroupId, arrSubSections, LevelHides(userlevelHideGroup));
+			return sectionGroupObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -638,7 +829,51 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CfgSectionObject ParseParSection(object obj)
 		{
-			return null;
+			// { "SectionName": ..., "SectionId": "<name>_tc<n>", "SectionHeader": ..., "HideSection": <level>,
+			//   "Layout": { ... }, "Descriptions": [ ... ], "Parameters": [ ... ], "VirtualParameters": [ ... ],
+			//   "Panels": [ ... ] }
+			layoutObj = null;
+			arrDesObj = new DescriptionPanel[0];
+			arrParObj = new ParameterPanel[0];
+			arrVirtualParObj = new ParameterPanel[0];
+			arrPanelsObj = new ActivePanel[0];
+			ParseKeyVal(Obj(tDvjToken.ParameterSection, obj));
+			if (sectionId == null || sectionId.IndexOf("_tc") < 0)
+				throw new FormatException("device description: the SectionId of section \"" + sectionName + "\" (\"" + sectionId + "\") must hold _tc");
+			if (layoutObj == null)
+			{
+				// no layout given: a grid as large as the panels' cells need
+				sectionLayoutType = tBPEhGridPanelLayoutType.Fixed.ToString();
+				foreach (ActivePanel ap in ConcatPanels())
+				{
+					sectionLayoutRowCount = Math.Max(sectionLayoutRowCount, ap.rowPos + 1);
+					sectionLayoutColCount = Math.Max(sectionLayoutColCount, ap.colPos + 1);
+				}
+				layoutObj = MakeLayout();
+			}
+			layoutObj.nDescriptionPanel = arrDesObj.Length;
+			layoutObj.nParameterPanel = arrParObj.Length;
+			layoutObj.nVirtualParameterPanel = arrVirtualParObj.Length;
+			layoutObj.nEventPanel = 0;
+			bool hide = LevelHides(userlevelHideSection);
+			genericCfgSecObj = new CfgSectionObject();
+			genericCfgSecObj.PrepareLayoutA(backColorEnable, sectionName ?? sectionId.Substring(0, sectionId.IndexOf("_tc")), sectionHeader ?? "", ConvertToAlign(headerTextAlign), layoutObj, arrDesObj, arrParObj, arrVirtualParObj, sectionId, hide, vC, LevelHides(userlevelHideContextMenu));
+			genericCfgSecObj.hidden = hide;
+			// the section's own panels (copies made by PrepareLayoutA) go into its grid
+			PanelGrid grid = layoutObj.gridPanel;
+			grid.Dock = DockStyle.Fill;
+			genericCfgSecObj.gridPanel = grid;
+			foreach (DescriptionPanel dp in genericCfgSecObj.arrDesPanel)
+				grid.AddPanel(dp, dp.rowPos, dp.colPos);
+			foreach (ParameterPanel pp in genericCfgSecObj.arrParPanel)
+				grid.AddParPanel(pp, pp.rowPos, pp.colPos);
+			foreach (ActivePanel ap in arrPanelsObj)
+				grid.AddPanel(ap, ap.rowPos, ap.colPos);
+			genericCfgSecObj.arrActivePanel = arrPanelsObj;
+			genericCfgSecObj.Controls.Add(grid);
+			if (genericCfgSecObj.labelIntestazioni != null)
+				genericCfgSecObj.Controls.Add(genericCfgSecObj.labelIntestazioni);
+			return genericCfgSecObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -668,13 +903,21 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private LayoutObject ParseLayout(object obj)
 		{
-			return null;
+			// { "LayoutType": "Fixed" | "List" | "SidedGridList" | "DockSingle", "GridRowCount": n,
+			//   "GridColCount": n, "Width": <cell>, "Height": <cell>, "BorderWidth": .., "BorderHeight": ..,
+			//   "IntegerList": [ <column widths> ], "Color": <separator lines>, "PenWidth": .. }
+			ParseKeyVal(Obj(tDvjToken.Layout, obj));
+			return MakeLayout();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private DescriptionPanel[] ParseArrDescr(object obj)
 		{
-			return null;
+			ArrayList list = List(tDvjToken.Descriptions, obj);
+			DescriptionPanel[] arr = new DescriptionPanel[list.Count];
+			for (int i = 0; i < list.Count; i++)
+				arr[i] = ParseDescr(list[i]);
+			return arr;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -698,37 +941,95 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private ActivePanel[] ParseArrPanels(object obj)
 		{
-			return null;
+			// [ { "DescriptionPanel": { ... } }, { "GroupPanel": { ... } }, { "EventPanel": { ... } }, ... ]
+			ArrayList list = List(tDvjToken.Panels, obj);
+			ArrayList panels = new ArrayList();
+			foreach (object item in list)
+			{
+				foreach (KeyValuePair kv in Obj(tDvjToken.Panels, item))
+				{
+					ActivePanel ap = ParsePanel(kv);
+					if (ap != null) panels.Add(ap);
+				}
+			}
+			return (ActivePanel[])panels.ToArray(typeof(ActivePanel));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private ActivePanel[] ParseArrSubPanels(object obj)
 		{
-			return null;
+			ArrayList list = List(tDvjToken.SubPanels, obj);
+			ArrayList panels = new ArrayList();
+			foreach (object item in list)
+			{
+				foreach (KeyValuePair kv in Obj(tDvjToken.SubPanels, item))
+				{
+					ActivePanel ap = ParsePanel(kv);
+					if (ap != null) panels.Add(ap);
+				}
+			}
+			return (ActivePanel[])panels.ToArray(typeof(ActivePanel));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private ParameterPanel[] ParseArrParam(object obj)
 		{
-			return null;
+			ArrayList list = List(tDvjToken.Parameters, obj);
+			ParameterPanel[] arr = new ParameterPanel[list.Count];
+			for (int i = 0; i < list.Count; i++)
+			{
+				arr[i] = ParseParameter(list[i]);
+				for (int j = 0; j < i; j++)
+					if (string.Compare(arr[j].Name, arr[i].Name, StringComparison.OrdinalIgnoreCase) == 0)
+						throw new FormatException("device description: parameter " + arr[i].Name + " appears twice in a section");
+			}
+			return arr;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private ParameterPanel[] ParseArrVirtualParam(object obj)
 		{
-			return null;
+			ArrayList list = List(tDvjToken.VirtualParameters, obj);
+			ParameterPanel[] arr = new ParameterPanel[list.Count];
+			for (int i = 0; i < list.Count; i++)
+			{
+				arrChoiceObj = new Choice[0];
+				ParseKeyVal(Obj(tDvjToken.ParameterVirtual, list[i]));
+				CheckParameter();
+				arr[i] = new VirtualParameterPanel(backColorEnable, parameterName, parameterMemo ?? "", Str2ParameterType(parameterType), arrChoiceObj, minMaxStep, defaultValueString, scaling, decimalPlaces, hexadecimal, readOnly_, arrMeasureUnit != null && arrMeasureUnit.Length > 0 ? arrMeasureUnit[0] : "");
+			}
+			return arr;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private Choice[] ParseArrChoices(object obj)
 		{
-			return null;
+			// [ "text", ... ] (values 0, 1, ...) or [ { "ChoiceText": ..., "ChoiceValue": .., "HideChoice": .. }, ... ]
+			ArrayList list = List(tDvjToken.Choices, obj);
+			Choice[] arr = new Choice[list.Count];
+			for (int i = 0; i < list.Count; i++)
+			{
+				ResetScalars();
+				if (list[i] is string)
+				{
+					choiceText = ResourceDecode((string)list[i]);
+				}
+				else
+				{
+					ParseKeyVal(Obj(tDvjToken.Choices, list[i]));
+				}
+				arr[i] = new Choice(choiceValueIsSet ? choiceValue : i, choiceValueIsSet, choiceValues, choiceText, ttText, arrArg, ConvertToAlign(textAlignChoice), hideChoice, image, PictureBoxSizeMode.Normal, choiceFontStyle);
+			}
+			return arr;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private DescriptionPanel ParseDescr(object obj)
 		{
-			return null;
+			// { "Name": ..., "DescriptionText": ..., "Row": .., "Col": .., "Width": .., "Height": .., "TextAlignment": ..,
+			//   "ToolTip": .., "FontName": .., "FontSize": .., "FontStyle": .., "Color": .., "ColorBack": .. }
+			ParseKeyVal(Obj(tDvjToken.DescriptionPanel, obj));
+			return new DescriptionPanel(backColorEnable, descriptionText ?? "", ConvertToAlign(textAlign), moduleRow, moduleCol, width > 0 ? width : 240, height > 0 ? height : 32, image, parameterName, PictureBoxSizeMode.Zoom, ttText, iconPic, imageText, fontName, fontSize, fontStyle, helpColor, helpColorBack, panelBorderStyle, outGrid, posX, posY, maximizeImage, showImage);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -740,13 +1041,24 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private EventPanel ParseEventPanel(object obj)
 		{
-			return null;
+			// { "Name": <event id>, "Button": <text>, "Row": .., "Col": .., "Width": .., "Height": .., ... }
+			arrPad = null;
+			ParseKeyVal(Obj(tDvjToken.EventPanel, obj));
+			eventObj = new EventPanel(backColorEnable, buttonText ?? parameterName, ConvertToAlign(textAlign), moduleRow, moduleCol, width > 0 ? width : 120, height > 0 ? height : 32, parameterName, ttText, fontSize, fontStyle, helpColor, helpColorBack, panelBorderStyle, outGrid, posX, posY, arrPad, image);
+			eventObj.Name = parameterName;
+			return eventObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private GroupPanel ParseGroupPanel(object obj)
 		{
-			return null;
+			// { "GroupPanelId": ..., "GroupPanelMemo": <title>, "Row": .., "Col": .., "Width": .., "Height": ..,
+			//   "HideGroupPanel": <level>, "SubPanels": [ ... ] }
+			arrSubPanelsObj = new ActivePanel[0];
+			arrPad = null;
+			ParseKeyVal(Obj(tDvjToken.GroupPanel, obj));
+			groupObj = new GroupPanel(backColorEnable, groupPanelMemo ?? "", arrSubPanelsObj, moduleRow, moduleCol, width > 0 ? width : 240, height > 0 ? height : 120, groupPanelId, helpColor, helpColorBack, outGrid, arrPad, image, ImageLayout.None, LevelHides(userlevelHideGroupPanel));
+			return groupObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -782,7 +1094,18 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private ParameterPanel ParseParameter(object obj)
 		{
-			return null;
+			// { "Name": ..., "Memo": ..., "ParameterType": <tBPEhParameterPanelType>, "Choices": [ ... ],
+			//   "MinMaxStepVal": "min,max,step", "DefaultValorIndex": <value, or index of the choice>,
+			//   "Scaling": .., "DecimalPlaces": .., "Hexadecimal": .., "ReadOnly": .., "UnitOfMeasure": ..,
+			//   "Row": .., "Col": .., "Width": .., "Height": .., "MidWidth": <width of the name> }
+			arrChoiceObj = new Choice[0];
+			ParseKeyVal(Obj(tDvjToken.Parameter, obj));
+			CheckParameter();
+			parObj = new ParameterPanel(backColorEnable, parameterName, parameterMemo ?? "", Str2ParameterType(parameterType), arrChoiceObj, minMaxStep, defaultValueString, scaling, decimalPlaces, hexadecimal, readOnly_, arrMeasureUnit != null && arrMeasureUnit.Length > 0 ? arrMeasureUnit[0] : "", moduleRow, moduleCol, width > 0 ? width : 240, height > 0 ? height : 32, midWidth);
+			parObj.outgrid = outGrid;
+			parObj.X = posX;
+			parObj.Y = posY;
+			return parObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -794,19 +1117,57 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CommandsGenericObject ParseCommandsGeneric(object obj)
 		{
-			return null;
+			// { "SectionName": ..., "SectionId": ..., "HideSection": <level>, "Commands": [ <command>, ... ] }:
+			// a table of two columns, the command's memo beside its button
+			arrCommandObj = new CommandPanel[0];
+			ParseKeyVal(Obj(tDvjToken.CommandsGeneric, obj));
+			LayoutObject lo = new LayoutObject("Table");
+			int n = arrCommandObj.Length;
+			lo.rows = n;
+			lo.cols = 2;
+			lo.rowsSize_a = new double[n];
+			for (int i = 0; i < n; i++) lo.rowsSize_a[i] = 1;
+			lo.colsSize_a = new double[] { 1, 1 };
+			lo.sumSize_a = new double[] { n, 2 };
+			lo.idSection = sectionId;
+			lo.hidden = LevelHides(userlevelHideSection);
+			DescriptionPanel[] des = new DescriptionPanel[n];
+			int w = 0, h = 0;
+			for (int i = 0; i < n; i++)
+			{
+				CommandPanel cp = arrCommandObj[i];
+				des[i] = new DescriptionPanel(backColorEnable, cp.GetMemo(), ContentAlignment.MiddleLeft, i, 0, cp.Width, cp.Height, null, cp.name, PictureBoxSizeMode.Normal, cp.GetToolTip(), iconPic, null, null, 0, FontStyle.Regular, null, null, null, false, 0, 0, false, false);
+				w = Math.Max(w, 2 * cp.Width);
+				h += cp.Height;
+			}
+			lo.tableSize = new Point(w, h);
+			CommandsGenericObject cg = new CommandsGenericObject(sbMessage);
+			cg.PrepareLayout(lo, arrCommandObj, des, null, sectionName ?? sectionId, sectionId, lo.hidden);
+			return cg;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CommandPanel[] ParseArrCommands(object obj)
 		{
-			return null;
+			ArrayList list = List(tDvjToken.Commands, obj);
+			CommandPanel[] arr = new CommandPanel[list.Count];
+			for (int i = 0; i < list.Count; i++)
+				arr[i] = ParseCommand(list[i]);
+			return arr;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CommandPanel ParseCommand(object obj)
 		{
-			return null;
+			// { "Name": ..., "Memo": ..., "Button": <caption>, "CommandText": "$cmd;", "ConfirmRequired": ..,
+			//   "WithAnswer": .., "SetValue": .., "IsPassword": .., "ShowMemo": .., "Action": .., "Width": .., "Height": .. }
+			arrPad = null;
+			ParseKeyVal(Obj(tDvjToken.CommandPanel, obj));
+			if (string.IsNullOrEmpty(parameterName))
+				throw new FormatException("device description: a command has no Name");
+			cmdObj = new CommandPanel(backColorEnable);
+			cmdObj.Load(parameterName, parameterMemo ?? "", buttonText ?? parameterName, commandText ?? "", confirmRequired, showMemo, ttText, moduleRow, moduleCol, withAns, width > 0 ? width : 200, height > 0 ? height : 60, isSetValueCommand, midWidth > 0 ? midWidth : 160, helpColor, helpColorBack, isPwd, outGrid, posX, posY, arrPad, fontSize, fontStyle, jDelay, dateTimeFormat, actionStr);
+			return cmdObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -830,6 +1191,12 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CommandsObject ParseCommandsObject(object obj)
 		{
+			// [ <command group>, ... ]. The groups are built here; the tab control that holds them
+			// (CommandsObject) comes with the command pages, and until then there is no tab.
+			ArrayList list = List(tDvjToken.CommandsGroups, obj);
+			arrCmdGenObj = new CommandsGenericObject[list.Count];
+			for (int i = 0; i < list.Count; i++)
+				arrCmdGenObj[i] = ParseCommandsGeneric(list[i]);
 			return null;
 		}
 
@@ -884,13 +1251,19 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CrossInhibit[] ParseArrInhibit(object obj)
 		{
-			return null;
+			ArrayList list = List(tDvjToken.CrossInhibit, obj);
+			CrossInhibit[] arr = new CrossInhibit[list.Count];
+			for (int i = 0; i < list.Count; i++)
+				arr[i] = ParseInhibit(list[i]);
+			return arr;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CrossInhibit ParseInhibit(object obj)
 		{
-			return null;
+			// { "ConditionArgs": [ <parameters> ], "Condition": <forbidden when true>, "DefaultArgs": [ .. ], "Memo": <message> }
+			ParseKeyVal(Obj(tDvjToken.CrossInhibit, obj));
+			return new CrossInhibit(deviceObj.FindParameters(-1, arrCondArgs), conditionalExpression, leParser, arrDefault, parameterMemo);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -914,69 +1287,655 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int[] Padding(string pdStr)
 		{
-			return null;
+			// "left,top,right,bottom"; missing ones are 0
+			int[] pad = (int[])nullPad.Clone();
+			string[] arr = pdStr.Split(argbSep);
+			for (int i = 0; i < arr.Length && i < pad.Length; i++)
+				pad[i] = int.Parse(arr[i].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+			return pad;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ParseKeyVal(ArrayKeyVal arrKeyVal)
 		{
+			// Objects and lists of objects first: each builds its own model from the shared fields.
+			// Then this object's plain values, on fields cleared of what those left behind.
+			foreach (KeyValuePair kv in arrKeyVal)
+			{
+				if (IsContainer(kv))
+					ParseEntry(kv);
+			}
+			ResetScalars();
+			foreach (KeyValuePair kv in arrKeyVal)
+			{
+				if (!IsContainer(kv))
+					ParseEntry(kv);
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ParseArray(ArrayList arrList)
 		{
+			foreach (object item in arrList)
+				Parse(item);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private tBPEhParameterPanelType Str2ParameterType(string strType)
 		{
-			return default(tBPEhParameterPanelType);
+			tBPEhParameterPanelType t;
+			if (string.IsNullOrEmpty(strType))
+				return tBPEhParameterPanelType.Standard;
+			if (!Enum.TryParse(strType.Trim(), true, out t) || !Enum.IsDefined(typeof(tBPEhParameterPanelType), t))
+				throw new FormatException("device description: parameter " + parameterName + " has an unknown ParameterType \"" + strType + "\"");
+			if (t != tBPEhParameterPanelType.Standard && t != tBPEhParameterPanelType.NumericUpDown && t != tBPEhParameterPanelType.TrackBar
+				&& t != tBPEhParameterPanelType.UpDownSwitch && t != tBPEhParameterPanelType.RadioBinary && t != tBPEhParameterPanelType.ConfigImporter
+				&& arrChoiceObj.Length == 0)
+				throw new FormatException("device description: parameter " + parameterName + " (" + t + ") has no Choices");
+			return t;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Parse(object jsObj)
 		{
+			if (jsObj is ArrayKeyVal)
+				ParseKeyVal((ArrayKeyVal)jsObj);
+			else if (jsObj is ArrayList)
+				ParseArray((ArrayList)jsObj);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Skip(object jsObj)
 		{
+			// a part this build does not expand: only its keys are checked
+			if (jsObj is ArrayKeyVal)
+			{
+				foreach (KeyValuePair kv in (ArrayKeyVal)jsObj)
+				{
+					Token(kv.GetKey());
+					Skip(kv.GetValue());
+				}
+			}
+			else if (jsObj is ArrayList)
+			{
+				foreach (object item in (ArrayList)jsObj)
+					Skip(item);
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private ContentAlignment ConvertToAlign(string strAlign)
 		{
-			return default(ContentAlignment);
+			// a ContentAlignment name, or Left / Center / Right for the middle row; none is MiddleLeft
+			ContentAlignment ca;
+			if (string.IsNullOrEmpty(strAlign))
+				return ContentAlignment.MiddleLeft;
+			if (Enum.TryParse(strAlign.Trim(), true, out ca) && Enum.IsDefined(typeof(ContentAlignment), ca))
+				return ca;
+			if (Enum.TryParse("Middle" + strAlign.Trim(), true, out ca) && Enum.IsDefined(typeof(ContentAlignment), ca))
+				return ca;
+			throw new FormatException("device description: unknown alignment \"" + strAlign + "\"");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private BorderStyle ConvertToBorderStyle(string str)
 		{
-			return default(BorderStyle);
+			BorderStyle bs;
+			if (string.IsNullOrEmpty(str))
+				return BorderStyle.None;
+			if (Enum.TryParse(str.Trim(), true, out bs) && Enum.IsDefined(typeof(BorderStyle), bs))
+				return bs;
+			throw new FormatException("device description: unknown border style \"" + str + "\"");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private ResourceObject RetrieveExternalResource(string file)
 		{
-			return null;
+			// { "<id>": { "<language>": "<text>", ... }, ... }, the texts a description names as "#<id>"
+			if (string.IsNullOrEmpty(file) || !System.IO.File.Exists(file))
+				return null;
+			devReader.SetRawResourceStr(System.IO.File.ReadAllBytes(file));
+			object obj = deviceJson.JsonDecode(devReader.GetRawResourceStr());
+			if (obj == null)
+				throw new FormatException(file + ", " + deviceJson.GetErrorMessage());
+			string lang = Form1.neutrinoDBmanager.GetTerminalLanguage();
+			ArrayKeyVal entries = expandoRes.Expand(obj, lang) as ArrayKeyVal;
+			ResourceObject res = new ResourceObject();
+			if (entries != null)
+			{
+				foreach (KeyValuePair kv in entries)
+				{
+					int id;
+					ArrayKeyVal texts = kv.GetValue() as ArrayKeyVal;
+					if (!int.TryParse(kv.GetKey(), out id) || texts == null)
+						throw new FormatException(file + ": an entry is \"<id>\": { \"<language>\": \"<text>\" }");
+					foreach (KeyValuePair t in texts)
+						res.AddEntry(id, t.GetKey(), t.GetValue() as string);
+				}
+			}
+			res.SetCurrentLanguage(lang, "en");
+			return res;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string ResourceDecode(string str)
 		{
-			return null;
+			return ResourceDecode(str, memoRes);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string ResourceDecode(string str, ResourceObject expRes)
 		{
-			return null;
+			// "#<id>" is the text of entry id in the current language; other texts stand as they are
+			int id;
+			if (expRes == null || str == null || !str.StartsWith("#") || !int.TryParse(str.Substring(1), out id))
+				return str;
+			return expRes.GetEntry(id) ?? str;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool EntryIsAvailable(string str, ResourceObject expRes)
 		{
-			return true;
+			int id;
+			if (str == null || !str.StartsWith("#") || !int.TryParse(str.Substring(1), out id))
+				return true;
+			return expRes != null && expRes.GetEntry(id) != null;
+		}
+
+		/// <summary>
+		/// One key and its value: a part of the description goes to the Parse method that builds
+		/// it, a plain value to its field. Keys that name no token are refused; tokens this build
+		/// does not expand are skipped (their keys checked).
+		/// </summary>
+		private void ParseEntry(KeyValuePair kv)
+		{
+			object v = kv.GetValue();
+			switch (Token(kv.GetKey()))
+			{
+				// parts of the device
+				case tDvjToken.Info: deviceObj.infoObj = ParseInfo(v); break;
+				case tDvjToken.Properties: deviceObj.propertiesObj = ParseProperties(v); break;
+				case tDvjToken.Configuration:
+					deviceObj.tabControlCfg = ParseCfgObject(v);
+					deviceObj.AddTabOrder(tDeviceTab.Config);
+					break;
+				case tDvjToken.CommandsGroups:
+					deviceObj.tabControlCmd = ParseCommandsObject(v);
+					if (deviceObj.tabControlCmd != null) deviceObj.AddTabOrder(tDeviceTab.Command);
+					break;
+				case tDvjToken.Monitors:
+				case tDvjToken.MonitorTab:
+					deviceObj.tabControlMonitor = ParseMonitorObject(v);
+					if (deviceObj.tabControlMonitor != null) deviceObj.AddTabOrder(tDeviceTab.Monitor);
+					break;
+				case tDvjToken.Tables:
+					deviceObj.tablesObj = ParseTables(v);
+					if (deviceObj.tablesObj != null) deviceObj.AddTabOrder(tDeviceTab.Tables);
+					break;
+				case tDvjToken.WeightCompute:
+					deviceObj.wc = ParseWeightCompute(v);
+					if (deviceObj.wc != null) deviceObj.AddTabOrder(tDeviceTab.WeightCompute);
+					break;
+				case tDvjToken.DeflectionCompute:
+					deviceObj.dc = ParseDeflectionCompute(v);
+					if (deviceObj.dc != null) deviceObj.AddTabOrder(tDeviceTab.DeflectionCompute);
+					break;
+				case tDvjToken.Lab3Automatic:
+					deviceObj.lab3auto = ParseLab3(v);
+					if (deviceObj.lab3auto != null) deviceObj.AddTabOrder(tDeviceTab.Lab3Auto);
+					break;
+				case tDvjToken.Lab3Manual:
+					deviceObj.lab3manual = ParseLab3(v);
+					if (deviceObj.lab3manual != null) deviceObj.AddTabOrder(tDeviceTab.Lab3Manual);
+					break;
+				case tDvjToken.Lab3Load:
+					deviceObj.lab3load = ParseLab3(v);
+					if (deviceObj.lab3load != null) deviceObj.AddTabOrder(tDeviceTab.Lab3Load);
+					break;
+				case tDvjToken.ReadOnlyAndCheckDisableOnHidden: deviceObj.readOnlyAndCheckDisableOnHidden = Bool(kv); break;
+				case tDvjToken.SendDefaultsEnable: deviceObj.sendDefaultsEnable = Bool(kv); break;
+
+				// rules between parameters, by name, after the configuration they name
+				case tDvjToken.CrossVisible:
+					foreach (object r in Rules(kv)) deviceObj.AddVisible(-1, arrCondArgs, arrEffectArgs, conditionalExpression);
+					break;
+				case tDvjToken.CrossEnable:
+					foreach (object r in Rules(kv)) deviceObj.AddEnable(-1, arrCondArgs, arrEffectArgs, conditionalExpression);
+					break;
+				case tDvjToken.CrossSetValue:
+					foreach (object r in Rules(kv)) deviceObj.AddSetValue(-1, arrCondArgs, arrEventArgs ?? new string[0], arrEffectArgs, conditionalExpression, setExpression ?? "null");
+					break;
+				case tDvjToken.CrossLock:
+					foreach (object r in Rules(kv)) deviceObj.AddLock(-1, arrCondArgs, arrEffectArgs);
+					break;
+				case tDvjToken.CrossDescription:
+					foreach (object r in Rules(kv)) deviceObj.AddConditionalDescription(-1, arrCondArgs, arrEffectArgs, arrDescriptions, conditionalExpression);
+					break;
+				case tDvjToken.CrossAction:
+					foreach (object r in Rules(kv)) deviceObj.AddConditionalAction(-1, arrCondArgs, arrEffectArgs, arrArg, conditionalExpression);
+					break;
+				case tDvjToken.CrossEnableGroups:
+					foreach (object r in Rules(kv)) deviceObj.AddEnableGroups(-1, arrCondArgs, arrEffectArgs, conditionalExpression, sbMessage);
+					break;
+				case tDvjToken.CrossDraw:
+					foreach (object r in Rules(kv)) deviceObj.AddCrossDraw(-1, arrCondArgs, arrEventArgs, arrEffectArgs);
+					break;
+				case tDvjToken.CrossRefresh:
+					foreach (object r in Rules(kv)) deviceObj.AddCrossRefresh(-1, arrEventArgs, arrEffectArgs, jDelay);
+					break;
+				case tDvjToken.CrossJump:
+					foreach (object r in Rules(kv)) deviceObj.AddCrossJump(-1, arrCondArgs, arrEventArgs, arrEffectArgs, conditionalExpression);
+					break;
+				case tDvjToken.CrossFeed:
+					foreach (object r in Rules(kv)) deviceObj.AddCrossFeed(-1, arrCondArgs, arrEventArgs, arrEffectArgs);
+					break;
+				case tDvjToken.CrossNavigation:
+					foreach (object r in Rules(kv)) deviceObj.AddNavigator(-1, arrArg, arrEventArgs, arrEffectArgs);
+					break;
+				case tDvjToken.CrossCheckTxt:
+					foreach (object r in Rules(kv)) deviceObj.AddCrossCheckTxt(arrCondArgs, arrEventArgs, arrEffectArgs);
+					break;
+				case tDvjToken.CrossLoadTxt:
+					foreach (object r in Rules(kv)) deviceObj.AddCrossLoadTxt(arrCondArgs, arrEventArgs, arrEffectArgs);
+					break;
+				case tDvjToken.CrossUploadTxt:
+					foreach (object r in Rules(kv)) deviceObj.AddCrossUploadTxt(arrCondArgs, arrEventArgs, arrEffectArgs);
+					break;
+				case tDvjToken.CrossInhibit: deviceObj.arrCrossInhibit = ParseArrInhibit(v); break;
+
+				// parts of the configuration
+				case tDvjToken.SectionGroupList:
+					ArrayList groups = List(kv);
+					arrSectionGroupObj = new CfgSectionGroupObject[groups.Count];
+					for (int i = 0; i < groups.Count; i++) arrSectionGroupObj[i] = ParseSectionGroup(groups[i]);
+					break;
+				case tDvjToken.ParameterSection:
+					ArrayList secs = List(kv);
+					arrSubSections = new CfgSectionObject[secs.Count];
+					for (int i = 0; i < secs.Count; i++) arrSubSections[i] = ParseParSection(secs[i]);
+					break;
+				case tDvjToken.Layout: layoutObj = ParseLayout(v); break;
+				case tDvjToken.Descriptions: arrDesObj = ParseArrDescr(v); break;
+				case tDvjToken.Parameters: arrParObj = ParseArrParam(v); break;
+				case tDvjToken.VirtualParameters: arrVirtualParObj = ParseArrVirtualParam(v); break;
+				case tDvjToken.Choices: arrChoiceObj = ParseArrChoices(v); break;
+				case tDvjToken.Panels: arrPanelsObj = ParseArrPanels(v); break;
+				case tDvjToken.SubPanels: arrSubPanelsObj = ParseArrSubPanels(v); break;
+				case tDvjToken.Commands: arrCommandObj = ParseArrCommands(v); break;
+
+				// plain values
+				case tDvjToken.Name: parameterName = Str(kv); break;
+				case tDvjToken.Memo: parameterMemo = Str(kv); break;
+				case tDvjToken.ParameterType: parameterType = Str(kv); break;
+				case tDvjToken.SectionName: sectionName = Str(kv); break;
+				case tDvjToken.SectionId: sectionId = Str(kv); break;
+				case tDvjToken.SectionHeader: sectionHeader = Str(kv); break;
+				case tDvjToken.SectionGroupName: sectionGroupName = Str(kv); break;
+				case tDvjToken.SectionGroupId: sectionGroupId = Str(kv); break;
+				case tDvjToken.LayoutType: sectionLayoutType = Str(kv); break;
+				case tDvjToken.GridRowCount: sectionLayoutRowCount = Int(kv); break;
+				case tDvjToken.GridColCount: sectionLayoutColCount = Int(kv); break;
+				case tDvjToken.Row: moduleRow = Int(kv); break;
+				case tDvjToken.Col: moduleCol = Int(kv); break;
+				case tDvjToken.X: posX = Int(kv); break;
+				case tDvjToken.Y: posY = Int(kv); break;
+				case tDvjToken.Width: width = Int(kv); break;
+				case tDvjToken.Height: height = Int(kv); break;
+				case tDvjToken.MidWidth: midWidth = Int(kv); break;
+				case tDvjToken.BorderWidth: borderWidth = Int(kv); break;
+				case tDvjToken.BorderHeight: borderHeight = Int(kv); break;
+				case tDvjToken.DescriptionText: descriptionText = Str(kv); break;
+				case tDvjToken.ToolTip: ttText = Str(kv); break;
+				case tDvjToken.ImageText: imageText = Str(kv); break;
+				case tDvjToken.ChoiceText: choiceText = Str(kv); break;
+				case tDvjToken.ChoiceValue: choiceValue = Int(kv); choiceValueIsSet = true; break;
+				case tDvjToken.HideChoice: hideChoice = Bool(kv); break;
+				case tDvjToken.ChoiceAlignment:
+				case tDvjToken.TextAlignmentChoice: textAlignChoice = Str(kv); break;
+				case tDvjToken.ChoiceFontStyle: choiceFontStyle = Style(kv); break;
+				case tDvjToken.MinMaxStepVal: minMaxStep = Str(kv); break;
+				case tDvjToken.DefaultValorIndex: defaultValueString = Str(kv); break;
+				case tDvjToken.Scaling: scaling = Int(kv); break;
+				case tDvjToken.DecimalPlaces: decimalPlaces = Int(kv); break;
+				case tDvjToken.Hexadecimal: hexadecimal = Bool(kv); break;
+				case tDvjToken.ReadOnly: readOnly_ = Bool(kv); break;
+				case tDvjToken.OutGrid: outGrid = Bool(kv); break;
+				case tDvjToken.UnitOfMeasure: arrMeasureUnit = StrArr(kv); break;
+				case tDvjToken.Condition: conditionalExpression = Str(kv); break;
+				case tDvjToken.SetExpression: setExpression = Str(kv); break;
+				case tDvjToken.ConditionArgs: arrCondArgs = StrArr(kv); break;
+				case tDvjToken.EffectArgs: arrEffectArgs = StrArr(kv); break;
+				case tDvjToken.EventArgs: arrEventArgs = StrArr(kv); break;
+				case tDvjToken.Args: arrArg = StrArr(kv); break;
+				case tDvjToken.DescriptionArgs: arrDescriptions = StrArr(kv); break;
+				case tDvjToken.DefaultArgs:
+					string[] defs = StrArr(kv);
+					arrDefault = new int[defs.Length];
+					for (int i = 0; i < defs.Length; i++) arrDefault[i] = int.Parse(defs[i], CultureInfo.InvariantCulture);
+					break;
+				case tDvjToken.TextAlignment: textAlign = Str(kv); break;
+				case tDvjToken.TextAlignmentHeader: headerTextAlign = Str(kv); break;
+				case tDvjToken.TextAlignTwo: textAlign2 = Str(kv); break;
+				case tDvjToken.FontName: fontName = Str(kv); break;
+				case tDvjToken.FontSize: fontSize = (float)Num(kv); break;
+				case tDvjToken.FontStyle: fontStyle = Style(kv); break;
+				case tDvjToken.Color: helpColor = Str(kv); break;
+				case tDvjToken.ColorBack: helpColorBack = Str(kv); break;
+				case tDvjToken.PenWidth: penWidthF = (float)Num(kv); break;
+				case tDvjToken.IntegerList:
+					string[] ints = StrArr(kv);
+					helpArrInt = new int[ints.Length];
+					for (int i = 0; i < ints.Length; i++) helpArrInt[i] = int.Parse(ints[i], CultureInfo.InvariantCulture);
+					break;
+				case tDvjToken.Button: buttonText = Str(kv); break;
+				case tDvjToken.CommandText: commandText = Str(kv); break;
+				case tDvjToken.ConfirmRequired: confirmRequired = Bool(kv); break;
+				case tDvjToken.WithAnswer: withAns = Bool(kv); break;
+				case tDvjToken.IsPassword: isPwd = Bool(kv); break;
+				case tDvjToken.ShowMemo: showMemo = Bool(kv); break;
+				case tDvjToken.SetValue: isSetValueCommand = Bool(kv); break;
+				case tDvjToken.Action: actionStr = Str(kv); break;
+				case tDvjToken.DateTimeFormat: dateTimeFormat = Str(kv); break;
+				case tDvjToken.Padding: arrPad = Padding(Str(kv)); break;
+				case tDvjToken.BorderStyle: borderStyle = ConvertToBorderStyle(Str(kv)).ToString(); break;
+				case tDvjToken.BorderStylePanel: panelBorderStyle = ConvertToBorderStyle(Str(kv)).ToString(); break;
+				case tDvjToken.GroupPanelId: groupPanelId = Str(kv); break;
+				case tDvjToken.GroupPanelMemo: groupPanelMemo = Str(kv); break;
+				case tDvjToken.HideSection: userlevelHideSection = Level(kv); break;
+				case tDvjToken.HideGroup: userlevelHideGroup = Level(kv); break;
+				case tDvjToken.HideTab: userlevelHideTab = Level(kv); break;
+				case tDvjToken.HideContextMenu: userlevelHideContextMenu = Level(kv); break;
+				case tDvjToken.HideGroupPanel: userlevelHideGroupPanel = Level(kv); break;
+				case tDvjToken.MonitoredCommands: arrMonitoredCommands = StrArr(kv); break;
+				case tDvjToken.MonitoredCommandsLines:
+					string[] lines = StrArr(kv);
+					arrMonitoredCommandsLines = new int[lines.Length];
+					for (int i = 0; i < lines.Length; i++) arrMonitoredCommandsLines[i] = int.Parse(lines[i], CultureInfo.InvariantCulture);
+					break;
+				case tDvjToken.Separator: separator = Str(kv); break;
+
+				// the device's properties and files (kept for the whole expansion)
+				case tDvjToken.SyntaxError: syntaxErr = Str(kv); break;
+				case tDvjToken.ReadParameterTerminator: readParameterTerminator = Str(kv); break;
+				case tDvjToken.CharDelay: jcharDelay = Int(kv); break;
+				case tDvjToken.Delay: jDelay = Int(kv); break;
+				case tDvjToken.CheckAlive: checkAliveStr = Str(kv); break;
+				case tDvjToken.ConfigurationFileEnable: cfgFileEnable = Bool(kv); break;
+				case tDvjToken.ConfigurationSendCheckEnable: cfgSendCheckEnable = Bool(kv); break;
+				case tDvjToken.Version: infoVersion = Str(kv); break;
+				case tDvjToken.HelpFile: helpFile = Str(kv); break;
+				case tDvjToken.MemoFile: memoFile = Str(kv); break;
+				case tDvjToken.ImageFolder: imageFolder = Str(kv); break;
+				case tDvjToken.LogFile: logFile = Str(kv); break;
+				case tDvjToken.EntryFile: entryFile = Str(kv); break;
+
+				default:
+					Skip(v);
+					break;
+			}
+		}
+
+		/// <summary>
+		/// The fields of one panel, choice, section or rule back to their defaults. The device's
+		/// properties and files are kept.
+		/// </summary>
+		private void ResetScalars()
+		{
+			parameterName = null; parameterMemo = null; parameterType = null;
+			sectionName = null; sectionId = null; sectionHeader = null; sectionGroupName = null; sectionGroupId = null;
+			sectionLayoutType = null; sectionLayoutRowCount = 0; sectionLayoutColCount = 0;
+			moduleRow = 0; moduleCol = 0; posX = 0; posY = 0; width = 0; height = 0; midWidth = 0;
+			borderWidth = 0; borderHeight = 0;
+			descriptionText = null; ttText = null; imageText = null; image = null;
+			choiceText = null; choiceValue = 0; choiceValueIsSet = false; choiceValues = null; hideChoice = false;
+			textAlignChoice = null; choiceFontStyle = FontStyle.Regular;
+			minMaxStep = null; defaultValueString = null; scaling = 1; decimalPlaces = 0; hexadecimal = false;
+			readOnly_ = false; outGrid = false; arrMeasureUnit = null;
+			conditionalExpression = null; setExpression = null;
+			arrCondArgs = new string[0]; arrEffectArgs = new string[0]; arrEventArgs = null; arrArg = null;
+			arrDescriptions = null; arrDefault = null;
+			textAlign = null; headerTextAlign = null; textAlign2 = null;
+			fontName = null; fontSize = 0; fontStyle = FontStyle.Regular;
+			helpColor = null; helpColorBack = null; penWidthF = 0; helpArrInt = null;
+			buttonText = null; commandText = null; confirmRequired = false; withAns = false; isPwd = false;
+			showMemo = false; isSetValueCommand = false; actionStr = null; dateTimeFormat = null;
+			borderStyle = null; panelBorderStyle = null; groupPanelId = null; groupPanelMemo = null;
+			userlevelHideSection = GrantedProperties.tDvjLevel.Unknown;
+			userlevelHideGroup = GrantedProperties.tDvjLevel.Unknown;
+			userlevelHideTab = GrantedProperties.tDvjLevel.Unknown;
+			userlevelHideContextMenu = GrantedProperties.tDvjLevel.Unknown;
+			userlevelHideGroupPanel = GrantedProperties.tDvjLevel.Unknown;
+			arrMonitoredCommands = null; arrMonitoredCommandsLines = null; separator = null;
+		}
+
+		/// <summary>
+		/// The token a key names, in either spelling ("SectionName", "Section_name") and any case.
+		/// </summary>
+		private tDvjToken Token(string key)
+		{
+			tDvjToken t;
+			if (key != null && System.Text.RegularExpressions.Regex.IsMatch(key, "^[A-Za-z][A-Za-z0-9_]*$")
+				&& (Enum.TryParse(key.Replace("_", ""), true, out t) || Enum.TryParse(key, true, out t)))
+			{
+				return t;
+			}
+			throw new FormatException("device description: unknown key \"" + key + "\"");
+		}
+
+		/// <summary>
+		/// An object, a list of objects, or a list of choices (even of plain texts): parts that
+		/// are built on their own.
+		/// </summary>
+		private bool IsContainer(KeyValuePair kv)
+		{
+			object v = kv.GetValue();
+			if (v is ArrayKeyVal) return true;
+			if (v is ArrayList && Token(kv.GetKey()) == tDvjToken.Choices) return true;
+			ArrayList list = v as ArrayList;
+			if (list == null) return false;
+			foreach (object item in list)
+				if (item is ArrayKeyVal || item is ArrayList) return true;
+			return false;
+		}
+
+		private static FormatException Bad(string key, object v, string what)
+		{
+			return new FormatException("device description: \"" + key + "\" needs " + what + (v is string || v is double || v is bool ? ", not " + Convert.ToString(v, CultureInfo.InvariantCulture) : ""));
+		}
+
+		private ArrayKeyVal Obj(KeyValuePair kv)
+		{
+			return Obj(kv.GetKey(), kv.GetValue());
+		}
+
+		private ArrayKeyVal Obj(tDvjToken t, object v)
+		{
+			return Obj(t.ToString(), v);
+		}
+
+		private ArrayKeyVal Obj(string key, object v)
+		{
+			ArrayKeyVal akv = v as ArrayKeyVal;
+			if (akv == null) throw Bad(key, v, "an object { }");
+			return akv;
+		}
+
+		private ArrayList List(KeyValuePair kv)
+		{
+			return List(kv.GetKey(), kv.GetValue());
+		}
+
+		private ArrayList List(tDvjToken t, object v)
+		{
+			return List(t.ToString(), v);
+		}
+
+		/// <summary>
+		/// A list [ ]; a single object counts as a list of one.
+		/// </summary>
+		private ArrayList List(string key, object v)
+		{
+			if (v is ArrayList) return (ArrayList)v;
+			if (v is ArrayKeyVal) return new ArrayList { v };
+			throw Bad(key, v, "a list [ ]");
+		}
+
+		/// <summary>
+		/// Each rule of a list in turn, its fields parsed (for the caller to create it).
+		/// </summary>
+		private IEnumerable Rules(KeyValuePair kv)
+		{
+			foreach (object r in List(kv))
+			{
+				ParseKeyVal(Obj(kv.GetKey(), r));
+				yield return r;
+			}
+		}
+
+		private string Str(KeyValuePair kv)
+		{
+			object v = kv.GetValue();
+			if (v == null) return null;
+			if (v is string) return ResourceDecode((string)v);
+			if (v is double || v is bool) return Convert.ToString(v, CultureInfo.InvariantCulture);
+			throw Bad(kv.GetKey(), v, "a text");
+		}
+
+		private double Num(KeyValuePair kv)
+		{
+			object v = kv.GetValue();
+			double d;
+			if (v is double) return (double)v;
+			if (v is string && double.TryParse((string)v, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d;
+			throw Bad(kv.GetKey(), v, "a number");
+		}
+
+		private int Int(KeyValuePair kv)
+		{
+			return (int)Num(kv);
+		}
+
+		private bool Bool(KeyValuePair kv)
+		{
+			object v = kv.GetValue();
+			if (v is bool) return (bool)v;
+			if (v is double) return (double)v != 0;
+			string str = v as string;
+			if (str != null)
+			{
+				switch (str.Trim().ToLowerInvariant())
+				{
+					case "true": case "yes": case "on": case "1": return true;
+					case "false": case "no": case "off": case "0": return false;
+				}
+			}
+			throw Bad(kv.GetKey(), v, "true or false");
+		}
+
+		/// <summary>
+		/// A list of texts [ "a", "b" ], or one text "a,b".
+		/// </summary>
+		private string[] StrArr(KeyValuePair kv)
+		{
+			object v = kv.GetValue();
+			ArrayList list = v as ArrayList;
+			if (list != null)
+			{
+				string[] arr = new string[list.Count];
+				for (int i = 0; i < list.Count; i++)
+				{
+					if (list[i] is ArrayKeyVal || list[i] is ArrayList) throw Bad(kv.GetKey(), v, "a list of texts");
+					arr[i] = list[i] is string ? ResourceDecode((string)list[i]) : Convert.ToString(list[i], CultureInfo.InvariantCulture);
+				}
+				return arr;
+			}
+			string str = Str(kv);
+			if (str == null) return new string[0];
+			string[] parts = str.Split(argbSep);
+			for (int i = 0; i < parts.Length; i++) parts[i] = parts[i].Trim();
+			return parts;
+		}
+
+		private FontStyle Style(KeyValuePair kv)
+		{
+			FontStyle fs;
+			string str = Str(kv);
+			if (str != null && Enum.TryParse(str, true, out fs)) return fs;
+			throw Bad(kv.GetKey(), kv.GetValue(), "a font style (Regular, Bold, Italic, ...)");
+		}
+
+		private GrantedProperties.tDvjLevel Level(KeyValuePair kv)
+		{
+			GrantedProperties.tDvjLevel lv;
+			string str = Str(kv);
+			if (str != null && Enum.TryParse(str, true, out lv) && Enum.IsDefined(typeof(GrantedProperties.tDvjLevel), lv)) return lv;
+			throw Bad(kv.GetKey(), kv.GetValue(), "a user level (Guest, User, Service, Manufacturer, Welravia)");
+		}
+
+		/// <summary>
+		/// Whether a part hidden up to level is hidden from the current user: it shows only to
+		/// level and the levels above it.
+		/// </summary>
+		private bool LevelHides(GrantedProperties.tDvjLevel level)
+		{
+			if (level == GrantedProperties.tDvjLevel.Unknown) return false;
+			return !((int)currentUserlevel >= (int)level && (int)currentUserlevel <= (int)GrantedProperties.tDvjLevel.Welravia);
+		}
+
+		private void CheckParameter()
+		{
+			if (string.IsNullOrEmpty(parameterName))
+				throw new FormatException("device description: a parameter has no Name");
+			parameterNames.Add(parameterName);
+		}
+
+		/// <summary>
+		/// The layout the fields describe, with its grid of panels.
+		/// </summary>
+		private LayoutObject MakeLayout()
+		{
+			tBPEhGridPanelLayoutType lt;
+			if (string.IsNullOrEmpty(sectionLayoutType) || !Enum.TryParse(sectionLayoutType, true, out lt) || lt == tBPEhGridPanelLayoutType.Unknown || !Enum.IsDefined(typeof(tBPEhGridPanelLayoutType), lt))
+				throw new FormatException("device description: unknown LayoutType \"" + sectionLayoutType + "\" (Fixed, List, SidedGridList or DockSingle)");
+			int w = width > 0 ? width : 240, h = height > 0 ? height : 32;
+			ArrayList widths = new ArrayList();
+			for (int i = 0; i < sectionLayoutColCount; i++)
+				widths.Add(helpArrInt != null && i < helpArrInt.Length ? helpArrInt[i] : w);
+			LayoutObject lo = new LayoutObject(sectionLayoutType);
+			lo.Set(sectionLayoutType, sectionLayoutRowCount, sectionLayoutColCount, borderWidth, borderHeight, widths, helpColor, penWidthF);
+			lo.gridPanel = new PanelGrid();
+			if (lt == tBPEhGridPanelLayoutType.Fixed)
+				lo.gridPanel.SetDimFixed(sectionLayoutRowCount, sectionLayoutColCount, w, h, borderWidth, borderHeight);
+			else if (lt == tBPEhGridPanelLayoutType.DockSingle)
+				lo.gridPanel.DockSingle();
+			else
+				lo.gridPanel.SetGridList(sectionLayoutRowCount, borderWidth, borderHeight, widths, helpColor, penWidthF, lt);
+			return lo;
+		}
+
+		private ArrayList ConcatPanels()
+		{
+			ArrayList all = new ArrayList();
+			all.AddRange(arrDesObj);
+			all.AddRange(arrParObj);
+			all.AddRange(arrPanelsObj);
+			return all;
+		}
+
+		/// <summary>
+		/// One panel of a "Panels" or "SubPanels" list, by its kind.
+		/// </summary>
+		private ActivePanel ParsePanel(KeyValuePair kv)
+		{
+			switch (Token(kv.GetKey()))
+			{
+				case tDvjToken.DescriptionPanel: return ParseDescr(kv.GetValue());
+				case tDvjToken.GroupPanel: return ParseGroupPanel(kv.GetValue());
+				case tDvjToken.EventPanel: return ParseEventPanel(kv.GetValue());
+				default:
+					Skip(kv.GetValue());
+					return null;
+			}
 		}
 
 		/// <summary>

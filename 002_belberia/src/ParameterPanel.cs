@@ -24,7 +24,7 @@ namespace belberia
 		public tBPEhParameterPanelType parType;
 		public Choice[] arrChoice;
 		public string minMaxStep;
-		public long defaultValueOrIndex;
+		public string defaultValueOrIndex;
 		public int scaling;
 		public int decimalPlaces;
 		public bool hexadecimal;
@@ -55,7 +55,7 @@ namespace belberia
 
 		private bool updating;
 
-		public ParameterPanel(bool bck, string nm, string mm, tBPEhParameterPanelType type, Choice[] choices, string mms, long defValOrIndex, int scal, int decPlaces, bool hex, bool ro, string unitOfMeasure, int row, int col, int w, int h, int midW)
+		public ParameterPanel(bool bck, string nm, string mm, tBPEhParameterPanelType type, Choice[] choices, string mms, string defValOrIndex, int scal, int decPlaces, bool hex, bool ro, string unitOfMeasure, int row, int col, int w, int h, int midW)
 		{
 			this.dbBackColor = bck;
 			this.Name = nm;
@@ -203,18 +203,19 @@ namespace belberia
 
 		/// <summary>
 		/// The default: DefaultValorIndex is the index of the choice for the choice types, and the
-		/// value otherwise.
+		/// value otherwise; none given, the first choice, 0, or an empty text.
 		/// </summary>
 		public void SetDefault()
 		{
 			if (IsChoiceType() && parType != tBPEhParameterPanelType.CheckNonExclusive)
 			{
-				if (defaultValueOrIndex >= 0 && defaultValueOrIndex < arrChoice.Length)
-					SetStrValue(arrChoice[defaultValueOrIndex].value.ToString(CultureInfo.InvariantCulture));
+				int i = defaultValueOrIndex == null ? 0 : int.Parse(defaultValueOrIndex, CultureInfo.InvariantCulture);
+				if (i >= 0 && i < arrChoice.Length)
+					SetStrValue(arrChoice[i].value.ToString(CultureInfo.InvariantCulture));
 			}
 			else
 			{
-				SetStrValue(defaultValueOrIndex.ToString(CultureInfo.InvariantCulture));
+				SetStrValue(defaultValueOrIndex ?? (parType == tBPEhParameterPanelType.Standard ? "" : "0"));
 			}
 		}
 
@@ -409,7 +410,7 @@ namespace belberia
 	/// </summary>
 	public class VirtualParameterPanel : ParameterPanel
 	{
-		public VirtualParameterPanel(bool bck, string nm, string mm, tBPEhParameterPanelType type, Choice[] choices, string mms, long defValOrIndex, int scal, int decPlaces, bool hex, bool ro, string unitOfMeasure)
+		public VirtualParameterPanel(bool bck, string nm, string mm, tBPEhParameterPanelType type, Choice[] choices, string mms, string defValOrIndex, int scal, int decPlaces, bool hex, bool ro, string unitOfMeasure)
 			: base(bck, nm, mm, type, choices, mms, defValOrIndex, scal, decPlaces, hex, ro, unitOfMeasure, 0, 0, 0, 0, 0)
 		{
 			this.Visible = false;
