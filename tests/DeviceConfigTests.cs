@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
@@ -84,15 +85,41 @@ namespace belberia.Tests
 		/// </summary>
 		static void Run(Form1 f, string button)
 		{
+			PumpContext ctx = new PumpContext();
+			SynchronizationContext.SetSynchronizationContext(ctx);
 			Field<Button>(f, button).PerformClick();
 			BackgroundWorker bw = Field<BackgroundWorker>(f, "backgroundWorkerBPEh");
 			Stopwatch sw = Stopwatch.StartNew();
 			while ((bw.IsBusy || Field<tBPEhOperation>(f, "bpehOpRunning") != tBPEhOperation.Idle) && sw.ElapsedMilliseconds < 30000)
 			{
+				ctx.Pump();
 				Application.DoEvents();
 				Thread.Sleep(10);
 			}
+			ctx.Pump();
 			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Holds what the worker posts (its progress and end) until Pump runs it on the test's
+		/// thread. (Mono's WinForms context posts to the thread that used WinForms first, which
+		/// another test class may have ended.)
+		/// </summary>
+		class PumpContext : SynchronizationContext
+		{
+			readonly ConcurrentQueue<Tuple<SendOrPostCallback, object>> posted = new ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
+
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				posted.Enqueue(Tuple.Create(d, state));
+			}
+
+			public void Pump()
+			{
+				Tuple<SendOrPostCallback, object> t;
+				while (posted.TryDequeue(out t))
+					t.Item1(t.Item2);
+			}
 		}
 
 		[Fact]

@@ -175,7 +175,8 @@ namespace belberia
 
         /// <summary>
         /// Reads every parameter from the board into its page: the line "NAME" + the read
-        /// terminator is answered "NAME=value" (or the value alone). Parameters the board refuses
+        /// terminator, lineDelay after the previous line, is answered "NAME=value" (or the value
+        /// alone). Parameters the board refuses
         /// (its syntax error answer) keep their value and are listed in the report; a board that
         /// does not answer throws BPECommTimeOutException. False when one was refused or the
         /// operation was cancelled.
@@ -280,6 +281,8 @@ namespace belberia
         /// </summary>
         private string ReadPar(string name)
         {
+            // the board's delay between lines
+            this.link.WaitDelay(this.lineDelay);
             string ans = this.link.SendAndWaitAnsBPE(name + this.readParTermination, -1);
             if (ans == null)
                 throw new BPECommTimeOutException(LanguageCenter.ApplicationResource.getString("StringBPECommTimeoutCheckCable"));
