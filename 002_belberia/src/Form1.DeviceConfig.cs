@@ -257,8 +257,7 @@ namespace belberia
                 statusMessage.Text = ex.Message;
                 return;
             }
-            if (myBPEhLink == null)
-                myBPEhLink = new BPEhLink(myCommonSerial, myBFC);
+            myBPEhLink = new BPEhLink(myCommonSerial, myBFC);
             myCommonSerial.SetMode(tSerialMode.Generic);
             deviceObject.tabControlCfg.SetLink(myBPEhLink);
             bpehOpRunning = op;
