@@ -16,6 +16,8 @@ namespace belberia
 				this.Size = size;
 			radioOn.AutoSize = true;
 			radioOff.AutoSize = true;
+			radioOn.Size = radioOn.PreferredSize;
+			radioOff.Size = radioOff.PreferredSize;
 			radioOn.Location = new Point(0, 0);
 			if (isVertical)
 				radioOff.Location = new Point(0, radioOn.PreferredSize.Height);

@@ -198,7 +198,8 @@ namespace belberia
 			}
 			parValue.Dock = DockStyle.Fill;
 			parValue.Name = this.Name;
-			if (readOnly) parValue.Enabled = parValue is TextBox || parValue is NumericUpDown;
+			// texts and numbers are read-only in place, the other controls disabled
+			if (readOnly && !(parValue is TextBox) && !(parValue is NumericUpDown)) parValue.Enabled = false;
 		}
 
 		/// <summary>
