@@ -3,6 +3,7 @@
 namespace belberia
 {
     public class ParameterPanel { }         // JSON device pages (1)
+    public class DLplusParser { }           // datalogger jobs (2)
     public class Terminal { }               // main-window jobs
     public class BPEdeviceParser { }        // JSON device pages (1)
     public class GuiGenFrontEnd { }         // bench and production-test panels
@@ -13,9 +14,33 @@ namespace belberia
     public class LogicalExpressionParser { } // JSON device pages (1)
     public class ByteScan { }           // main-window jobs
     public class DeviceReader { }       // JSON device pages (1)
+    public class BlackBoxDumpMachineDue { } // datalogger jobs (2)
+    public class Registration { }           // licence, about
+    public class AutoLink { }           // datalogger jobs (2)
+    public class Bootloader { }         // datalogger jobs (2)
+    public class Produzione { }         // production
     public class RangeSelection { }     // JSON device pages (1)
     public class SmartPanel { }         // datalogger jobs (2)
     public class LedDisplayGeneric { }  // JSON device pages (2)
+    public class MonitorPanel { }       // JSON device pages (2)
+    public class Multiplexer { }        // JSON device pages (2)
+    public class Demultiplexer { }      // JSON device pages (2)
+    public class Diz { }                // JSON device pages (2)
+    public class MonitorObject { }      // JSON device pages (2)
+    public class MonitorSectionObject { } // JSON device pages (2)
+    public class CommandsObject { }     // JSON device pages (2)
+    public class StepObject { }         // JSON device pages (2)
+    public class DrawPanel { }          // JSON device pages (2)
+    public class LinearGaugePanel { }   // JSON device pages (2)
+    public class CfgComposedSectionObject { } // JSON device pages (1)
+    public class Lab3Generic { }        // bench and production-test panels
+    public class PlausibilityPanel { }  // bench and production-test panels
+    public class WeightCompute { }      // weight and deflection computation
+    public class DeflectionCompute { }  // weight and deflection computation
+}
+namespace Melsatra
+{
+    public class Find { }                   // bench and production-test panels
 }
 namespace PrecisionTimer
 {
