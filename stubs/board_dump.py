@@ -86,9 +86,9 @@ class Dump:
     def raw(self, data):
         if not data or any(b not in b"R1CD" for b in data):
             return None
-        out = b""
         if self.packets is None:
-            return out
+            return None
+        out = b""
         for b in data:
             if b == ord("D") and self.next > 0:
                 self.next -= 1

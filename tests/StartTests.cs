@@ -5,6 +5,9 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+// The program keeps its serial port, settings file and WinForms state in statics: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace belberia.Tests
 {
 	public class StartTests

@@ -154,6 +154,7 @@ namespace belberia
 	// Datalogger jobs (2)
 	public delegate int WriteBinaryResultDelegate(byte[] arr, int num);
 	public delegate string GetNamesTableDelegate(tGenTableSource source, tGenTableFormat format);
+
 	// JSON device pages (1)
 	public delegate void BPEhMonitorDataEventHandler(object sender, BPEhMonitorDataEventArgs e);
 }
