@@ -7,6 +7,9 @@ using Xunit;
 
 namespace belberia.Tests
 {
+	// Closing the window releases CommonSerial's port, which is static: this class shares the
+	// collection of the classes that open it.
+	[Collection("CommonSerial")]
 	public class StartTests
 	{
 		[Fact]

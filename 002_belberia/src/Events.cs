@@ -459,11 +459,33 @@ namespace belberia
         public tBPEhTablesStatus tablesStatus;
     }
 
+    /// <summary>
+    /// A status-bar message and its level, as Form1 shows it.
+    /// </summary>
     public class StatusMessageEventArgs : System.EventArgs
     {
+        public string message;
+        public tStatusMessageWarningLevel level;
     }
 
+    /// <summary>
+    /// A .txt operation (send, verify, read tables) and how far it got: the Terminal fills it
+    /// while it runs, Form1 shows it. The operation turns into its Aborted value when stopped.
+    /// </summary>
     public class TArrowEventArgs : System.EventArgs
     {
+        public tArrowOperation operation;
+        public string message;
+        public int progress;
+        /// <summary>Assignments sent or checked; lines read for ReadTables.</summary>
+        public int count;
+        public int errors;
+        /// <summary>The tables read (ReadTables).</summary>
+        public string text;
+
+        public TArrowEventArgs(tArrowOperation op)
+        {
+            operation = op;
+        }
     }
 }

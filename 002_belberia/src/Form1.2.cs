@@ -47,6 +47,17 @@ namespace belberia
 			myLogM = new LogManager();
 			statusMessageLog = new LogManager();
 			myConnectLog = new LogManager();
+			if (myIniManager.GetValue(tIniKeys.rtfBufferDim) != null)
+				mySettings.RtfDisplayBufferMaxLength = Convert.ToInt32(myIniManager.GetValue(tIniKeys.rtfBufferDim));
+			if (myCommonSerial == null)
+				myCommonSerial = new CommonSerial(myIniManager);
+			myTerminal = new Terminal(myCommonSerial, myLP);
+			rtDisplay = new TerminalDisplay();
+			terminalComm = new ProducerConsumer();
+			terminalComm.DisplayAddAndProcess = TerminalDisplayAddAndProcess;
+			terminalComm.DisplayReduceBuffer = TerminalDisplayReduceBuffer;
+			terminalComm.StartThreads();
+			byteScan = new ByteScan();
 
 			// The window comes back as it was closed; a location of (-1, -1) keeps the start position.
 			this.StartPosition = mySettings.mainWindowStartPosition;
@@ -338,6 +349,9 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("MS.Security", "CA2100:Review SQL queries for security vulnerabilities")]
 		private void Form1Closing(FormClosingEventArgs fcea) {
+			myCommonSerial.CommonSerialDataTerminal -= CommonSerial_DataTerminal;
+			terminalComm.StopThreads();
+			myCommonSerial.ReleaseSerialPort();
 			if (this.WindowState == FormWindowState.Normal)
 			{
 				mySettings.mainWindowSize = this.Size;
@@ -516,6 +530,16 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void StatusProgressBarSetValue(int val) {
+			// ToolStripProgressBar.Value throws outside 0..100, so the value is clamped first.
+			if (val > 100)
+				val = 100;
+			if (val < 0)
+				val = 0;
+			// The bar has no Invoke of its own, so its hosted control supplies the UI thread.
+			if (StatusProgressBar.Control.InvokeRequired)
+				StatusProgressBar.Control.Invoke(myStatusProgressBarSetValueCallback, new object[] { val });
+			else
+				StatusProgressBar.Value = val;
 		}
 
 		/// <summary>
@@ -585,6 +609,11 @@ namespace belberia
 		/// remote display initializations
 		/// </summary>
 		private void RichTextDisplayInit() {
+			richTextBoxTerminalDisplay.Rtf = rtDisplay.InitRTF() + "}";
+			rtDisplay.HistoryReset();
+			terminalComm.InitDisplayBuffer("");
+			terminalAtLineStart = true;
+			terminalParPending = 0;
         }
 
 		/// <summary>
@@ -592,6 +621,10 @@ namespace belberia
 		/// </summary>
 		private void SetConnectionColor(Color color)
 		{
+			if (toolStripSerialTerm.InvokeRequired)
+				toolStripSerialTerm.Invoke(mySetConnectionColorCallback, new object[] { color });
+			else
+				connectToolStripLabel.BackColor = color;
 		}
 
 		/// <summary>
@@ -604,6 +637,17 @@ namespace belberia
 		/// terminal edit - refresh terminal edit
 		/// </summary>
 		private void TE_RefreshTerminalEdit(tStatusTerminalEdit statusTE) {
+			myTextEditor.SetStatusTE(statusTE);
+			bool on = statusTE != tStatusTerminalEdit.Off && statusTE != tStatusTerminalEdit.Disabled;
+			richTextBoxTerminalEdit.Enabled = on;
+			newToolStripButton.Enabled = newToolStripMenuItem.Enabled = statusTE != tStatusTerminalEdit.Disabled;
+			openToolStripButton.Enabled = openToolStripMenuItem.Enabled = statusTE != tStatusTerminalEdit.Disabled;
+			saveToolStripButton.Enabled = saveToolStripMenuItem.Enabled = statusTE == tStatusTerminalEdit.Modified;
+			saveAsToolStripButton.Enabled = saveAsToolStripMenuItem.Enabled = on;
+			printToolStripButton.Enabled = printToolStripMenuItem.Enabled = on;
+			closeToolStripButton.Enabled = closeToolStripMenuItem.Enabled = on;
+			cancelToolStripButton.Enabled = statusTE == tStatusTerminalEdit.Modified;
+			RefreshCutCopyPasteUndo();
 		}
 
 		/// <summary>
@@ -611,6 +655,9 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditOpenDialog() {
+			openFileDialogEdit.InitialDirectory = mySettings.lastTxtDialogFolder;
+			if (openFileDialogEdit.ShowDialog(this) == DialogResult.OK)
+				TerminalEditOpen(openFileDialogEdit.FileName);
         }
 
 		/// <summary>
@@ -619,6 +666,7 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditShowWorkingFile() {
+			textBoxWorkFile.Text = ShortenFilepath(myTextEditor.GetLastWorkingFile());
 		}
 
 		/// <summary>
@@ -626,7 +674,12 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private string ShortenFilepath(string path) {
-			return null;
+			// Long paths keep their root and their end: "C:\\...\\dir\\file.txt".
+			const int maxLen = 60;
+			if (path == null || path.Length <= maxLen)
+				return path ?? "";
+			string root = System.IO.Path.GetPathRoot(path);
+			return root + "..." + path.Substring(path.Length - (maxLen - root.Length - 3));
 		}
 
 		/// <summary>
@@ -635,6 +688,23 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditSave() {
+			string file = myTextEditor.GetLastWorkingFile();
+			if (file == null)
+			{
+				TerminalEditSaveAsDialog();
+				return;
+			}
+			try
+			{
+				System.IO.File.WriteAllText(file, string.Join(Environment.NewLine, richTextBoxTerminalEdit.Lines), System.Text.Encoding.Default);
+			}
+			catch (Exception ex)
+			{
+				SetStatusMessage(ex.Message, tStatusMessageWarningLevel.Alarm);
+				return;
+			}
+			myTextEditor.SetLastSavedFile(file);
+			TE_RefreshTerminalEdit(tStatusTerminalEdit.Saved);
 		}
 
 		/// <summary>
@@ -643,6 +713,14 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditSaveAsDialog() {
+			saveFileDialogEdit.InitialDirectory = mySettings.lastTxtDialogFolder;
+			saveFileDialogEdit.FileName = System.IO.Path.GetFileName(myTextEditor.GetLastWorkingFile() ?? "");
+			if (saveFileDialogEdit.ShowDialog(this) != DialogResult.OK)
+				return;
+			myTextEditor.SetLastWorkingFile(saveFileDialogEdit.FileName);
+			mySettings.lastTxtDialogFolder = System.IO.Path.GetDirectoryName(saveFileDialogEdit.FileName);
+			TerminalEditShowWorkingFile();
+			TerminalEditSave();
 		}
 
 		/// <summary>
@@ -650,6 +728,11 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditCancel() {
+			// The changes go: the working file is read again, a new text is emptied.
+			if (myTextEditor.GetLastWorkingFile() != null)
+				TerminalEditOpen(myTextEditor.GetLastWorkingFile());
+			else
+				TerminalEditNew();
 		}
 
 		/// <summary>
@@ -657,6 +740,10 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditNew() {
+			richTextBoxTerminalEdit.Clear();
+			myTextEditor.SetLastWorkingFile(null);
+			TerminalEditShowWorkingFile();
+			TE_RefreshTerminalEdit(tStatusTerminalEdit.Blank);
 		}
 
 		/// <summary>
@@ -664,6 +751,11 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditClose() {
+			myTextEditor.SetStatusTE(tStatusTerminalEdit.Off);
+			richTextBoxTerminalEdit.Clear();
+			myTextEditor.SetLastWorkingFile(null);
+			TerminalEditShowWorkingFile();
+			TE_RefreshTerminalEdit(tStatusTerminalEdit.Off);
 		}
 
 		/// <summary>
@@ -671,6 +763,8 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditCut() {
+			richTextBoxTerminalEdit.Cut();
+			RefreshCutCopyPasteUndo();
 		}
 
 		/// <summary>
@@ -678,6 +772,12 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditCopy() {
+			// From the terminal display when text is selected there, else from the editor.
+			if (richTextBoxTerminalDisplay.SelectionLength > 0 && !richTextBoxTerminalEdit.Focused)
+				richTextBoxTerminalDisplay.Copy();
+			else
+				richTextBoxTerminalEdit.Copy();
+			RefreshCutCopyPasteUndo();
 		}
 
 		/// <summary>
@@ -685,6 +785,8 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditPaste() {
+			richTextBoxTerminalEdit.Paste(DataFormats.GetFormat(DataFormats.Text));
+			RefreshCutCopyPasteUndo();
 		}
 
 		/// <summary>
@@ -692,6 +794,8 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditUndo(object sender, EventArgs e) {
+			richTextBoxTerminalEdit.Undo();
+			RefreshCutCopyPasteUndo();
 		}
 
 		/// <summary>
@@ -699,6 +803,8 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TerminalEditSelectAll() {
+			richTextBoxTerminalEdit.SelectAll();
+			RefreshCutCopyPasteUndo();
 		}
 
 		/// <summary>
@@ -706,6 +812,21 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		private void RefreshCutCopyPasteUndo() {
+			bool on = richTextBoxTerminalEdit.Enabled;
+			bool selected = richTextBoxTerminalEdit.SelectionLength > 0;
+			cutToolStripButton.Enabled = cutToolStripMenuItem.Enabled = on && selected;
+			undoToolStripMenuItem.Enabled = on && richTextBoxTerminalEdit.CanUndo;
+			selectAllToolStripMenuItem.Enabled = on;
+			bool text = false;
+			try
+			{
+				text = Clipboard.ContainsText();
+			}
+			catch (Exception)
+			{
+			}
+			pasteToolStripButton.Enabled = pasteToolStripMenuItem.Enabled = on && text;
+			RefreshCopyPasteFromTerminalDisplay();
 		}
 
 		/// <summary>
@@ -713,6 +834,8 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void RefreshCopyPasteFromTerminalDisplay() {
+			copyToolStripButton.Enabled = copyToolStripMenuItem.Enabled =
+				richTextBoxTerminalDisplay.SelectionLength > 0 || (richTextBoxTerminalEdit.Enabled && richTextBoxTerminalEdit.SelectionLength > 0);
 		}
 
 		/// <summary>
@@ -722,12 +845,33 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void PrintFromString(string textToPrint) {
+			streamToPrint = new System.IO.StringReader(textToPrint);
+			printFont = richTextBoxTerminalEdit.Font;
+			printDialog1.Document = printDocument1;
+			try
+			{
+				if (printDialog1.ShowDialog(this) == DialogResult.OK)
+					printDocument1.Print();
+			}
+			catch (Exception ex)
+			{
+				SetStatusMessage(ex.Message, tStatusMessageWarningLevel.Alarm);
+			}
+			finally
+			{
+				streamToPrint.Close();
+			}
         }
 
 		/// <summary>
 		/// clear the txt
 		/// </summary>
 		private void UploadTxtClear() {
+			cancelTArrowMultiple = false;
+			myBkgwArgs = null;
+			termArrowEventArgs = null;
+			StatusProgressBarSetValue(0);
+			SendOrCheckRefresh(tArrowOperation.Idle);
         }
 
 		/// <summary>
@@ -735,18 +879,36 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TxtSendAndCheckMultiple() {
+			SendOrCheckStart(tArrowOperation.SendAndVerify, richTextBoxTerminalEdit.Text);
 		}
 
 		/// <summary>
 		/// refresh GUI - send or check
 		/// </summary>
 		private void SendOrCheckRefresh(tArrowOperation operation) {
+			bool running = operation == tArrowOperation.Send || operation == tArrowOperation.Verify
+				|| operation == tArrowOperation.SendAndVerify || operation == tArrowOperation.ReadTables;
+			bool ready = !running && operation != tArrowOperation.Disabled && terminalOpenToolStripButton.Checked;
+			buttonTEsend.Enabled = toolStripMenuItemTxtSend.Enabled = ready;
+			buttonTEcheck.Enabled = toolStripMenuItemTxtCheck.Enabled = ready;
+			buttonTEgetTables.Enabled = toolStripMenuItemTxtGetTables.Enabled = ready;
+			buttonTEcancel.Enabled = toolStripMenuCancelTxtOp.Enabled = running;
+			checkBoxTEcheck.Enabled = !running;
+			terminalOpenToolStripButton.Enabled = terminalOpenToolStripMenuItem.Enabled = !running;
 		}
 
 		/// <summary>
 		/// upload txt - send or check do work
 		/// </summary>
 		private void SendOrCheck_DoWork(object sender, DoWorkEventArgs e) {
+			BkgwArgs args = (BkgwArgs)e.Argument;
+			string readParTermination = myBFC.currentBoard != null ? myBFC.currentBoard.readParTermination : "=";
+			tArrowOperation operation = termArrowEventArgs.operation;
+			// Send and verify: the check follows a send without errors, unless cancelled meanwhile.
+			TArrowEventArgs res = myTerminal.Run(operation == tArrowOperation.SendAndVerify ? tArrowOperation.Send : operation, args, readParTermination);
+			if (operation == tArrowOperation.SendAndVerify && res.operation == tArrowOperation.Send && res.errors == 0 && !cancelTArrowMultiple)
+				res = myTerminal.Run(tArrowOperation.Verify, args, readParTermination);
+			e.Result = res;
 		}
 
 		/// <summary>
@@ -754,18 +916,35 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void SendOrCheck_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
+			TArrowEventArgs res = e.Error == null ? (TArrowEventArgs)e.Result : null;
+			if (res == null)
+				SetStatusMessage(e.Error.Message, tStatusMessageWarningLevel.Alarm);
+			else if (res.operation >= tArrowOperation.AbortedSend || res.errors > 0)
+				SetStatusMessage(res.message, tStatusMessageWarningLevel.Alarm);
+			else if (res.operation == tArrowOperation.ReadTables)
+			{
+				TerminalEditNew();
+				richTextBoxTerminalEdit.Text = res.text;
+				SetStatusMessage(res.message + " (" + res.count + ")", tStatusMessageWarningLevel.CompletedOK);
+			}
+			else
+				SetStatusMessage(res.count + " " + Woerter.VerifyMessage_Assignements + textBoxWorkFile.Text, tStatusMessageWarningLevel.CompletedOK);
+			UploadTxtClear();
+			GC.Collect();
 		}
 
 		/// <summary>
 		/// upload txt - send
 		/// </summary>
 		private void TxtSend() {
+			SendOrCheckStart(tArrowOperation.Send, richTextBoxTerminalEdit.Text);
 		}
 
 		/// <summary>
 		/// upload txt - check
 		/// </summary>
 		private void TxtCheck() {
+			SendOrCheckStart(tArrowOperation.Verify, richTextBoxTerminalEdit.Text);
 		}
 
 		/// <summary>
@@ -773,6 +952,7 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void TxtGetTables() {
+			SendOrCheckStart(tArrowOperation.ReadTables, myTerminal.GetTablesCommand());
 		}
 
 		/// <summary>
@@ -987,6 +1167,23 @@ namespace belberia
 		/// terminal GUI initialization
 		/// </summary>
 		private void TerminalInitGUI() {
+			myAddTextTerminalDisplayCallback = AddTextTerminalDisplay;
+			mySetConnectionColorCallback = SetConnectionColor;
+			myStatusProgressBarSetValueCallback = StatusProgressBarSetValue;
+			statusMessageEventArgs = new StatusMessageEventArgs();
+			FromForm1ToTerminalEventArgs = EventArgs.Empty;
+			TArrowData = new TArrowEventHandler(Terminal_TArrowData);
+			myTerminal.TArrowData += TArrowData;
+			FromForm1ToTerminal += myTerminal.FromForm1ToTerminal_DataReceived;
+			arrowOperationMessage += Form1_ArrowOperationMessage;
+			if (myFontC.GetFont() != null)
+				richTextBoxTerminalEdit.Font = myFontC.GetFont();
+			splitContainer2.SplitterDistance = splitContainer2.Width / 2;
+			RichTextDisplayInit();
+			TerminalDisplayFontRefresh();
+			TerminalMenuChecks();
+			TE_RefreshTerminalEdit(tStatusTerminalEdit.Blank);
+			SendOrCheckRefresh(tArrowOperation.Idle);
 		}
 
 		/// <summary>
@@ -1157,6 +1354,55 @@ namespace belberia
 		/// open close console
 		/// </summary>
 		private void TerminalToggleOpenClose() {
+			if (!terminalOpenToolStripButton.Checked)
+			{
+				if (string.IsNullOrEmpty(mySettings.portName) || mySettings.portName == "NONE")
+				{
+					SetStatusMessage(Woerter.Term_StopComType, tStatusMessageWarningLevel.Warning);
+					return;
+				}
+				// The port with the current board's line settings and terminator.
+				BoardPropertiesObject bpo = myBFC.currentBoard;
+				try
+				{
+					if (bpo != null)
+					{
+						myCommonSerial.UpdatePort(selectedPortnameStatusGsm, mySettings.portName, bpo.baudRate, bpo.parity, bpo.dataBits, bpo.stopBits);
+						myCommonSerial.SetTerminatorSend(bpo.terminatorSend);
+					}
+					else
+						myCommonSerial.UpdatePort(selectedPortnameStatusGsm, mySettings.portName, 19200, Parity.Even, 8, StopBits.One);
+					myCommonSerial.Open();
+				}
+				catch (Exception ex)
+				{
+					SetConnectionColor(Color.Red);
+					SetStatusMessage(ex.Message, tStatusMessageWarningLevel.Alarm);
+					return;
+				}
+				myCommonSerial.SetMode(tSerialMode.Terminal);
+				myCommonSerial.CommonSerialDataTerminal += CommonSerial_DataTerminal;
+				terminalComm.SendToDisplay(Woerter.Term_InitTerminalSession + "\r\n", tDisplayMode.Message, tDirectionOnSerial.Receive, DateTime.Now.Ticks);
+				SetConnectionColor(Color.LightGreen);
+				terminalOpenToolStripButton.Checked = terminalOpenToolStripMenuItem.Checked = true;
+				terminalOpenToolStripButton.Text = Woerter.TS_Button_terminalClose;
+				terminalOpenToolStripButton.ToolTipText = Woerter.TT_05_CloseTerminal;
+				terminalOpenToolStripMenuItem.Text = Woerter.TS_Menu_CloseTerm;
+				richTextBoxTerminalDisplay.Focus();
+			}
+			else
+			{
+				myCommonSerial.CommonSerialDataTerminal -= CommonSerial_DataTerminal;
+				myCommonSerial.SetMode(tSerialMode.Generic);
+				myCommonSerial.ReleaseSerialPort();
+				terminalComm.SendToDisplay("\r\n" + Woerter.Term_EndTerminalSession + "\r\n", tDisplayMode.Message, tDirectionOnSerial.Receive, DateTime.Now.Ticks);
+				SetConnectionColor(SystemColors.Control);
+				terminalOpenToolStripButton.Checked = terminalOpenToolStripMenuItem.Checked = false;
+				terminalOpenToolStripButton.Text = Woerter.TS_Button_terminalOpen;
+				terminalOpenToolStripButton.ToolTipText = Woerter.TT_04_OpenTerminal;
+				terminalOpenToolStripMenuItem.Text = Woerter.TS_Menu_OpenTerm;
+			}
+			SendOrCheckRefresh(tArrowOperation.Idle);
 		}
 	}
 }

@@ -26,6 +26,8 @@ namespace belberia
         public DisplayRefreshDelegate DisplayRefresh;
         public DoSomethingDelegate DisplayReduceBuffer;
         private int rtfDisplayBufferMaxLen;
+        // Length of the text the display holds, as far as the consumer has handed it on.
+        private int displayBufferSize;
         #endregion variables
 
 
@@ -62,8 +64,9 @@ namespace belberia
 
         public bool StopThreads()
         {
-            // The loop re-checks this flag only after channel.Read returns.
+            // The loop re-checks this flag only after channel.Read returns: a Quit message wakes it.
             reading = false;
+            channel.Write(new TerminalMsg());
             // Join is called only when the thread is in the Running state.
             if (consumerThread.ThreadState == ThreadState.Running)
             {
@@ -117,6 +120,7 @@ namespace belberia
                         tea.SetLine(s, msg.dir, msg.dmode);
                         if (DisplayAddAndProcess != null)
                             DisplayAddAndProcess(tea);
+                        displayBufferSize += s.Length;
                         // In ByteScan mode the buffer is reduced after every chunk, with a 1 ms
                         // pause first.
                         if (msg.dmode.Equals(tDisplayMode.ByteScan))
@@ -135,6 +139,7 @@ namespace belberia
         public void SendToDisplay(string testoRaw, tDisplayMode dmode, tDirectionOnSerial dir, long ticks)
         {
             TerminalMsg msg = new TerminalMsg(testoRaw, dmode, dir, ticks);
+            msg.DisplayBufferSize = displayBufferSize;
             channel.Write(msg);
         }
 
@@ -144,6 +149,7 @@ namespace belberia
         /// </summary>
         public void InitDisplayBuffer(string str)
         {
+            displayBufferSize = str.Length;
         }
 
         #endregion

@@ -4,7 +4,6 @@ namespace belberia
 {
     public class ParameterPanel { }         // JSON device pages (1)
     public class DLplusParser { }           // datalogger jobs (2)
-    public class Terminal { }               // main-window jobs
     public class about { }                  // licence, about
     public class BPEdeviceParser { }        // JSON device pages (1)
     public class GuiGenFrontEnd { }         // bench and production-test panels
@@ -17,7 +16,6 @@ namespace belberia
     public class Registration { }           // licence, about
     public class AutoLink { }           // datalogger jobs (2)
     public class Bootloader { }         // datalogger jobs (2)
-    public class ByteScan { }           // main-window jobs
     public class DeviceReader { }       // JSON device pages (1)
     public class Produzione { }         // production
     public class RangeSelection { }     // JSON device pages (1)

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 
 namespace belberia
 {
@@ -22,5 +25,11 @@ namespace belberia
 			{ "ESC", new byte[] { 0x1B } },
 			{ "STXNUL", new byte[] { (byte)eSymbol.STX, 0x00 } }
 		};
+
+		/// <summary>
+		/// The virtual keys, in the order of their codes; ByteScan turns an entry's number into
+		/// the code of the key at that place.
+		/// </summary>
+		public static Keys[] VKEY = Enum.GetValues(typeof(Keys)).Cast<Keys>().Where(k => k <= Keys.OemClear).Distinct().ToArray();
 	}
 }

@@ -83,7 +83,7 @@ namespace belberia
             rtfPreviousFontSize = TerminalMain.AppSettings.RtfDisplayFontIndex;
             rtfLineEnd          = "crlf";
             rtfIndexFontSize  = TerminalMain.AppSettings.RtfDisplayFontIndex;
-            rtfPraefixSnd     = "{\\cf6\\strike\\i0 ";
+            rtfPraefixSnd     = "{\\cf1\\strike\\i0 ";
             rtfPraefixRec     = "{\\cf0\\strike0\\i1 ";
 
             sendBufferRTF  = "";
@@ -131,6 +131,8 @@ namespace belberia
 
         public void HistoryInsertLine(string str)
         {
+            // A line typed ends any walk through the history.
+            indexH = 0;
             // Blank lines and bare line ends are never stored.
             if ((str == "") || (str == "\r") || (str == "\n") || (str == "\r\n"))
                 return;
@@ -186,12 +188,29 @@ namespace belberia
         }
 
         #region Work
+        /// <summary>
+        /// Arrow down: one line newer in the history (indexH steps back); past the newest the
+        /// edit line is empty again and history editing ends.
+        /// </summary>
         public void KeyDown()
         {
+            if (indexH > 0)
+                indexH--;
+            rtfEditHistoryBuffer = indexH > 0 ? HistoryGetLine(indexH) : "";
+            rtfEditHistoryOn = indexH > 0;
         }
 
+        /// <summary>
+        /// Arrow up: one line older in the history, stopping at the oldest; the line goes to
+        /// rtfEditHistoryBuffer.
+        /// </summary>
         public void KeyUp()
         {
+            if (indexH < historyList.Count)
+                indexH++;
+            string riga = HistoryGetLine(indexH);
+            rtfEditHistoryBuffer = riga ?? "";
+            rtfEditHistoryOn = riga != null;
         }
 
         #endregion Work
@@ -199,6 +218,7 @@ namespace belberia
         public void HistoryReset()
         {
             historyList = new ArrayList();
+            indexH = 0;
         }
 
         #endregion methods
