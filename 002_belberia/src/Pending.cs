@@ -2,11 +2,9 @@
 // Each line goes when the issue named beside it brings the real type in.
 namespace belberia
 {
-    public class Terminal { }               // main-window jobs
     public class BPEdeviceParser { }        // JSON device pages (1)
     public class GuiGenFrontEnd { }         // bench and production-test panels
     public class PiGui { }                  // bench and production-test panels
-    public class ByteScan { }           // main-window jobs
     public class RangeSelection { }     // JSON device pages (1)
     public class SmartPanel { }         // datalogger jobs (2)
     public class LedDisplayGeneric { }  // JSON device pages (2)

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 
 namespace belberia
 {
@@ -15,5 +18,11 @@ namespace belberia
 			{ "ack_R1_Modo_RM", new byte[] { 0x06, (byte)'R', (byte)'1' } },
 			{ "ack_R0_Modo_RM", new byte[] { 0x06, (byte)'R', (byte)'0' } }
 		};
+
+		/// <summary>
+		/// The virtual keys, in the order of their codes; ByteScan turns an entry's number into
+		/// the code of the key at that place.
+		/// </summary>
+		public static Keys[] VKEY = Enum.GetValues(typeof(Keys)).Cast<Keys>().Where(k => k <= Keys.OemClear).Distinct().ToArray();
 	}
 }
