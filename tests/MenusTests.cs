@@ -120,6 +120,19 @@ namespace belberia.Tests
 		}
 
 		[Fact]
+		public void DeviceListLoadedAtStartOffersTheShippedDevice()
+		{
+			using (Form1 form = new Form1())
+			{
+				ToolStripMenuItem select = Field<ToolStripMenuItem>(form, "deviceSelectionItem");
+				Assert.True(select.Enabled);
+				ToolStripItem device = select.DropDownItems[0];
+				Assert.Equal("simboard", device.Text);
+				Assert.Equal("Devices/simboard.dvj", device.Tag);
+			}
+		}
+
+		[Fact]
 		public void LanguageSwitchedIsCheckedSavedAndFallsBackToTheNeutralTexts()
 		{
 			using (Form1 form = new Form1())

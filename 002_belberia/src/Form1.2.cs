@@ -74,6 +74,7 @@ namespace belberia
 			LanguageInit();
 			InitSerialPortDropDown();
 			InitBoardFamilyDropDown();
+			LoadBoardInterfaceTree();
 			InitDeviceDropDown();
 			TerminalInitGUI();
 			GenInfoInit();
@@ -1184,7 +1185,26 @@ namespace belberia
 		/// start readFromBoardInterfaceTree thread
 		/// </summary>
 		public void LoadBoardInterfaceTree() {
-        }
+			// The device list beside the program (Devices/devices.dvj): a BoardInterfaceTree whose
+			// leaves are "AliasFile[alias;path" lines, the paths relative to the program's folder.
+			string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Devices", "devices.dvj");
+			if (!System.IO.File.Exists(path))
+				return;
+			try
+			{
+				DeviceReader reader = new DeviceReader();
+				reader.SetRawStr(System.IO.File.ReadAllBytes(path));
+				if (myLEparser == null)
+					myLEparser = new LogicalExpressionParser();
+				if (jsonExpando == null)
+					jsonExpando = new JsonExpando(myIniManager, myVC, myNC, myLEparser, mySettings, myCommonSerial, myBFC, myPCANLink, myPiSerial);
+				myBFC.boardInterfaceTree = jsonExpando.Expand(reader.GetRawStr(), reader, false) as BoardInterfaceTree;
+			}
+			catch (Exception ex)
+			{
+				statusMessage.Text = System.IO.Path.GetFileName(path) + ": " + ex.Message;
+			}
+		}
 
 		/// <summary>
 		/// serialize interfaceTree to plain list
