@@ -143,6 +143,7 @@ namespace belberia
             this.InitializeTerminalPage();
             this.InitializeMenus();
             this.InitializeDataloggerPage();
+            this.InitializeDataloggerTools();
             this.InitializeDevicePages();
             this.InitializeLicence();
             this.menuStrip1.ResumeLayout(false);
@@ -159,6 +160,7 @@ namespace belberia
         partial void InitializeTerminalPage();
         partial void InitializeMenus();
         partial void InitializeDataloggerPage();
+        partial void InitializeDataloggerTools();
         partial void InitializeDevicePages();
         partial void InitializeLicence();
 
