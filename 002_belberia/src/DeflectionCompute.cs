@@ -227,7 +227,7 @@ namespace belberia
 			{
 				for (j = 0; j < numVariables -2; j++)
 				{
-					// With numVariables 5, A reads columns 2..4 and B column 4.
+					// With numVariables 5, A reads columns 2..4 and B column 0.
 					A[i, j] = arrArrAvgAcq[i][j+2];
 				} 
 			} 
@@ -235,7 +235,7 @@ namespace belberia
 			// fill matrix B for case numFieldsCmd == 2
 			for (i = 0; i < numVariables -2; i++)
 			{
-				B[i, 0] = arrArrAvgAcq[i][numVariables-1];
+				B[i, 0] = arrArrAvgAcq[i][0];
 			} 
 
 			// once set A and B
@@ -280,10 +280,10 @@ namespace belberia
 			for (int i = 0; i < numVariables -2; i++) {
 				// j+2 because the log file has command (j==0) and repeat (j==1), we must discard those 
 				for (int j = 0; j < numVariables; j++) {
-					// Row i reads arrInput[i+2] onward, so rows are windows shifted by one and
-					// arrInput needs 2*numVariables-1 entries. Integer-only parsing: a value with
-					// a decimal separator throws FormatException.
-					arrArrAvgAcq[i][j] = int.Parse(arrInput[i + (j+2)], NumberStyles.Integer);
+					// Values sit column-major as in an acquisition line: row i, column j at
+					// 2 + i + j*(numVariables-2). Integer-only parsing: a value with a decimal
+					// separator throws FormatException.
+					arrArrAvgAcq[i][j] = int.Parse(arrInput[2 + i + j * (numVariables-2)], NumberStyles.Integer);
 				} 
 			} 
 
@@ -467,11 +467,11 @@ namespace belberia
 		// set the arrFloatAcq values converting from string
 		public void AcqLineConvertToFloat(string str) {
 			if (str.IndexOf("\t") != -1) {
-				// The limit makes the last field hold the rest of the line; tab splitting wins
-				// when any tab is present.
-				arrParsedAcq = str.Split(new char[] {'\t'},  numVariables);
+				// The limit (command, repeat and the values) makes the last field hold the rest of
+				// the line; tab splitting wins when any tab is present.
+				arrParsedAcq = str.Split(new char[] {'\t'},  2 + (numVariables - 2) * numVariables);
 			} else {
-				arrParsedAcq = str.Split(new char[] {' '}, numVariables);
+				arrParsedAcq = str.Split(new char[] {' '}, 2 + (numVariables - 2) * numVariables);
 			}
 		} 
 		

@@ -184,6 +184,7 @@ namespace belberia {
                 // Unlike the monitor layout toggle, stopping here also stops the monitor
                 // operations.
                 BPEhMonitorOperationsBrutalStop();
+                backgroundWorkerAcq.CancelAsync();
                 tBPEhAcqMomStop.Text = "Stopped.";
 
             } else {
@@ -194,6 +195,7 @@ namespace belberia {
                 cmdBPEhAcqMom.ForeColor = Color.White;
                 // The acquisition and deflection sessions share isAcquiring and this start tick.
                 lastAcquireOrDeflect_Tick = sw.ElapsedMilliseconds;
+                BPEhAcqStart(tDeviceTab.WeightCompute);
             }
         } // BPEhAcqMomStartStopToggle
 
@@ -210,6 +212,7 @@ namespace belberia {
                 cmdBPEhDeflection.ForeColor = Color.Black;
                 isAcquiring = false;
                 BPEhMonitorOperationsBrutalStop();
+                backgroundWorkerAcq.CancelAsync();
                 tBPEhDeflectionStop.Text = "Stopped.";
 
             } else {
@@ -219,6 +222,7 @@ namespace belberia {
                 cmdBPEhDeflection.BackColor = Color.IndianRed;
                 cmdBPEhDeflection.ForeColor = Color.White;
                 lastAcquireOrDeflect_Tick = sw.ElapsedMilliseconds;
+                BPEhAcqStart(tDeviceTab.DeflectionCompute);
             }
         } // BPEhDeflectionStartStopToggle
 

@@ -86,7 +86,7 @@ namespace belberia
         /// </summary>
         private void DeviceClose()
         {
-            if (backgroundWorkerBPEh.IsBusy)
+            if (backgroundWorkerBPEh.IsBusy || backgroundWorkerAcq.IsBusy)
                 return;
             tabControlH2.TabPages.Clear();
             panelConfig.Controls.Clear();
@@ -128,6 +128,14 @@ namespace belberia
                         break;
                     case tDeviceTab.Tables:
                         AddDeviceTab(deviceObject.tablesObj, Woerter.tabPage_Tables);
+                        break;
+                    case tDeviceTab.WeightCompute:
+                        BPEhAcqMomInitGUI();
+                        tabControlH2.TabPages.Add(tabAcqMom);
+                        break;
+                    case tDeviceTab.DeflectionCompute:
+                        BPEhDeflectionInitGUI();
+                        tabControlH2.TabPages.Add(tabDeflection);
                         break;
                     case tDeviceTab.Lab3Auto:
                         AddDeviceTab(deviceObject.lab3auto, tab.ToString());

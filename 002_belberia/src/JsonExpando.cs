@@ -1275,13 +1275,51 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private WeightCompute ParseWeightCompute(object obj)
 		{
-			return null;
+			// { "AcquisitionCommand": "<command>:acqSamples=<n>;delay=<ms>", "AcquisitionInit":
+			//   "boom=<col>,<col>,<col>;statusValues=<n>;labels=<label>,..;svdThreshold=<part>;help=<text>",
+			//   "Hide": <show customers one reading> } (MainForm reads the two texts)
+			string cmd, init;
+			bool hide;
+			ParseCompute(tDvjToken.WeightCompute, obj, out cmd, out init, out hide);
+			vC.svdThreshold = MainForm.GetBXXSvdThreshold(init);
+			weightComputeObj = new WeightCompute();
+			weightComputeObj.Load(cmd, init, null, null, hide, vC);
+			return weightComputeObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private DeflectionCompute ParseDeflectionCompute(object obj)
 		{
-			return null;
+			// { "AcquisitionCommand": "<command>:acqPoints=<n>;acqSamples=<n>;delay=<ms>", "AcquisitionInit":
+			//   "headers=<applied>,<pushes>,<variable>,..;show=1,0,..;input=..;numFieldsCmd=2;svdThreshold=<part>;
+			//   decimalSeparator=<sep>;help=<text>", "Hide": <bool> } (MainForm reads the two texts)
+			string cmd, init;
+			bool hide;
+			ParseCompute(tDvjToken.DeflectionCompute, obj, out cmd, out init, out hide);
+			deflectionComputeObj = new DeflectionCompute();
+			deflectionComputeObj.Load(cmd, init, null, null, null, null, hide);
+			if (deflectionComputeObj.numVariables < 4)
+				throw new FormatException("device description: DeflectionCompute needs four headers at least");
+			return deflectionComputeObj;
+		}
+
+		private void ParseCompute(tDvjToken t, object obj, out string cmd, out string init, out bool hide)
+		{
+			cmd = null;
+			init = null;
+			hide = false;
+			foreach (KeyValuePair kv in Obj(t, obj))
+			{
+				switch (Token(kv.GetKey()))
+				{
+					case tDvjToken.AcquisitionCommand: cmd = Str(kv); break;
+					case tDvjToken.AcquisitionInit: init = Str(kv); break;
+					case tDvjToken.Hide: hide = Bool(kv); break;
+					default: Skip(kv.GetValue()); break;
+				}
+			}
+			if (string.IsNullOrEmpty(cmd) || init == null)
+				throw new FormatException("device description: " + t + " needs AcquisitionCommand and AcquisitionInit");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -23,8 +23,6 @@ namespace belberia
     public class CfgComposedSectionObject { } // JSON device pages (1)
     public class Lab3Generic { }        // bench and production-test panels
     public class PlausibilityPanel { }  // bench and production-test panels
-    public class WeightCompute { }      // weight and deflection computation
-    public class DeflectionCompute { }  // weight and deflection computation
 }
 namespace Melsatra
 {

@@ -476,8 +476,9 @@ namespace belberia
 		
 		
 		/// <summary>
-		/// Parses only; values fold into the averages once StartAvgCounter has made the counter
-		/// positive, which keeps ComputeAvg from dividing by zero.
+		/// Parses the eight fields as AddPointFromLogRecord does, group 0 in the first four; values
+		/// fold into the averages once StartAvgCounter has made the counter positive, which keeps
+		/// ComputeAvg from dividing by zero.
 		/// </summary>
 		public void AcquireNextLine() {
 			int i;
@@ -488,12 +489,12 @@ namespace belberia
 			
 			
 			// it's all done during the failsafe
-			for (i = 0; i < arrParsedAcq.Length; i++)
+			for (i = 0; i < 4; i++)
 			{
-				// 0-2 refer to first group
-				arrFloatAcq[i] = float.Parse( arrParsedAcq[boom[0+i]], CultureInfo.InvariantCulture);
-				// 3-5 refer to second group
-				arrFloatAcq[i+4] = float.Parse( arrParsedAcq[boom[3+i]], CultureInfo.InvariantCulture);
+				// 0-3 refer to first group
+				arrFloatAcq[i] = float.Parse( arrParsedAcq[i], CultureInfo.InvariantCulture);
+				// 4-7 refer to second group
+				arrFloatAcq[i+4] = float.Parse( arrParsedAcq[4+i], CultureInfo.InvariantCulture);
 			}
 			
 			// this statement is not done if i==0
