@@ -433,6 +433,11 @@ namespace belberia
 		/// ------------------- on tables change, needed by communication -----------------
 		/// </summary>
 		protected virtual void OnTablesStatusChange(tBPEhTablesStatus ts) {
+			bpehTablesStatus = ts;
+			if (bpehStatusEventArgs == null)
+				bpehStatusEventArgs = new BPEhStatusEventArgs();
+			bpehStatusEventArgs.tablesStatus = ts;
+			raise_TablesStatusData(this, bpehStatusEventArgs);
 }
 
 		/// <summary>

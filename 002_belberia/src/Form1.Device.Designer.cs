@@ -171,6 +171,7 @@ namespace belberia
             this.backgroundWorkerBPEh.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerBPEh_DoWork);
             this.backgroundWorkerBPEh.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.backgroundWorkerBPEh_ProgressChanged);
             this.backgroundWorkerBPEh.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorkerBPEh_RunWorkerCompleted);
+            InitializeTablesPage();
         }
 
         private System.Windows.Forms.TabPage tabPageDevice;

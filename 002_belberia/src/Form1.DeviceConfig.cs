@@ -86,7 +86,7 @@ namespace belberia
         /// </summary>
         private void DeviceClose()
         {
-            if (backgroundWorkerBPEh.IsBusy)
+            if (backgroundWorkerBPEh.IsBusy || backgroundWorkerBPEhTable.IsBusy)
                 return;
             tabControlH2.TabPages.Clear();
             panelConfig.Controls.Clear();
@@ -127,7 +127,7 @@ namespace belberia
                         AddDeviceTab(deviceObject.tabControlCmd, Woerter.groupBox_Commands);
                         break;
                     case tDeviceTab.Tables:
-                        AddDeviceTab(deviceObject.tablesObj, Woerter.tabPage_Tables);
+                        TablesPlace();
                         break;
                     case tDeviceTab.Lab3Auto:
                         AddDeviceTab(deviceObject.lab3auto, tab.ToString());

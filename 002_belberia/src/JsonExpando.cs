@@ -496,6 +496,8 @@ namespace belberia
 
 		private string[] tablesDefinition;
 
+		private string[] tablesGroupNames;
+
 		private WeightCompute weightComputeObj;
 
 		private DeflectionCompute deflectionComputeObj;
@@ -1269,7 +1271,23 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TablesObject ParseTables(object obj)
 		{
-			return null;
+			// { "TablesLayoutType": "2" | "3", "IntegerSettings": "<n>,<n>,...", "StringSettings": [ .. ],
+			//   "TablesDefinition": [ <table name>, ... ], "Names": [ <group name>, ... ] }
+			// (the settings in the order TablesObject.LoadSettings tells)
+			tablesLayoutType = null;
+			integerSettings = "";
+			strSettings = new string[0];
+			tablesDefinition = new string[0];
+			tablesGroupNames = new string[0];
+			ParseKeyVal(Obj(tDvjToken.Tables, obj));
+			TablesObject tables = new TablesObject(propObj);
+			tables.GetProperties(propObj);
+			tables.Load(tablesLayoutType, integerSettings, strSettings, tablesDefinition, tablesGroupNames);
+			tables.SetIcon(iconPic);
+			tables.SetLink(rCS, rBFC);
+			tables.SetTablesStyle(propObj.tablesStyle);
+			tables.checkAlive = (checkAliveStr == null || checkAliveStr == "Off" || checkAliveStr == "False") ? tOnOff.Off : tOnOff.On;
+			return tables;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1653,6 +1671,11 @@ namespace belberia
 					for (int i = 0; i < lines.Length; i++) arrMonitoredCommandsLines[i] = int.Parse(lines[i], CultureInfo.InvariantCulture);
 					break;
 				case tDvjToken.Separator: separator = Str(kv); break;
+				case tDvjToken.TablesLayoutType: tablesLayoutType = Str(kv); break;
+				case tDvjToken.IntegerSettings: integerSettings = Str(kv); break;
+				case tDvjToken.StringSettings: strSettings = StrArr(kv); break;
+				case tDvjToken.TablesDefinition: tablesDefinition = StrArr(kv); break;
+				case tDvjToken.Names: tablesGroupNames = StrArr(kv); break;
 
 				// the device's properties and files (kept for the whole expansion)
 				case tDvjToken.SyntaxError: syntaxErr = Str(kv); break;

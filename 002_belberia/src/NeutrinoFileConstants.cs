@@ -178,11 +178,12 @@ namespace belberia
 		static Pattern()
 		{ 
 				// Each doubled backslash reaches the regex as one, so \( and \[ match literal
-				// parentheses and brackets in the table definition.
+				// parentheses and brackets in the table definition. The name's classes stop at "(",
+				// so a search cannot spread the name over the column list.
 				Table3Dim=	
 					  "((CREATE[\\s^\n]*(?:TABLE)[\\s^\n]*"
-					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z_\\ ]*))"
-					+ "([\\^\']?[\'.^\\\']*[^\\']*[^\\^\\']*(\\')*[^\\']*[0-9a-zA-Z_\\ ]*)"
+					+ "([\\^\']?[\\'^\\']*[^\\'(]*[^\\^\\'(]*(\\'*)*[^\\^\\'(]*[0-9a-zA-Z_\\ ]*))"
+					+ "([\\^\']?[\'.^\\\']*[^\\'(]*[^\\^\\'(]*(\\')*[^\\'(]*[0-9a-zA-Z_\\ ]*)"
 					+ "\\(idTable INTEGER,"
 					+ "idEColonne INTEGER,"
 					+ "Table_name TEXT\\(96\\)\\[NOT NULL\\] DEFAULT 'none',"
@@ -201,8 +202,8 @@ namespace belberia
 				// This is the same as Table3Dim but without the Table_idz_max column.
 				Table2Dim=				
 					  "((CREATE[\\s^\n]*(?:TABLE)[\\s^\n]*"
-					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\'*)*[^\\^\\']*[0-9a-zA-Z_\\ ]*))"
-					+ "([\\^\']?[\\'^\\']*[^\\']*[^\\^\\']*(\\')*[^\\']*[0-9a-zA-Z_\\ ]*)"
+					+ "([\\^\']?[\\'^\\']*[^\\'(]*[^\\^\\'(]*(\\'*)*[^\\^\\'(]*[0-9a-zA-Z_\\ ]*))"
+					+ "([\\^\']?[\\'^\\']*[^\\'(]*[^\\^\\'(]*(\\')*[^\\'(]*[0-9a-zA-Z_\\ ]*)"
 					+ "\\(idTable INTEGER,"
 					+ "idEColonne INTEGER,"
 					+ "Table_name TEXT\\(96\\)\\[NOT NULL\\] DEFAULT 'none',"
