@@ -172,6 +172,7 @@ namespace belberia
             this.backgroundWorkerBPEh.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.backgroundWorkerBPEh_ProgressChanged);
             this.backgroundWorkerBPEh.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorkerBPEh_RunWorkerCompleted);
             this.InitializeWeightPages();
+            InitializeTablesPage();
         }
 
         private System.Windows.Forms.TabPage tabPageDevice;
