@@ -60,6 +60,12 @@ namespace belberia
 			terminalComm.DisplayReduceBuffer = TerminalDisplayReduceBuffer;
 			terminalComm.StartThreads();
 			byteScan = new ByteScan();
+			IoSettings.PathDump = mySettings.savePathDLdump + System.IO.Path.DirectorySeparatorChar;
+			myBlackBoxDumpMachineDue = new BlackBoxDumpMachineDue(myCommonSerial, mySC, myNC);
+			myRemoteMonitor = new RemoteMonitor(myCommonSerial, mySC, myNC, myVC);
+			myCloneEE = new CloneEE(myCommonSerial, myBFC);
+			myBootloader = new Bootloader(myCommonSerial, myBFC, myVC, myNC);
+			DataloggerToolsInitGUI();
 
 			// The window comes back as it was closed; a location of (-1, -1) keeps the start position.
 			this.StartPosition = mySettings.mainWindowStartPosition;
@@ -637,13 +643,39 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		private void AddTextRemoteDisplay(string testo, tDisplayMode dmode) {
-}
+			if (rdTextBox1.InvokeRequired)
+			{
+				rdTextBox1.BeginInvoke(new Action<string, tDisplayMode>(AddTextRemoteDisplay), testo, dmode);
+				return;
+			}
+			try
+			{
+				// The board's display has two lines: each line received pushes the older one up.
+				// The close marker carries no line.
+				if (testo == null)
+					return;
+				string[] lines = rdTextBox1.Lines;
+				rdTextBox1.Lines = new string[] { lines.Length > 0 ? lines[lines.Length - 1] : "", testo };
+			}
+			catch (Exception ex)
+			{
+				SetStatusMessage(ex.Message, tStatusMessageWarningLevel.Alarm);
+			}
+		}
 
 		/// <summary>
 		/// enable/disable standard Form1 disabled controls
 		/// </summary>
 		private void RemoteDisplayDisEnableDiag([MarshalAs(UnmanagedType.U1)] bool en) {
-        }
+			if (InvokeRequired)
+			{
+				Invoke(myRemoteDisplayDisEnableDiagCallback, new object[] { en });
+				return;
+			}
+			// The display's keys work while it is open; the terminal, which shares its port, does not.
+			rdSelButton.Enabled = rdPlusButton.Enabled = rdMinusButton.Enabled = rdEnterButton.Enabled = rdDiagButton.Enabled = en;
+			terminalOpenToolStripButton.Enabled = terminalOpenToolStripMenuItem.Enabled = !en;
+		}
 
 		/// <summary>
 		/// remote display initializations

@@ -34,8 +34,8 @@ namespace belberia
 
         #region Constructor
         /// <summary>
-        /// These fields are static, so all instances share them. The tunnel mode found on one
-        /// instance survives Close and a later new instance, and starts out Undefined.
+        /// These fields are static, so all instances share them. The tunnel mode starts out
+        /// Undefined and is detected again at every Open.
         /// </summary>
         static RemoteDisplay()
         {
@@ -171,6 +171,8 @@ namespace belberia
                   Thread.Sleep(200);
 
                   isOpen = true;
+                  // The board answers its kind first at every opening.
+                  statusTunnel = tStatusTunnel.Undefined;
                   SendCommand(openCommand);
 
               }
