@@ -55,6 +55,7 @@ namespace belberia.Tests
 		[Fact]
 		public void LoginFillsTheSession()
 		{
+			WinFormsThread.Here();
 			using (Board board = new Board(20))
 			{
 				CommonSerial cs = board.Open();
@@ -91,6 +92,14 @@ namespace belberia.Tests
 						Assert.True(gi.GetLoadCompleted());
 						Assert.Equal("SIM 1.0", gi.LoadLine(2));
 						Assert.True(connect.IsUpConnection());
+						// The form ends the login by itself (OK) once its workers are done; none
+						// may outlive the test.
+						while (connect.DialogResult != DialogResult.OK && sw.ElapsedMilliseconds < 30000)
+						{
+							Application.DoEvents();
+							Thread.Sleep(10);
+						}
+						Assert.Equal(DialogResult.OK, connect.DialogResult);
 					}
 					finally
 					{

@@ -47,6 +47,18 @@ namespace belberia
 			myLogM = new LogManager();
 			statusMessageLog = new LogManager();
 			myConnectLog = new LogManager();
+			myCommonSerial = new CommonSerial(myIniManager);
+			myAuxFormIcon = new AuxFormIcon { formIcon = this.Icon };
+			myConnectLink = new ConnectLink(myCommonSerial, myBFC);
+			myGenInfoDue = new GeneralInfoDue(myCommonSerial);
+			myHeaderDLDue = new HeaderDLDue(myCommonSerial);
+			myBlackBoxInitDue = new BlackBoxInitDue(myCommonSerial, System.Globalization.CultureInfo.CurrentCulture);
+			myPinManager = new PinManager();
+			myGsmController = new GsmController(myCommonSerial, myPinManager);
+			FromForm1DataGsmController += myGsmController.GsmController_DataReceived;
+			fromForm1GsmState += myConnectLink.GsmState_DataReceived;
+			fromForm1GsmStateToCommonSerial += myCommonSerial.StateGsm_Received;
+			myGsmController.GsmControllerData += myGsmController_GsmControllerData;
 
 			// The window comes back as it was closed; a location of (-1, -1) keeps the start position.
 			this.StartPosition = mySettings.mainWindowStartPosition;
@@ -61,8 +73,12 @@ namespace belberia
 			LanguageInit();
 			InitSerialPortDropDown();
 			InitBoardFamilyDropDown();
+			RetrievePhoneList();
+			InitPhoneBookDropDown();
 			TerminalInitGUI();
 			GenInfoInit();
+			RefreshTabPageDL();
+			RefreshGsmButtons();
 			InitRestGUI();
 			RefreshOnTabControl1Selection(0, true);
 			LocalizeStrings();
@@ -471,45 +487,80 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void SetSafeGsmConnection(tGsmConnection val) {
-}
+			gsmConnectionMutex.WaitOne();
+			gsmConnection = val;
+			gsmConnectionMutex.ReleaseMutex();
+		}
 
 		/// <summary>
 		/// helper method - toggle startEnable and stopEnable
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void GsmStartStopEnable([MarshalAs(UnmanagedType.U1)] bool startEnable, [MarshalAs(UnmanagedType.U1)] bool stopEnable) {
-}
+			gsmCallStartToolStripMenuItem.Enabled = startEnable;
+			gsmCallStartToolStripDropDownButton.Enabled = startEnable;
+			gsmCallStopToolStripMenuItem.Enabled = stopEnable;
+			gsmCallStopToolStripButton.Enabled = stopEnable;
+		}
 
 		/// <summary>
 		/// refresh Connection buttons availability
 		/// </summary>
 		private void RefreshGsmButtons() {
-}
+			// A call starts while none is up or on its way, and stops while it is up.
+			GsmStartStopEnable(gsmConnection != tGsmConnection.Connecting && gsmConnection != tGsmConnection.Running && gsmConnection != tGsmConnection.Closing,
+				gsmConnection == tGsmConnection.Running);
+		}
 
 		/// <summary>
 		/// refresh visibility of Level related fields
 		/// </summary>
 		private void RefreshLevelVisible() {
-}
+			myVis.SetLevel(myUser.GetLevel());
+			groupBoxConvertBDL.Visible = myVis.groupBoxConvertBDL;
+			groupBoxHeaderOp.Visible = myVis.groupBoxHeaderOp;
+			groupBoxGenInfo.Visible = myVis.groupBoxGenInfo;
+			groupBoxClockDL.Visible = myVis.groupBoxClockDL;
+			groupBoxResetDL.Visible = myVis.groupBoxResetDL;
+			clockButtonRead.Visible = myVis.clockButtonRead;
+			clockButtonSet.Visible = myVis.clockButtonSet;
+			clockButtonSetAny.Visible = myVis.clockButtonSetAny;
+			clockDateTimePicker.Visible = myVis.clockDateTimePicker;
+		}
 
 		/// <summary>
 		/// refresh availability of Level related fields
 		/// </summary>
 		private void RefreshLevelEnable() {
-}
+			myEn.SetLevel(myUser.GetLevel());
+			groupBoxConvertBDL.Enabled = myEn.groupBoxConvertBDL;
+			clockButtonRead.Enabled = myEn.clockButtonRead;
+			clockButtonSet.Enabled = myEn.clockButtonSet;
+			clockButtonSetAny.Enabled = myEn.clockButtonSetAny;
+			clockDateTimePicker.Enabled = myEn.clockDateTimePicker;
+			RefreshAvailabilitiesDL();
+		}
 
 		/// <summary>
 		/// refresh groupBoxDownload availability
 		/// </summary>
 		private void RefreshAvailabilitiesDL() {
-}
+			// The boxes that talk to the datalogger wait for a recognised one.
+			bool dl = mySC.IsRecognisedDL();
+			groupBoxHeaderOp.Enabled = myEn.groupBoxHeaderOp && dl;
+			groupBoxGenInfo.Enabled = myEn.groupBoxGenInfo && dl;
+			groupBoxClockDL.Enabled = myEn.groupBoxClockDL && dl;
+			groupBoxResetDL.Enabled = myEn.groupBoxResetDL && dl;
+		}
 
 		/// <summary>
 		/// refresh tabPageDownload availability
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void RefreshTabPageDL() {
-}
+			RefreshLevelVisible();
+			RefreshLevelEnable();
+		}
 
 		/// <summary>
 		/// progress bar securer value setting method needed by callback
@@ -955,18 +1006,26 @@ namespace belberia
 		/// retrieve phone numbers from BELBERIASettings.xml>phongroup/phonedescr
 		/// </summary>
 		private void RetrievePhoneList() {
+			phoneList = PhoneBook.ReadPhoneList(System.IO.Path.Combine(Application.StartupPath, PhoneBook.fileName));
 		}
 
 		/// <summary>
 		/// init phone book dropdown menu
 		/// </summary>
 		private void InitPhoneBookDropDown() {
+			myPhoneBookDropDown = new ToolStripDropDown();
+			gsmCallStartToolStripDropDownButton.DropDown = myPhoneBookDropDown;
+			RefreshPhoneBookDropDown();
 		}
 
 		/// <summary>
 		/// set number input
 		/// </summary>
 		private void SetCurrentPhoneNumber(string strNum, string strDescr) {
+			phoneNum = strNum;
+			phoneDescription = strDescr;
+			myNC.SetGSMconnection(strNum, strDescr);
+			gsmToolStripLabel.Text = strNum + " " + strDescr;
 		}
 
 		/// <summary>
@@ -974,6 +1033,20 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		private void PhoneBookModify() {
+			myPhoneBook = new PhoneBook(phoneList, phoneNum, System.IO.Path.Combine(Application.StartupPath, PhoneBook.fileName));
+			try
+			{
+				if (myPhoneBook.ShowDialog(this) == DialogResult.OK)
+				{
+					phoneList = myPhoneBook.GetPhoneList();
+					RefreshPhoneBookDropDown();
+				}
+			}
+			catch (Exception ex)
+			{
+				statusMessage.Text = ex.Message;
+			}
+			myPhoneBook.Dispose();
 		}
 
 		/// <summary>
@@ -981,6 +1054,18 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		private void RefreshPhoneBookDropDown() {
+			// One item a number; the first becomes the current number while there is none.
+			myPhoneBookDropDown.Items.Clear();
+			foreach (string record in phoneList.Split(separatorRecord, StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] fields = record.Split(separatorFields);
+				ToolStripMenuItem item = new ToolStripMenuItem(fields[0] + "  " + (fields.Length > 1 ? fields[1] : ""));
+				item.Tag = fields;
+				item.Click += new EventHandler(phoneBookItem_Click);
+				myPhoneBookDropDown.Items.Add(item);
+				if (phoneNum == null)
+					SetCurrentPhoneNumber(fields[0], fields.Length > 1 ? fields[1] : "");
+			}
 		}
 
 		/// <summary>
@@ -1017,24 +1102,50 @@ namespace belberia
 		/// "Refresh" button methods
 		/// </summary>
 		private void GenInfoButtonRefresh() {
+			// Load once connected and not busy; Modify once loaded; Store while modifying, when the
+			// lines and dates can be written.
+			bool modify = genInfoStatus == tGenInfoStatus.genInfoStatusWaitingConfirm;
+			genInfoLoadButton.Enabled = modify || genInfoStatus == tGenInfoStatus.genInfoStatusConnected || genInfoStatus == tGenInfoStatus.genInfoStatusDone;
+			genInfoModifyButton.Enabled = genInfoStatus == tGenInfoStatus.genInfoStatusDone;
+			genInfoStoreButton.Enabled = modify;
+			foreach (TextBox box in genInfoTextBoxes)
+				box.ReadOnly = !modify;
+			genInfoDateTimePicker1.Enabled = modify;
+			genInfoDateTimePicker2.Enabled = modify;
 		}
 
 		/// <summary>
 		/// init GenInfo
 		/// </summary>
 		private void GenInfoInit() {
+			LocalizeStringsGenInfo();
+			GenInfoMask();
+			GenInfoButtonRefresh();
 		}
 
 		/// <summary>
 		/// help us not to forget to delete the hard coded strings in program
 		/// </summary>
 		private void LocalizeStringsGenInfo() {
+			tabPageMachine.Text = "Machine";
+			tabPageDatalogger.Text = Woerter.tabPage_Datalogger;
+			genInfoLabel1.Text = Woerter.Connect_SN;
+			genInfoLabel2.Text = "Firmware";
+			genInfoLabel3.Text = "Machine";
+			genInfoLabel4.Text = "Service";
+			genInfoLabel5.Text = "Site";
+			genInfoLabel6.Text = "Notes";
 		}
 
 		/// <summary>
 		/// mask a DataLogger machine
 		/// </summary>
 		private void GenInfoMask() {
+			// No machine shown: the lines emptied, the dates back to the epoch.
+			arrGenInfo = new string[8];
+			foreach (TextBox box in genInfoTextBoxes)
+				box.Text = "";
+			GenInfoDateTimeInit();
 		}
 
 		/// <summary>
@@ -1043,6 +1154,19 @@ namespace belberia
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void GenInfoDateTimeInit() {
+			// Lines 7 and 8 are seconds since epochWB1.
+			try
+			{
+				genInfoDateTime1 = uint.Parse(arrGenInfo[6]);
+				genInfoDateTime2 = uint.Parse(arrGenInfo[7]);
+			}
+			catch (Exception)
+			{
+				genInfoDateTime1 = 0u;
+				genInfoDateTime2 = 0u;
+			}
+			genInfoDateTimePicker1.Value = BlackBoxInitDue.epochWB1.AddSeconds((uint)genInfoDateTime1);
+			genInfoDateTimePicker2.Value = BlackBoxInitDue.epochWB1.AddSeconds((uint)genInfoDateTime2);
 		}
 
 		/// <summary>
@@ -1050,6 +1174,25 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		private void GenInfoFromConnect() {
+			// The lines the login (or Load) read, shown.
+			genInfoStatus = tGenInfoStatus.genInfoStatusConnected;
+			try
+			{
+				if (myGenInfoDue.GetLoadCompleted())
+				{
+					for (int pos = 1; pos <= arrGenInfo.Length; pos++)
+						arrGenInfo[pos - 1] = myGenInfoDue.LoadLine(pos);
+					for (int i = 0; i < genInfoTextBoxes.Length; i++)
+						genInfoTextBoxes[i].Text = arrGenInfo[i];
+					GenInfoDateTimeInit();
+					genInfoStatus = tGenInfoStatus.genInfoStatusDone;
+				}
+			}
+			catch (Exception ex)
+			{
+				statusMessage.Text = ex.Message;
+			}
+			GenInfoButtonRefresh();
 		}
 
 		/// <summary>
@@ -1057,6 +1200,9 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void GenInfoLoadStart() {
+			genInfoStatus = tGenInfoStatus.genInfoStatusReceiving;
+			GenInfoButtonRefresh();
+			backgroundWorkerGILoad.RunWorkerAsync();
 		}
 
 		/// <summary>
@@ -1064,6 +1210,8 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void GenInfoModifyStart() {
+			genInfoStatus = tGenInfoStatus.genInfoStatusWaitingConfirm;
+			GenInfoButtonRefresh();
 		}
 
 		/// <summary>
@@ -1071,6 +1219,13 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void GenInfoStoreStart() {
+			for (int i = 0; i < genInfoTextBoxes.Length; i++)
+				myGenInfoDue.StoreLine(i + 1, genInfoTextBoxes[i].Text);
+			myGenInfoDue.StoreLine(7, ((uint)(genInfoDateTimePicker1.Value - BlackBoxInitDue.epochWB1).TotalSeconds).ToString());
+			myGenInfoDue.StoreLine(8, ((uint)(genInfoDateTimePicker2.Value - BlackBoxInitDue.epochWB1).TotalSeconds).ToString());
+			genInfoStatus = tGenInfoStatus.genInfoStatusReceiving;
+			GenInfoButtonRefresh();
+			backgroundWorkerGIStore.RunWorkerAsync();
 		}
 
 		/// <summary>
@@ -1132,18 +1287,48 @@ namespace belberia
 		/// reset connection DL method - after an unsuccessful connection
 		/// </summary>
 		private void ResetConnectionDL() {
+			mySC.SetConnectedPeer(tPeer.Unknown);
+			mySC.SetSerialNumber("");
+			connectToolStripLabel.Text = "";
+			genInfoStatus = tGenInfoStatus.genInfoStatusNotConnected;
+			GenInfoMask();
+			GenInfoButtonRefresh();
 		}
 
 		/// <summary>
 		/// show info on console
 		/// </summary>
 		private void ShowConnectionInfo() {
+			connectToolStripLabel.Text = mySC.GetStringConnectedPeer() + " " + Woerter.Connect_SN + mySC.GetSerialNumber();
+			statusMessage.Text = Woerter.Connect_Authenticated + " " + connectToolStripLabel.Text;
 		}
 
 		/// <summary>
 		/// start connecting DL
 		/// </summary>
 		private void ConnectStart() {
+			// The login runs on the port chosen in the serial port menu.
+			if (CommonSerial.serialPort == null)
+			{
+				statusMessage.Text = Woerter.DropDownButton_NoSerial;
+				return;
+			}
+			try
+			{
+				myCommonSerial.Open();
+			}
+			catch (Exception ex)
+			{
+				statusMessage.Text = ex.Message;
+				return;
+			}
+			myConnect = new Connect(myCommonSerial, myIniManager, null, mySC, myVC, myNC, myUser, myAuxFormIcon, myConnectLink, myGenInfoDue, myBFC, mySettings);
+			if (myConnect.ShowDialog(this) == DialogResult.OK)
+				CheckConnectionDatalogger();
+			else
+				ResetConnectionDL();
+			myConnect.Dispose();
+			RefreshTabPageDL();
 		}
 
 		/// <summary>
@@ -1151,6 +1336,16 @@ namespace belberia
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void CheckConnectionDatalogger() {
+			if (mySC.IsRecognisedDL())
+			{
+				ShowConnectionInfo();
+				GenInfoFromConnect();
+			}
+			else
+			{
+				ResetConnectionDL();
+				statusMessage.Text = Woerter.Connect_UnrecognisedDatalogger;
+			}
 		}
 
 		/// <summary>
