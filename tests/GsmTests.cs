@@ -17,12 +17,13 @@ namespace belberia.Tests
 		static int boards;
 
 		/// <summary>
-		/// The simulated board on /dev/ttyUSB4N, with the modem (stubs/board_modem.py) when simPin
-		/// is not null; stopped by Dispose.
+		/// The simulated board on a port of its own (/dev/ttyUSB4<process id><N>: runs at the same time
+		/// on the machine never share a board), with the modem (stubs/board_modem.py) when simPin is
+		/// not null; stopped by Dispose.
 		/// </summary>
 		class Board : IDisposable
 		{
-			public readonly string port = "/dev/ttyUSB4" + Interlocked.Increment(ref boards) % 10;
+			public readonly string port = "/dev/ttyUSB4" + Process.GetCurrentProcess().Id + Interlocked.Increment(ref boards) % 10;
 			Process process;
 
 			public Board(string simPin, string busyNumbers = "")
