@@ -32,6 +32,11 @@ namespace belberia
         /// Id of the panel, given by bind.
         /// </summary>
         protected string ns;
+        /// <summary>
+        /// Height of a panel's row on a monitor page; the items of a message-code panel.
+        /// </summary>
+        public static int vDivHeight = 32;
+        public ActiveItemPanel[] arrActPnl = new ActiveItemPanel[0];
 
         public event EventHandler PanelEnterFired;
 

@@ -12,6 +12,14 @@ namespace belberia
         }
 
         /// <summary>
+        /// bck (the panels' debug back colour) shows the panel's area.
+        /// </summary>
+        public ActivePanelNoFlick(bool bck) : this()
+        {
+            if (bck) BackColor = System.Drawing.Color.LightGreen;
+        }
+
+        /// <summary>
         /// Background painting is skipped on purpose, so all drawing happens in the double-buffered
         /// paint pass without flicker.
         /// </summary>

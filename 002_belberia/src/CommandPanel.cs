@@ -51,6 +51,13 @@ namespace belberia {
 
 		public CommandAction action;
 
+		// the command (its button) as a monitor page lists it
+		public CommandObject[] arrCmd { get { return new CommandObject[] { new CommandObject(name, button) }; } }
+		// the board's answer to the command (with WithAnswer)
+		public Label answer;
+		// the button was clicked: the command is to be given (sender: this panel)
+		public event CommandEventHandler CommandPressed;
+
 		public CommandPanel(bool bck) {
 			if (action == null) {
 				// The field has no initializer, so a new action is always created and action is
@@ -280,6 +287,22 @@ namespace belberia {
 
 
 
+			// the value a SetValue command sends, under the button; the board's answer at the
+			// bottom when the command has one
+			withAns = wa;
+			if (setV) {
+				textBox = new TextBox();
+				textBox.Location = new Point(button.Left, button.Bottom + 2);
+				textBox.Width = button.Width;
+				gb.Controls.Add(textBox);
+			}
+			if (wa) {
+				answer = new Label();
+				answer.Dock = DockStyle.Bottom;
+				answer.TextAlign = ContentAlignment.MiddleCenter;
+				gb.Controls.Add(answer);
+			}
+
 			ActivePanel.Populate(this, row, col, w, h, ReflectionUtils.Append(arrPad, pad), false, og);
 
 			//--- CREATE CONTROLS ---
@@ -323,6 +346,22 @@ namespace belberia {
 			if (button == null) return;
 			button.Enabled = true;
 			if (button.Focused && Parent != null) Parent.Focus();
+		}
+
+		/// <summary>
+		/// A click asks for the command to be given (CommandPressed).
+		/// </summary>
+		private void Button_Click(object sender, EventArgs e) {
+			if (CommandPressed != null)
+				CommandPressed(this, e);
+		}
+
+		/// <summary>
+		/// Shows the board's answer to the command (when it has one).
+		/// </summary>
+		public void ShowAnswer(string str) {
+			if (answer != null)
+				answer.Text = str;
 		}
 
 		private string ReduceToCapitalizedWithException(string str) {

@@ -157,4 +157,7 @@ namespace belberia
 
 	// JSON device pages (1)
 	public delegate void BPEhMonitorDataEventHandler(object sender, BPEhMonitorDataEventArgs e);
+
+	// JSON device pages (2)
+	public delegate void CommandEventHandler(object sender, EventArgs e);
 }

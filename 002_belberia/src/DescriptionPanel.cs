@@ -28,6 +28,21 @@ namespace belberia
 		public string fontName;
 		public bool maximizeOnClick;
 		public bool showImage;
+		// height of a description row on a monitor page; of the first one, heading the dials
+		public static int vDivHeight = 32;
+		public static int part1desDialHeight = 60;
+		// the buttons of the monitor commands a description heads (start, stop, refresh)
+		public Button StartCommand = new Button(), StopCommand = new Button(), RefreshCommand = new Button();
+		// the name the panel is known by in a command group (its title)
+		public string businessName;
+		// a command of the group the panel heads was given (sender: its CommandPanel)
+		public event CommandEventHandler CommandPressed;
+
+		public void OnCommandPressed(object sender, EventArgs e)
+		{
+			if (CommandPressed != null)
+				CommandPressed(sender, e);
+		}
 		private string imgText;
 		private string pbs;
 		private PictureBoxSizeMode picSizeMode;

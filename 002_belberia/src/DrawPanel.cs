@@ -3,6 +3,8 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using DvjControl;
+using ParserMathNet;
 
 namespace belberia
     {
@@ -10,7 +12,7 @@ namespace belberia
     /// A panel that draws one of several modes chosen by tDrawType. The constructor builds pens and
     /// scales per mode, RefreshValues turns incoming readings into points, and OnPaint draws them.
     /// </summary>
-    public class DrawPanel : DescriptionPanel
+    public partial class DrawPanel : DescriptionPanel
         {
 
         Label drawLabel;
@@ -151,9 +153,14 @@ namespace belberia
             , int row, int col, int w, int h, Image image, string desName,string ttText, string fname, float fsize, FontStyle fstyle
             , string fColor, string bColor, string pbs, bool og, int x, int y, string[] arrDes, ArrayList axesList, int[] arrPad, int pW, string[] arrSS, string[] arrLeg,
             int midW, int midH, bool isChDue) 
-            : base(bck,strT,strDescriptionText, align,row,col,w,h, image,desName,ttText, fname,  fsize, fstyle, 
-                    fColor, bColor, pbs, false, og, x, y)
+            : base(bck,strDescriptionText, align,row,col,w,h, image,desName,PictureBoxSizeMode.Zoom,ttText,null,strT, fname,  fsize, fstyle, 
+                    fColor, bColor, pbs, og, x, y, false, false)
             {
+
+            // the description heads the drawing, which takes the rest of the panel; the drawing
+            // settings are kept for painting
+            desLabel.Dock = DockStyle.Top;
+            this.arrSS = arrSS;
 
             // This is fixed at construction. In the linear and n2 modes it selects which of the
             // two traces this panel updates.
@@ -846,6 +853,8 @@ namespace belberia
         /// <param name="arrValStr"></param>
         public void RefreshValues(string[] arrValStr)
             {
+            // the values are kept for painting
+            this.arrValStr = arrValStr;
             // Each mode reads its own indices of arrValStr. The n2 and elli modes ignore the
             // values.
             switch (drawType)

@@ -45,6 +45,11 @@ namespace belberia {
 		public ParameterPanel parPanel;
 		public DescriptionPanel desPanel;
 
+		// height of an event row on a monitor page; its command (the button) and check boxes
+		public static int vDivHeight = 40;
+		public CommandObject[] arrCmd { get { return new CommandObject[] { new CommandObject(ns, button) }; } }
+		public CommandObject[] arrChk = new CommandObject[0];
+
 		// what runs on a click before the event is raised (see AddExecuteEvent)
 		private System.Collections.Generic.List<Func<object, bool>> executeEvents = new System.Collections.Generic.List<Func<object, bool>>();
 

@@ -96,6 +96,14 @@ namespace belberia
         {
             wavesOn = false;
         }
+        /// <summary>
+        /// A request of the command pages, by five flags (the fourth: cancel the confirmation).
+        /// </summary>
+        public bool[] cmdFlags;
+        public TablesDataEventArgs(bool f1, bool f2, bool f3, bool cancel, bool f5)
+        {
+            cmdFlags = new bool[] { f1, f2, f3, cancel, f5 };
+        }
     }
     
     public class DeviceDataEventArgs : System.EventArgs

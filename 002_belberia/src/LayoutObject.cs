@@ -31,6 +31,8 @@ namespace belberia {
     public int colID;
     public string idSection;
     public bool hidden;
+    // how a monitor section lays out its descriptions
+    public LayoutModeObject mode = new LayoutModeObject();
 
     public LayoutObject(string lt) { layoutType=lt; }
     // This builds Grid output by FieldPanel Layout methods

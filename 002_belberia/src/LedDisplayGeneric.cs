@@ -23,6 +23,21 @@ namespace belberia {
             }
         }
 
+        /// <summary>
+        /// The display of a bench panel: its LEDs lit with the oil pictures, the first one (the
+        /// error LED) with the error pictures; bck shows the panel's area.
+        /// </summary>
+        public LedDisplayGeneric(string displayType, string[] arrLegende, string[] arrStrSettings, Image errOff, Image errIdle, Image errOn,
+            Image oilOff, Image oilIdle, Image oilOn, bool bck) : this(displayType) {
+            int i;
+            arrLed[0].SetImages(errOn, errOff);
+            for (i = 1; i < 7; i++) {
+                arrLed[i].SetImages(oilOn, oilOff);
+            }
+            if (bck)
+                BackColor = Color.LightGreen;
+        }
+
         public void SetState(string str) {
             int i;
             string subStr;

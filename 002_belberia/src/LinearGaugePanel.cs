@@ -218,24 +218,79 @@ namespace belberia
 		public LinearGaugePanel([MarshalAs(UnmanagedType.U1)] bool bck, string pName, int w, int h, int midW, int midW2, int midW3, string orientation, string strLegenda, string[] arrUnit, ContentAlignment calgn, ContentAlignment calgn2, string intSet, string[] strSet, string[] arrLeg, string fname, float fsize, FontStyle fstyle, string fColor, int[] arrPad, string strChoiceAlign, string strTT)
 			: base(false)
 		{
+			// intSet: "raw min,raw max,gauge type (tGaugeMode),converter (tConverterADType),ruler
+			// divisions"; the raw range is 0..1000 of internal units when not given
+			i32conv = new Int32Converter();
+			Name = pName;
+			base.Name = pName;
+			toolTipText = strTT;
+			pad = arrPad ?? new int[4];
+			rawMin = 0;
+			rawMax = (int)fs;
+			gaugeType = tGaugeMode.InternalUnit;
+			converterType = tConverterADType.Unknown;
+			rulerDivisions = 10;
+			arrTmp = string.IsNullOrEmpty(intSet) ? new string[0] : intSet.Split(sep);
+			if (arrTmp.Length > 0) rawMin = (int)i32conv.ConvertFromInvariantString(arrTmp[0].Trim());
+			if (arrTmp.Length > 1) rawMax = (int)i32conv.ConvertFromInvariantString(arrTmp[1].Trim());
+			if (arrTmp.Length > 2) gaugeType = (tGaugeMode)(int)i32conv.ConvertFromInvariantString(arrTmp[2].Trim());
+			if (arrTmp.Length > 3) converterType = (tConverterADType)(int)i32conv.ConvertFromInvariantString(arrTmp[3].Trim());
+			if (arrTmp.Length > 4) rulerDivisions = Math.Max(1, (int)i32conv.ConvertFromInvariantString(arrTmp[4].Trim()));
+			if (rawMax <= rawMin) rawMax = rawMin + 1;
+			gaugeMode = gaugeType;
+			unitRuler = arrUnit != null && arrUnit.Length > 0 ? arrUnit[0] : "";
+			if (strSet != null && strSet.Length > 0) SetColors(strSet); else SetColorsDefault();
+
+			Font font = fsize > 0 ? new Font(string.IsNullOrEmpty(fname) ? Font.FontFamily.Name : fname, fsize, fstyle) : Font;
+			valueLabel = new Label();
+			valueLabel.Font = font;
+			valueLabel.TextAlign = calgn2;
+			valueLabel.Dock = DockStyle.Top;
+			valueLabel.Height = Math.Max(16, (int)font.GetHeight() + 4);
+			Controls.Add(valueLabel);
+			// single-ended or bilateral (zero in the middle) bar, when the two legends are given
+			monoPanel = new Panel();
+			monoPanel.Dock = DockStyle.Bottom;
+			monoPanel.Height = 0;
+			monoRadio = new RadioButton();
+			bilaRadio = new RadioButton();
+			monoRadio.Checked = true;
+			if (arrLeg != null && arrLeg.Length > 1)
+			{
+				monoRadio.Text = arrLeg[0];
+				bilaRadio.Text = arrLeg[1];
+				monoRadio.AutoSize = bilaRadio.AutoSize = true;
+				bilaRadio.Left = midW > 0 ? midW : w / 2;
+				monoPanel.Height = 22;
+				monoPanel.Controls.Add(monoRadio);
+				monoPanel.Controls.Add(bilaRadio);
+			}
+			monoRadio.CheckedChanged += new EventHandler(checkMono_CheckedChanged);
+			Controls.Add(monoPanel);
+			unitLabel = strLegenda;
+			rulerH = 14;
+			borderH = 4;
+			Size = new Size(w, h);
+			color(fColor, null);
+			SetUnknown();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetName()
 		{
-			return null;
+			return Name;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetToolTip()
 		{
-			return null;
+			return toolTipText;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int GetIsMonoValue()
 		{
-			return 0;
+			return monoRadio.Checked ? 1 : 0;
 		}
 
 		/// <summary>
@@ -245,52 +300,179 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnPaint(PaintEventArgs e)
 		{
+			e.Graphics.Clear(BackColor);
+			Draw(e.Graphics);
+			DrawRuler(e.Graphics, gaugeType);
 		}
 
+		/// <summary>
+		/// The frame, the zero with its dead band, and the bar from the zero (the left end, or the
+		/// middle when bilateral) to the value; a value out of the raw range is drawn in its
+		/// colour at the end it passed.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Draw(Graphics g)
 		{
+			int top = valueLabel.Bottom + borderH;
+			int bottom = monoPanel.Top - rulerH - borderH;
+			frameRct = new Rectangle(pad[0] + 2, top, Math.Max(4, Width - pad[0] - pad[2] - 5), Math.Max(4, bottom - top));
+			pxLen = frameRct.Width;
+			dotPerRaw = (float)pxLen / (rawMax - rawMin);
+			bool mono = monoRadio.Checked;
+			zeroF = frameRct.Left + (mono ? 0 : pxLen / 2f);
+			halfDeadBand = Math.Max(1f, pxLen * percZeroRange / 200f);
+			zeroRctF = new RectangleF(zeroF - halfDeadBand, frameRct.Top, 2 * halfDeadBand, frameRct.Height);
+			using (SolidBrush b = new SolidBrush(rangeColor))
+				g.FillRectangle(b, frameRct);
+			using (SolidBrush b = new SolidBrush(deadBandColor))
+				g.FillRectangle(b, zeroRctF);
+			if (checkRange)
+			{
+				int v = Math.Max(rawMin, Math.Min(rawMax, val));
+				float x = mono ? frameRct.Left + (v - rawMin) * dotPerRaw : zeroF + (v - (rawMin + rawMax) / 2f) * dotPerRaw;
+				valueRctF = new RectangleF(Math.Min(zeroF, x), frameRct.Top + frameRct.Height / 4f, Math.Abs(x - zeroF), frameRct.Height / 2f);
+				bool bad = val < rawMin || val > rawMax;
+				using (SolidBrush b = new SolidBrush(bad ? gaugeBarBadColor : gaugeBarColor))
+					g.FillRectangle(b, valueRctF);
+				if (bad)
+				{
+					outMinRctF = new RectangleF(frameRct.Left, frameRct.Top, 4, frameRct.Height);
+					outMaxRctF = new RectangleF(frameRct.Right - 4, frameRct.Top, 4, frameRct.Height);
+					using (SolidBrush b = new SolidBrush(outRangeColor))
+						g.FillRectangle(b, val < rawMin ? outMinRctF : outMaxRctF);
+				}
+			}
+			using (Pen p = new Pen(ForeColor))
+				g.DrawRectangle(p, frameRct);
 		}
 
+		/// <summary>
+		/// The ruler under the frame: rulerDivisions steps, the ends labelled in the gauge's unit.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void DrawRuler(Graphics g, tGaugeMode gt)
 		{
+			int y = frameRct.Bottom + 2;
+			arrRulerTop = new Point[rulerDivisions + 1];
+			arrRulerBot = new Point[rulerDivisions + 1];
+			using (Pen p = new Pen(ForeColor))
+			using (Brush b = new SolidBrush(ForeColor))
+			{
+				for (int i = 0; i <= rulerDivisions; i++)
+				{
+					int x = frameRct.Left + i * frameRct.Width / rulerDivisions;
+					arrRulerTop[i] = new Point(x, y);
+					arrRulerBot[i] = new Point(x, y + (i % 5 == 0 ? 6 : 3));
+					g.DrawLine(p, arrRulerTop[i], arrRulerBot[i]);
+				}
+				g.DrawString(Scaled(rawMin).ToString("0.##") + " " + unitRuler, Font, b, frameRct.Left, y + 4);
+				string end = Scaled(rawMax).ToString("0.##") + " " + unitRuler;
+				g.DrawString(end, Font, b, frameRct.Right - g.MeasureString(end, Font).Width, y + 4);
+			}
 		}
 
+		/// <summary>
+		/// A raw value in the gauge's unit: internal units as they are, 0-5 V, 0-10 V or 4-20 mA
+		/// over the raw range.
+		/// </summary>
+		private float Scaled(int raw)
+		{
+			float f = (float)(raw - rawMin) / (rawMax - rawMin);
+			switch (gaugeType)
+			{
+				case tGaugeMode.Volt_0_5: return 5f * f;
+				case tGaugeMode.Volt_0_10: return 10f * f;
+				case tGaugeMode.mA_4_20: return 4f + 16f * f;
+				default: return raw;
+			}
+		}
+
+		/// <summary>
+		/// The first value of the answer ("512" or "512,..."): its number and its bar.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetAndShow(string str)
 		{
+			int v;
+			strpc = str.Split(sep)[0].Trim();
+			if (!int.TryParse(strpc, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out v))
+			{
+				SetUnknown();
+				return;
+			}
+			RefreshValues(new int[] { v });
 		}
 
+		/// <summary>
+		/// No value: dashes and no bar.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetUnknown()
 		{
+			checkRange = false;
+			valueLabel.Text = unitLabel + " ---";
+			Invalidate();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RefreshGaugeType(tGaugeMode gt)
 		{
+			gaugeType = gt;
+			if (checkRange)
+				RefreshValues(new int[] { val });
+			Invalidate();
 		}
 
+		/// <summary>
+		/// The value (arrVal[0], raw) shown and drawn.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RefreshValues(int[] arrVal)
 		{
+			previousVal = val;
+			val = arrVal[0];
+			checkRange = true;
+			strValue = val.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			valueLabel.Text = unitLabel + " " + Scaled(val).ToString("0.##") + " " + unitRuler;
+			Invalidate();
 		}
 
+		/// <summary>
+		/// Colours of the range, dead band, bar, bar out of range and the out-of-range marks, in
+		/// this order (missing ones keep their default).
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SetColors(string[] arrStr)
 		{
+			SetColorsDefault();
+			Color[] arr = { rangeColor, deadBandColor, gaugeBarColor, gaugeBarBadColor, outRangeColor };
+			for (int i = 0; i < arrStr.Length && i < arr.Length; i++)
+				if (!string.IsNullOrEmpty(arrStr[i]))
+					arr[i] = ParseColor(arrStr[i]);
+			rangeColor = arr[0];
+			deadBandColor = arr[1];
+			gaugeBarColor = arr[2];
+			gaugeBarBadColor = arr[3];
+			outRangeColor = arr[4];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SetColorsDefault()
 		{
+			rangeColor = Color.WhiteSmoke;
+			deadBandColor = Color.LightGray;
+			zeroColor = Color.Gray;
+			gaugeBarColor = Color.SeaGreen;
+			gaugeBarBadColor = Color.IndianRed;
+			outRangeColor = Color.Red;
+			badRangeColor = Color.Orange;
+			percZeroRange = 2;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private Color ParseColor(string str)
 		{
-			return default(Color);
+			return ActivePanel.ParseColor(str);
 		}
 
 		/// <summary>
@@ -300,12 +482,19 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void checkMono_CheckedChanged(object sender, EventArgs e)
 		{
+			RefreshGaugeType(gaugeType);
 		}
 
+		/// <summary>
+		/// The index of the lowest bit set in val (-1 when none).
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int FirstNonZeroIndexLittleEndian(int val)
 		{
-			return 0;
+			for (int i = 0; i < 32; i++)
+				if ((val & (1 << i)) != 0)
+					return i;
+			return -1;
 		}
 
 		/// <summary>

@@ -9,20 +9,8 @@ namespace belberia
     public class ByteScan { }           // main-window jobs
     public class RangeSelection { }     // JSON device pages (1)
     public class SmartPanel { }         // datalogger jobs (2)
-    public class LedDisplayGeneric { }  // JSON device pages (2)
-    public class MonitorPanel { }       // JSON device pages (2)
-    public class Multiplexer { }        // JSON device pages (2)
-    public class Demultiplexer { }      // JSON device pages (2)
-    public class Diz { }                // JSON device pages (2)
-    public class MonitorObject { }      // JSON device pages (2)
-    public class MonitorSectionObject { } // JSON device pages (2)
-    public class CommandsObject { }     // JSON device pages (2)
-    public class StepObject { }         // JSON device pages (2)
-    public class DrawPanel { }          // JSON device pages (2)
-    public class LinearGaugePanel { }   // JSON device pages (2)
     public class CfgComposedSectionObject { } // JSON device pages (1)
     public class Lab3Generic { }        // bench and production-test panels
-    public class PlausibilityPanel { }  // bench and production-test panels
     public class WeightCompute { }      // weight and deflection computation
     public class DeflectionCompute { }  // weight and deflection computation
 }

@@ -7,7 +7,7 @@ using System.Diagnostics;
 
 namespace belberia
 {
-	public class PlausibilityPanel : ActivePanel
+	public partial class PlausibilityPanel : ActivePanel
 	{
 		public event BPEhMonitorDataEventHandler PlausibilityMonitorEvent;
 

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Collections;
+using GraphLib;
 
 
 namespace belberia
@@ -52,7 +53,6 @@ namespace belberia
     // previously isolated X value for GridGL mode
     private float currentUpperX;
 
-    private Panel container;
     // main data sample buffer
     private int[] arrValInt;
     // data value write-back buffer
@@ -111,10 +111,6 @@ namespace belberia
 
 
     private int refreshCount;
-
-    public PlotterDisplayEx display;
-
-
 
     static PlotPanel()
     {
@@ -505,7 +501,12 @@ namespace belberia
                   if (isup == -2)
                   {
                     if (arrParsed[j] == 0)
+                    {
+                      // the field's first digit
                       arrParsed[j] = (short)(str[i] - 0x30);
+                      isup = 0;
+                      continue;
+                    }
                     else
                       break;
                   }
@@ -525,8 +526,9 @@ namespace belberia
           }
 
           // j stops at 6, so a seventh field indexes past arrParsed. The inner catch swallows that
-          // IndexOutOfRangeException, so extra fields are dropped.
-          if( j < arrParsed.Length ) j++;
+          // IndexOutOfRangeException, so extra fields are dropped. Only a field read moves j on, so
+          // the "Valori" word and repeated separators take no field.
+          if( j < arrParsed.Length && isup != -2 ) j++;
           isup = -2;
 
         }
@@ -940,6 +942,32 @@ namespace belberia
 
 
 
+
+
+    // the plotters (moving/grid and gliding, one pane of one curve a channel) and the sample
+    // buffers, for backDataLen samples of the channels
+    private void DisplayDataCreate()
+    {
+      int channels = Math.Max( grafNames.Length, 6 );
+      arrValInt = new int[ ( backDataLen + 2 ) * channels ];
+      arrValIntLastParsed = new int[ channels ];
+      arrValFloat = new float[ ( backDataLen + 2 ) * channels ];
+      arrValFloatLastParsed = new float[ channels ];
+      valoriReader = new ValoriReader( grafNames.Length );
+      positionReader = new ValoriReader( grafNames.Length );
+
+      compatPan = new PlotterDisplayEx();
+      compatPan.Dock = DockStyle.Fill;
+      compatPan.SetPanes( new PlotPanelGraphPane( grafNames.Length, coloriFissi ), backDataLen + 1 );
+      display = new PlotterDisplayEx();
+      display.Dock = DockStyle.Fill;
+      display.SetPanes( new PlotPanelGraphPane( grafNames.Length, coloriFissi ), backDataLen + 1 );
+      display.Visible = false;
+      this.Controls.Add( display );
+      this.Controls.Add( compatPan );
+      // docked last, so the plot fills what the legend strip leaves
+      compatPan.BringToFront();
+    }
 
 
     // should be called first to add values, X should always be same

@@ -295,6 +295,51 @@ namespace belberia
 			control.Enabled = en;
 		}
 		#endregion ..................  Fine callback e metodi statici  ....................
+
+		private DescriptionPanel desPanel;
+
+		/// <summary>
+		/// The group's title (its tab's text).
+		/// </summary>
+		public String groupName
+		{
+			get { return this.sectionName; }
+		}
+
+		/// <summary>
+		/// The panel heading the group: it relays the clicks of the group's commands
+		/// (CommandPressed).
+		/// </summary>
+		public DescriptionPanel des
+		{
+			get
+			{
+				if (this.desPanel == null)
+				{
+					this.desPanel = new DescriptionPanel();
+					this.desPanel.businessName = this.sectionName;
+					foreach (CommandPanel cp in this.arrCommandPanel)
+						cp.CommandPressed += new CommandEventHandler(this.desPanel.OnCommandPressed);
+				}
+				return this.desPanel;
+			}
+		}
+
+		public CommandsObjectStructure[] cmdStruct
+		{
+			get { return new CommandsObjectStructure[] { new CommandsObjectStructure(this.arrCommandPanel, this.arrActivePanel) }; }
+		}
+
+		/// <summary>
+		/// The button of the command named bt (or captioned bt), or null.
+		/// </summary>
+		public Button GetButton(string bt)
+		{
+			foreach (CommandPanel cp in this.arrCommandPanel)
+				if (cp.name == bt || (cp.button != null && cp.button.Text == bt))
+					return cp.button;
+			return null;
+		}
 		#endregion ....................  Fine blocco metodi operanti direttamente su oggetto Form  ....................
 	}
 }
