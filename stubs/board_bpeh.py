@@ -10,7 +10,8 @@ What it speaks (the program writes the same in BPEhLink, CfgObject):
   "<NAME>=<value>".
 - "<NAME>", or "<NAME>" and one of "=", "?", ":" (the read terminator), for a parameter of the
   table -> "<NAME>=<value>".
-Parameter names match in any case. Lines of other names are not this board's: the other
+Console lines another board module answers with its console(line) (board_monitor.py: monitor
+readings, commands) are that module's. Parameter names match in any case. Lines of other names are not this board's: the other
 handlers get them (at last Terminal's "Unknown command: <line>", the syntax error).
 
 The table starts as PARAMETERS below (the parameters of 002_belberia/Devices/simboard.dvj, with
@@ -42,6 +43,13 @@ class BPEhConsole:
         return None
 
     def handle(self, line):
+        # a console line another module of the board answers (console(line), e.g. the monitor
+        # readings of board_monitor.py) is its
+        for h in self.board.handlers:
+            if h is not self and hasattr(h, "console"):
+                out = h.console(line)
+                if out is not None:
+                    return out
         if line == "$board;":
             return ["$CONSOLE;"]
         m = re.match(r"^\$db\s+(.+);$", line, re.I)

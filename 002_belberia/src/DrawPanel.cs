@@ -573,6 +573,9 @@ namespace belberia
                     penColor = COMUtils.HTMLcolorStringToColor(arrSS[1]);
                     projectionPen = new Pen(penColor);
                     projectionPen.Width = penWidth;
+                    // the line between the two points and the axes
+                    standardLinePen = projectionPen;
+                    linearDefaultPen = new Pen(colorAxes, 1);
 
                     P1 = new Point(0, 0);
                     arrP = new Point[] { P1 };

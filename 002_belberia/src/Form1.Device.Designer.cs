@@ -346,7 +346,6 @@ namespace belberia
         }
 
         // The tables, monitor, acquisition and deflection jobs (later issues) fill these.
-        private void BPEhSendCommand(object sender, EventArgs e) { }
         private void ShowWPCpointsAsynchJson() { }
         private void BPEh_tablesFlagsInit() { }
         private void BPEhShowPlotPerformances() { }

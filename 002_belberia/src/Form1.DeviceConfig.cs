@@ -121,10 +121,10 @@ namespace belberia
                         tabControlH2.TabPages.Add(tabPageH21);
                         break;
                     case tDeviceTab.Monitor:
-                        AddDeviceTab(deviceObject.tabControlMonitor, Woerter.groupBox_Monitor);
+                        AddMonitorTab();
                         break;
                     case tDeviceTab.Command:
-                        AddDeviceTab(deviceObject.tabControlCmd, Woerter.groupBox_Commands);
+                        AddCommandsTab();
                         break;
                     case tDeviceTab.Tables:
                         AddDeviceTab(deviceObject.tablesObj, Woerter.tabPage_Tables);

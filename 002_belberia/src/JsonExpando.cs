@@ -559,6 +559,17 @@ namespace belberia
 		/// </summary>
 		private DeviceObject deviceObj;
 
+		/// <summary>
+		/// The first value a demultiplexer keeps, a dictionary's names and a check list's codes.
+		/// </summary>
+		private int splitIndex;
+
+		private string[] arrNames;
+
+		private string[] arrCodeArgs;
+
+		private bool isSecondChannel;
+
 		private CfgSectionGroupObject[] arrSectionGroupObj;
 
 		/// <summary>
@@ -823,7 +834,14 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private MonitorObject ParseMonitorObject(object obj)
 		{
-			return null;
+			// { "MonitorSection": [ <section>, ... ], "MonitorSectionGroup": [ <group>, ... ] }: a tab a
+			// section (those hidden from the user left out); the commands of the first one are
+			// read in turn, and each section shows the answers of those it takes lines of
+			arrMonSecObj = new MonitorSectionObject[0];
+			ParseKeyVal(Obj(tDvjToken.Monitors, obj));
+			if (arrMonSecObj.Length == 0)
+				return null;
+			return new MonitorObject(arrMonSecObj);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -891,13 +909,74 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private MonitorSectionObject ParseMonitorSectionGroup(object obj)
 		{
-			return null;
+			// { "SectionName": ..., "SectionId": ..., "HideSection": <level>, "MonitorSection": [ ... ] }:
+			// a tab holding its sections' tabs
+			MonitorSectionObject[] outer = arrMonSecObj;
+			arrMonSecObj = new MonitorSectionObject[0];
+			ParseKeyVal(Obj(tDvjToken.MonitorSectionGroup, obj));
+			arrMonitorSubSections = arrMonSecObj;
+			arrMonSecObj = outer;
+			if (LevelHides(userlevelHideSection))
+				return null;
+			MonitorSectionGroupObject group = new MonitorSectionGroupObject(backColorEnable, sectionName ?? sectionId, arrMonitorSubSections, false);
+			group.Text = sectionName ?? sectionId;
+			group.sectionId = sectionId;
+			group.isVisibleGeneric = true;
+			return group;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private MonitorSectionObject ParseMonitorSection(object obj)
 		{
-			return null;
+			// { "SectionName": ..., "SectionId": ..., "HideSection": <level>, "MonitoredCommands": [ "<cmd>", ... ],
+			//   "MonitoredCommandsLines": [ <panels each command's answer feeds, in order> ],
+			//   "Demultiplexers": [ ... ], "Multiplexer": { ... }, "Layout": { ... }, "Panels": [ ... ] }
+			layoutObj = null;
+			arrPanelsObj = new ActivePanel[0];
+			arrDemultiplexerObj = null;
+			multiplexerObj = null;
+			ParseKeyVal(Obj(tDvjToken.MonitorSection, obj));
+			if (LevelHides(userlevelHideSection))
+				return null;
+			monitorSecObj = new MonitorSectionObject(sectionName ?? sectionId, arrMonitoredCommands ?? new string[0], minMaxStep, layoutObj, arrPanelsObj,
+				arrMonitoredCommandsLines, arrDemultiplexerObj, sectionId, false, multiplexerObj);
+			ArrayList mon = new ArrayList();
+			foreach (ActivePanel ap in arrPanelsObj)
+				if (ap is MonitorPanel)
+					mon.Add(ap);
+			if (mon.Count > 0)
+			{
+				monitorSecObj.arrMonPanel = (MonitorPanel[])mon.ToArray(typeof(MonitorPanel));
+				monitorSecObj.boardGraphState = MonitorSectionObject.GraphState.plot;
+			}
+			monitorSecObj.isVisibleGeneric = true;
+			monitorSecObj.isLog = true;
+			monitorSecObj.isMultiplex = multiplexerObj != null ? 1 : 0;
+			if (arrPanelsObj.Length > 0)
+			{
+				monitorSecObj.monitorValueName = arrPanelsObj[0].Name;
+				monitorSecObj.monitorValueUnit = arrPanelsObj[0].Tag as string;
+			}
+			// the panels in the layout's grid, else one under the other
+			Control holder;
+			if (layoutObj != null)
+			{
+				foreach (ActivePanel ap in arrPanelsObj)
+					layoutObj.gridPanel.AddPanel(ap, ap.rowPos, ap.colPos);
+				holder = layoutObj.gridPanel;
+			}
+			else
+			{
+				FlowLayoutPanel flow = new FlowLayoutPanel();
+				flow.FlowDirection = FlowDirection.TopDown;
+				flow.WrapContents = false;
+				flow.AutoScroll = true;
+				flow.Controls.AddRange(arrPanelsObj);
+				holder = flow;
+			}
+			holder.Dock = DockStyle.Fill;
+			monitorSecObj.Controls.Add(holder);
+			return monitorSecObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -923,19 +1002,35 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private MonitorPanel[] ParseArrMonitorPanel(object obj)
 		{
-			return null;
+			// [ { "MonitorPanel": { ... } }, { "PlotPanel": { ... } }, ... ]
+			ArrayList list = new ArrayList();
+			foreach (object item in List(tDvjToken.Panels, obj))
+				foreach (KeyValuePair kv in Obj(tDvjToken.Panels, item))
+				{
+					MonitorPanel mp = Token(kv.GetKey()) == tDvjToken.PlotPanel ? ParsePlotPanel(kv.GetValue()) : ParseMonitorPanel(kv.GetValue());
+					list.Add(mp);
+				}
+			return (MonitorPanel[])list.ToArray(typeof(MonitorPanel));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private Diz[] ParseArrDiz(object obj)
 		{
-			return null;
+			ArrayList list = List(tDvjToken.Dictionaries, obj);
+			Diz[] arr = new Diz[list.Count];
+			for (int i = 0; i < list.Count; i++)
+				arr[i] = ParseDiz(list[i]);
+			return arr;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private Demultiplexer[] ParseArrDemultiplexer(object obj)
 		{
-			return null;
+			ArrayList list = List(tDvjToken.Demultiplexers, obj);
+			Demultiplexer[] arr = new Demultiplexer[list.Count];
+			for (int i = 0; i < list.Count; i++)
+				arr[i] = ParseDemultiplexer(list[i]);
+			return arr;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1035,7 +1130,24 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private DrawPanel ParseDrawPanel(object obj)
 		{
-			return null;
+			// { "Name": ..., "DescriptionText": ..., "Type": <tDrawType>, "Axes": [ <the mode's settings> ],
+			//   "StringSettings": [ <colours, widths> ], "DescriptionArgs": [ ... ], "LegendaArgs": [ ... ],
+			//   "PenWidth": .., "Padding": "l,t,r,b", "MidWidth": .., "MidHeight": .., "IsSecondChannel": .. }
+			arrPad = null;
+			ParseKeyVal(Obj(tDvjToken.DrawPanel, obj));
+			tDrawType dt;
+			if (strType == null || !Enum.TryParse(strType, true, out dt) || !Enum.IsDefined(typeof(tDrawType), dt))
+				throw new FormatException("device description: drawing " + parameterName + " has an unknown Type \"" + strType + "\"");
+			// the mode, then the Axes' values (numbers as integers, lists as texts)
+			ArrayList axes = new ArrayList { dt };
+			if (axList != null)
+				foreach (object o in axList)
+					axes.Add(o is double ? (object)Convert.ToInt32((double)o) : o is ArrayList ? (object)(string[])((ArrayList)o).ToArray(typeof(string)) : o);
+			int w = width > 0 ? width : 240, h = height > 0 ? height : 160;
+			drawObj = new DrawPanel(backColorEnable, strType, descriptionText ?? "", ConvertToAlign(textAlign), moduleRow, moduleCol, w, h, image ?? new Bitmap(w, h), parameterName, ttText,
+				fontName ?? "Arial", fontSize > 0 ? fontSize : 8f, fontStyle, helpColor, helpColorBack, panelBorderStyle, outGrid, posX, posY, arrDescriptions ?? new string[0], axes,
+				arrPad ?? (int[])nullPad.Clone(), penWidthF > 0 ? (int)penWidthF : 1, strSettings ?? new string[0], arrLegendaArgs ?? new string[0], midWidth, midHeight, isSecondChannel);
+			return drawObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1064,31 +1176,60 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private Diz ParseDiz(object obj)
 		{
-			return null;
+			// { "Name": ..., "Names": [ <text of value 0>, <of value 1>, ... ] }
+			ParseKeyVal(Obj(tDvjToken.Diz, obj));
+			dizObj = new Diz(parameterName, arrNames ?? new string[0]);
+			return dizObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private Multiplexer ParseMultiplexer(object obj)
 		{
-			return null;
+			// { "MonitoredCommands": [ <a command a round, each feeding the sub-section of its index> ] }
+			ParseKeyVal(Obj(tDvjToken.Multiplexer, obj));
+			multiplexerObj = new Multiplexer(arrMonitoredCommands ?? new string[0]);
+			return multiplexerObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private Demultiplexer ParseDemultiplexer(object obj)
 		{
-			return null;
+			// { "Separator": <characters between the values>, "SplitIndex": <first value kept> }
+			ParseKeyVal(Obj(tDvjToken.Demultiplexer, obj));
+			demultiplexerObj = new Demultiplexer(separator, splitIndex);
+			return demultiplexerObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private MonitorPanel ParseMonitorPanel(object obj)
 		{
-			return null;
+			// { "Name": ..., "Row": .., "Col": .., "Width": .., "Height": .. }: three rows of dials
+			ParseKeyVal(Obj(tDvjToken.MonitorPanel, obj));
+			monitorPanelObj = new MonitorPanel(parameterName, moduleRow, moduleCol, width > 0 ? width : 400, height > 0 ? height : 3 * VarControlDiv.panelHeight + 10);
+			return monitorPanelObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private MonitorPanel ParsePlotPanel(object obj)
 		{
-			return null;
+			// { "Name": ..., "LegendaArgs": [ <a curve each> ], "EnableLines": [ <shown> ], "Axes": [ <each curve's
+			//   Y range> ], "PlotSettings": "000010" (a flag a mode: GridInDx, GridSx, GridGl, FloatGl, MovingI,
+			//   MovingE), "Separator": .., "UnitOfMeasure": [ .. ], "SectionHeader": <header>, "ColorList": [ <ARGB
+			//   a legend> ], "StringSettings": [ "<curve colours, ';' between>" ], "Width": .., "Height": ..,
+			//   "MidWidth": <plot width>, "MidHeight": <header height>, "Spacing": .., "BorderWidth": .. }
+			ParseKeyVal(Obj(tDvjToken.PlotPanel, obj));
+			string[] legends = arrLegendaArgs ?? new string[] { parameterName };
+			ArrayList enable = enableList ?? new ArrayList();
+			while (enable.Count < legends.Length)
+				enable.Add(true);
+			PlotPanel pp = new PlotPanel(backColorEnable, legends, moduleRow, moduleCol, width > 0 ? width : 400, height > 0 ? height : 200, midWidth,
+				fontSize > 0 ? fontSize : 8f, ConvertToAlign(textAlign), ConvertToAlign(textAlign2), enable, axList ?? new ArrayList(), plotSettings ?? "",
+				string.IsNullOrEmpty(separator) ? "," : separator, arrMeasureUnit ?? new string[0], sectionHeader ?? "", midHeight > 0 ? midHeight : 20, spacing,
+				borderWidth, strSettings ?? new string[] { "" }, colorList ?? new ArrayList());
+			pp.Name = parameterName;
+			pp.Tag = arrMeasureUnit != null && arrMeasureUnit.Length > 0 ? arrMeasureUnit[0] : null;
+			monitorPanelObj = pp;
+			return pp;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1191,13 +1332,26 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CommandsObject ParseCommandsObject(object obj)
 		{
-			// [ <command group>, ... ]. The groups are built here; the tab control that holds them
-			// (CommandsObject) comes with the command pages, and until then there is no tab.
+			// [ <command group>, ... ]: a tab a group (hidden groups left out), its commands in a
+			// table beside their memos
 			ArrayList list = List(tDvjToken.CommandsGroups, obj);
-			arrCmdGenObj = new CommandsGenericObject[list.Count];
+			ArrayList groups = new ArrayList();
 			for (int i = 0; i < list.Count; i++)
-				arrCmdGenObj[i] = ParseCommandsGeneric(list[i]);
-			return null;
+			{
+				CommandsGenericObject cg = ParseCommandsGeneric(list[i]);
+				if (!cg.hidden)
+					groups.Add(cg);
+			}
+			arrCmdGenObj = (CommandsGenericObject[])groups.ToArray(typeof(CommandsGenericObject));
+			if (arrCmdGenObj.Length == 0)
+				return null;
+			commandsTab = new CommandsObject(arrCmdGenObj);
+			for (int i = 0; i < arrCmdGenObj.Length; i++)
+			{
+				arrCmdGenObj[i].ResizeAndAdd();
+				commandsTab.TabPages[i].Controls.Add(arrCmdGenObj[i]);
+			}
+			return commandsTab;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1221,31 +1375,91 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private DiagnosisPanel ParseDiagnosisPanel(object obj)
 		{
-			return null;
+			// { "SectionHeader": .., "LegendaArgs": [ <keys> ], "DescriptionArgs": [ <their first values> ],
+			//   "DisplayLines": <messages kept>, "LogFile": .., "Width": .., "Height": .., ... }: a
+			//   monitor answer "key=value" updates its key, any other is listed
+			arrPad = null;
+			ParseKeyVal(Obj(tDvjToken.DiagnosisPanel, obj));
+			string[] keys = arrLegendaArgs ?? new string[0];
+			string[] values = arrDescriptions ?? new string[keys.Length];
+			for (int i = 0; i < values.Length; i++)
+				values[i] = values[i] ?? "";
+			int w = width > 0 ? width : 300, h = height > 0 ? height : 200;
+			diagnosisPanelObj = new DiagnosisPanel(backColorEnable, sectionHeader ?? "", keys, values, moduleRow, moduleCol, w, h, midWidth, fontSize > 0 ? fontSize : 8f, fontStyle,
+				helpColor ?? "Black", ConvertToAlign(textAlign), spacing, Math.Max(1, displayLines), false, logFile == null ? "" : System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(logFile)),
+				logFile == null ? "" : System.IO.Path.GetFileName(logFile), borderWidth > 0 ? borderWidth : w, borderHeight > 0 ? borderHeight : h, outGrid);
+			diagnosisPanelObj.Name = parameterName;
+			diagnosisPanelObj.rowPos = moduleRow;
+			diagnosisPanelObj.colPos = moduleCol;
+			return diagnosisPanelObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CheckListPanel ParseCheckListPanel(object obj, bool isErrorCheck)
 		{
-			return null;
+			// { "Name": .., "Type": <tCheckListType>, "Memo": <header>, "LegendaArgs": [ <a row each> ],
+			//   "CodeArgs": [ .. ], "PositionAndLengthArgs": [ "<bit>,<bits>", .. ], "TroubleshootingList": [ .. ],
+			//   "HeaderList": [ .. ], "Orientation": .., "BinaryDigitWidth": .., "Width": .., "Height": .., ... }
+			arrPad = null;
+			ParseKeyVal(Obj(isErrorCheck ? tDvjToken.CheckListPanel : tDvjToken.CheckListPanel, obj));
+			tCheckListType clt;
+			if (strType == null || !Enum.TryParse(strType, true, out clt))
+				clt = isErrorCheck ? tCheckListType.Error : tCheckListType.Standard;
+			int w = width > 0 ? width : 300, h = height > 0 ? height : 200;
+			DescriptionPanel header = parameterMemo == null ? null : new DescriptionPanel(backColorEnable, parameterMemo, ConvertToAlign(headerTextAlign), 0, 0, w - 10, 24, null, parameterName + "Header",
+				PictureBoxSizeMode.Normal, ttText, iconPic, null, fontName, fontSize, FontStyle.Bold, helpColor, null, null, false, 0, 0, false, false);
+			checkListPanelObj = new CheckListPanel(backColorEnable, clt, header, posLenList, arrLegendaArgs ?? new string[0], arrCodeArgs, w, h, borderWidth, borderHeight,
+				ConvertToBorderStyle(borderStyle), showMemo, fontSize, fontStyle, helpColor, ConvertToAlign(textAlign), ConvertToAlign(headerTextAlign), null, orientation,
+				headerList, midWidth2, troubleshootingList, midWidth3, entryList, explain, binaryDigitWidth);
+			checkListPanelObj.Name = parameterName;
+			checkListPanelObj.rowPos = moduleRow;
+			checkListPanelObj.colPos = moduleCol;
+			return checkListPanelObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private LedDisplayPanel ParseLedDisplayPanel(object obj)
 		{
-			return null;
+			// { "Name": .., "Type": <display kind>, "Width": .., "Height": .. }: LED i lit by bit i of the value
+			ParseKeyVal(Obj(tDvjToken.LedDisplayPanel, obj));
+			ledDisplayPanelObj = new LedDisplayPanel(backColorEnable, strType ?? "", width > 0 ? width : 160, height > 0 ? height : 24);
+			ledDisplayPanelObj.Name = parameterName;
+			ledDisplayPanelObj.rowPos = moduleRow;
+			ledDisplayPanelObj.colPos = moduleCol;
+			return ledDisplayPanelObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private HistoPanel ParseHistoPanel(object obj)
 		{
-			return null;
+			// { "Name": .., "Memo": <legend>, "UnitOfMeasure": .., "MinMaxStepVal": "min,max", "Width": .., "Height": ..,
+			//   "MidWidth": <legend width>, "MidWidth2": <value width>, "MidWidth3": <unit width>, "Orientation": .. }
+			arrPad = null;
+			ParseKeyVal(Obj(tDvjToken.HistoPanel, obj));
+			histoPanelObj = new HistoPanel(backColorEnable, width > 0 ? width : 300, height > 0 ? height : 30, midWidth, midWidth2, midWidth3, orientation, parameterMemo ?? parameterName,
+				arrMeasureUnit, ConvertToAlign(textAlign), ConvertToAlign(textAlign2), minMaxStep, fontName, fontSize, fontStyle, helpColor, arrPad, textAlignChoice);
+			histoPanelObj.Name = parameterName;
+			histoPanelObj.Tag = arrMeasureUnit != null && arrMeasureUnit.Length > 0 ? arrMeasureUnit[0] : null;
+			histoPanelObj.rowPos = moduleRow;
+			histoPanelObj.colPos = moduleCol;
+			return histoPanelObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private LinearGaugePanel ParseLinearGaugePanel(object obj)
 		{
-			return null;
+			// { "Name": .., "Memo": <legend>, "UnitOfMeasure": .., "IntegerSettings": "raw min,raw max,<tGaugeMode>,
+			//   <tConverterADType>,<ruler divisions>", "StringSettings": [ <colours> ], "LegendaArgs": [ <single>,
+			//   <bilateral> ], "Width": .., "Height": .., "ToolTip": .. }
+			arrPad = null;
+			ParseKeyVal(Obj(tDvjToken.LinearGaugePanel, obj));
+			linearGaugePanelObj = new LinearGaugePanel(backColorEnable, parameterName, width > 0 ? width : 300, height > 0 ? height : 70, midWidth, midWidth2, midWidth3, orientation,
+				parameterMemo ?? parameterName, arrMeasureUnit, ConvertToAlign(textAlign), ConvertToAlign(textAlign2), integerSettings, strSettings, arrLegendaArgs, fontName, fontSize,
+				fontStyle, helpColor, arrPad, textAlignChoice, ttText);
+			linearGaugePanelObj.Tag = arrMeasureUnit != null && arrMeasureUnit.Length > 0 ? arrMeasureUnit[0] : null;
+			linearGaugePanelObj.rowPos = moduleRow;
+			linearGaugePanelObj.colPos = moduleCol;
+			return linearGaugePanelObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1563,6 +1777,27 @@ namespace belberia
 				case tDvjToken.SubPanels: arrSubPanelsObj = ParseArrSubPanels(v); break;
 				case tDvjToken.Commands: arrCommandObj = ParseArrCommands(v); break;
 
+				// parts of the monitor
+				case tDvjToken.MonitorSection:
+					foreach (object item in List(kv))
+					{
+						MonitorSectionObject ms = ParseMonitorSection(item);
+						if (ms != null) arrMonSecObj = Append(arrMonSecObj, ms);
+					}
+					break;
+				case tDvjToken.MonitorSectionGroup:
+				case tDvjToken.MonitorSectionGroupList:
+					foreach (object item in List(kv))
+					{
+						MonitorSectionObject mg = ParseMonitorSectionGroup(item);
+						if (mg != null) arrMonSecObj = Append(arrMonSecObj, mg);
+					}
+					break;
+				case tDvjToken.Demultiplexers: arrDemultiplexerObj = ParseArrDemultiplexer(v); break;
+				case tDvjToken.Demultiplexer: arrDemultiplexerObj = new Demultiplexer[] { ParseDemultiplexer(v) }; break;
+				case tDvjToken.Multiplexer: multiplexerObj = ParseMultiplexer(v); break;
+				case tDvjToken.Dictionaries: arrDizObj = ParseArrDiz(v); break;
+
 				// plain values
 				case tDvjToken.Name: parameterName = Str(kv); break;
 				case tDvjToken.Memo: parameterMemo = Str(kv); break;
@@ -1653,6 +1888,29 @@ namespace belberia
 					for (int i = 0; i < lines.Length; i++) arrMonitoredCommandsLines[i] = int.Parse(lines[i], CultureInfo.InvariantCulture);
 					break;
 				case tDvjToken.Separator: separator = Str(kv); break;
+				case tDvjToken.SplitIndex: splitIndex = Int(kv); break;
+				case tDvjToken.Names: arrNames = StrArr(kv); break;
+				case tDvjToken.MidWidth2: midWidth2 = Int(kv); break;
+				case tDvjToken.MidWidth3: midWidth3 = Int(kv); break;
+				case tDvjToken.MidHeight: midHeight = Int(kv); break;
+				case tDvjToken.Spacing: spacing = Int(kv); break;
+				case tDvjToken.DisplayLines: displayLines = Int(kv); break;
+				case tDvjToken.Orientation: orientation = Str(kv); break;
+				case tDvjToken.Type: strType = Str(kv); break;
+				case tDvjToken.IntegerSettings: integerSettings = Str(kv); break;
+				case tDvjToken.StringSettings: strSettings = StrArr(kv); break;
+				case tDvjToken.PlotSettings: plotSettings = Str(kv); break;
+				case tDvjToken.LegendaArgs: arrLegendaArgs = StrArr(kv); break;
+				case tDvjToken.CodeArgs: arrCodeArgs = StrArr(kv); break;
+				case tDvjToken.EnableLines: enableList = new ArrayList(StrArr(kv)); break;
+				case tDvjToken.ColorList: colorList = new ArrayList(StrArr(kv)); break;
+				case tDvjToken.PositionAndLengthArgs: posLenList = new ArrayList(StrArr(kv)); break;
+				case tDvjToken.HeaderList: headerList = new ArrayList(StrArr(kv)); break;
+				case tDvjToken.TroubleshootingList: troubleshootingList = new ArrayList(StrArr(kv)); break;
+				case tDvjToken.Axes: axList = kv.GetValue() as ArrayList ?? new ArrayList(StrArr(kv)); break;
+				case tDvjToken.Explain: explain = Bool(kv); break;
+				case tDvjToken.BinaryDigitWidth: binaryDigitWidth = Int(kv); break;
+				case tDvjToken.IsSecondChannel: isSecondChannel = Bool(kv); break;
 
 				// the device's properties and files (kept for the whole expansion)
 				case tDvjToken.SyntaxError: syntaxErr = Str(kv); break;
@@ -1706,6 +1964,10 @@ namespace belberia
 			userlevelHideContextMenu = GrantedProperties.tDvjLevel.Unknown;
 			userlevelHideGroupPanel = GrantedProperties.tDvjLevel.Unknown;
 			arrMonitoredCommands = null; arrMonitoredCommandsLines = null; separator = null;
+			splitIndex = 0; arrNames = null; midWidth2 = 0; midWidth3 = 0; midHeight = 0; spacing = 0; displayLines = 0;
+			orientation = null; strType = null; integerSettings = null; strSettings = null; plotSettings = null;
+			arrLegendaArgs = null; arrCodeArgs = null; enableList = null; colorList = null; posLenList = null; headerList = null;
+			troubleshootingList = null; axList = null; explain = false; binaryDigitWidth = 0; isSecondChannel = false;
 		}
 
 		/// <summary>
@@ -1731,6 +1993,8 @@ namespace belberia
 			object v = kv.GetValue();
 			if (v is ArrayKeyVal) return true;
 			if (v is ArrayList && Token(kv.GetKey()) == tDvjToken.Choices) return true;
+			// a drawing's settings, lists among them, are its own values
+			if (v is ArrayList && Token(kv.GetKey()) == tDvjToken.Axes) return false;
 			ArrayList list = v as ArrayList;
 			if (list == null) return false;
 			foreach (object item in list)
@@ -1913,6 +2177,14 @@ namespace belberia
 			return lo;
 		}
 
+		private static MonitorSectionObject[] Append(MonitorSectionObject[] arr, MonitorSectionObject ms)
+		{
+			MonitorSectionObject[] r = new MonitorSectionObject[arr.Length + 1];
+			arr.CopyTo(r, 0);
+			r[arr.Length] = ms;
+			return r;
+		}
+
 		private ArrayList ConcatPanels()
 		{
 			ArrayList all = new ArrayList();
@@ -1932,6 +2204,14 @@ namespace belberia
 				case tDvjToken.DescriptionPanel: return ParseDescr(kv.GetValue());
 				case tDvjToken.GroupPanel: return ParseGroupPanel(kv.GetValue());
 				case tDvjToken.EventPanel: return ParseEventPanel(kv.GetValue());
+				case tDvjToken.HistoPanel: return ParseHistoPanel(kv.GetValue());
+				case tDvjToken.LinearGaugePanel: return ParseLinearGaugePanel(kv.GetValue());
+				case tDvjToken.LedDisplayPanel: return ParseLedDisplayPanel(kv.GetValue());
+				case tDvjToken.CheckListPanel: return ParseCheckListPanel(kv.GetValue(), false);
+				case tDvjToken.DiagnosisPanel: return ParseDiagnosisPanel(kv.GetValue());
+				case tDvjToken.DrawPanel: return ParseDrawPanel(kv.GetValue());
+				case tDvjToken.PlotPanel: return ParsePlotPanel(kv.GetValue());
+				case tDvjToken.MonitorPanel: return ParseMonitorPanel(kv.GetValue());
 				default:
 					Skip(kv.GetValue());
 					return null;

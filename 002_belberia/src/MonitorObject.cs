@@ -73,11 +73,10 @@ namespace belberia
             Padding = new System.Drawing.Point(0, 0);
             TabIndex = 0;
             // The empty panel takes position 0, so section tabs start at position 1.
-            ControlAddControl(this, new Panel());
+            ControlAddControl(this, new TabPage());
             Controls[0].Dock = DockStyle.Fill;
 
-            // Entries past the shown count stay 0 and so refer to section 0. Loops over the whole
-            // array reach section 0 once more for each section that is not shown.
+            // Sized for all sections; only the shown ones' entries are kept below.
             arrShownIndex = new int[arrMonitorSection.Length];
             int j = 0;
             for (int i = 0; i < arrMonitorSection.Length; i++)
@@ -93,6 +92,7 @@ namespace belberia
 
                 }
             }
+            Array.Resize(ref arrShownIndex, j);
             // dateTimeInit is taken here, so log file names count elapsed time from construction.
             LogInit();
         }
@@ -176,6 +176,9 @@ namespace belberia
             if (isRunning == true)         
                 for (int i = 0; i < arrShownIndex.Length; i++)
                     arrMonitorSection[arrShownIndex[i]].SetValue(sel, str, tick, sRate);
+            // The answer to the round's last command completes the round's line of the log.
+            if (isRunning == true && swLog != null && sel == GetArrCommandsSelected().Length - 1)
+                LogRound(tick);
         }
 
         public void SetValues(int cmdSel, string[] arrstr, int tick, int sRate)
@@ -297,7 +300,33 @@ namespace belberia
             sbLog.Append("Monitor(ms);");
             // The header stays in sbLog and reaches the file only at the next LogWrite, together
             // with anything appended in the meantime.
-            LogAddLine(sbLog.ToString());
+            LogAddLine("");
+        }
+
+        /// <summary>
+        /// A round's line: the values of the sections in the header's columns, section 0's once
+        /// more, the seconds since construction and the round's monitor time (ms).
+        /// </summary>
+        private void LogRound(int tick)
+        {
+            for (int i = arrMonitorSection.Length - 1; i >= 0; i--)
+            {
+                if (!(arrMonitorSection[i] is MonitorSectionGroupObject))
+                {
+                    if (arrMonitorSection[i].isLog)
+                        LogAdd(arrMonitorSection[i].GetMonitorValue() + ";");
+                }
+                else
+                {
+                    MonitorSectionGroupObject mSGO = ((MonitorSectionGroupObject)arrMonitorSection[i]);
+                    for (int j = 0; j < mSGO.arrSubSections.Length; j++)
+                        if (!(mSGO.arrSubSections[j] is MonitorSectionGroupObject) && mSGO.arrSubSections[j].isLog)
+                            LogAdd(mSGO.arrSubSections[j].GetMonitorValue() + ";");
+                }
+            }
+            LogAdd(arrMonitorSection[0].GetMonitorValue() + ";");
+            LogAdd((DateTime.Now - dateTimeInit).TotalSeconds.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + ";");
+            LogAdd(tick + ";");
         }
 
         /// <summary>

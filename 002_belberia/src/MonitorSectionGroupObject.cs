@@ -100,7 +100,7 @@ namespace belberia
             {
                 arrShownIndexSub[i] = arrShownIndex[i];
             }
-            ControlAddControl(tabControl, new Panel());
+            ControlAddControl(tabControl, new TabPage());
             tabControl.Controls[0].Dock = DockStyle.Fill;
             ControlAddControl(this, tabControl);
         }

@@ -104,7 +104,7 @@ namespace belberia
         }
 
         /// <summary>
-        /// The answer to the section's command sel: to its plots and dials, and to the panels
+        /// The answer to command sel of the monitor: to the section's dials, and to the panels
         /// the command feeds. Command i feeds arrCmdLines[i] panels (one when not given), after
         /// those of the commands before it; one panel gets the whole answer, several get its
         /// values in turn (split by the section's demultiplexer, else at commas).
@@ -124,12 +124,7 @@ namespace belberia
                 return;
             }
             if (arrMonPanel != null)
-            {
-                foreach (MonitorPanel mp in arrMonPanel)
-                    if (mp is PlotPanel)
-                        ((PlotPanel)mp).SetPlotValori(str, tick, sRate);
                 ShowValori(sel, str, tick, sRate);
-            }
             if (arrActivePanel == null)
                 return;
             int first = 0;
@@ -140,9 +135,9 @@ namespace belberia
             for (int k = 0; k < n && first + k < arrActivePanel.Length; k++)
             {
                 if (k < values.Length)
-                    ShowOnPanel(arrActivePanel[first + k], values[k].Trim());
+                    ShowOnPanel(arrActivePanel[first + k], values[k].Trim(), tick, sRate);
                 else
-                    ShowOnPanel(arrActivePanel[first + k], null);
+                    ShowOnPanel(arrActivePanel[first + k], null, tick, sRate);
             }
         }
 
@@ -152,9 +147,10 @@ namespace belberia
         }
 
         /// <summary>
-        /// A value on a monitor panel; null shows the value as unknown.
+        /// A value on a monitor panel (read tick ms after the one before); null shows the value
+        /// as unknown.
         /// </summary>
-        private static void ShowOnPanel(ActivePanel p, string v)
+        private static void ShowOnPanel(ActivePanel p, string v, int tick, int sRate)
         {
             if (p is HistoPanel)
             {
@@ -171,6 +167,17 @@ namespace belberia
             else if (p is CheckListPanel)
             {
                 if (v == null) ((CheckListPanel)p).SetUnknown(); else ((CheckListPanel)p).SetAndShow(v);
+            }
+            else if (p is PlotPanel)
+            {
+                if (v != null) ((PlotPanel)p).SetPlotValori(v, tick, sRate);
+            }
+            else if (p is DiagnosisPanel)
+            {
+                if (v == null) return;
+                DiagEventArgs dea = new DiagEventArgs();
+                dea.SetMsg(v);
+                ((DiagnosisPanel)p).Diag_DataReceived(p, dea);
             }
             else if (p is DrawPanel)
             {
@@ -207,11 +214,16 @@ namespace belberia
         }
 
         /// <summary>
-        /// The section's value in the log: its last answers (joined with '|').
+        /// The section's value in the log: the last answers to the commands it shows (joined
+        /// with '|').
         /// </summary>
         public string GetMonitorValue()
         {
-            return string.Join("|", arrLastAnswer);
+            System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < arrLastAnswer.Length; i++)
+                if (Lines(i) > 0 && arrLastAnswer[i] != null)
+                    l.Add(arrLastAnswer[i]);
+            return string.Join("|", l.ToArray());
         }
 
         public string GetMonitorValueName()

@@ -7,8 +7,8 @@ namespace belberia
 {
 	/// <summary>
 	/// Shows one grid row per layout row, with the description in column 0 and the command in
-	/// column 1. Control changes go through Invoke so they run on the UI thread, which needs the
-	/// window handle to exist first.
+	/// column 1. Control changes from another thread go through Invoke so they run on the UI
+	/// thread.
 	/// </summary>
 	public class CommandsGenericObject : Panel
 	{
@@ -80,8 +80,8 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void CommandsEnable(bool en)
 		{
-			// Invoke blocks the caller until the UI thread has applied the change.
-			this.Invoke(this.myControlSetEnableCallback, new object[]{this, en});
+			// From another thread, Invoke blocks the caller until the UI thread has applied the change.
+			this.InvokeOrCall(this.myControlSetEnableCallback, new object[]{this, en});
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -101,7 +101,7 @@ namespace belberia
 		{
 			// Call only after PrepareLayout, which sets layoutObj and both panel arrays. Each
 			// array needs at least layoutObj.rows entries.
-			this.Invoke(this.myControlAddControlCallback, new object[]{this, this.tableLayoutPanel});
+			this.InvokeOrCall(this.myControlAddControlCallback, new object[]{this, this.tableLayoutPanel});
 
 			this.desPanelMaxWidth = 0;
 			this.cmdPanelMaxWidth = 0;
@@ -177,8 +177,8 @@ namespace belberia
 				}
 				
 				// Aggiunta dei pannelli
-				this.Invoke(this.myTableLayoutAddControlCallback, new object[]{ this.tableLayoutPanel, this.arrDesPanel[i], 0, i});
-				this.Invoke(this.myTableLayoutAddControlCallback, new object[]{ this.tableLayoutPanel, this.arrCommandPanel[i], 1, i});
+				this.InvokeOrCall(this.myTableLayoutAddControlCallback, new object[]{ this.tableLayoutPanel, this.arrDesPanel[i], 0, i});
+				this.InvokeOrCall(this.myTableLayoutAddControlCallback, new object[]{ this.tableLayoutPanel, this.arrCommandPanel[i], 1, i});
 			}
 
 		}
@@ -257,11 +257,23 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Clear()
 		{
-			this.Invoke(this.myControlClearCallback, new object[]{this});
+			this.InvokeOrCall(this.myControlClearCallback, new object[]{this});
 			
 		}
 
 		#region ..................  Callback e metodi statici  ....................
+		/// <summary>
+		/// On the UI thread through Invoke when called from another one, else at once (also
+		/// before the window handle exists).
+		/// </summary>
+		private void InvokeOrCall(Delegate d, object[] args)
+		{
+			if (this.InvokeRequired)
+				this.Invoke(d, args);
+			else
+				d.DynamicInvoke(args);
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ControlAddControl(Control parent, Control child)
 		{

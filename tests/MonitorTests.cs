@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Concurrent;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace belberia.Tests
+{
+	// The runner must run with LD_PRELOAD=stubs/ptyfix.so (stubs/build.sh builds it), with
+	// MONO_IOMAP=all and under xvfb-run. CommonSerial's port is static: the classes that open it
+	// share a collection.
+	[Collection("CommonSerial")]
+	public class MonitorTests
+	{
+		static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+		static readonly string dvj = Path.Combine(root, "002_belberia", "Devices", "simboard.dvj");
+
+		/// <summary>
+		/// The simulated board (stubs/board.py with board_bpeh.py and board_monitor.py) on
+		/// /dev/ttyUSB<n>, stopped by Dispose.
+		/// </summary>
+		class Board : IDisposable
+		{
+			public readonly string port;
+			Process process;
+
+			public Board(int n, string version = "SIM 1.0")
+			{
+				port = "/dev/ttyUSB" + n;
+				process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port + " --version \"" + version + "\"") { UseShellExecute = false });
+				for (int i = 0; i < 100 && !File.Exists(port); i++)
+					Thread.Sleep(50);
+			}
+
+			public void Dispose()
+			{
+				process.Kill();
+				process.WaitForExit(5000);
+				if (File.Exists(port))
+					File.Delete(port);
+			}
+		}
+
+		/// <summary>
+		/// Holds what the workers post until Pump runs it on the test's thread.
+		/// </summary>
+		class PumpContext : SynchronizationContext
+		{
+			readonly ConcurrentQueue<Tuple<SendOrPostCallback, object>> posted = new ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
+
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				posted.Enqueue(Tuple.Create(d, state));
+			}
+
+			public void Pump()
+			{
+				Tuple<SendOrPostCallback, object> t;
+				while (posted.TryDequeue(out t))
+					t.Item1(t.Item2);
+				Application.DoEvents();
+			}
+
+			/// <summary>
+			/// Pumps until done() or 20 s.
+			/// </summary>
+			public void PumpUntil(Func<bool> done)
+			{
+				Stopwatch sw = Stopwatch.StartNew();
+				while (!done() && sw.ElapsedMilliseconds < 20000)
+				{
+					Pump();
+					Thread.Sleep(10);
+				}
+				Pump();
+			}
+		}
+
+		static CommonSerial OpenPort(string port)
+		{
+			CommonSerial cs = new CommonSerial(null);
+			cs.UpdatePort(tPortStatusGsm.standard, port, 19200, Parity.Even, 8, StopBits.One);
+			cs.Open();
+			return cs;
+		}
+
+		static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public).GetValue(o);
+		}
+
+		static Form1 OpenDevice()
+		{
+			Form1 f = new Form1();
+			f.Show();
+			typeof(Form1).GetMethod("DeviceOpen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { dvj });
+			return f;
+		}
+
+		static MonitorSectionObject Section(Form1 f, string name)
+		{
+			return Field<DeviceObject>(f, "deviceObject").tabControlMonitor.arrMonitorSection.First(s => s.Text == name);
+		}
+
+		[Fact]
+		public void MonitorShowsTheBoardsReadingsOnItsGaugeAndLogsThemUntilStopped()
+		{
+			PumpContext ctx = new PumpContext();
+			SynchronizationContext.SetSynchronizationContext(ctx);
+			// the log goes under the working folder
+			string cwd = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "monitortest" + Process.GetCurrentProcess().Id)).FullName;
+			using (Board board = new Board(80))
+			using (Form1 f = OpenDevice())
+			{
+				Form1.myCommonSerial = OpenPort(board.port);
+				try
+				{
+					MonitorObject mo = Field<DeviceObject>(f, "deviceObject").tabControlMonitor;
+					Assert.Contains(mo.Parent, Field<TabControl>(f, "tabControlH2").TabPages.Cast<TabPage>());
+					Assert.Equal(new[] { "1", "vin", "leds", "wave" }, mo.GetArrCommandsSelected());
+					LinearGaugePanel vin = (LinearGaugePanel)Section(f, "Live").GetObjectFromName("VIN");
+					LedDisplayPanel leds = (LedDisplayPanel)Section(f, "Live").GetObjectFromName("LEDS");
+					Field<TabControl>(f, "tabControlH2").SelectedTab = (TabPage)mo.Parent;
+					Button start = Field<Button>(f, "cmdBPEhMonitorStart");
+					DateTime began = DateTime.Now;
+
+					start.PerformClick();
+					BackgroundWorker bw = Field<BackgroundWorker>(f, "backgroundWorkerMonitor");
+					string first = null;
+					ctx.PumpUntil(() => (first = first ?? vin.strValue) != null && vin.strValue != first);
+					Assert.NotNull(first);
+					Assert.NotEqual(first, vin.strValue);
+					Assert.InRange(int.Parse(vin.strValue), 1500, 3500);
+					Assert.Contains(Enumerable.Range(0, 7), i => leds.GetLedState(i) == tLed.On);
+					start.PerformClick();
+					ctx.PumpUntil(() => !bw.IsBusy);
+					Assert.False(bw.IsBusy);
+					Assert.False(mo.isRunning);
+
+					// log/<year>/<MM> <month>/<dd>_<HH>/<dd>_<HH>_<time since the monitor was made>.csv
+					string dir = Path.Combine("log", began.ToString("yyyy"), began.ToString("MM") + " " + (BPMonths)began.Month, began.ToString("dd_HH"));
+					string csv = Directory.GetFiles(dir, "*.csv").OrderBy(File.GetLastWriteTime).Last();
+					string[] lines = File.ReadAllLines(csv);
+					// a column a section (the last first; the first once more), its value the answers
+					// to the commands it shows
+					Assert.Equal("TUBE[];WAVE[%];UPTIME[s];UPTIME[s];Total(s);Monitor(ms);", lines[0]);
+					string[] row = lines[1].Split(';');
+					Assert.Equal("", row[0]);
+					Assert.StartsWith("Valori ", row[1]);
+					Assert.Equal(3, row[2].Split('|').Length);
+					Assert.Equal(row[2], row[3]);
+					Assert.True(lines.Length > 2);
+				}
+				finally
+				{
+					Form1.myCommonSerial.ReleaseSerialPort();
+					Directory.Delete(Environment.CurrentDirectory, true);
+					Environment.CurrentDirectory = cwd;
+				}
+			}
+		}
+
+		[Fact]
+		public void PlotCurvesTakeTheValuesOfEachAnswerAsTheirNewestPoint()
+		{
+			using (Form1 f = OpenDevice())
+			{
+				PlotPanel plot = (PlotPanel)Section(f, "Plot").GetObjectFromName("WAVE");
+				plot.SetPlotValori("Valori 30,70\r\n", 200, 1);
+				plot.SetPlotValori("Valori 40,60\r\n", 200, 1);
+				// an answer that is no plot line repeats the last values
+				plot.SetPlotValori("17\r\n", 200, 1);
+
+				ZedGraph.CurveList curves = Field<GraphLib.PlotterDisplayEx>(plot, "compatPan").GraphPane.CurveList;
+				Assert.Equal(2, curves.Count);
+				Assert.Equal(new double[] { 40, 40, 30 }, Enumerable.Range(0, 3).Select(i => curves[0].Points[i].Y));
+				Assert.Equal(new double[] { 60, 60, 70 }, Enumerable.Range(0, 3).Select(i => curves[1].Points[i].Y));
+			}
+		}
+
+		[Fact]
+		public void CommandButtonSendsItsCommandToTheBoardAndShowsTheAnswer()
+		{
+			using (Board board = new Board(81, "SIM 4.2"))
+			using (Form1 f = OpenDevice())
+			{
+				Form1.myCommonSerial = OpenPort(board.port);
+				try
+				{
+					CommandsObject co = Field<DeviceObject>(f, "deviceObject").tabControlCmd;
+					Assert.Equal("Board", co.TabPages[0].Text);
+					Field<TabControl>(f, "tabControlH2").SelectedTab = (TabPage)co.Parent;
+					CommandPanel version = co.GetObjectCommandPanelName("VERSION");
+					Assert.Same(version.button, co.arrCommandsGroup[0].GetButton("Version"));
+
+					version.button.PerformClick();
+					Assert.Equal("SIM 4.2$", version.answer.Text);
+					Assert.Equal("VERSION: SIM 4.2$", Field<ToolStripStatusLabel>(f, "statusMessage").Text);
+					Assert.True(version.IsActive);
+				}
+				finally
+				{
+					Form1.myCommonSerial.ReleaseSerialPort();
+				}
+			}
+		}
+
+		[Fact]
+		public void DrawingComputesItsCurvesFromTheExpressionsOfItsDefinition()
+		{
+			using (Form1 f = OpenDevice())
+			{
+				DrawPanel tube = (DrawPanel)Section(f, "Curve").GetObjectFromName("TUBE");
+				// definition 2 3 4 5 6 7 250 4 10 20 . . 2 ...: ((2*3 + 4*5 + 6*7)/4)/1000,
+				// ((250 + 2*10)/(250 + 2*20))/10, (250 + 2*10)/(4 + 2*10)
+				Assert.Equal(0.017f, Field<float>(tube, "cm1"), 5);
+				Assert.Equal(270f / 290f / 10f, Field<float>(tube, "zm1"), 5);
+				Assert.Equal(11.25f, Field<float>(tube, "kc1"), 5);
+
+				using (Bitmap bmp = new Bitmap(tube.Width, tube.Height))
+				{
+					tube.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+					Color red = Color.Red;
+					Assert.Contains(Enumerable.Range(0, bmp.Width * bmp.Height), i => bmp.GetPixel(i % bmp.Width, i / bmp.Width).ToArgb() == red.ToArgb());
+				}
+				Assert.Throws<FormatException>(() => ParserMathNet.SimpleExpressionEvaluator.Evaluate("(a+b", "1", "2"));
+				Assert.Equal(7f, ParserMathNet.SimpleExpressionEvaluator.Evaluate("a+b*c-2^b/d", "1", "2", "4", "2"));
+			}
+		}
+	}
+}
