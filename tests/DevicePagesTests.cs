@@ -40,7 +40,7 @@ namespace belberia.Tests
 			DeviceObject dev = Open(File.ReadAllText(ShippedDvj()));
 
 			CfgObject cfg = dev.tabControlCfg;
-			Assert.Equal(new[] { tDeviceTab.Config }, dev.arrTabOrder);
+			Assert.Equal(new[] { tDeviceTab.Config, tDeviceTab.Monitor, tDeviceTab.Command }, dev.arrTabOrder);
 			Assert.Equal("Board", cfg.TabPages[0].Text);
 			Assert.Equal(new[] { "Setup", "Outputs" }, cfg.arrCfgSectionObject.Select(s => s.GetName()));
 			CfgSectionObject setup = cfg.arrCfgSectionObject[0];

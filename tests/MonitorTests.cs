@@ -112,11 +112,7 @@ namespace belberia.Tests
 		[Fact]
 		public void MonitorShowsTheBoardsReadingsOnItsGaugeAndLogsThemUntilStopped()
 		{
-			PumpContext ctx = new PumpContext();
-			SynchronizationContext.SetSynchronizationContext(ctx);
-			// the log goes under the working folder
 			string cwd = Environment.CurrentDirectory;
-			Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "monitortest" + Process.GetCurrentProcess().Id)).FullName;
 			using (Board board = new Board(80))
 			using (Form1 f = OpenDevice())
 			{
@@ -129,8 +125,14 @@ namespace belberia.Tests
 					LinearGaugePanel vin = (LinearGaugePanel)Section(f, "Live").GetObjectFromName("VIN");
 					LedDisplayPanel leds = (LedDisplayPanel)Section(f, "Live").GetObjectFromName("LEDS");
 					Field<TabControl>(f, "tabControlH2").SelectedTab = (TabPage)mo.Parent;
+					// the worker's posts run on this thread (set after the window, whose own context
+					// posts to the thread that used WinForms first)
+					PumpContext ctx = new PumpContext();
+					SynchronizationContext.SetSynchronizationContext(ctx);
 					Button start = Field<Button>(f, "cmdBPEhMonitorStart");
 					DateTime began = DateTime.Now;
+					// the log goes under the working folder
+					Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "monitortest" + Process.GetCurrentProcess().Id)).FullName;
 
 					start.PerformClick();
 					BackgroundWorker bw = Field<BackgroundWorker>(f, "backgroundWorkerMonitor");
@@ -161,8 +163,15 @@ namespace belberia.Tests
 				}
 				finally
 				{
+					BackgroundWorker w = Field<BackgroundWorker>(f, "backgroundWorkerMonitor");
+					if (w != null && w.IsBusy)
+					{
+						w.CancelAsync();
+						Thread.Sleep(500);
+					}
 					Form1.myCommonSerial.ReleaseSerialPort();
-					Directory.Delete(Environment.CurrentDirectory, true);
+					if (Environment.CurrentDirectory != cwd)
+						Directory.Delete(Environment.CurrentDirectory, true);
 					Environment.CurrentDirectory = cwd;
 				}
 			}

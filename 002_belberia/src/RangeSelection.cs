@@ -10,6 +10,14 @@ namespace belberia
    /// </summary>
    public class RangeSelection
    {
+      /// <summary>
+      /// The program's texts (the message of an entry it cannot read).
+      /// </summary>
+      private static class GlobalVars
+      {
+         public static System.Resources.ResourceManager LocRM = Woerter.ResourceManager;
+      }
+
       private static string[] separators;
       private static string[] hyphen;
 
@@ -83,7 +91,9 @@ namespace belberia
       [MethodImpl(MethodImplOptions.NoInlining)]
       private ulong[] Expand(string str)
       {
-         return null;
+         // the numbers the entries stand for, ascending, ulong.MaxValue last
+         Parse(str);
+         return expandedValues;
       }
    }
 }
