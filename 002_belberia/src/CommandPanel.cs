@@ -287,8 +287,8 @@ namespace belberia {
 
 
 
-			// the value a SetValue command sends, under the button; the board's answer at the
-			// bottom when the command has one
+			// the value a SetValue command sends, under the button; the board's answer above it
+			// when the command has one
 			withAns = wa;
 			if (setV) {
 				textBox = new TextBox();
@@ -298,7 +298,8 @@ namespace belberia {
 			}
 			if (wa) {
 				answer = new Label();
-				answer.Dock = DockStyle.Bottom;
+				answer.Location = new Point(button.Left, 2);
+				answer.Size = new Size(button.Width, 20);
 				answer.TextAlign = ContentAlignment.MiddleCenter;
 				gb.Controls.Add(answer);
 			}

@@ -50,6 +50,7 @@ namespace belberia
             bar.Controls.AddRange(new Control[] { this.cmdBPEhMonitorStart, this.statusBPEhMon, this.tBPEhMonitorStop });
             TabPage tp = new TabPage(Woerter.groupBox_Monitor);
             mo.Dock = DockStyle.Fill;
+            mo.ItemSize = new System.Drawing.Size(90, 22);
             tp.Controls.Add(mo);
             tp.Controls.Add(bar);
             tabControlH2.TabPages.Add(tp);

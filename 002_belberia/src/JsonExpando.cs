@@ -1281,7 +1281,8 @@ namespace belberia
 				w = Math.Max(w, 2 * cp.Width);
 				h += cp.Height;
 			}
-			lo.tableSize = new Point(w, h);
+			// a row takes half its share of the table's height (CommandsGenericObject.PrepareLayout)
+			lo.tableSize = new Point(w, 2 * h);
 			CommandsGenericObject cg = new CommandsGenericObject(sbMessage);
 			cg.PrepareLayout(lo, arrCommandObj, des, null, sectionName ?? sectionId, sectionId, lo.hidden);
 			return cg;

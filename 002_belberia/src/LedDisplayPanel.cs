@@ -21,9 +21,13 @@ namespace belberia
         {
             ledDisplay = new LedDisplayGeneric(strType);
             ledDisplay.Dock = DockStyle.Fill;
-            // lit and dark pictures until SetImages gives the display's own
+            // lit and dark pictures until SetImages gives the display's own; the LEDs side by side
             for (int i = 0; i < ledDisplay.arrLed.Length; i++)
+            {
                 ledDisplay.arrLed[i].SetImages(Disc(Color.LimeGreen), Disc(Color.DimGray));
+                ledDisplay.arrLed[i].Size = new Size(18, 18);
+                ledDisplay.arrLed[i].Location = new Point(i * 20, 2);
+            }
             if (bck) BackColor = Color.LightGreen;
             Controls.Add(ledDisplay);
             Size = new Size(w, h);
