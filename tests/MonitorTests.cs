@@ -177,6 +177,38 @@ namespace belberia.Tests
 			}
 		}
 
+		/// <summary>
+		/// A section's commands feed their lines of panels in turn: one line the whole answer,
+		/// several its values (split by the demultiplexer); a value a panel cannot read shows as
+		/// unknown; a monitor not running shows nothing; a section hidden from the user is left out.
+		/// </summary>
+		[Fact]
+		public void AnswersGoToThePanelsOfTheirCommandsLines()
+		{
+			DeviceReader reader = new DeviceReader();
+			reader.SetRawStr(System.Text.Encoding.UTF8.GetBytes(@"{ ""Device"": { ""Monitors"": { ""MonitorSection"": [
+				{ ""SectionName"": ""S"", ""SectionId"": ""S_tc1"", ""MonitoredCommands"": [ ""a"", ""b"" ], ""MonitoredCommandsLines"": [ 2, 1 ],
+				  ""Demultiplexers"": [ { ""Separator"": "";"" } ],
+				  ""Panels"": [ { ""HistoPanel"": { ""Name"": ""H1"" } }, { ""HistoPanel"": { ""Name"": ""H2"" } },
+				                { ""LinearGaugePanel"": { ""Name"": ""G"", ""IntegerSettings"": ""0,100"" } } ] },
+				{ ""SectionName"": ""Hidden"", ""SectionId"": ""Hidden_tc2"", ""HideSection"": ""Welravia"", ""Panels"": [ ] } ] } } }"));
+			JsonExpando expando = new JsonExpando(null, null, null, new LogicalExpressionParser(), null, null, null, null, null);
+			MonitorObject mo = ((DeviceObject)expando.Expand(reader.GetRawStr(), reader, false)).tabControlMonitor;
+			Assert.Equal(new[] { "S" }, mo.arrMonitorSection.Select(s => s.Text));
+			MonitorSectionObject section = mo.arrMonitorSection[0];
+			ActivePanel h1 = (ActivePanel)section.GetObjectFromName("H1"), h2 = (ActivePanel)section.GetObjectFromName("H2"), g = (ActivePanel)section.GetObjectFromName("G");
+
+			mo.SetValue(0, "10;20\r\n", 200, 1);
+			Assert.Null(h1.strValue);
+			mo.isRunning = true;
+			mo.SetValue(0, "10;20\r\n", 200, 1);
+			mo.SetValue(1, "55", 200, 1);
+			Assert.Equal(new[] { "10", "20", "55" }, new[] { h1.strValue, h2.strValue, g.strValue });
+			mo.SetValue(1, "??", 200, 1);
+			Assert.Equal("G ---", g.Controls.OfType<Label>().First().Text);
+			Assert.Equal("10;20|??", section.GetMonitorValue());
+		}
+
 		[Fact]
 		public void PlotCurvesTakeTheValuesOfEachAnswerAsTheirNewestPoint()
 		{
