@@ -2,7 +2,7 @@
 // header (beside src/Peak and src/Melsatra) and its native library, not on this host. It is a
 // loopback bus: channel USBBUS1 is available; a frame written is handed to Peer (set by a test
 // or a simulated board) and the frames Peer returns are queued for Read; with no Peer the
-// frame itself comes back.
+// bench's node (CanNode.cs) answers, and a frame not its own comes back.
 namespace Peak.Can.Basic
 {
     using System;
@@ -105,7 +105,7 @@ namespace Peak.Can.Basic
             lock (received)
                 if (!initialized.Contains(channel)) return TPCANStatus.PCAN_ERROR_ILLOPERATION;
             Func<TPCANMsg, TPCANMsg[]> peer = Peer;
-            TPCANMsg[] answer = peer != null ? peer(sent) : new TPCANMsg[] { sent };
+            TPCANMsg[] answer = peer != null ? peer(sent) : CanNode.Answer(sent);
             lock (received)
                 foreach (TPCANMsg m in answer ?? new TPCANMsg[0])
                     received.Enqueue(m);

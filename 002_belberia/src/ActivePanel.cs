@@ -32,6 +32,15 @@ namespace belberia
         /// Id of the panel, given by bind.
         /// </summary>
         protected string ns;
+        /// <summary>
+        /// The panel holding the controls of a panel made with a place (the 8-argument
+        /// constructor).
+        /// </summary>
+        protected Panel panel;
+        /// <summary>
+        /// The controls connected to the board the panel serves (none known).
+        /// </summary>
+        public ConnectedControls connectedControls = new ConnectedControls();
 
         public event EventHandler PanelEnterFired;
 
@@ -75,6 +84,25 @@ namespace belberia
 
         public ActivePanel()
         {
+        }
+
+        /// <summary>
+        /// A panel of w×h in cell (row, col) of its grid, at (x, y) when out of the grid; its
+        /// controls go in panel, which fills it. bck shows it on the debug back colour.
+        /// orientation plays no part in the placing.
+        /// </summary>
+        public ActivePanel(bool bck, string orientation, int row, int col, int w, int h, int x, int y)
+        {
+            rowPos = row;
+            colPos = col;
+            X = x;
+            Y = y;
+            Size = new Size(w, h);
+            panel = new Panel();
+            panel.Dock = DockStyle.Fill;
+            Controls.Add(panel);
+            if (bck)
+                BackColor = Color.LightYellow;
         }
 
         /// <summary>

@@ -620,6 +620,48 @@ namespace belberia
 		}
         #endregion
 
+		#region SetReadingParameters() - WriteStr()
+		/// <summary>
+		/// How WriteStr reads: the first answer line within timeOut ms, each further one within
+		/// lineTimeOut ms, at most maxLength characters; resetRx drops what came before the
+		/// command. The rate (baud / 100) and binary are the board's: the port keeps those it was
+		/// opened with.
+		/// </summary>
+		public BPEhReader SetReadingParameters(int baud100, bool binary, int timeOut, bool resetRx, int lineTimeOut, int maxLength)
+		{
+			BPEhReader tr = new BPEhReader();
+			tr.timeOut = timeOut;
+			tr.resetRx = resetRx;
+			tr.lineTimeOut = lineTimeOut;
+			tr.maxLength = maxLength;
+			return tr;
+		}
+
+		/// <summary>
+		/// Sends cmd and reads up to lines answer lines into tr (joined by separator, "\r\n"
+		/// when null); tr.recsiz is 0 when no answer came.
+		/// </summary>
+		public void WriteStr(string cmd, BPEhReader tr, int lines, object separator)
+		{
+			StringBuilder sb = new StringBuilder();
+			if (tr.resetRx)
+				myCommonSerial.ResetRxBuffer();
+			myCommonSerial.Write(cmd);
+			string line = myCommonSerial.ReadLineTimer(tr.timeOut);
+			for (int i = 1; line != null; i++)
+			{
+				sb.Append(line);
+				if (i >= lines)
+					break;
+				line = myCommonSerial.ReadLineTimer(tr.lineTimeOut);
+				if (line != null)
+					sb.Append((string)separator ?? "\r\n");
+			}
+			tr.recbuf = sb.Length > tr.maxLength ? sb.ToString(0, tr.maxLength) : sb.ToString();
+			tr.recsiz = tr.recbuf.Length;
+		}
+		#endregion
+
 		#region WriteCmdReadBytesTimer() methods
 		public byte[] WriteCmdReadBytesTimer(string cmd, int len, int to)
 		{

@@ -117,5 +117,41 @@ namespace belberia
         {
             return true;
         }
+
+        /// <summary>
+        /// A flag (e.g. STATIONARY) of the board that device panel dp serves: the board
+        /// properties hold no flags, so "NO".
+        /// </summary>
+        public string GetFlags(string dp, string flag)
+        {
+            return "NO";
+        }
+
+        /// <summary>
+        /// The rate of the current board's messages in 100 kbaud (1.152 for 115200), the
+        /// default board's when none is chosen.
+        /// </summary>
+        public double GetMsgBaudRate(string dp)
+        {
+            return (currentBoard != null ? currentBoard.baudRate : 115200) / 100000.0;
+        }
+
+        /// <summary>
+        /// What separates the lines of an answer of the current board (its read terminator);
+        /// null (a line end) when none is chosen.
+        /// </summary>
+        public string GetReadingSectionDP(string dp, string section)
+        {
+            return currentBoard != null ? currentBoard.readParTermination : null;
+        }
+
+        /// <summary>
+        /// Minutes between two checks of a device panel's board: the board properties give
+        /// none, so 1.
+        /// </summary>
+        public double GetRefreshIntervalMin(string dp)
+        {
+            return 1;
+        }
     }
 }

@@ -49,6 +49,12 @@ namespace belberia
                     throw new FormatException(deviceJson.GetErrorMessage());
                 if (myLEparser == null)
                     myLEparser = new LogicalExpressionParser();
+                if (myPCANLink == null)
+                {
+                    // the CAN adapter of the device's panels (CAN checks, plausibility)
+                    myPCANLink = new PCANLink();
+                    myPCANLink.Init(250);
+                }
                 if (jsonExpando == null)
                     jsonExpando = new JsonExpando(myIniManager, myVC, myNC, myLEparser, mySettings, myCommonSerial, myBFC, myPCANLink, myPiSerial);
                 jsonExpando.SetIcon(this.Icon);

@@ -1179,13 +1179,29 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private PlausibilityPanel ParsePlausibilityPanel(object obj)
 		{
-			return null;
+			// { "Name": ..., "Row": .., "Col": .., "Width": .., "Height": .., "IntegerSettings": "<connected controls>",
+			//   "StringSettings": [ "<PLAUSICONSTRAINTS>", "target,par,all,,value;target,par,word,start,len,text",
+			//                       "<GO_BUT>", "Text,Left,Top,Width,Height", "<OK_BUT>", .., "<NOT_OK_BUT>", .. ] }:
+			// the board's parameters checked once the CAN link answers
+			ParseKeyVal(Obj(tDvjToken.PlausibilityPanel, obj));
+			plaObj = new PlausibilityPanel(backColorEnable, parameterName, rCS, rBFC, rPCAN, orientation, moduleRow, moduleCol, width > 0 ? width : 240, height > 0 ? height : 80, posX, posY, integerSettings ?? "0", strSettings ?? new string[0], entryList);
+			plaObj.outgrid = outGrid;
+			return plaObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CollaudoPanel ParseCollaudoPanel(object obj)
 		{
-			return null;
+			// { "Name": ..., "Row": .., "Col": .., "Width": .., "Height": .., "Orientation": .. }: the test
+			// registration, in the register of the INI key collaudiConnection; with the INI key
+			// simulazioneRegistrazioneCollaudi (1 or true) nothing is written
+			ParseKeyVal(Obj(tDvjToken.CollaudoPanel, obj));
+			string simu = iniManager != null ? iniManager.GetValue(tIniKeys.simulazioneRegistrazioneCollaudi) : null;
+			if (iniManager != null)
+				Melsatra.Collaudo.connectionString = iniManager.GetValue(tIniKeys.collaudiConnection);
+			collaudoObj = new CollaudoPanel(backColorEnable, parameterName, rCS, rBFC, vC, orientation, moduleRow, moduleCol, width > 0 ? width : 280, height > 0 ? height : 170, posX, posY, simu == "1" || string.Equals(simu, "true", StringComparison.OrdinalIgnoreCase));
+			collaudoObj.outgrid = outGrid;
+			return collaudoObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1527,7 +1543,13 @@ namespace belberia
 					foreach (object r in Rules(kv)) deviceObj.AddCrossJump(-1, arrCondArgs, arrEventArgs, arrEffectArgs, conditionalExpression);
 					break;
 				case tDvjToken.CrossFeed:
-					foreach (object r in Rules(kv)) deviceObj.AddCrossFeed(-1, arrCondArgs, arrEventArgs, arrEffectArgs);
+					// with no conditions: the result of a production sequence (EventArgs, a DoPanel)
+					// goes to the test registration (EffectArgs)
+					foreach (object r in Rules(kv))
+					{
+						if (arrCondArgs.Length == 0) deviceObj.AddCrossFeedDoPanel(-1, arrEventArgs, arrEffectArgs);
+						else deviceObj.AddCrossFeed(-1, arrCondArgs, arrEventArgs, arrEffectArgs);
+					}
 					break;
 				case tDvjToken.CrossNavigation:
 					foreach (object r in Rules(kv)) deviceObj.AddNavigator(-1, arrArg, arrEventArgs, arrEffectArgs);
@@ -1653,6 +1675,9 @@ namespace belberia
 					for (int i = 0; i < lines.Length; i++) arrMonitoredCommandsLines[i] = int.Parse(lines[i], CultureInfo.InvariantCulture);
 					break;
 				case tDvjToken.Separator: separator = Str(kv); break;
+				case tDvjToken.Orientation: orientation = Str(kv); break;
+				case tDvjToken.IntegerSettings: integerSettings = Str(kv); break;
+				case tDvjToken.StringSettings: strSettings = StrArr(kv); break;
 
 				// the device's properties and files (kept for the whole expansion)
 				case tDvjToken.SyntaxError: syntaxErr = Str(kv); break;
@@ -1706,6 +1731,7 @@ namespace belberia
 			userlevelHideContextMenu = GrantedProperties.tDvjLevel.Unknown;
 			userlevelHideGroupPanel = GrantedProperties.tDvjLevel.Unknown;
 			arrMonitoredCommands = null; arrMonitoredCommandsLines = null; separator = null;
+			orientation = null; integerSettings = null; strSettings = null;
 		}
 
 		/// <summary>
@@ -1932,6 +1958,9 @@ namespace belberia
 				case tDvjToken.DescriptionPanel: return ParseDescr(kv.GetValue());
 				case tDvjToken.GroupPanel: return ParseGroupPanel(kv.GetValue());
 				case tDvjToken.EventPanel: return ParseEventPanel(kv.GetValue());
+				case tDvjToken.CollaudoPanel: return ParseCollaudoPanel(kv.GetValue());
+				case tDvjToken.DoPanel: return ParseDoPanel(kv.GetValue());
+				case tDvjToken.PlausibilityPanel: return ParsePlausibilityPanel(kv.GetValue());
 				default:
 					Skip(kv.GetValue());
 					return null;

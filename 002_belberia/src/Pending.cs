@@ -22,13 +22,11 @@ namespace belberia
     public class LinearGaugePanel { }   // JSON device pages (2)
     public class CfgComposedSectionObject { } // JSON device pages (1)
     public class Lab3Generic { }        // bench and production-test panels
-    public class PlausibilityPanel { }  // bench and production-test panels
     public class WeightCompute { }      // weight and deflection computation
     public class DeflectionCompute { }  // weight and deflection computation
 }
 namespace Melsatra
 {
-    public class Find { }                   // bench and production-test panels
 }
 namespace PrecisionTimer
 {

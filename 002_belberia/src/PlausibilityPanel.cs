@@ -104,6 +104,8 @@ namespace belberia
 				this.link = new BPEhLink(bck, refCS, refBFC);
 				this.pcanlink = new PCANLink(bck, refPCAN, refBFC);
 				this.boardFamily = refBFC;
+				this.checkBoardDP = dpName;
+				this.Name = dpName;
 				this.isMonitorEnabled = false;
 				// Settings come in tag/value pairs, so the index steps by 2 and the value sits
 				// right after its tag.
@@ -113,9 +115,10 @@ namespace belberia
 				{
 					if (arrStrSettings[num2] == "<PLAUSICONSTRAINTS>")
 					{
+						// Entries are separated by ';', the fields of an entry by ','.
 						string[] array = arrStrSettings[num2 + 1].Split(new char[]
 						{
-							','
+							';'
 						}, StringSplitOptions.None);
 						int num3 = 0;
 						int num5 = array.Length - 1;
@@ -260,6 +263,38 @@ namespace belberia
 			}
 		}
 
+		/// <summary>
+		/// Places control from the settings' tag/value pairs: the value after tag is
+		/// "Text,Left,Top,Width,Height", an empty field keeping what the control has. (idx and
+		/// domain pick a connected control's settings, which the board properties do not give.)
+		/// </summary>
+		private void SetControlFromSettings(Control control, Int32 idx, string[] arrS, string tag, string domain)
+		{
+			for (int i = 0; i + 1 < arrS.Length; i += 2)
+			{
+				if (arrS[i] != tag)
+					continue;
+				string[] f = arrS[i + 1].Split(',');
+				if (f[0] != "")
+					control.Text = f[0];
+				int[] v = new int[] { control.Left, control.Top, control.Width, control.Height };
+				for (int j = 1; j < f.Length && j <= 4; j++)
+					if (f[j].Trim() != "")
+						v[j - 1] = Convert.ToInt32(f[j]);
+				control.SetBounds(v[0], v[1], v[2], v[3]);
+			}
+		}
+
+		/// <summary>
+		/// The panel's buttons enabled or not.
+		/// </summary>
+		private void EnableAllButtons(bool en)
+		{
+			this.goButton.Enabled = en;
+			this.okButton.Enabled = en;
+			this.notOkButton.Enabled = en;
+		}
+
 		private string CheckAll()
 		{
 			// The baud rate is scaled by 100 and rounded; for example, 1.15 gives 115.
@@ -391,6 +426,7 @@ namespace belberia
 
 		public void MonitorIsDisabled()
 		{
+			this.StopCheckAlive();
 		}
 
 		public Button goButton;
@@ -414,6 +450,8 @@ namespace belberia
 		private string recStr;
 
 		private bool isMonitorEnabled;
+
+		private string checkBoardDP;
 
 		private BPEhMonitorDataEventHandler pa;
 	}

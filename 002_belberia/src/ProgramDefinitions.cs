@@ -642,8 +642,8 @@ namespace belberia {
     }
 
     /// <summary>
-    /// Keys run from 0 to 23 with no gaps, so a key cast to int is a dense zero-based position. A
-    /// new key goes at the end as 24.
+    /// Keys run from 0 to 24 with no gaps, so a key cast to int is a dense zero-based position. A
+    /// new key goes at the end as 25.
     /// </summary>
     public enum tIniKeys : int {
         startEnvironment = 0,
@@ -670,7 +670,8 @@ namespace belberia {
         piReservedSerialPort = 21,
         melsatraCommonIniPath = 22,
         simulazioneRegistrazioneCollaudi = 23,
-        NULL = 24
+        collaudiConnection = 24,
+        NULL = 25
     }
 
     public enum tDefaultInterface : int {

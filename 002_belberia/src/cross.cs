@@ -190,6 +190,8 @@ namespace belberia
 		{
 			this.chainTrigger = eventD;
 			this.chainTarget = effectD;
+			// the target starts when the trigger ends
+			this.chainTrigger.ChainEvent += this.chainTarget.FromChainedObject_Received;
 		}
 	}
 
@@ -215,6 +217,8 @@ namespace belberia
 			this.sourceDoPanel=source;
 			// Throws InvalidCastException if the target is not a CollaudoPanel.
 			this.targetCollaudoPanel=(CollaudoPanel) target;
+			// the result of the source's sequence goes to the registration
+			this.sourceDoPanel.FeedEvent += this.targetCollaudoPanel.Feed_DataReceived;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

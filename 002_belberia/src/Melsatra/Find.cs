@@ -37,6 +37,7 @@ namespace Melsatra
 
 			tipoRicerca = tipo;
 			fdEA = new FindDataEventArgs();
+			fdEA.tipo = tipo;
 			groupBoxRicerca.Text = "Ricerca per " + tipo;
 			textBox1.Focus();
 			// The caller's index travels in Tag and is unboxed as int whenever a row is passed
@@ -199,7 +200,7 @@ namespace Melsatra
 						}
 					}
 				}
-				else if (tipoRicerca == tSearch.Estensione || tipoRicerca == tSearch.Tutti) {
+				else {
 					for(nRow = 0; nRow <= rowIndex -1; nRow++) {
 						if(((string) dataGridViewRicerca.Rows[nRow].Cells[0].Value).ToLower().IndexOf(textBox1.Text.ToLower()) >= 0
 							|| ((string) dataGridViewRicerca.Rows[nRow].Cells[0].Value).ToLower().StartsWith(textBox1.Text.ToLower())) {
@@ -247,6 +248,14 @@ namespace Melsatra
 			}
 			if(dataGridViewRicerca.CurrentCell != null)
 				dataGridViewRicerca.CurrentCell = dataGridViewRicerca.Rows[dataGridViewRicerca.CurrentRow.Index].Cells[0];
+		}
+
+		/// <summary>
+		/// The rows to search: column 0 the code (level), column 1 the description (sub-level).
+		/// </summary>
+		public void SetDataSource(DataTable tabella)
+		{
+			dataGridViewRicerca.DataSource = tabella;
 		}
 
 		public void Sort(int colIndex, ListSortDirection direction)
@@ -301,10 +310,10 @@ namespace Melsatra
 					// while F2 takes the opposite rows. Only the first qualifying selected row is
 					// sent, because of the break.
 					if(strFileName.StartsWith("\\") || strFileNameDir.StartsWith("\\")) {
-						fdEA.Indice = (int) dataGridViewRicerca.Tag;
-						fdEA.NomeFileDir = strFileNameDir;
-						// Column 0 goes to SottolivelloDir and column 1 to NomeFileDir.
-						fdEA.SottolivelloDir = strFileName;
+						fdEA.indice = (int) dataGridViewRicerca.Tag;
+						fdEA.descrizione = strFileNameDir;
+						// Column 0 goes to codice and column 1 to descrizione.
+						fdEA.codice = strFileName;
 						// The same event args object is reused for every raise, so a handler that
 						// keeps it will see later values.
 						this.OnFindData(fdEA);
@@ -332,9 +341,9 @@ namespace Melsatra
 					// F2 sends only rows where neither column starts with a backslash, the
 					// opposite of the double-click rule.
 					if(!(strFileName.StartsWith("\\") || strFileNameDir.StartsWith("\\"))) {
-						fdEA.Indice = (int) dataGridViewRicerca.Tag;
-						fdEA.NomeFileDir = strFileNameDir;
-						fdEA.SottolivelloDir = strFileName;
+						fdEA.indice = (int) dataGridViewRicerca.Tag;
+						fdEA.descrizione = strFileNameDir;
+						fdEA.codice = strFileName;
 						this.OnFindData(fdEA);
 						break;
 					}

@@ -1,0 +1,26 @@
+"""Stands in for the bench's board (production and bench panels of 002_belberia/Devices/bench.dvj).
+
+What it speaks:
+- "rdbln PlausiInit <name>" -> the value of <name> in the plausibility table (PLAUSI below, or
+  as BOARD_BENCH_PLAUSI="name=value,name=value" names it); an unknown name gives an empty line.
+"""
+import os
+import re
+
+PLAUSI = {"errors": "0", "status": "OK running"}
+
+
+class BenchBoard:
+    def __init__(self, board):
+        self.board = board
+        spec = os.environ.get("BOARD_BENCH_PLAUSI")
+        self.plausi = dict(PLAUSI) if spec is None else dict(p.split("=", 1) for p in spec.split(",") if "=" in p)
+
+    def handle(self, line):
+        m = re.match(r"^rdbln PlausiInit (\S+)$", line)
+        if m:
+            return [self.plausi.get(m.group(1), "")]
+        return None
+
+
+HANDLERS = [BenchBoard]

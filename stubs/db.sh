@@ -1,0 +1,34 @@
+#!/bin/bash
+# Stands in for the production database server of the test register: a local PostgreSQL on a
+# free loopback port, reached through ODBC (unixODBC, PostgreSQL driver), with the database
+# "collaudi" made from 002_belberia/db/collaudi.sql. Installs what is missing, initialises the
+# data folder (default /tmp/belberia-db, or $1) once, starts the server unless it runs, and
+# prints the ODBC connection string (the INI key collaudiConnection takes it).
+set -e
+here=$(cd "$(dirname "$0")" && pwd)
+dir=${1:-/tmp/belberia-db}
+pgbin=$(ls -d /usr/lib/postgresql/*/bin 2>/dev/null | sort -V | tail -1)
+if [ -z "$pgbin" ] || ! odbcinst -q -d -n "PostgreSQL Unicode" >/dev/null 2>&1; then
+	apt-get update -qq >&2
+	DEBIAN_FRONTEND=noninteractive apt-get install -y -qq postgresql unixodbc odbc-postgresql >&2
+	pgbin=$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)
+fi
+id postgres >/dev/null 2>&1 || useradd -r -M postgres
+as_pg() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi; }
+if [ ! -f "$dir/data/PG_VERSION" ]; then
+	mkdir -p "$dir"
+	[ "$(id -u)" = 0 ] && chown postgres "$dir"
+	as_pg "$pgbin/initdb" -D "$dir/data" -U belberia -A trust >/dev/null
+fi
+if ! as_pg "$pgbin/pg_ctl" -D "$dir/data" status >/dev/null 2>&1; then
+	port=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
+	as_pg "$pgbin/pg_ctl" -D "$dir/data" -l "$dir/server.log" -w \
+		-o "-k $dir -p $port -c listen_addresses=127.0.0.1" start >/dev/null
+	echo "$port" >"$dir/port"
+fi
+port=$(cat "$dir/port")
+if ! as_pg "$pgbin/psql" -h 127.0.0.1 -p "$port" -U belberia -d postgres -tAc "select 1 from pg_database where datname='collaudi'" | grep -q 1; then
+	as_pg "$pgbin/createdb" -h 127.0.0.1 -p "$port" -U belberia collaudi
+	as_pg "$pgbin/psql" -q -h 127.0.0.1 -p "$port" -U belberia -d collaudi -v ON_ERROR_STOP=1 -f - <"$here/../002_belberia/db/collaudi.sql" >/dev/null
+fi
+echo "Driver={PostgreSQL Unicode};Server=127.0.0.1;Port=$port;Database=collaudi;Uid=belberia;Pwd="

@@ -1,0 +1,205 @@
+using System;
+using System.Data;
+using System.Data.Odbc;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Melsatra;
+using Peak.Can.Basic;
+using Xunit;
+
+namespace belberia.Tests
+{
+	// Production and bench panels of Devices/bench.dvj, against the simulated board (stubs/board.py
+	// with stubs/board_bench.py), the CAN node (stubs/CanNode.cs) and the register's database
+	// (stubs/db.sh). Run with LD_PRELOAD=stubs/ptyfix.so under xvfb-run.
+	[Collection("CommonSerial")]
+	public class BenchTests
+	{
+		static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+		static readonly string dvj = Path.Combine(root, "002_belberia", "Devices", "bench.dvj");
+
+		/// <summary>
+		/// The simulated board on /dev/ttyUSB<n>, opened as the program's port; env sets the
+		/// board's variables.
+		/// </summary>
+		class Board : IDisposable
+		{
+			readonly string port;
+			readonly Process process;
+
+			public Board(int n, string env = null)
+			{
+				port = "/dev/ttyUSB" + n;
+				ProcessStartInfo psi = new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false };
+				if (env != null)
+					psi.EnvironmentVariables[env.Substring(0, env.IndexOf('='))] = env.Substring(env.IndexOf('=') + 1);
+				process = Process.Start(psi);
+				for (int i = 0; i < 100 && !File.Exists(port); i++)
+					Thread.Sleep(50);
+				Form1.myCommonSerial.UpdatePort(tPortStatusGsm.standard, port, 19200, Parity.Even, 8, StopBits.One);
+				Form1.myCommonSerial.Open();
+			}
+
+			public void Dispose()
+			{
+				Form1.myCommonSerial.ReleaseSerialPort();
+				process.Kill();
+				process.WaitForExit(5000);
+				if (File.Exists(port))
+					File.Delete(port);
+			}
+		}
+
+		static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+		}
+
+		static Form1 OpenDevice(params string[] iniKeyValues)
+		{
+			Form1 f = new Form1();
+			f.Show();
+			IniManager ini = Field<IniManager>(f, "myIniManager");
+			for (int i = 0; i < iniKeyValues.Length; i += 2)
+				ini.SetValue((tIniKeys)Enum.Parse(typeof(tIniKeys), iniKeyValues[i]), iniKeyValues[i + 1]);
+			typeof(Form1).GetMethod("DeviceOpen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { dvj });
+			return f;
+		}
+
+		static T Panel<T>(Form1 f, string name) where T : Control
+		{
+			return (T)Field<DeviceObject>(f, "deviceObject").tabControlCfg.arrCfgSectionObject.SelectMany(s => s.Controls.Find(name, true)).Single();
+		}
+
+		/// <summary>
+		/// The register's database server (started by stubs/db.sh unless it runs): its ODBC
+		/// connection string.
+		/// </summary>
+		static string Register()
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("bash", "\"" + Path.Combine(root, "stubs", "db.sh") + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+			using (Process p = Process.Start(psi))
+			{
+				string conn = p.StandardOutput.ReadToEnd().Trim();
+				p.WaitForExit();
+				Assert.Equal(0, p.ExitCode);
+				return conn;
+			}
+		}
+
+		static DataTable Query(string conn, string sql, params string[] values)
+		{
+			using (OdbcConnection c = new OdbcConnection(conn))
+			using (OdbcDataAdapter a = new OdbcDataAdapter(new OdbcCommand(sql, c)))
+			{
+				foreach (string v in values)
+					a.SelectCommand.Parameters.Add(new OdbcParameter("", v));
+				DataTable dt = new DataTable();
+				a.Fill(dt);
+				return dt;
+			}
+		}
+
+		[Fact]
+		public void TestRecordInsertedFoundThroughFindAndUpdated()
+		{
+			string conn = Register();
+			string sn = "SN" + DateTime.Now.Ticks;
+			using (Form1 f = OpenDevice("collaudiConnection", conn))
+			{
+				CollaudoPanel cp = Panel<CollaudoPanel>(f, "registration");
+				// the product picked in Find (F2 on its row), the customer and tester typed
+				Field<Button>(cp, "buttonC1").PerformClick();
+				Find find = Field<Find>(cp, "myFind");
+				DataGridView grid = Field<DataGridView>(find, "dataGridViewRicerca");
+				Assert.Equal(new[] { "LAB3-CTRL", "TS-1X90", "TS-2X45" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+				grid.ClearSelection();
+				grid.Rows[1].Selected = true;
+				typeof(Find).GetMethod("DataGridViewRicerca_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(find, new object[] { grid, new KeyEventArgs(Keys.F2) });
+				Assert.Equal("TS-1X90", Field<TextBox>(cp, "textBoxC1").Text);
+				Field<TextBox>(cp, "textBoxC2").Text = "C002";
+				Field<TextBox>(cp, "textBoxC3").Text = "T02";
+				Field<TextBox>(cp, "textBoxSN").Text = sn;
+				Assert.Equal(tRegistrazioneType.NuovoInserimento, typeof(CollaudoPanel).GetField("tipoRegistrazione", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+
+				cp.Feed_DataReceived(this, new FeedEventArgs(new[] { sn, "2.1" }, tRegistrazioneType.NuovoInserimento));
+				DataTable rows = Query(conn, "SELECT descrizione, cliente, collaudatore, versione_sw, first_collaudo, data_collaudo FROM collaudi WHERE num_seriale = ? AND cod_prodotto = ?", sn, "TS-1X90");
+				Assert.Equal(new object[] { "Tilt sensor, one axis, 90 degrees, J1939", "C002", "T02", "2.1" }, rows.Rows.Cast<DataRow>().Single().ItemArray.Take(4));
+				string first = (string)rows.Rows[0]["first_collaudo"];
+
+				// the unit is in the register now: a new test of it updates its record
+				Field<TextBox>(cp, "textBoxSN").Text = "";
+				Field<TextBox>(cp, "textBoxSN").Text = sn;
+				Assert.Equal(tRegistrazioneType.Aggiornamento, typeof(CollaudoPanel).GetField("tipoRegistrazione", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+				Thread.Sleep(1100);
+				cp.Feed_DataReceived(this, new FeedEventArgs(new[] { sn, "2.2" }, tRegistrazioneType.Aggiornamento));
+				rows = Query(conn, "SELECT versione_sw, first_collaudo, data_collaudo FROM collaudi WHERE num_seriale = ?", sn);
+				Assert.Equal("2.2", rows.Rows.Cast<DataRow>().Single()[0]);
+				Assert.Equal(first, rows.Rows[0][1]);
+				Assert.NotEqual(first, rows.Rows[0][2]);
+			}
+
+			// simulated registration writes nothing; a register that can't be reached is told
+			using (Form1 f = OpenDevice("collaudiConnection", conn, "simulazioneRegistrazioneCollaudi", "1"))
+			{
+				CollaudoPanel cp = Panel<CollaudoPanel>(f, "registration");
+				Field<TextBox>(cp, "textBoxC1").Text = "TS-2X45";
+				cp.Feed_DataReceived(this, new FeedEventArgs(new[] { sn + "S", "2.1" }, tRegistrazioneType.NuovoInserimento));
+				Assert.Equal(0, Query(conn, "SELECT * FROM collaudi WHERE num_seriale = ?", sn + "S").Rows.Count);
+				Assert.StartsWith("Registrazione completata", Field<Label[]>(cp, "arrLabel")[4].Text);
+			}
+			using (Form1 f = OpenDevice("collaudiConnection", conn.Replace("Port=", "Port=1")))
+			{
+				CollaudoPanel cp = Panel<CollaudoPanel>(f, "registration");
+				Field<TextBox>(cp, "textBoxC1").Text = "TS-2X45";
+				Field<TextBox>(cp, "textBoxSN").Text = sn;
+				Assert.StartsWith("Verifica del numero seriale non riuscita", Field<Label[]>(cp, "arrLabel")[4].Text);
+			}
+		}
+
+		[Fact]
+		public void PlausibilityCheckPassesAndFailsOnTheCanStandIn()
+		{
+			using (Form1 f = OpenDevice())
+			using (new Board(95))
+			{
+				PlausibilityPanel pp = Panel<PlausibilityPanel>(f, "plausibility");
+				string said = null;
+				pp.PlausibilityMonitorEvent += (s, e) => said = e.message;
+				pp.goButton.PerformClick();
+				Assert.Equal("Starte Busüberwachung", said);
+				Assert.True(pp.okButton.Visible);
+				pp.okButton.PerformClick();
+				Assert.True(pp.checkOK);
+
+				// no answer on the bus: the board is not read
+				CanNode.Present = false;
+				try
+				{
+					pp.goButton.PerformClick();
+				}
+				finally
+				{
+					CanNode.Present = true;
+				}
+				Assert.Equal("Plausibilität erfolglos: ( PCAN Link nicht vorhanden )", said);
+				pp.notOkButton.PerformClick();
+				Assert.False(pp.checkOK);
+			}
+			using (Form1 f = OpenDevice())
+			using (new Board(96, "BOARD_BENCH_PLAUSI=errors=2,status=OK"))
+			{
+				PlausibilityPanel pp = Panel<PlausibilityPanel>(f, "plausibility");
+				string said = null;
+				pp.PlausibilityMonitorEvent += (s, e) => said = e.message;
+				pp.goButton.PerformClick();
+				Assert.Equal("Plausibilität erfolglos: ('board : errors' nicht erfüllt; Board antwortet mit: 2)", said);
+			}
+		}
+	}
+}
