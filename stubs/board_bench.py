@@ -3,6 +3,8 @@
 What it speaks:
 - "rdbln PlausiInit <name>" -> the value of <name> in the plausibility table (PLAUSI below, or
   as BOARD_BENCH_PLAUSI="name=value,name=value" names it); an unknown name gives an empty line.
+- "$sn;" -> the board's serial number (BOARD_BENCH_SN, default SN000123).
+- the command BOARD_BENCH_FAIL names (a production step) -> "ERR" instead of its answer.
 """
 import os
 import re
@@ -15,8 +17,14 @@ class BenchBoard:
         self.board = board
         spec = os.environ.get("BOARD_BENCH_PLAUSI")
         self.plausi = dict(PLAUSI) if spec is None else dict(p.split("=", 1) for p in spec.split(",") if "=" in p)
+        self.sn = os.environ.get("BOARD_BENCH_SN", "SN000123")
+        self.fail = os.environ.get("BOARD_BENCH_FAIL")
 
     def handle(self, line):
+        if line == self.fail:
+            return ["ERR"]
+        if line == "$sn;":
+            return [self.sn]
         m = re.match(r"^rdbln PlausiInit (\S+)$", line)
         if m:
             return [self.plausi.get(m.group(1), "")]

@@ -201,5 +201,86 @@ namespace belberia.Tests
 				Assert.Equal("Plausibilität erfolglos: ('board : errors' nicht erfüllt; Board antwortet mit: 2)", said);
 			}
 		}
+	
+
+		/// <summary>
+		/// Starts the sequence and runs the message loop until it ends or waits on a failed
+		/// step.
+		/// </summary>
+		static void Run(DoPanel dp, Button button = null)
+		{
+			(button ?? dp.goButton).PerformClick();
+			Stopwatch sw = Stopwatch.StartNew();
+			while (dp.EndedOK() == 0 && !dp.repeatBtn.Enabled && sw.ElapsedMilliseconds < 15000)
+			{
+				Application.DoEvents();
+				Thread.Sleep(5);
+			}
+		}
+
+		[Fact]
+		public void ProductionSequenceRunsToItsPassAndAStepFailsOnAWrongAnswer()
+		{
+			string conn = Register();
+			string sn = "SN" + DateTime.Now.Ticks;
+			using (Form1 f = OpenDevice("collaudiConnection", conn))
+			using (new Board(97, "BOARD_BENCH_SN=" + sn))
+			{
+				DoPanel lin = Panel<DoPanel>(f, "linearize");
+				Run(lin);
+				Assert.Equal(1, lin.EndedOK());
+				Assert.Equal("$linstore; -> $", Field<Label>(lin, "label2").Text);
+
+				DoPanel can = Panel<DoPanel>(f, "cancheck");
+				Run(can);
+				Assert.Equal(1, can.EndedOK());
+				Assert.Equal("nodo 1: X 3 Y -2  ", Field<Label>(can, "label2").Text);
+				DoPanel j1939 = Panel<DoPanel>(f, "j1939check");
+				Run(j1939);
+				Assert.Equal(1, j1939.EndedOK());
+				Assert.Equal("SN 123456: X 3 Y -2", Field<Label>(j1939, "label2").Text);
+
+				// the unit that passes the firmware check goes to the register
+				Field<TextBox>(Panel<CollaudoPanel>(f, "registration"), "textBoxC1").Text = "TS-2X45";
+				DoPanel fw = Panel<DoPanel>(f, "fwcheck");
+				Run(fw);
+				Assert.Equal(1, fw.EndedOK());
+				Assert.Equal("SIM 1.0", Query(conn, "SELECT versione_sw FROM collaudi WHERE num_seriale = ? AND cod_prodotto = ?", sn, "TS-2X45").Rows.Cast<DataRow>().Single()[0]);
+
+				// an angle out of tolerance, a node that is not there
+				CanNode.AngleX = 300;
+				Run(can);
+				Assert.True(can.repeatBtn.Enabled);
+				CanNode.AngleX = 3;
+				Run(can, can.repeatBtn);
+				Assert.Equal(1, can.EndedOK());
+				CanNode.Present = false;
+				try
+				{
+					Run(j1939);
+				}
+				finally
+				{
+					CanNode.Present = true;
+				}
+				Assert.Equal("address claim?", Field<Label>(j1939, "label2").Text);
+				j1939.endButton.PerformClick();
+				Assert.Equal(-1, j1939.EndedOK());
+			}
+
+			// a wrong answer fails its step: repeated it fails again, and ended the sequence failed
+			using (Form1 f = OpenDevice())
+			using (new Board(98, "BOARD_BENCH_FAIL=$lin 2 0;"))
+			{
+				DoPanel lin = Panel<DoPanel>(f, "linearize");
+				Run(lin);
+				Assert.Equal("$lin 2 0; -> ERR", Field<Label>(lin, "label2").Text);
+				Run(lin, lin.repeatBtn);
+				Assert.True(lin.repeatBtn.Enabled);
+				lin.endButton.PerformClick();
+				Assert.Equal(-1, lin.EndedOK());
+				Assert.Equal("NON OK", Field<Label>(lin, "label").Text);
+			}
+		}
 	}
 }

@@ -258,7 +258,9 @@ namespace belberia
         public void Feed_DataReceived(object sender, FeedEventArgs fea) {
             string[] arrValori = (string[])fea.GetFeedObject();
             textBoxSN.Text = arrValori[0];
-            tipoRegistrazione = fea.GetTipoReg();
+            // the source may leave it to the register's answer on the serial number
+            if (fea.GetTipoReg() != tRegistrazioneType.Unknown)
+                tipoRegistrazione = fea.GetTipoReg();
             collaudoOperation = tCollaudoType.InserimentoRegistrazione;
             string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // values by their column in Collaudo.colNameCollaudi

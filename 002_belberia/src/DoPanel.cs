@@ -348,6 +348,13 @@ namespace belberia
 		bool checkRunning;
 		
 		string bootString;
+
+		/// <summary>
+		/// The settings: tag/value pairs.
+		/// </summary>
+		string[] settings;
+		static tState[] arrTurn = { tState.turn1, tState.turn2, tState.turn3, tState.turn4, tState.turn5, tState.turn6, tState.turn7, tState.turn8 };
+		static tState[] arrSend = { tState.send1, tState.send2, tState.send3, tState.send4, tState.send5, tState.send6, tState.send7, tState.send8 };
 		#endregion
 
 #pragma warning disable
@@ -358,26 +365,42 @@ namespace belberia
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ControlSetText(Control control, string str)
         {
+        	if (control.InvokeRequired)
+        		control.Invoke(myControlSetTextCallback, new object[] { control, str });
+        	else
+        		control.Text = str;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnCompletedEvent()
         {
+        	System.EventHandler handler = CompletedEvent;
+        	if (handler != null)
+        		handler(this, EventArgs.Empty);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnFeedEvent(object obj, tRegistrazioneType rt)
         {
+        	FeedEventHandler handler = FeedEvent;
+        	if (handler != null)
+        		handler(this, new FeedEventArgs(obj, rt));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnStatusMessageEvent(string msg, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool en, tStatusMessageWarningLevel level)
         {
+        	MessageEnWlEventHandler handler = StatusMessageEvent;
+        	if (handler != null)
+        		handler(this, new MessageEnWlEventArgs(msg, en, level));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnChainEvent()
         {
+        	System.EventHandler handler = ChainEvent;
+        	if (handler != null)
+        		handler(this, EventArgs.Empty);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -403,9 +426,78 @@ namespace belberia
 		/// bool and see no difference.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public DoPanel([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bck, string dpName, string bootStr, CommonSerial refCS, BoardFamilyContainer refBFC, PCANLink refPCAN, PiSerial refPiSerial, string orientation, int row, int col, int w, int h, int x, int y, string intSettings, string[] arrStrSettings, string[] arrLeg, System.Drawing.ContentAlignment align, int[] arrInt, string[] arrCmd, System.Collections.ArrayList angleList, System.Collections.ArrayList toleranceList, string[] moveArgs, System.Collections.ArrayList piList)
+		public DoPanel([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bck, string dpName, string bootStr, CommonSerial refCS, BoardFamilyContainer refBFC, PCANLink refPCAN, PiSerial refPiSerial, string orientation, int row, int col, int w, int h, int x, int y, string intSettings, string[] arrStrSettings, string[] arrLeg, System.Drawing.ContentAlignment align, int[] arrInt, string[] arrCmd, System.Collections.ArrayList angleList, System.Collections.ArrayList toleranceList, string[] moveArgs, System.Collections.ArrayList piList) : base(bck, orientation, row, col, w, h, x, y)
 		{
-			return;
+			this.Name = dpName;
+			this.bootString = bootStr;
+			this.link = new BPEhLink(bck, refCS, refBFC);
+			this.pcanlink = new PCANLink(bck, refPCAN, refBFC);
+			this.piSerial = refPiSerial;
+			this.arrLegende = arrLeg ?? new string[0];
+			this.arrAttese = arrInt ?? new int[0];
+			this.arrComandi = arrCmd ?? new string[0];
+			this.arrMoves = moveArgs;
+			this.arrAngles = angleList == null ? new int[0] : (int[])angleList.ToArray(typeof(int));
+			this.arrTolerances = toleranceList == null ? new int[0] : (int[])toleranceList.ToArray(typeof(int));
+			// intSettings names the operation; the settings hold the CAN ones as tag/value pairs
+			this.doOperation = (tDoType)Enum.Parse(typeof(tDoType), intSettings, true);
+			this.settings = arrStrSettings ?? new string[0];
+			this.canBaudrate = Setting("<CANBAUD>", 250);
+			this.idNodeUno = Setting("<NODE1>", 1);
+			this.idNodeDue = Setting("<NODE2>", 0);
+			this.isDouble = idNodeDue != 0;
+			this.canTol = Setting("<CANTOL>", 50);
+			this.isSync = Setting("<SYNC>", 1) != 0;
+			this.scalaturaAngolo = (short)Setting("<SCALE>", 100);
+			this.angCheckCANGradi = (short)Setting("<ANGLE>", 0);
+			this.angoloCheckCANscalato = (short)(angCheckCANGradi * scalaturaAngolo);
+			this.angoloCheckCANscalatoX = angoloCheckCANscalato;
+			this.angoloCheckCANscalatoY = (short)(Setting("<ANGLEY>", angCheckCANGradi) * scalaturaAngolo);
+
+			this.myTimer = new System.Windows.Forms.Timer();
+			this.myTimer.Tick += this.TimerEventProcessor;
+			this.eA = EventArgs.Empty;
+			this.myControlSetTextCallback = new ControlSetTextDelegate(ControlSetText);
+			switch (doOperation)
+			{
+				case tDoType.Linearize: this.DoEvent += FSMLinearize; break;
+				case tDoType.CANcheck: this.DoEvent += FSMCANcheck; break;
+				case tDoType.J1939check: this.DoEvent += FSMJ1939check; break;
+				case tDoType.FirmwareCheck: this.DoEvent += FSMFirmwareCheck; break;
+				default: throw new NotSupportedException("DoPanel " + dpName + ": " + doOperation);
+			}
+
+			// the step's text, its answer, and the buttons: start, go on (the operator's ack), repeat the
+			// failed step, end
+			label = new Label();
+			label2 = new Label();
+			goButton = new Button();
+			ackButton = new Button();
+			repeatBtn = new Button();
+			endButton = new Button();
+			label.TextAlign = align;
+			label.SetBounds(4, 4, w - 8, 40);
+			label2.SetBounds(4, 46, w - 8, 36);
+			goButton.Text = "Avvio";
+			ackButton.Text = "Avanti";
+			repeatBtn.Text = "Ripeti";
+			endButton.Text = "Fine";
+			Button[] buttons = new Button[] { goButton, ackButton, repeatBtn, endButton };
+			for (int i = 0; i < buttons.Length; i++)
+			{
+				buttons[i].SetBounds(4 + i * ((w - 8) / 4), h - 34, (w - 8) / 4 - 4, 28);
+				buttons[i].Enabled = i == 0;
+				this.panel.Controls.Add(buttons[i]);
+			}
+			this.panel.Controls.Add(label);
+			this.panel.Controls.Add(label2);
+			goButton.Click += goButton_Click;
+			ackButton.Click += ackButton_Click;
+			repeatBtn.Click += repeatButton_Click;
+			endButton.Click += endButton_Click;
+			label.Text = arrLegende.Length > 0 ? arrLegende[0] : dpName;
+			initBackColor = this.BackColor;
+			state = tState.idle;
 		}
 
 		#region event, statemachine and routines
@@ -413,7 +505,8 @@ namespace belberia
 		public int EndedOK()
 		{
 			int i;
-			i = 0;
+			// 1 passed, -1 failed or aborted, 0 not ended
+			i = endedOK ? 1 : (state == tState.endNotOK || state == tState.endAborted) ? -1 : 0;
 			return i;
 		}
 		
@@ -425,25 +518,48 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnEvent(EventArgs ea)
 		{
-			return;
+			// the end of a sequence is the same for every operation
+			if (state == tState.prepareEndNotOK)
+			{
+				label.ForeColor = textColorNotOK;
+				ControlSetText(label, "NON OK: " + label.Text + " (ripetere o finire)");
+				repeatBtn.Enabled = true;
+				endButton.Enabled = true;
+				return;
+			}
+			if (state == tState.endOK || state == tState.endNotOK || state == tState.endAborted)
+			{
+				EndSequence(state == tState.endOK);
+				return;
+			}
+			System.EventHandler handler = DoEvent;
+			if (handler != null)
+				handler(this, ea);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void TimerEventProcessor(Object sender, EventArgs ea)
 		{
-			return;
+			myTimer.Stop();
+			OnEvent(eA);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void StartTimer(int waitTime, tState nextState)
 		{
-			return;
+			// the next step runs after waitTime ms, from the message loop
+			state = nextState;
+			myTimer.Interval = Math.Max(1, waitTime);
+			myTimer.Start();
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void LinearizeTurn(int i, tState next)
 		{
-			return;
+			// the legend tells where the sensor goes; the step goes on after its wait
+			label.ForeColor = textColorOK;
+			ControlSetText(label, i < arrLegende.Length ? arrLegende[i] : "");
+			StartTimer(i < arrAttese.Length ? arrAttese[i] : 0, next);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -492,7 +608,20 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void LinearizeSend(int i, tState next)
 		{
-			return;
+			// the point's command: the board answers its prompt ("$") when it took it
+			toBeRepeatedState = state == tState.store ? tState.store : arrTurn[i];
+			ans = link.SendAndWaitAnsBPE(arrComandi[i], 1000);
+			ControlSetText(label2, arrComandi[i] + " -> " + ans);
+			if (ans == "$")
+			{
+				indiceCompletato = i + 1;
+				StartTimer(1, next);
+			}
+			else
+			{
+				indiceRipetere = i;
+				StartTimer(1, tState.prepareEndNotOK);
+			}
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -541,6 +670,18 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMLinearize(Object sender, EventArgs ea)
 		{
+			// a turn and a send for each point; the last command stores the points
+			int n = arrComandi.Length - 1;
+			int t = Array.IndexOf(arrTurn, state);
+			int i = Array.IndexOf(arrSend, state);
+			if (state == tState.start)
+				LinearizeTurn(0, arrSend[0]);
+			else if (t >= 0)
+				LinearizeTurn(t, arrSend[t]);
+			else if (i >= 0)
+				LinearizeSend(i, i + 1 < n ? arrTurn[i + 1] : tState.store);
+			else if (state == tState.store)
+				LinearizeSend(n, tState.endOK);
 			return;
 		}
 		
@@ -618,7 +759,9 @@ namespace belberia
 		private bool BootUpCheck([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isDb, MessageStatus[] arrMSraw, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isHBperiodic, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isSy)
 		{
 			bool b;
-			b = true;
+			// each node greets with its boot-up (0x700 + node, state 0); the heartbeats that may follow
+			// and the sync play no part
+			b = Greeted(arrMSraw, idNodeUno) && (!isDb || Greeted(arrMSraw, idNodeDue));
 			return b;
 		}
 		
@@ -626,7 +769,15 @@ namespace belberia
 		private bool PDOCheck([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isDb, MessageStatus[] arrMSraw, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isHBperiodic, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isSy, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isCross, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isCW)
 		{
 			bool b;
-			b = true;
+			// each node's first PDO (0x180 + node) gives X and Y (16 bits, little endian, in the scaled
+			// unit), within canTol of the angles expected; the crossed layouts are not told apart here
+			b = arrMSraw != null;
+			for (int n = 0; b && n < (isDb ? 2 : 1); n++)
+			{
+				MessageStatus m = Array.Find(arrMSraw, x => x.id == 0x180 + (n == 0 ? idNodeUno : idNodeDue));
+				b = m != null && Math.Abs(BitConverter.ToInt16(m.data, 0) - angoloCheckCANscalatoX) <= canTol
+					&& Math.Abs(BitConverter.ToInt16(m.data, 2) - angoloCheckCANscalatoY) <= canTol;
+			}
 			return b;
 		}
 		
@@ -650,20 +801,44 @@ namespace belberia
 		private String PDOprintValue([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isDb, MessageStatus[] arrMS, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isSP)
 		{
 			String str;
-			str = null;
+			str = "";
+			// the first PDO of each node
+			for (int n = 0; arrMS != null && n < (isDb ? 2 : 1); n++)
+			{
+				int node = n == 0 ? idNodeUno : idNodeDue;
+				MessageStatus m = Array.Find(arrMS, x => x.id == 0x180 + node);
+				if (m != null)
+					str += "nodo " + node + ": X " + BitConverter.ToInt16(m.data, 0) + " Y " + BitConverter.ToInt16(m.data, 2) + "  ";
+			}
 			return str;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CANReceiveBootUp(int i, tState next)
 		{
-			return;
+			MessageStatus[] arr = pcanlink.ReadMessagesTimeout(500);
+			if (BootUpCheck(isDouble, arr, isHeartbeatPeriodic, isSync))
+				StartTimer(1, next);
+			else
+			{
+				ControlSetText(label2, "boot-up?");
+				toBeRepeatedState = tState.initCAN;
+				StartTimer(1, tState.prepareEndNotOK);
+			}
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CANReceivePDO(int i, tState next)
 		{
-			return;
+			MessageStatus[] arr = pcanlink.ReadMessagesTimeout(500);
+			ControlSetText(label2, PDOprintValue(isDouble, arr, false));
+			if (PDOCheck(isDouble, arr, isHeartbeatPeriodic, isSync, isCrossed, isClockwise))
+				StartTimer(1, next);
+			else
+			{
+				toBeRepeatedState = tState.initCAN;
+				StartTimer(1, tState.prepareEndNotOK);
+			}
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -675,34 +850,95 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMCANcheck(Object sender, EventArgs ea)
 		{
+			// CANopen: the nodes restart and greet, start (NMT), and their PDO (after a sync) holds the
+			// angles
+			switch (state)
+			{
+				case tState.start:
+					StartTimer(1, tState.initCAN);
+					break;
+				case tState.initCAN:
+					ControlSetText(label, arrLegende.Length > 0 ? arrLegende[0] : Name);
+					pcanlink.Init(canBaudrate);
+					pcanlink.Write(0x000, 2, new byte[] { 0x81, 0 });
+					StartTimer(10, tState.wait_BootUp);
+					break;
+				case tState.wait_BootUp:
+					CANReceiveBootUp(0, tState.sendNMT);
+					break;
+				case tState.sendNMT:
+					pcanlink.Write(0x000, 2, new byte[] { 0x01, 0 });
+					StartTimer(10, isSync ? tState.sendSynch : tState.wait_PDO);
+					break;
+				case tState.sendSynch:
+					pcanlink.Write(0x080, 0, new byte[0]);
+					StartTimer(10, tState.wait_PDO);
+					break;
+				case tState.wait_PDO:
+					CANReceivePDO(0, tState.endOK);
+					break;
+			}
 			return;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void J1939ReceiveAddressClaim(int i, tState next)
 		{
-			return;
+			MessageStatus[] arr = pcanlink.ReadMessagesTimeout(500);
+			if (J1939AddressClaimCheck(isDouble, arr))
+			{
+				// then the node is asked for the group of the angles
+				J1939id id = new J1939id();
+				int pgn = Setting("<PGN>", 0xF029);
+				id.SetId(0x18, 0xEA, (byte)idNodeUno, 0xF9);
+				pcanlink.Write((uint)id.CANid, 3, new byte[] { (byte)pgn, (byte)(pgn >> 8), (byte)(pgn >> 16) });
+				StartTimer(10, next);
+			}
+			else
+			{
+				ControlSetText(label2, "address claim?");
+				toBeRepeatedState = tState.initJ1939;
+				StartTimer(1, tState.prepareEndNotOK);
+			}
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool J1939AddressClaimCheck([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isDb, MessageStatus[] arrMSraw)
 		{
 			bool b;
-			b = true;
+			// an address claim (PF 0xEE) gives the node's address, and its NAME the identity number
+			b = false;
+			foreach (MessageStatus m in arrMSraw ?? new MessageStatus[0])
+			{
+				J1939id id = new J1939id();
+				id.CANid = (int)m.id;
+				if (id.GetPF() != 0xEE)
+					continue;
+				idNodeUno = id.GetSA();
+				j1939SN = (m.data[0] | m.data[1] << 8 | (m.data[2] & 0x1F) << 16).ToString();
+				b = true;
+			}
 			return b;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void J1939ReceivePGN(int i, tState next)
 		{
-			return;
+			MessageStatus[] arr = pcanlink.ReadMessagesTimeout(500);
+			if (J1939PGNcheck(isDouble, arr))
+				StartTimer(1, next);
+			else
+			{
+				toBeRepeatedState = tState.initJ1939;
+				StartTimer(1, tState.prepareEndNotOK);
+			}
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool CheckAngles(short angoloUnoRaw, short angoloDueRaw, short maxD)
 		{
 			bool b;
-			b = true;
+			b = Math.Abs(angoloUnoRaw - angoloCheckCANscalatoX) <= maxD && Math.Abs(angoloDueRaw - angoloCheckCANscalatoY) <= maxD;
 			return b;
 		}
 		
@@ -710,13 +946,46 @@ namespace belberia
 		private bool J1939PGNcheck([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool isDb, MessageStatus[] arrMSraw)
 		{
 			bool b;
-			b = true;
+			// the group from the node holds the two angles (16 bits, little endian, in the scaled unit)
+			b = false;
+			foreach (MessageStatus m in arrMSraw ?? new MessageStatus[0])
+			{
+				J1939id id = new J1939id();
+				id.CANid = (int)m.id;
+				if (id.GetPGN() != Setting("<PGN>", 0xF029) || id.GetSA() != idNodeUno)
+					continue;
+				short x = BitConverter.ToInt16(m.data, 0);
+				short y = BitConverter.ToInt16(m.data, 2);
+				ControlSetText(label2, "SN " + j1939SN + ": X " + x + " Y " + y);
+				b = CheckAngles(x, y, (short)canTol);
+			}
 			return b;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMJ1939check(Object sender, EventArgs ea)
 		{
+			// J1939: the node claims its address when asked, then sends the group of its angles
+			switch (state)
+			{
+				case tState.start:
+					StartTimer(1, tState.initJ1939);
+					break;
+				case tState.initJ1939:
+					ControlSetText(label, arrLegende.Length > 0 ? arrLegende[0] : Name);
+					pcanlink.Init(canBaudrate);
+					J1939id id = new J1939id();
+					id.SetId(0x18, 0xEA, 0xFF, 0xF9);
+					pcanlink.Write((uint)id.CANid, 3, new byte[] { 0x00, 0xEE, 0x00 });
+					StartTimer(10, tState.waitAddressClaim);
+					break;
+				case tState.waitAddressClaim:
+					J1939ReceiveAddressClaim(0, tState.waitPGN);
+					break;
+				case tState.waitPGN:
+					J1939ReceivePGN(0, tState.endOK);
+					break;
+			}
 			return;
 		}
 		
@@ -785,6 +1054,46 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMFirmwareCheck(Object sender, EventArgs ea)
 		{
+			// the firmware (first command) must answer the boot string; the serial number (second
+			// command) then goes with it to the registration
+			switch (state)
+			{
+				case tState.start:
+					StartTimer(1, tState.fwCheck);
+					break;
+				case tState.fwCheck:
+					ControlSetText(label, arrLegende.Length > 0 ? arrLegende[0] : Name);
+					fwVersion = link.SendAndWaitAnsBPE(arrComandi[0], 1000);
+					ControlSetText(label2, fwVersion);
+					toBeRepeatedState = tState.fwCheck;
+					StartTimer(1, fwVersion == bootString ? tState.fwCheckOk : tState.fwCheckNotOk);
+					break;
+				case tState.fwCheckOk:
+					StartTimer(1, tState.SNCheck);
+					break;
+				case tState.fwCheckNotOk:
+					ControlSetText(label2, fwVersion + " (" + bootString + "?)");
+					StartTimer(1, tState.prepareEndNotOK);
+					break;
+				case tState.SNCheck:
+					ControlSetText(label, arrLegende.Length > 1 ? arrLegende[1] : Name);
+					numSerialeStr = link.SendAndWaitAnsBPE(arrComandi[1], 1000);
+					StartTimer(1, tState.SNGet);
+					break;
+				case tState.SNGet:
+					ControlSetText(label2, fwVersion + ", SN " + numSerialeStr);
+					toBeRepeatedState = tState.SNCheck;
+					if (string.IsNullOrEmpty(numSerialeStr) || numSerialeStr.IndexOf('$') >= 0)
+					{
+						StartTimer(1, tState.prepareEndNotOK);
+						break;
+					}
+					// whether the unit is new to the register is the registration's to tell
+					arrValoriRegistrazione = new string[] { numSerialeStr, fwVersion };
+					tipoRegistrazione = tRegistrazioneType.Unknown;
+					StartTimer(1, tState.endOK);
+					break;
+			}
 			return;
 		}
 
@@ -839,29 +1148,95 @@ namespace belberia
 			return;
 		}
 		
+		/// <summary>
+		/// The number after tag in the settings, def when they have none.
+		/// </summary>
+		private int Setting(string tag, int def)
+		{
+			for (int i = 0; i + 1 < settings.Length; i += 2)
+				if (settings[i] == tag)
+					return Convert.ToInt32(settings[i + 1], settings[i + 1].StartsWith("0x") ? 16 : 10);
+			return def;
+		}
+
+		/// <summary>
+		/// Whether node sent its boot-up among the frames.
+		/// </summary>
+		private bool Greeted(MessageStatus[] arrMS, int node)
+		{
+			return arrMS != null && Array.Exists(arrMS, m => m.id == 0x700 + node && m.len >= 1 && m.data[0] == 0);
+		}
+
+		/// <summary>
+		/// The sequence passed or failed: the panel shows it, and tells (a pass also feeds the
+		/// registration and starts the next panel of the chain).
+		/// </summary>
+		private void EndSequence(bool ok)
+		{
+			myTimer.Stop();
+			state = ok ? tState.endOK : (state == tState.endAborted ? tState.endAborted : tState.endNotOK);
+			endedOK = ok;
+			this.BackColor = ok ? endOKBackColor : endNotOKBackColor;
+			label.ForeColor = ok ? textColorEndOK : textColorNotOK;
+			ControlSetText(label, ok ? "OK" : "NON OK");
+			ackButton.Enabled = false;
+			repeatBtn.Enabled = false;
+			endButton.Enabled = false;
+			goButton.Enabled = true;
+			OnStatusMessageEvent(Name + (ok ? ": OK" : ": NON OK"), true, ok ? tStatusMessageWarningLevel.CompletedOK : tStatusMessageWarningLevel.Alarm);
+			OnCompletedEvent();
+			if (!ok)
+				return;
+			if (arrValoriRegistrazione != null)
+				OnFeedEvent(arrValoriRegistrazione, tipoRegistrazione);
+			OnChainEvent();
+		}
+
 		#region button event processors
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void goButton_Click(object sender, EventArgs e)
 		{
+			endedOK = false;
+			indiceCompletato = 0;
+			arrValoriRegistrazione = null;
+			this.BackColor = initBackColor;
+			label.ForeColor = textColorOK;
+			ControlSetText(label2, "");
+			goButton.Enabled = false;
+			repeatBtn.Enabled = false;
+			endButton.Enabled = true;
+			state = tState.start;
+			OnEvent(eA);
 			return;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void ackButton_Click(object sender, EventArgs e)
 		{
+			ackButton.Enabled = false;
+			OnEvent(eA);
 			return;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void endButton_Click(object sender, EventArgs e)
 		{
+			// ends a failed sequence, or aborts a running one
+			myTimer.Stop();
+			state = state == tState.prepareEndNotOK ? tState.endNotOK : tState.endAborted;
+			OnEvent(eA);
 			return;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void repeatButton_Click(object sender, EventArgs e)
 		{
+			// the failed step again
+			repeatBtn.Enabled = false;
+			label.ForeColor = textColorOK;
+			state = toBeRepeatedState;
+			OnEvent(eA);
 			return;
 		}
 		#endregion
@@ -871,6 +1246,7 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void PiSerial_DataReceived(object sender, PiSerialDataEventArgs psdea)
 		{
+			piAnswer = psdea.GetLine();
 			return;
 		}
 		#endregion
@@ -880,6 +1256,9 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void FromChainedObject_Received(object sender, EventArgs ea)
 		{
+			// the panel before this one in the chain ended: this one starts when it passed
+			if (((DoPanel)sender).EndedOK() == 1)
+				goButton_Click(this, EventArgs.Empty);
 			return;
 		}
 	}

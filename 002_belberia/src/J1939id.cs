@@ -13,43 +13,47 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public byte GetPrioRDP()
 		{
-			return 0;
+			return (byte)((CANid >> 24) & 0x1F);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public byte GetPF()
 		{
-			return 0;
+			return (byte)((CANid >> 16) & 0xFF);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public byte GetPS()
 		{
-			return 0;
+			return (byte)((CANid >> 8) & 0xFF);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public byte GetSA()
 		{
-			return 0;
+			return (byte)(CANid & 0xFF);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int SetId(int priordpPgn, byte sa)
 		{
-			return 0;
+			// priority, data page and group number above the source address
+			CANid = (priordpPgn << 8) | sa;
+			return CANid;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int SetId(byte priordp, int pgn, byte sa)
 		{
-			return 0;
+			CANid = (priordp << 24) | (pgn << 8) | sa;
+			return CANid;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int SetId(byte priordp, byte pf, byte ps, byte sa)
 		{
-			return 0;
+			CANid = (priordp << 24) | (pf << 16) | (ps << 8) | sa;
+			return CANid;
 		}
 
 		/// <summary>
@@ -59,7 +63,8 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int GetPGN()
 		{
-			return 0;
+			int pgn = ((GetPrioRDP() & 0x03) << 16) | (GetPF() << 8);
+			return GetPF() < 240 ? pgn : pgn | GetPS();
 		}
 	}
 }

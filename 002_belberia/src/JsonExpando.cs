@@ -1173,7 +1173,18 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private DoPanel ParseDoPanel(object obj)
 		{
-			return null;
+			// { "Name": ..., "Row": .., "Col": .., "Width": .., "Height": .., "TextAlignment": ..,
+			//   "IntegerSettings": <operation: Linearize, CANcheck, J1939check, FirmwareCheck>,
+			//   "LegendaArgs": [ <text of each step> ], "Args": [ <command of each step> ],
+			//   "IntegerList": [ <wait of each step, ms> ],
+			//   "StringSettings": [ "<BOOT>", <the firmware's answer>, "<CANBAUD>", "250", "<NODE1>", "1", ... ] }:
+			// a production sequence
+			ParseKeyVal(Obj(tDvjToken.DoPanel, obj));
+			string[] set = strSettings ?? new string[0];
+			int boot = Array.IndexOf(set, "<BOOT>");
+			sacObj = new DoPanel(backColorEnable, parameterName, boot >= 0 && boot + 1 < set.Length ? set[boot + 1] : null, rCS, rBFC, rPCAN, rPI, orientation, moduleRow, moduleCol, width > 0 ? width : 300, height > 0 ? height : 130, posX, posY, integerSettings ?? "Linearize", set, arrLegendaArgs, ConvertToAlign(textAlign), helpArrInt, arrArg, null, null, null, null);
+			sacObj.outgrid = outGrid;
+			return sacObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1678,6 +1689,7 @@ namespace belberia
 				case tDvjToken.Orientation: orientation = Str(kv); break;
 				case tDvjToken.IntegerSettings: integerSettings = Str(kv); break;
 				case tDvjToken.StringSettings: strSettings = StrArr(kv); break;
+				case tDvjToken.LegendaArgs: arrLegendaArgs = StrArr(kv); break;
 
 				// the device's properties and files (kept for the whole expansion)
 				case tDvjToken.SyntaxError: syntaxErr = Str(kv); break;
@@ -1731,7 +1743,7 @@ namespace belberia
 			userlevelHideContextMenu = GrantedProperties.tDvjLevel.Unknown;
 			userlevelHideGroupPanel = GrantedProperties.tDvjLevel.Unknown;
 			arrMonitoredCommands = null; arrMonitoredCommandsLines = null; separator = null;
-			orientation = null; integerSettings = null; strSettings = null;
+			orientation = null; integerSettings = null; strSettings = null; arrLegendaArgs = null;
 		}
 
 		/// <summary>
