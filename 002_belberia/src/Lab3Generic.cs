@@ -92,7 +92,7 @@ namespace belberia
         private string ans, ans2, ans3, ans4;
         private int val;
 
-        private PrecisionTimer.Timer mTimer;
+        private System.Threading.Timer mTimer;
 
         private System.Threading.AutoResetEvent waitFreeSerialEvent;
 
@@ -253,6 +253,10 @@ namespace belberia
 
         private string dummyStateLed, currentStateLed, previousStateLed;
         private int readTimeout;
+        /// <summary>
+        /// The settings: tag/value pairs (the periodic command, the step commands, the period).
+        /// </summary>
+        private string[] settings;
 
         #region PUBLIC METHODS
 
@@ -507,81 +511,258 @@ namespace belberia
             isAvailableZeroCommand	= false;
 
             readTimeout		= 500;
+
+            manualCfgSection	= cfgSection;
+            dgnPanel		= dgpan;
+            settings		= arrStrSettings;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void raise_DeviceData(object value0, DeviceDataEventArgs value1)
         {
+            DeviceDataEventHandler handler = DeviceData;
+            if (handler != null)
+                handler(value0, value1);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void OnDiagData(DiagEventArgs dea)
         {
+            DiagEventHandler handler = diagnosisData;
+            if (handler != null)
+                handler(this, dea);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void OnSmartPanelData(SmartPanelEventArgs spea)
         {
+            SmartPanelEventHandler handler = smartPanelData;
+            if (handler != null)
+                handler(this, spea);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ParameterConfigDisenable(bool en)
         {
+            ControlSetEnable(readButton, en);
+            ControlSetEnable(sendButton, en);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartZeroLevelDisenable(bool en)
         {
+            ControlSetEnable(startButton, en);
+            ControlSetEnable(zeroLevelButton, en);
+            ControlSetEnable(zeroAngleButton, en && angleJibIsPresent);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ColorOn(bool en)
         {
+            // the start button turns into the stop button while the board is read
+            ControlSetColor(startButton, en ? colorStop : colorStart);
+            ControlSetText(startButton, en ? stopButtonStr : startButtonStr);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReadPar_Click(object sender, System.EventArgs e)
         {
+            // the page's parameters from the board: "NAME" is answered "NAME=value"
+            ParameterConfigDisenable(false);
+            waitFreeSerialEvent.WaitOne(2 * readTimeout);
+            try
+            {
+                for (int j = 0; j < manualCfgSection.GetParNumber(); j++)
+                {
+                    ans = link.SendAndWaitAnsBPE(manualCfgSection.GetParName(j), readTimeout);
+                    if (ans == null || ans.IndexOf('=') < 0)
+                        throw new BPECommTimeOutException(manualCfgSection.GetParName(j) + ": " + ans);
+                    manualCfgSection.SetParValue(j, ans.Substring(ans.IndexOf('=') + 1));
+                }
+                manualCfgLoaded = true;
+                Report(readButton.Text + ": OK", tStatusMessageWarningLevel.CompletedOK);
+            }
+            catch (BPECommTimeOutException ex)
+            {
+                Report(readButton.Text + ": " + ex.Message, tStatusMessageWarningLevel.Alarm);
+            }
+            finally
+            {
+                waitFreeSerialEvent.Set();
+                ParameterConfigDisenable(true);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SendPar_Click(object sender, System.EventArgs e)
         {
+            // the page's parameters to the board: "NAME=value" is answered with the same line
+            ParameterConfigDisenable(false);
+            waitFreeSerialEvent.WaitOne(2 * readTimeout);
+            try
+            {
+                for (int j = 0; j < manualCfgSection.GetParNumber(); j++)
+                {
+                    ans2 = manualCfgSection.GetParName(j) + "=" + manualCfgSection.GetParValue(j);
+                    ans = link.SendAndWaitAnsBPE(ans2, readTimeout);
+                    if (ans != ans2)
+                        throw new BPECommTimeOutException(ans2 + ": " + ans);
+                }
+                Report(sendButton.Text + ": OK", tStatusMessageWarningLevel.CompletedOK);
+            }
+            catch (BPECommTimeOutException ex)
+            {
+                Report(sendButton.Text + ": " + ex.Message, tStatusMessageWarningLevel.Alarm);
+            }
+            finally
+            {
+                waitFreeSerialEvent.Set();
+                ParameterConfigDisenable(true);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SendCommand_Click(object sender, System.EventArgs e)
         {
+            // a step of the board (zero of the tilt or of the angle): its command is the button's tag, and
+            // the board answers its prompt when the step is done
+            Button b = (Button)sender;
+            StartZeroLevelDisenable(false);
+            smartPanelEA.SetGenericStateMsg(tSmartGenericState.Running, (int)tLab3Step.first, b.Text);
+            OnSmartPanelData(smartPanelEA);
+            deviceDataEventArgs.lab3Calibration = tBPEhLab3Calibration.Running;
+            waitFreeSerialEvent.WaitOne(2 * readTimeout);
+            try
+            {
+                ans = link.SendAndWaitAnsBPE((string)b.Tag, readTimeout);
+            }
+            finally
+            {
+                waitFreeSerialEvent.Set();
+            }
+            deviceDataEventArgs.lab3Calibration = tBPEhLab3Calibration.Idle;
+            bool ok = ans == "$";
+            smartPanelEA.SetGenericStateMsg(ok ? tSmartGenericState.Completed : tSmartGenericState.Failure, (int)(ok ? tLab3Step.done : tLab3Step.second), b.Text);
+            OnSmartPanelData(smartPanelEA);
+            Report(b.Text + (ok ? ": OK" : ": " + (ans ?? msg01)), ok ? tStatusMessageWarningLevel.CompletedOK : tStatusMessageWarningLevel.Alarm);
+            StartZeroLevelDisenable(true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnDeviceData(DeviceDataEventArgs ddEA)
         {
+            raise_DeviceData(this, ddEA);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartAuto_Click(object sender, System.EventArgs e)
         {
+            if (mTimer == null)
+                StartAuto();
+            else
+                StopAuto();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnTimerTick(object sender, EventArgs e)
         {
+            // a tick while the serial line is busy (a command, the previous tick) is skipped
+            if (!waitFreeSerialEvent.WaitOne(0))
+                return;
+            try
+            {
+                elapsedTick = Environment.TickCount - startTick;
+                tmpStr = link.ReadMonitorWithAns(cmdPeriodic);
+                AutoWork(tmpStr);
+            }
+            catch (Exception ex)
+            {
+                Report(ex.Message, tStatusMessageWarningLevel.Alarm);
+            }
+            finally
+            {
+                waitFreeSerialEvent.Set();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetLink(CommonSerial refS, BoardFamilyContainer refBFC)
         {
+            link = new BPEhLink(refS, refBFC);
+            // the serial line is free
+            waitFreeSerialEvent.Set();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Init()
         {
+            // the buttons, the readouts and the settings (tag/value pairs) shared by the three layouts
+            myControlAddControlCallback = new ControlControlDelegate(ControlAddControl);
+            myTableLayoutAddControlCallback = new TableLayoutAddControlDelegate(TableLayoutAddControl);
+            myControlClearCallback = new ControlDoDelegate(ControlClear);
+            myControlSetTextCallback = new ControlSetTextDelegate(ControlSetText);
+            myControlSetEnableCallback = new ControlSetBooleanDelegate(ControlSetEnable);
+            myControlSetColorCallback = new ControlSetColorDelegate(ControlSetColor);
+            myControlSetTagCallback = new ControlSetObjectDelegate(ControlSetTag);
+            myButtonSetImgIndexCallback = new ControlSetIntDelegate(ButtonSetImgIndex);
+            myControlSetImageCallback = new ControlSetImageDelegate(ControlSetImage);
+            deviceDataEventArgs = new DeviceDataEventArgs();
+            smartPanelEA = new SmartPanelEventArgs();
+            diagEA = new DiagEventArgs();
+            colorStart = Color.LightGreen;
+            colorStop = Color.Salmon;
+            timerPeriod = 200;
+            for (int i = 0; i + 1 < settings.Length; i += 2)
+            {
+                switch (settings[i])
+                {
+                    case "<CMDPERIODIC>": cmdPeriodic = settings[i + 1]; break;
+                    case "<TILTZERO>": zeroLevelButton.Tag = settings[i + 1]; break;
+                    case "<ANGLEZERO>": zeroAngleButton.Tag = settings[i + 1]; break;
+                    case "<MOVE>": moveStr = settings[i + 1]; break;
+                    case "<STOPMOVE>": stopMoveStr = settings[i + 1]; break;
+                    case "<PERIOD>": timerPeriod = int.Parse(settings[i + 1], ci); break;
+                }
+            }
+            startButton = new Button();
+            startButton.Text = startButtonStr;
+            startButton.BackColor = colorStart;
+            startButton.Click += StartAuto_Click;
+            readButton = new Button();
+            readButton.Text = "READ";
+            readButton.Click += ReadPar_Click;
+            sendButton = new Button();
+            sendButton.Text = "SEND";
+            sendButton.Click += SendPar_Click;
+            moveStopToggleButton = new Button();
+            moveStopToggleButton.Click += StopMoveToggle_Click;
+            zeroLevelButton.Click += SendCommand_Click;
+            zeroAngleButton.Click += SendCommand_Click;
+            tiltZeroButton = zeroLevelButton;
+            foreach (Button b in new Button[] { startButton, readButton, sendButton, moveStopToggleButton, zeroLevelButton, zeroAngleButton })
+                b.Size = new Size(160, 36);
+            if (dgnPanel != null)
+                diagnosisData += dgnPanel.Diag_DataReceived;
+            ColumnCount = 2;
+            RowCount = 1;
+            Dock = DockStyle.Fill;
+            tlpLeft = new TableLayoutPanel();
+            tlpLeft.Dock = DockStyle.Fill;
+            tlpLeft.ColumnCount = 1;
+            tlpRight = new TableLayoutPanel();
+            tlpRight.Dock = DockStyle.Fill;
+            tlpRight.ColumnCount = 1;
+            TableLayoutAddControl(this, tlpLeft, 0, 0);
+            TableLayoutAddControl(this, tlpRight, 1, 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void VerifyAngleJib()
         {
+            // the angle zero is there only with the jib's angle sensor
+            angleJibIsPresent = zeroAngleButton.Tag != null;
+            ControlSetText(zeroAngleButton, angleJibIsPresent ? zeroAngleButtonPresentText : zeroAngleButtonNotPresentText);
+            ControlSetEnable(zeroAngleButton, angleJibIsPresent);
         }
 
         #endregion
@@ -591,47 +772,110 @@ namespace belberia
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ControlAddControl(Control parent, Control child)
         {
+            if (parent.InvokeRequired)
+                parent.Invoke(myControlAddControlCallback, new object[] { parent, child });
+            else
+                parent.Controls.Add(child);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void TableLayoutAddControl(TableLayoutPanel parent, Control child, int col, int row)
         {
+            if (parent.InvokeRequired)
+                parent.Invoke(myTableLayoutAddControlCallback, new object[] { parent, child, col, row });
+            else
+                parent.Controls.Add(child, col, row);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ControlClear(Control control)
         {
+            if (control.InvokeRequired)
+                control.Invoke(myControlClearCallback, new object[] { control });
+            else
+                control.Controls.Clear();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ControlSetText(Control control, string str)
         {
+            if (control.InvokeRequired)
+                control.Invoke(myControlSetTextCallback, new object[] { control, str });
+            else
+                control.Text = str;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ControlSetEnable(Control control, bool en)
         {
+            if (control.InvokeRequired)
+                control.Invoke(myControlSetEnableCallback, new object[] { control, en });
+            else
+                control.Enabled = en;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ControlSetColor(Control control, Color color)
         {
+            if (control.InvokeRequired)
+                control.Invoke(myControlSetColorCallback, new object[] { control, color });
+            else
+                control.BackColor = color;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ControlSetTag(Control control, object tag)
         {
+            if (control.InvokeRequired)
+                control.Invoke(myControlSetTagCallback, new object[] { control, tag });
+            else
+                control.Tag = tag;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ButtonSetImgIndex(Control control, int index)
         {
+            if (control.InvokeRequired)
+                control.Invoke(myButtonSetImgIndexCallback, new object[] { control, index });
+            else
+                ((Button)control).ImageIndex = index;
         }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void PrepareManual()
         {
+            // the parameters of the page (read and sent) and the zero steps with their progress
+            Init();
+            VerifyAngleJib();
+            tcSteps = new TabControl();
+            tcSteps.Dock = DockStyle.Fill;
+            tcSteps.Height = 200;
+            if (manualCfgSection != null)
+                tcSteps.TabPages.Add(manualCfgSection);
+            gbConfig.Text = scenarioName;
+            gbConfig.Height = 280;
+            FlowLayoutPanel fl = new FlowLayoutPanel();
+            fl.Dock = DockStyle.Bottom;
+            fl.Height = 44;
+            fl.Controls.Add(readButton);
+            fl.Controls.Add(sendButton);
+            gbConfig.Controls.Add(tcSteps);
+            gbConfig.Controls.Add(fl);
+            gbZero.Height = 70;
+            FlowLayoutPanel fz = new FlowLayoutPanel();
+            fz.Dock = DockStyle.Fill;
+            fz.Controls.Add(zeroLevelButton);
+            fz.Controls.Add(zeroAngleButton);
+            gbZero.Controls.Add(fz);
+            gbSmart = new SmartPanel(jolly.strTiltZero, false, new string[] { zeroLevelButton.Text, zeroAngleButton.Text }, true, null);
+            gbSmart.Dock = DockStyle.Fill;
+            smartPanelData += gbSmart.Generic_DataReceived;
+            TableLayoutAddControl(tlpLeft, gbConfig, 0, 0);
+            TableLayoutAddControl(tlpLeft, gbZero, 0, 1);
+            TableLayoutAddControl(tlpRight, gbSmart, 0, 0);
+            if (dgnPanel != null)
+                TableLayoutAddControl(tlpRight, dgnPanel, 0, 1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -642,11 +886,45 @@ namespace belberia
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void PrepareAuto()
         {
+            // the board read every timerPeriod ms: its LEDs, angle and current, and their plot
+            Init();
+            gbStart.Height = 60;
+            gbStart.Controls.Add(startButton);
+            gbLed.Controls.Add(ledDisplay);
+            ledDisplay.Dock = DockStyle.Fill;
+            gbShow.Text = stateStr;
+            gbShow.Height = 90;
+            labelAngLegende.Text = strAngle;
+            labelCurLegende.Text = strCurrent;
+            TableLayoutPanel tl = new TableLayoutPanel();
+            tl.Dock = DockStyle.Fill;
+            tl.ColumnCount = 2;
+            foreach (Label l in new Label[] { labelAngLegende, labelAngValori, labelCurLegende, labelCurValori })
+            {
+                l.Visible = true;
+                tl.Controls.Add(l);
+            }
+            gbShow.Controls.Add(tl);
+            display = new GraphLib.PlotterDisplayEx();
+            display.Dock = DockStyle.Fill;
+            TableLayoutAddControl(tlpLeft, gbStart, 0, 0);
+            TableLayoutAddControl(tlpLeft, gbLed, 0, 1);
+            TableLayoutAddControl(tlpLeft, gbShow, 0, 2);
+            TableLayoutAddControl(tlpRight, display, 0, 0);
+            if (dgnPanel != null)
+                TableLayoutAddControl(tlpRight, dgnPanel, 0, 1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void PrepareLoad()
         {
+            // the load moved and stopped by the board, its angle and current read as in the automatic layout
+            PrepareAuto();
+            MoveStopButtonSetState(tStopMoveState.Stopped);
+            gbTilt.Text = jolly.strLeveling;
+            gbTilt.Height = 60;
+            gbTilt.Controls.Add(moveStopToggleButton);
+            TableLayoutAddControl(tlpLeft, gbTilt, 0, 3);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -662,17 +940,34 @@ namespace belberia
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ResetStandardDataSource()
         {
+            // the plot starts over
+            indexSave = 0;
+            RefreshGraph();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string RenderFloatXLabel(DataSource s, float fx)
+        private string RenderFloatXLabel(GraphLib.DataSource s, float fx)
         {
-            return null;
+            // the time of a sample (ms) in seconds
+            return (fx / 1000f).ToString("0.0", ci);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void PlotAngleAndCurrent(string str, int tick, int sampleRate, string str2, string str3, string str4)
         {
+            // a sample (angle str, current str2) at tick ms: the last rSX samples are plotted
+            if (indexSave >= rSX)
+            {
+                for (int r = 0; r < arrArrSave.Length; r++)
+                    Array.Copy(arrArrSave[r], 1, arrArrSave[r], 0, (int)rSX - 1);
+                Array.Copy(arrSaveTime, 1, arrSaveTime, 0, (int)rSX - 1);
+                indexSave = (int)rSX - 1;
+            }
+            arrArrSave[0][indexSave] = float.Parse(str, ci);
+            arrArrSave[1][indexSave] = string.IsNullOrEmpty(str2) ? 0 : float.Parse(str2, ci);
+            arrSaveTime[indexSave] = tick;
+            indexSave++;
+            RefreshGraph();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -689,41 +984,140 @@ namespace belberia
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ControlSetImage(Control control, Image img)
         {
+            if (control.InvokeRequired)
+                control.Invoke(myControlSetImageCallback, new object[] { control, img });
+            else
+                ((PictureBox)control).Image = img;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RefreshGraph()
         {
+            if (display == null)
+                return;
+            if (display.InvokeRequired)
+            {
+                display.BeginInvoke(new MethodInvoker(RefreshGraph));
+                return;
+            }
+            // angle and current against the time in seconds
+            ZedGraph.GraphPane pane = display.GraphPane;
+            pane.CurveList.Clear();
+            double[] t = new double[indexSave];
+            double[] a = new double[indexSave];
+            double[] c = new double[indexSave];
+            for (int i = 0; i < indexSave; i++)
+            {
+                t[i] = arrSaveTime[i] / 1000.0;
+                a[i] = arrArrSave[0][i];
+                c[i] = arrArrSave[1][i];
+            }
+            pane.AddCurve(strAngle, t, a, colorPlot[0], ZedGraph.SymbolType.None);
+            pane.AddCurve(strCurrent, t, c, colorPlot[3], ZedGraph.SymbolType.None);
+            display.AxisChange();
+            display.Invalidate();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartAuto()
         {
+            ColorOn(true);
+            ParameterConfigDisenable(false);
+            startTick = Environment.TickCount;
+            indexSave = 0;
+            numParseErrors = 0;
+            mTimer = new System.Threading.Timer(delegate { OnTimerTick(this, EventArgs.Empty); }, null, 0, timerPeriod);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StopAuto()
         {
+            mTimer.Dispose();
+            mTimer = null;
+            ColorOn(false);
+            ParameterConfigDisenable(true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StopMoveToggle_Refresh()
         {
+            if (isRefreshNeededMoveStop)
+                MoveStopButtonSetState(isMoving ? tStopMoveState.IsMoving : tStopMoveState.Stopped);
+            isRefreshNeededMoveStop = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void MoveStopButtonSetState(tStopMoveState state)
         {
+            isMoving = state == tStopMoveState.IsMoving;
+            ControlSetText(moveStopToggleButton, isMoving ? moveDisabledStr : moveEnabledStr);
+            ControlSetColor(moveStopToggleButton, isMoving ? colorStop : colorStart);
+            ControlSetEnable(moveStopToggleButton, state != tStopMoveState.WaitAns);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StopMoveToggle_Click(object sender, System.EventArgs ea)
         {
+            // the load moves, or stops: the board answers its prompt
+            MoveStopButtonSetState(tStopMoveState.WaitAns);
+            waitFreeSerialEvent.WaitOne(2 * readTimeout);
+            try
+            {
+                ans = link.SendAndWaitAnsBPE(isMoving ? stopMoveStr : moveStr, readTimeout);
+            }
+            finally
+            {
+                waitFreeSerialEvent.Set();
+            }
+            MoveStopButtonSetState(ans == "$" ? (isMoving ? tStopMoveState.Stopped : tStopMoveState.IsMoving) : tStopMoveState.Stopped);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AutoWork(string str)
         {
+            // the board's state: "step,internal,full,LEDs,angle,tara mode,tara,message,current"
+            arrIs = (str ?? "").Split(arrSepChar);
+            if (arrIs.Length < 9)
+            {
+                if (++numParseErrors == maxNumParseErrors)
+                    Report(msg02 + ": " + str, tStatusMessageWarningLevel.Alarm);
+                return;
+            }
+            stateStep = int.Parse(arrIs[0], ci);
+            stateInternal = int.Parse(arrIs[1], ci);
+            stateFull = int.Parse(arrIs[2], ci);
+            stateLed = arrIs[3];
+            stateAngle = float.Parse(arrIs[4], ci);
+            stateTaraMode = arrIs[5];
+            stateTara = arrIs[6];
+            stateMessage = arrIs[7];
+            current = float.Parse(arrIs[8], ci);
+            angle = stateAngle;
+            currentStateLed = stateLed;
+            if (currentStateLed != previousStateLed && ledDisplay.InvokeRequired)
+                ledDisplay.Invoke(new Action<string>(ledDisplay.SetState), currentStateLed);
+            else if (currentStateLed != previousStateLed)
+                ledDisplay.SetState(currentStateLed);
+            previousStateLed = currentStateLed;
+            ControlSetText(labelAngValori, angle.ToString("0.00", ci));
+            ControlSetText(labelCurValori, current.ToString("0.00", ci));
+            PlotAngleAndCurrent(arrIs[4], elapsedTick, timerPeriod, arrIs[8], arrIs[6], arrIs[7]);
+            if (stateMessage != "" && stateMessage != lastShownValues)
+                Report(stateMessage, tStatusMessageWarningLevel.Standard);
+            lastShownValues = stateMessage;
+        }
+
+        /// <summary>
+        /// A message to the diagnosis and to the owner (DeviceData, as a status message).
+        /// </summary>
+        private void Report(string msg, tStatusMessageWarningLevel level)
+        {
+            diagEA.SetMsg(msg);
+            OnDiagData(diagEA);
+            deviceDataEventArgs.selector = tDeviceDataSelector.StatusMessage;
+            deviceDataEventArgs.message = msg;
+            deviceDataEventArgs.warningLevel = level;
+            OnDeviceData(deviceDataEventArgs);
         }
 
         #endregion
