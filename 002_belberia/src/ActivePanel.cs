@@ -41,6 +41,11 @@ namespace belberia
         /// The controls connected to the board the panel serves (none known).
         /// </summary>
         public ConnectedControls connectedControls = new ConnectedControls();
+        /// <summary>
+        /// Height of a panel's row on a monitor page; the items of a message-code panel.
+        /// </summary>
+        public static int vDivHeight = 32;
+        public ActiveItemPanel[] arrActPnl = new ActiveItemPanel[0];
 
         public event EventHandler PanelEnterFired;
 
