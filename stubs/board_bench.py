@@ -5,6 +5,8 @@ What it speaks:
   as BOARD_BENCH_PLAUSI="name=value,name=value" names it); an unknown name gives an empty line.
 - "$sn;" -> the board's serial number (BOARD_BENCH_SN, default SN000123).
 - the command BOARD_BENCH_FAIL names (a production step) -> "ERR" instead of its answer.
+- LAB3 tilt controller: "$db lab3;" -> its state "step,internal,full,LEDs,angle,tara mode,tara,
+  message,current"; "$tiltzero;" zeroes the tilt (the angle reads 0.00, tara 1, step 2) -> "$".
 """
 import os
 import re
@@ -19,12 +21,18 @@ class BenchBoard:
         self.plausi = dict(PLAUSI) if spec is None else dict(p.split("=", 1) for p in spec.split(",") if "=" in p)
         self.sn = os.environ.get("BOARD_BENCH_SN", "SN000123")
         self.fail = os.environ.get("BOARD_BENCH_FAIL")
+        self.angle, self.tara, self.step, self.message = 2.35, 0, 1, ""
 
     def handle(self, line):
         if line == self.fail:
             return ["ERR"]
         if line == "$sn;":
             return [self.sn]
+        if line.lower() == "$db lab3;":
+            return ["%d,0,0,1000000,%.2f,0,%d,%s,0.40" % (self.step, self.angle, self.tara, self.message)]
+        if line == "$tiltzero;":
+            self.angle, self.tara, self.step, self.message = 0.0, 1, 2, "TARA OK"
+            return ["$"]
         m = re.match(r"^rdbln PlausiInit (\S+)$", line)
         if m:
             return [self.plausi.get(m.group(1), "")]

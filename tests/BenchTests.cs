@@ -282,5 +282,59 @@ namespace belberia.Tests
 				Assert.Equal("NON OK", Field<Label>(lin, "label").Text);
 			}
 		}
+	
+
+		static void PumpUntil(Func<bool> done)
+		{
+			Stopwatch sw = Stopwatch.StartNew();
+			while (!done() && sw.ElapsedMilliseconds < 10000)
+			{
+				Application.DoEvents();
+				Thread.Sleep(5);
+			}
+		}
+
+		[Fact]
+		public void Lab3ReadsAndSendsParametersAndZeroesTheTilt()
+		{
+			using (Form1 f = OpenDevice())
+			using (new Board(99))
+			{
+				TabControl tabs = Field<TabControl>(f, "tabControlH2");
+				Assert.Equal(new[] { "Lab3Auto", "Lab3Manual", "Lab3Load" }, tabs.TabPages.Cast<TabPage>().Skip(1).Select(t => t.Text));
+				tabs.SelectedIndex = 2;
+				DeviceObject dev = Field<DeviceObject>(f, "deviceObject");
+				Lab3Generic manual = dev.lab3manual;
+				string said = null;
+				manual.DeviceData += (s, e) => said = e.message;
+				CfgSectionObject sec = manual.manualCfgSection;
+				int gain = Enumerable.Range(0, sec.GetParNumber()).Single(j => sec.GetParName(j) == "GAIN");
+				sec.SetParValue(gain, "33");
+				manual.readButton.PerformClick();
+				Assert.Equal("10", sec.GetParValue(gain));
+				sec.SetParValue(gain, "42");
+				manual.sendButton.PerformClick();
+				Assert.Equal("SEND: OK", said);
+				sec.SetParValue(gain, "7");
+				manual.readButton.PerformClick();
+				Assert.Equal("42", sec.GetParValue(gain));
+
+				// the zero-level step: the tilt read by the automatic page goes to 0
+				Lab3Generic auto = dev.lab3auto;
+				tabs.SelectedIndex = 1;
+				auto.startButton.PerformClick();
+				PumpUntil(() => auto.labelAngValori.Text == "2.35");
+				Assert.Equal("2.35", auto.labelAngValori.Text);
+				tabs.SelectedIndex = 2;
+				manual.zeroLevelButton.PerformClick();
+				Assert.Equal("Zero tilt: OK", said);
+				PumpUntil(() => auto.labelAngValori.Text == "0.00");
+				Assert.Equal("0.00", auto.labelAngValori.Text);
+				Assert.Equal("0.40", auto.labelCurValori.Text);
+				tabs.SelectedIndex = 1;
+				auto.startButton.PerformClick();
+				Assert.Equal("START", auto.startButton.Text);
+			}
+		}
 	}
 }

@@ -1230,7 +1230,23 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private Lab3Generic ParseLab3(object obj)
 		{
-			return null;
+			// { "Name": <scenario>, "LegendaArgs": [ <its texts, by enumReadStartPanest; 19 of them> ],
+			//   "StringSettings": [ "<CMDPERIODIC>", <monitor command of the board's state>, "<PERIOD>", <ms>,
+			//                       "<TILTZERO>", <command>, "<ANGLEZERO>", <command>, "<MOVE>", .., "<STOPMOVE>", .. ],
+			//   "ParameterSection": [ <the section of the parameters read and sent> ] }:
+			// a bench page laid out for its tab (lab3Type: Auto, Manual, Load)
+			arrSubSections = new CfgSectionObject[0];
+			ParseKeyVal(Obj(tDvjToken.Lab3Manual, obj));
+			Lab3Generic lab3 = new Lab3Generic(lab3Type, parameterName ?? lab3Type, backColorEnable, plotSettings, arrSubSections.Length > 0 ? arrSubSections[0] : null, null, arrLegendaArgs, strSettings ?? new string[0], new Bitmap(16, 16), null, null, null, new ImageList());
+			lab3.Name = parameterName ?? lab3Type;
+			lab3.SetLink(rCS, rBFC);
+			if (lab3Type == "Auto")
+				lab3.PrepareAuto();
+			else if (lab3Type == "Manual")
+				lab3.PrepareManual();
+			else
+				lab3.PrepareLoad();
+			return lab3;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1508,14 +1524,17 @@ namespace belberia
 					if (deviceObj.dc != null) deviceObj.AddTabOrder(tDeviceTab.DeflectionCompute);
 					break;
 				case tDvjToken.Lab3Automatic:
+					lab3Type = "Auto";
 					deviceObj.lab3auto = ParseLab3(v);
 					if (deviceObj.lab3auto != null) deviceObj.AddTabOrder(tDeviceTab.Lab3Auto);
 					break;
 				case tDvjToken.Lab3Manual:
+					lab3Type = "Manual";
 					deviceObj.lab3manual = ParseLab3(v);
 					if (deviceObj.lab3manual != null) deviceObj.AddTabOrder(tDeviceTab.Lab3Manual);
 					break;
 				case tDvjToken.Lab3Load:
+					lab3Type = "Load";
 					deviceObj.lab3load = ParseLab3(v);
 					if (deviceObj.lab3load != null) deviceObj.AddTabOrder(tDeviceTab.Lab3Load);
 					break;

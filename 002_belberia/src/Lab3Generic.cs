@@ -1094,10 +1094,13 @@ namespace belberia
             current = float.Parse(arrIs[8], ci);
             angle = stateAngle;
             currentStateLed = stateLed;
-            if (currentStateLed != previousStateLed && ledDisplay.InvokeRequired)
-                ledDisplay.Invoke(new Action<string>(ledDisplay.SetState), currentStateLed);
-            else if (currentStateLed != previousStateLed)
-                ledDisplay.SetState(currentStateLed);
+            // a LED's character: 1 lit, 0 off
+            if (currentStateLed != previousStateLed)
+                ledDisplay.Invoke(new MethodInvoker(delegate
+                {
+                    for (int i = 0; i < ledDisplay.arrLed.Length && i < currentStateLed.Length; i++)
+                        ledDisplay.arrLed[i].SetState(currentStateLed[i] == '1' ? belberia.tLed.On : belberia.tLed.Off);
+                }));
             previousStateLed = currentStateLed;
             ControlSetText(labelAngValori, angle.ToString("0.00", ci));
             ControlSetText(labelCurValori, current.ToString("0.00", ci));

@@ -8,9 +8,7 @@ namespace belberia
     public class PiGui { }                  // bench and production-test panels
     public class ByteScan { }           // main-window jobs
     public class RangeSelection { }     // JSON device pages (1)
-    public class SmartPanel { }         // datalogger jobs (2)
     public class CfgComposedSectionObject { } // JSON device pages (1)
-    public class Lab3Generic { }        // bench and production-test panels
     public class WeightCompute { }      // weight and deflection computation
     public class DeflectionCompute { }  // weight and deflection computation
 }

@@ -44,6 +44,11 @@ namespace belberia
 		ControlSetColorDelegate myControlSetColorCallback;
 
 		Button closeMeButton;
+		/// <summary>
+		/// The close button's texts: it closes the panel, or skips the steps left.
+		/// </summary>
+		static string Closetext = Woerter.Button_Close;
+		static string Skiptext = "Skip";
 
 		public EventArgs closeSmartEventArgs;
 		private EventHandler smartSmileyCloseHandler;
@@ -198,7 +203,7 @@ namespace belberia
 			this.closeMeButton.Visible = false;
 			this.closeMeButton.BackColor = this.BackColor;
 			
-			this.closeMeButton.Text = belberia.Closetext;
+			this.closeMeButton.Text = Closetext;
 			this.closeMeButton.Location = new System.Drawing.Point(400, this.Height - this.closeMeButton.Height);
 			this.closeMeButton.Name = "cmdOK";
 			this.closeMeButton.Size = new System.Drawing.Size(75, 25);
@@ -263,7 +268,7 @@ namespace belberia
 				ControlSetColor(this.closeMeButton,this.idleColor);
 			}
 			ControlSetColor(this.gBox,this.idleColor);
-			switch (spea.step)
+			switch ((tLab3Step)spea.GetGenericStep())
 			{
 				case tLab3Step.first:
 				{
@@ -309,7 +314,7 @@ namespace belberia
 						{
 							if (curStep > 2)
 							{
-								this.ControlSetText(this.closeMeButton, belberia.Skiptext);
+								this.ControlSetText(this.closeMeButton, Skiptext);
 								for (int c = 2; c < curStep; c++)
 								{
 									ControlSetColor(this.arrLabel[c], this.defaultColor);
@@ -318,7 +323,7 @@ namespace belberia
 							}
 							else
 							{
-								this.ControlSetText(this.closeMeButton, belberia.Closetext);
+								this.ControlSetText(this.closeMeButton, Closetext);
 							}
 						}
 						// Nothing follows the switch, so returning here has the same effect as
@@ -328,7 +333,7 @@ namespace belberia
 					else
 					{
 						// With a single row nothing turns red; only the button text is reset.
-						this.ControlSetText(this.closeMeButton, belberia.Closetext);
+						this.ControlSetText(this.closeMeButton, Closetext);
 					}
 					break;
 				}
@@ -359,11 +364,11 @@ namespace belberia
 						
 						if(curStep > 2)
 						{
-							this.ControlSetText(this.closeMeButton, belberia.Skiptext);
+							this.ControlSetText(this.closeMeButton, Skiptext);
 						}
 						else
 						{
-							this.ControlSetText(this.closeMeButton, belberia.Closetext);
+							this.ControlSetText(this.closeMeButton, Closetext);
 						}
 						
 						
@@ -412,7 +417,7 @@ namespace belberia
 					if(curStep > 1)
 					{
 						ControlSetColor(this.gBox, this.successColor);
-						this.ControlSetText(this.closeMeButton, belberia.Skiptext);
+						this.ControlSetText(this.closeMeButton, Skiptext);
 						ControlSetColor(this.closeMeButton,this.successColor);
 						if(this.arrStepPanel != null)
 						{
@@ -433,7 +438,7 @@ namespace belberia
 					else
 					{
 						ControlSetColor(this.gBox, this.successColor);
-						this.ControlSetText(this.closeMeButton, belberia.Skiptext);
+						this.ControlSetText(this.closeMeButton, Skiptext);
 						ControlSetColor(this.closeMeButton,this.successColor);
 					}
 					// After success the button is always disabled, whatever the row count.
@@ -448,7 +453,7 @@ namespace belberia
 		{
 			// Same sequence as FromAutodetect_DataReceived, except title and button go idle before
 			// the rows reset. The order does not matter, because different controls are touched.
-			tLab3Step state = spea.step;
+			tLab3Step state = (tLab3Step)spea.GetGenericStep();
 			int curStep = this.GetStepNum();
 
 			if (this.GetStepNum() > 1)
@@ -520,7 +525,7 @@ namespace belberia
 						{
 							if (curStep > 2)
 							{
-								this.ControlSetText(this.closeMeButton, belberia.Skiptext);
+								this.ControlSetText(this.closeMeButton, Skiptext);
 								for (int c = 2; c < curStep; c++)
 								{
 									ControlSetColor(this.arrLabel[c], this.defaultColor);
@@ -529,14 +534,14 @@ namespace belberia
 							}
 							else
 							{
-								this.ControlSetText(this.closeMeButton, belberia.Closetext);
+								this.ControlSetText(this.closeMeButton, Closetext);
 							}
 						}
 						return;
 					}
 					else
 					{
-						this.ControlSetText(this.closeMeButton, belberia.Closetext);
+						this.ControlSetText(this.closeMeButton, Closetext);
 					}
 					break;
 				}
@@ -565,11 +570,11 @@ namespace belberia
 
 						if(curStep > 2)
 						{
-							this.ControlSetText(this.closeMeButton, belberia.Skiptext);
+							this.ControlSetText(this.closeMeButton, Skiptext);
 						}
 						else
 						{
-							this.ControlSetText(this.closeMeButton, belberia.Closetext);
+							this.ControlSetText(this.closeMeButton, Closetext);
 						}
 						
 						if (this.arrStepPanel != null)
@@ -617,7 +622,7 @@ namespace belberia
 					if (curStep > 1)
 					{
 						ControlSetColor(this.gBox, this.successColor);
-						this.ControlSetText(this.closeMeButton, belberia.Skiptext);
+						this.ControlSetText(this.closeMeButton, Skiptext);
 						ControlSetColor(this.closeMeButton,this.successColor);
 						if (this.arrStepPanel != null)
 						{
@@ -638,7 +643,7 @@ namespace belberia
 					else
 					{
 						ControlSetColor(this.gBox, this.successColor);
-						this.ControlSetText(this.closeMeButton, belberia.Skiptext);
+						this.ControlSetText(this.closeMeButton, Skiptext);
 						ControlSetColor(this.closeMeButton,this.successColor);
 					}
 					this.closeMeButton.Enabled = false;
