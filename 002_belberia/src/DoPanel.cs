@@ -1203,6 +1203,17 @@ namespace belberia
 			this.BackColor = initBackColor;
 			label.ForeColor = textColorOK;
 			ControlSetText(label2, "");
+			// the board's commands go on the serial port (opened if it is not)
+			try
+			{
+				if (arrComandi.Length > 0)
+					link.Open();
+			}
+			catch (Exception ex)
+			{
+				ControlSetText(label2, ex.Message);
+				return;
+			}
 			goButton.Enabled = false;
 			repeatBtn.Enabled = false;
 			endButton.Enabled = true;

@@ -572,6 +572,7 @@ namespace belberia
             waitFreeSerialEvent.WaitOne(2 * readTimeout);
             try
             {
+                link.Open();
                 for (int j = 0; j < manualCfgSection.GetParNumber(); j++)
                 {
                     ans = link.SendAndWaitAnsBPE(manualCfgSection.GetParName(j), readTimeout);
@@ -582,7 +583,7 @@ namespace belberia
                 manualCfgLoaded = true;
                 Report(readButton.Text + ": OK", tStatusMessageWarningLevel.CompletedOK);
             }
-            catch (BPECommTimeOutException ex)
+            catch (Exception ex)
             {
                 Report(readButton.Text + ": " + ex.Message, tStatusMessageWarningLevel.Alarm);
             }
@@ -601,6 +602,7 @@ namespace belberia
             waitFreeSerialEvent.WaitOne(2 * readTimeout);
             try
             {
+                link.Open();
                 for (int j = 0; j < manualCfgSection.GetParNumber(); j++)
                 {
                     ans2 = manualCfgSection.GetParName(j) + "=" + manualCfgSection.GetParValue(j);
@@ -610,7 +612,7 @@ namespace belberia
                 }
                 Report(sendButton.Text + ": OK", tStatusMessageWarningLevel.CompletedOK);
             }
-            catch (BPECommTimeOutException ex)
+            catch (Exception ex)
             {
                 Report(sendButton.Text + ": " + ex.Message, tStatusMessageWarningLevel.Alarm);
             }
@@ -634,7 +636,12 @@ namespace belberia
             waitFreeSerialEvent.WaitOne(2 * readTimeout);
             try
             {
+                link.Open();
                 ans = link.SendAndWaitAnsBPE((string)b.Tag, readTimeout);
+            }
+            catch (Exception ex)
+            {
+                ans = ex.Message;
             }
             finally
             {
@@ -671,6 +678,7 @@ namespace belberia
                 return;
             try
             {
+                link.Open();
                 elapsedTick = Environment.TickCount - startTick;
                 tmpStr = link.ReadMonitorWithAns(cmdPeriodic);
                 AutoWork(tmpStr);
@@ -745,6 +753,8 @@ namespace belberia
                 diagnosisData += dgnPanel.Diag_DataReceived;
             ColumnCount = 2;
             RowCount = 1;
+            ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40));
+            ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 60));
             Dock = DockStyle.Fill;
             tlpLeft = new TableLayoutPanel();
             tlpLeft.Dock = DockStyle.Fill;
@@ -907,6 +917,9 @@ namespace belberia
             gbShow.Controls.Add(tl);
             display = new GraphLib.PlotterDisplayEx();
             display.Dock = DockStyle.Fill;
+            display.GraphPane.Title.Text = scenarioName;
+            display.GraphPane.XAxis.Title.Text = "s";
+            display.GraphPane.YAxis.Title.Text = strAngle + " / " + strCurrent;
             TableLayoutAddControl(tlpLeft, gbStart, 0, 0);
             TableLayoutAddControl(tlpLeft, gbLed, 0, 1);
             TableLayoutAddControl(tlpLeft, gbShow, 0, 2);
@@ -1063,7 +1076,12 @@ namespace belberia
             waitFreeSerialEvent.WaitOne(2 * readTimeout);
             try
             {
+                link.Open();
                 ans = link.SendAndWaitAnsBPE(isMoving ? stopMoveStr : moveStr, readTimeout);
+            }
+            catch (Exception ex)
+            {
+                ans = ex.Message;
             }
             finally
             {
