@@ -328,6 +328,8 @@ namespace belberia.Tests
 				tabs.SelectedIndex = 2;
 				manual.zeroLevelButton.PerformClick();
 				Assert.Equal("Zero tilt: OK", said);
+				PumpUntil(() => Field<TextBox>(manual.dgnPanel, "textBox").Text.Contains("Zero tilt"));
+				Assert.Contains("Zero tilt", Field<TextBox>(manual.dgnPanel, "textBox").Text);
 				PumpUntil(() => auto.labelAngValori.Text == "0.00");
 				Assert.Equal("0.00", auto.labelAngValori.Text);
 				Assert.Equal("0.40", auto.labelCurValori.Text);

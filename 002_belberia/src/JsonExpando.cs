@@ -1387,11 +1387,14 @@ namespace belberia
 			// { "Name": <scenario>, "LegendaArgs": [ <its texts, by enumReadStartPanest; 19 of them> ],
 			//   "StringSettings": [ "<CMDPERIODIC>", <monitor command of the board's state>, "<PERIOD>", <ms>,
 			//                       "<TILTZERO>", <command>, "<ANGLEZERO>", <command>, "<MOVE>", .., "<STOPMOVE>", .. ],
-			//   "ParameterSection": [ <the section of the parameters read and sent> ] }:
+			//   "ParameterSection": [ <the section of the parameters read and sent> ],
+			//   "Panels": [ { "DiagnosisPanel": { .. } } ] (after the section, which has panels of its own) }:
 			// a bench page laid out for its tab (lab3Type: Auto, Manual, Load)
 			arrSubSections = new CfgSectionObject[0];
+			arrPanelsObj = new ActivePanel[0];
 			ParseKeyVal(Obj(tDvjToken.Lab3Manual, obj));
-			Lab3Generic lab3 = new Lab3Generic(lab3Type, parameterName ?? lab3Type, backColorEnable, plotSettings, arrSubSections.Length > 0 ? arrSubSections[0] : null, null, arrLegendaArgs, strSettings ?? new string[0], new Bitmap(16, 16), null, null, null, new ImageList());
+			DiagnosisPanel dgn = (DiagnosisPanel)Array.Find(arrPanelsObj, ap => ap is DiagnosisPanel);
+			Lab3Generic lab3 = new Lab3Generic(lab3Type, parameterName ?? lab3Type, backColorEnable, plotSettings, arrSubSections.Length > 0 ? arrSubSections[0] : null, dgn, arrLegendaArgs, strSettings ?? new string[0], new Bitmap(16, 16), null, null, null, new ImageList());
 			lab3.Name = parameterName ?? lab3Type;
 			lab3.SetLink(rCS, rBFC);
 			if (lab3Type == "Auto")
