@@ -7,7 +7,6 @@ namespace belberia
     public class GuiGenFrontEnd { }         // bench and production-test panels
     public class PiGui { }                  // bench and production-test panels
     public class ByteScan { }           // main-window jobs
-    public class RangeSelection { }     // JSON device pages (1)
     public class CfgComposedSectionObject { } // JSON device pages (1)
     public class WeightCompute { }      // weight and deflection computation
     public class DeflectionCompute { }  // weight and deflection computation

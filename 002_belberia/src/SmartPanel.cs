@@ -27,6 +27,10 @@ namespace belberia
 	/// </summary>
 	public class SmartPanel : Panel
 	{
+		// captions of the button under the steps: close when done, skip while running
+		static string Closetext = Woerter.Button_Close;
+		static string Skiptext = "Skip";
+
 		public Color successColor;
 		public Color defaultColor = Color.Goldenrod;
 		public Color runningColor;
@@ -44,11 +48,6 @@ namespace belberia
 		ControlSetColorDelegate myControlSetColorCallback;
 
 		Button closeMeButton;
-		/// <summary>
-		/// The close button's texts: it closes the panel, or skips the steps left.
-		/// </summary>
-		static string Closetext = Woerter.Button_Close;
-		static string Skiptext = "Skip";
 
 		public EventArgs closeSmartEventArgs;
 		private EventHandler smartSmileyCloseHandler;
