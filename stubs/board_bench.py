@@ -7,6 +7,8 @@ What it speaks:
 - the command BOARD_BENCH_FAIL names (a production step) -> "ERR" instead of its answer.
 - LAB3 tilt controller: "$db lab3;" -> its state "step,internal,full,LEDs,angle,tara mode,tara,
   message,current"; "$tiltzero;" zeroes the tilt (the angle reads 0.00, tara 1, step 2) -> "$".
+- PI motor controller of the tilt table (a board on the PI's port): "MN", "DH" (here is 0),
+  "SV<speed>", "MA<position>" are done without an answer; "TP" -> "P:<position>" ("P:+0000001000").
 """
 import os
 import re
@@ -22,12 +24,23 @@ class BenchBoard:
         self.sn = os.environ.get("BOARD_BENCH_SN", "SN000123")
         self.fail = os.environ.get("BOARD_BENCH_FAIL")
         self.angle, self.tara, self.step, self.message = 2.35, 0, 1, ""
+        self.position = 0
 
     def handle(self, line):
         if line == self.fail:
             return ["ERR"]
         if line == "$sn;":
             return [self.sn]
+        if line in ("MN", "DH") or re.match(r"^SV\d+$", line):
+            if line == "DH":
+                self.position = 0
+            return []
+        m = re.match(r"^MA(-?\d+)$", line)
+        if m:
+            self.position = int(m.group(1))
+            return []
+        if line == "TP":
+            return ["P:%+011d" % self.position]
         if line.lower() == "$db lab3;":
             return ["%d,0,0,1000000,%.2f,0,%d,%s,0.40" % (self.step, self.angle, self.tara, self.message)]
         if line == "$tiltzero;":

@@ -31,23 +31,28 @@ namespace belberia.Tests
 		{
 			readonly string port;
 			readonly Process process;
+			readonly bool programsPort;
 
-			public Board(int n, string env = null)
+			public Board(int n, string env = null, bool programsPort = true)
 			{
 				port = "/dev/ttyUSB" + n;
+				this.programsPort = programsPort;
 				ProcessStartInfo psi = new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false };
 				if (env != null)
 					psi.EnvironmentVariables[env.Substring(0, env.IndexOf('='))] = env.Substring(env.IndexOf('=') + 1);
 				process = Process.Start(psi);
 				for (int i = 0; i < 100 && !File.Exists(port); i++)
 					Thread.Sleep(50);
+				if (!programsPort)
+					return;
 				Form1.myCommonSerial.UpdatePort(tPortStatusGsm.standard, port, 19200, Parity.Even, 8, StopBits.One);
 				Form1.myCommonSerial.Open();
 			}
 
 			public void Dispose()
 			{
-				Form1.myCommonSerial.ReleaseSerialPort();
+				if (programsPort)
+					Form1.myCommonSerial.ReleaseSerialPort();
 				process.Kill();
 				process.WaitForExit(5000);
 				if (File.Exists(port))
@@ -223,13 +228,22 @@ namespace belberia.Tests
 		{
 			string conn = Register();
 			string sn = "SN" + DateTime.Now.Ticks;
-			using (Form1 f = OpenDevice("collaudiConnection", conn))
+			Form1.myPiSerial = null;
+			using (Form1 f = OpenDevice("collaudiConnection", conn, "piReservedSerialPort", "/dev/ttyUSB96"))
 			using (new Board(97, "BOARD_BENCH_SN=" + sn))
 			{
 				DoPanel lin = Panel<DoPanel>(f, "linearize");
 				Run(lin);
 				Assert.Equal(1, lin.EndedOK());
 				Assert.Equal("$linstore; -> $", Field<Label>(lin, "label2").Text);
+				// the same with the PI table moving the sensor (a board on the PI's port)
+				DoPanel pi = Panel<DoPanel>(f, "pilinearize");
+				using (new Board(96, null, false))
+				{
+					Run(pi);
+					Assert.Equal(1, pi.EndedOK());
+				}
+				Form1.myPiSerial.Close();
 
 				DoPanel can = Panel<DoPanel>(f, "cancheck");
 				Run(can);

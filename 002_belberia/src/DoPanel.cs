@@ -355,6 +355,7 @@ namespace belberia
 		string[] settings;
 		static tState[] arrTurn = { tState.turn1, tState.turn2, tState.turn3, tState.turn4, tState.turn5, tState.turn6, tState.turn7, tState.turn8 };
 		static tState[] arrSend = { tState.send1, tState.send2, tState.send3, tState.send4, tState.send5, tState.send6, tState.send7, tState.send8 };
+		static tState[] arrWait = { tState.wait1, tState.wait2, tState.wait3, tState.wait4, tState.wait5, tState.wait6, tState.wait7, tState.wait8 };
 		#endregion
 
 #pragma warning disable
@@ -453,6 +454,11 @@ namespace belberia
 			this.angoloCheckCANscalato = (short)(angCheckCANGradi * scalaturaAngolo);
 			this.angoloCheckCANscalatoX = angoloCheckCANscalato;
 			this.angoloCheckCANscalatoY = (short)(Setting("<ANGLEY>", angCheckCANGradi) * scalaturaAngolo);
+			// the PI table's speeds (its two models), and its answers
+			this.piVelX = Setting("<PIVELX>", 5000).ToString();
+			this.piVelY = Setting("<PIVELY>", 5000).ToString();
+			if (piSerial != null)
+				piSerial.PiSerialDataDevice += PiSerial_DataReceived;
 
 			this.myTimer = new System.Windows.Forms.Timer();
 			this.myTimer.Tick += this.TimerEventProcessor;
@@ -464,6 +470,7 @@ namespace belberia
 				case tDoType.CANcheck: this.DoEvent += FSMCANcheck; break;
 				case tDoType.J1939check: this.DoEvent += FSMJ1939check; break;
 				case tDoType.FirmwareCheck: this.DoEvent += FSMFirmwareCheck; break;
+				case tDoType.MoveLinearizeSP: this.DoEvent += FSMMoveLinearizeSP; break;
 				default: throw new NotSupportedException("DoPanel " + dpName + ": " + doOperation);
 			}
 
@@ -577,7 +584,12 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void MovePi(int i, tState next)
 		{
-			return;
+			// the table moves the sensor to the point's position; the legend tells which
+			label.ForeColor = textColorOK;
+			ControlSetText(label, i < arrLegende.Length ? arrLegende[i] : "");
+			piSerial.WriteCmdDelay("MA" + arrMoves[i]);
+			ansLoops = 0;
+			StartTimer(50, next);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -633,13 +645,25 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void WaitSettlementPI(int i, tState next)
 		{
-			return;
+			// the table's position until it is the point's, then the point's wait
+			piAnswer = null;
+			piSerial.WriteDelay("TP", 50);
+			if (piAnswer != null && PiPosition(piAnswer) == int.Parse(arrMoves[i]))
+				StartTimer(i < arrAttese.Length ? arrAttese[i] : 0, next);
+			else if (++ansLoops < 100)
+				StartTimer(50, state);
+			else
+			{
+				ControlSetText(label2, "PI: " + piAnswer);
+				toBeRepeatedState = arrTurn[i];
+				StartTimer(1, tState.prepareEndNotOK);
+			}
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void LinearizeSendSinglePI(int i, tState next)
 		{
-			return;
+			LinearizeSend(i, next);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1022,6 +1046,35 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMMoveLinearizeSP(Object sender, EventArgs ea)
 		{
+			// the PI table moves the sensor to each point, and the point is sent when the table is there
+			int n = arrComandi.Length - 1;
+			int t = Array.IndexOf(arrTurn, state);
+			int w = Array.IndexOf(arrWait, state);
+			int i = Array.IndexOf(arrSend, state);
+			if (state == tState.start)
+				StartTimer(1, piSerial.GetModeName() == tPiSerialMode.NoPort.ToString() ? tState.piNoCommunication : tState.piInitStart);
+			else if (state == tState.piNoCommunication)
+			{
+				ControlSetText(label2, "PI: " + piSerial.GetModeName());
+				StartTimer(1, tState.prepareEndNotOK);
+			}
+			else if (state == tState.piInitStart)
+				StartTimer(1, Setting("<WT>", 100) == 85 ? tState.piInitWT85 : tState.piInitWT100);
+			else if (state == tState.piInitWT100 || state == tState.piInitWT85)
+			{
+				toBeRepeatedState = tState.piInitStart;
+				StartTimer(1, InitWT(state == tState.piInitWT85 ? "WT85" : "WT100") ? tState.piInitEnd : tState.prepareEndNotOK);
+			}
+			else if (state == tState.piInitEnd)
+				MovePi(0, arrWait[0]);
+			else if (t >= 0)
+				MovePi(t, arrWait[t]);
+			else if (w >= 0)
+				WaitSettlementPI(w, arrSend[w]);
+			else if (i >= 0)
+				LinearizeSendSinglePI(i, i + 1 < n ? arrTurn[i + 1] : tState.store);
+			else if (state == tState.store)
+				LinearizeSend(n, tState.endOK);
 			return;
 		}
 
@@ -1029,7 +1082,14 @@ namespace belberia
 		private bool InitWT(string modelWT)
 		{
 			bool b;
-			b = true;
+			// the table's motor on, its position here the home, its speed; it must then tell position 0
+			piSerial.Open();
+			piAnswer = null;
+			piSerial.WriteCmdDelay("MN");
+			piSerial.WriteCmdDelay("DH");
+			piSerial.WriteCmdDelay("SV" + (modelWT == "WT85" ? piVelY : piVelX));
+			piSerial.WriteDelay("TP", 100);
+			b = piAnswer != null && PiPosition(piAnswer) == 0;
 			return b;
 		}
 
@@ -1157,6 +1217,15 @@ namespace belberia
 				if (settings[i] == tag)
 					return Convert.ToInt32(settings[i + 1], settings[i + 1].StartsWith("0x") ? 16 : 10);
 			return def;
+		}
+
+		/// <summary>
+		/// The position a PI answer tells ("P:+0000001000"), -1 when it tells none.
+		/// </summary>
+		private static int PiPosition(string answer)
+		{
+			int pos;
+			return answer.StartsWith("P:") && int.TryParse(answer.Substring(2), out pos) ? pos : -1;
 		}
 
 		/// <summary>

@@ -55,6 +55,8 @@ namespace belberia
                     myPCANLink = new PCANLink();
                     myPCANLink.Init(250);
                 }
+                if (myPiSerial == null)
+                    myPiSerial = new PiSerial(myIniManager.GetValue(tIniKeys.piReservedSerialPort));
                 if (jsonExpando == null)
                     jsonExpando = new JsonExpando(myIniManager, myVC, myNC, myLEparser, mySettings, myCommonSerial, myBFC, myPCANLink, myPiSerial);
                 jsonExpando.SetIcon(this.Icon);

@@ -1316,15 +1316,15 @@ namespace belberia
 		private DoPanel ParseDoPanel(object obj)
 		{
 			// { "Name": ..., "Row": .., "Col": .., "Width": .., "Height": .., "TextAlignment": ..,
-			//   "IntegerSettings": <operation: Linearize, CANcheck, J1939check, FirmwareCheck>,
+			//   "IntegerSettings": <operation: Linearize, MoveLinearizeSP, CANcheck, J1939check, FirmwareCheck>,
 			//   "LegendaArgs": [ <text of each step> ], "Args": [ <command of each step> ],
-			//   "IntegerList": [ <wait of each step, ms> ],
+			//   "IntegerList": [ <wait of each step, ms> ], "PiSettingsList": [ <the PI table's position of each step> ],
 			//   "StringSettings": [ "<BOOT>", <the firmware's answer>, "<CANBAUD>", "250", "<NODE1>", "1", ... ] }:
 			// a production sequence
 			ParseKeyVal(Obj(tDvjToken.DoPanel, obj));
 			string[] set = strSettings ?? new string[0];
 			int boot = Array.IndexOf(set, "<BOOT>");
-			sacObj = new DoPanel(backColorEnable, parameterName, boot >= 0 && boot + 1 < set.Length ? set[boot + 1] : null, rCS, rBFC, rPCAN, rPI, orientation, moduleRow, moduleCol, width > 0 ? width : 300, height > 0 ? height : 130, posX, posY, integerSettings ?? "Linearize", set, arrLegendaArgs, ConvertToAlign(textAlign), helpArrInt, arrArg, null, null, null, null);
+			sacObj = new DoPanel(backColorEnable, parameterName, boot >= 0 && boot + 1 < set.Length ? set[boot + 1] : null, rCS, rBFC, rPCAN, rPI, orientation, moduleRow, moduleCol, width > 0 ? width : 300, height > 0 ? height : 130, posX, posY, integerSettings ?? "Linearize", set, arrLegendaArgs, ConvertToAlign(textAlign), helpArrInt, arrArg, null, null, helpArrList == null ? null : (string[])helpArrList.ToArray(typeof(string)), null);
 			sacObj.outgrid = outGrid;
 			return sacObj;
 		}
@@ -1958,6 +1958,7 @@ namespace belberia
 				case tDvjToken.PlotSettings: plotSettings = Str(kv); break;
 				case tDvjToken.LegendaArgs: arrLegendaArgs = StrArr(kv); break;
 				case tDvjToken.CodeArgs: arrCodeArgs = StrArr(kv); break;
+				case tDvjToken.PiSettingsList: helpArrList = new ArrayList(StrArr(kv)); break;
 				case tDvjToken.EnableLines: enableList = new ArrayList(StrArr(kv)); break;
 				case tDvjToken.ColorList: colorList = new ArrayList(StrArr(kv)); break;
 				case tDvjToken.PositionAndLengthArgs: posLenList = new ArrayList(StrArr(kv)); break;
@@ -2024,6 +2025,7 @@ namespace belberia
 			orientation = null; strType = null; integerSettings = null; strSettings = null; plotSettings = null;
 			arrLegendaArgs = null; arrCodeArgs = null; enableList = null; colorList = null; posLenList = null; headerList = null;
 			troubleshootingList = null; axList = null; explain = false; binaryDigitWidth = 0; isSecondChannel = false;
+			helpArrList = null;
 		}
 
 		/// <summary>
