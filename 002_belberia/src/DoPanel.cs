@@ -433,7 +433,8 @@ namespace belberia
 			this.bootString = bootStr;
 			this.link = new BPEhLink(bck, refCS, refBFC);
 			this.pcanlink = new PCANLink(bck, refPCAN, refBFC);
-			this.piSerial = refPiSerial;
+			// no PI link is a PI without port
+			this.piSerial = refPiSerial ?? new PiSerial(null);
 			this.arrLegende = arrLeg ?? new string[0];
 			this.arrAttese = arrInt ?? new int[0];
 			this.arrComandi = arrCmd ?? new string[0];
@@ -457,8 +458,7 @@ namespace belberia
 			// the PI table's speeds (its two models), and its answers
 			this.piVelX = Setting("<PIVELX>", 5000).ToString();
 			this.piVelY = Setting("<PIVELY>", 5000).ToString();
-			if (piSerial != null)
-				piSerial.PiSerialDataDevice += PiSerial_DataReceived;
+			piSerial.PiSerialDataDevice += PiSerial_DataReceived;
 
 			this.myTimer = new System.Windows.Forms.Timer();
 			this.myTimer.Tick += this.TimerEventProcessor;
