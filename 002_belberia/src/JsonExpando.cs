@@ -1317,19 +1317,46 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private DoPanel ParseDoPanel(object obj)
 		{
-			return null;
+			// { "Name": ..., "Row": .., "Col": .., "Width": .., "Height": .., "TextAlignment": ..,
+			//   "IntegerSettings": <operation: Linearize, MoveLinearizeSP, CANcheck, J1939check, FirmwareCheck>,
+			//   "LegendaArgs": [ <text of each step> ], "Args": [ <command of each step> ],
+			//   "IntegerList": [ <wait of each step, ms> ], "PiSettingsList": [ <the PI table's position of each step> ],
+			//   "StringSettings": [ "<BOOT>", <the firmware's answer>, "<CANBAUD>", "250", "<NODE1>", "1", ... ] }:
+			// a production sequence
+			ParseKeyVal(Obj(tDvjToken.DoPanel, obj));
+			string[] set = strSettings ?? new string[0];
+			int boot = Array.IndexOf(set, "<BOOT>");
+			sacObj = new DoPanel(backColorEnable, parameterName, boot >= 0 && boot + 1 < set.Length ? set[boot + 1] : null, rCS, rBFC, rPCAN, rPI, orientation, moduleRow, moduleCol, width > 0 ? width : 300, height > 0 ? height : 130, posX, posY, integerSettings ?? "Linearize", set, arrLegendaArgs, ConvertToAlign(textAlign), helpArrInt, arrArg, null, null, helpArrList == null ? null : (string[])helpArrList.ToArray(typeof(string)), null);
+			sacObj.outgrid = outGrid;
+			return sacObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private PlausibilityPanel ParsePlausibilityPanel(object obj)
 		{
-			return null;
+			// { "Name": ..., "Row": .., "Col": .., "Width": .., "Height": .., "IntegerSettings": "<connected controls>",
+			//   "StringSettings": [ "<PLAUSICONSTRAINTS>", "target,par,all,,value;target,par,word,start,len,text",
+			//                       "<GO_BUT>", "Text,Left,Top,Width,Height", "<OK_BUT>", .., "<NOT_OK_BUT>", .. ] }:
+			// the board's parameters checked once the CAN link answers
+			ParseKeyVal(Obj(tDvjToken.PlausibilityPanel, obj));
+			plaObj = new PlausibilityPanel(backColorEnable, parameterName, rCS, rBFC, rPCAN, orientation, moduleRow, moduleCol, width > 0 ? width : 240, height > 0 ? height : 80, posX, posY, integerSettings ?? "0", strSettings ?? new string[0], entryList);
+			plaObj.outgrid = outGrid;
+			return plaObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CollaudoPanel ParseCollaudoPanel(object obj)
 		{
-			return null;
+			// { "Name": ..., "Row": .., "Col": .., "Width": .., "Height": .., "Orientation": .. }: the test
+			// registration, in the register of the INI key collaudiConnection; with the INI key
+			// simulazioneRegistrazioneCollaudi (1 or true) nothing is written
+			ParseKeyVal(Obj(tDvjToken.CollaudoPanel, obj));
+			string simu = iniManager != null ? iniManager.GetValue(tIniKeys.simulazioneRegistrazioneCollaudi) : null;
+			if (iniManager != null)
+				Melsatra.Collaudo.connectionString = iniManager.GetValue(tIniKeys.collaudiConnection);
+			collaudoObj = new CollaudoPanel(backColorEnable, parameterName, rCS, rBFC, vC, orientation, moduleRow, moduleCol, width > 0 ? width : 280, height > 0 ? height : 170, posX, posY, simu == "1" || string.Equals(simu, "true", StringComparison.OrdinalIgnoreCase));
+			collaudoObj.outgrid = outGrid;
+			return collaudoObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1360,7 +1387,26 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private Lab3Generic ParseLab3(object obj)
 		{
-			return null;
+			// { "Name": <scenario>, "LegendaArgs": [ <its texts, by enumReadStartPanest; 19 of them> ],
+			//   "StringSettings": [ "<CMDPERIODIC>", <monitor command of the board's state>, "<PERIOD>", <ms>,
+			//                       "<TILTZERO>", <command>, "<ANGLEZERO>", <command>, "<MOVE>", .., "<STOPMOVE>", .. ],
+			//   "ParameterSection": [ <the section of the parameters read and sent> ],
+			//   "Panels": [ { "DiagnosisPanel": { .. } } ] (after the section, which has panels of its own) }:
+			// a bench page laid out for its tab (lab3Type: Auto, Manual, Load)
+			arrSubSections = new CfgSectionObject[0];
+			arrPanelsObj = new ActivePanel[0];
+			ParseKeyVal(Obj(tDvjToken.Lab3Manual, obj));
+			DiagnosisPanel dgn = (DiagnosisPanel)Array.Find(arrPanelsObj, ap => ap is DiagnosisPanel);
+			Lab3Generic lab3 = new Lab3Generic(lab3Type, parameterName ?? lab3Type, backColorEnable, plotSettings, arrSubSections.Length > 0 ? arrSubSections[0] : null, dgn, arrLegendaArgs, strSettings ?? new string[0], new Bitmap(16, 16), null, null, null, new ImageList());
+			lab3.Name = parameterName ?? lab3Type;
+			lab3.SetLink(rCS, rBFC);
+			if (lab3Type == "Auto")
+				lab3.PrepareAuto();
+			else if (lab3Type == "Manual")
+				lab3.PrepareManual();
+			else
+				lab3.PrepareLoad();
+			return lab3;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1752,14 +1798,17 @@ namespace belberia
 					if (deviceObj.dc != null) deviceObj.AddTabOrder(tDeviceTab.DeflectionCompute);
 					break;
 				case tDvjToken.Lab3Automatic:
+					lab3Type = "Auto";
 					deviceObj.lab3auto = ParseLab3(v);
 					if (deviceObj.lab3auto != null) deviceObj.AddTabOrder(tDeviceTab.Lab3Auto);
 					break;
 				case tDvjToken.Lab3Manual:
+					lab3Type = "Manual";
 					deviceObj.lab3manual = ParseLab3(v);
 					if (deviceObj.lab3manual != null) deviceObj.AddTabOrder(tDeviceTab.Lab3Manual);
 					break;
 				case tDvjToken.Lab3Load:
+					lab3Type = "Load";
 					deviceObj.lab3load = ParseLab3(v);
 					if (deviceObj.lab3load != null) deviceObj.AddTabOrder(tDeviceTab.Lab3Load);
 					break;
@@ -1798,7 +1847,13 @@ namespace belberia
 					foreach (object r in Rules(kv)) deviceObj.AddCrossJump(-1, arrCondArgs, arrEventArgs, arrEffectArgs, conditionalExpression);
 					break;
 				case tDvjToken.CrossFeed:
-					foreach (object r in Rules(kv)) deviceObj.AddCrossFeed(-1, arrCondArgs, arrEventArgs, arrEffectArgs);
+					// with no conditions: the result of a production sequence (EventArgs, a DoPanel)
+					// goes to the test registration (EffectArgs)
+					foreach (object r in Rules(kv))
+					{
+						if (arrCondArgs.Length == 0) deviceObj.AddCrossFeedDoPanel(-1, arrEventArgs, arrEffectArgs);
+						else deviceObj.AddCrossFeed(-1, arrCondArgs, arrEventArgs, arrEffectArgs);
+					}
 					break;
 				case tDvjToken.CrossNavigation:
 					foreach (object r in Rules(kv)) deviceObj.AddNavigator(-1, arrArg, arrEventArgs, arrEffectArgs);
@@ -1961,6 +2016,7 @@ namespace belberia
 				case tDvjToken.PlotSettings: plotSettings = Str(kv); break;
 				case tDvjToken.LegendaArgs: arrLegendaArgs = StrArr(kv); break;
 				case tDvjToken.CodeArgs: arrCodeArgs = StrArr(kv); break;
+				case tDvjToken.PiSettingsList: helpArrList = new ArrayList(StrArr(kv)); break;
 				case tDvjToken.EnableLines: enableList = new ArrayList(StrArr(kv)); break;
 				case tDvjToken.ColorList: colorList = new ArrayList(StrArr(kv)); break;
 				case tDvjToken.PositionAndLengthArgs: posLenList = new ArrayList(StrArr(kv)); break;
@@ -2027,6 +2083,7 @@ namespace belberia
 			orientation = null; strType = null; integerSettings = null; strSettings = null; plotSettings = null;
 			arrLegendaArgs = null; arrCodeArgs = null; enableList = null; colorList = null; posLenList = null; headerList = null;
 			troubleshootingList = null; axList = null; explain = false; binaryDigitWidth = 0; isSecondChannel = false;
+			helpArrList = null;
 		}
 
 		/// <summary>
@@ -2263,6 +2320,9 @@ namespace belberia
 				case tDvjToken.DescriptionPanel: return ParseDescr(kv.GetValue());
 				case tDvjToken.GroupPanel: return ParseGroupPanel(kv.GetValue());
 				case tDvjToken.EventPanel: return ParseEventPanel(kv.GetValue());
+				case tDvjToken.CollaudoPanel: return ParseCollaudoPanel(kv.GetValue());
+				case tDvjToken.DoPanel: return ParseDoPanel(kv.GetValue());
+				case tDvjToken.PlausibilityPanel: return ParsePlausibilityPanel(kv.GetValue());
 				case tDvjToken.HistoPanel: return ParseHistoPanel(kv.GetValue());
 				case tDvjToken.LinearGaugePanel: return ParseLinearGaugePanel(kv.GetValue());
 				case tDvjToken.LedDisplayPanel: return ParseLedDisplayPanel(kv.GetValue());

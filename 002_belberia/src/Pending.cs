@@ -6,11 +6,9 @@ namespace belberia
     public class GuiGenFrontEnd { }         // bench and production-test panels
     public class PiGui { }                  // bench and production-test panels
     public class CfgComposedSectionObject { } // JSON device pages (1)
-    public class Lab3Generic { }        // bench and production-test panels
 }
 namespace Melsatra
 {
-    public class Find { }                   // bench and production-test panels
 }
 namespace PrecisionTimer
 {

@@ -1,0 +1,55 @@
+"""Stands in for the bench's board (production and bench panels of 002_belberia/Devices/bench.dvj).
+
+What it speaks:
+- "rdbln PlausiInit <name>" -> the value of <name> in the plausibility table (PLAUSI below, or
+  as BOARD_BENCH_PLAUSI="name=value,name=value" names it); an unknown name gives an empty line.
+- "$sn;" -> the board's serial number (BOARD_BENCH_SN, default SN000123).
+- the command BOARD_BENCH_FAIL names (a production step) -> "ERR" instead of its answer.
+- LAB3 tilt controller: "$db lab3;" -> its state "step,internal,full,LEDs,angle,tara mode,tara,
+  message,current"; "$tiltzero;" zeroes the tilt (the angle reads 0.00, tara 1, step 2) -> "$".
+- PI motor controller of the tilt table (a board on the PI's port): "MN", "DH" (here is 0),
+  "SV<speed>", "MA<position>" are done without an answer; "TP" -> "P:<position>" ("P:+0000001000").
+"""
+import os
+import re
+
+PLAUSI = {"errors": "0", "status": "OK running"}
+
+
+class BenchBoard:
+    def __init__(self, board):
+        self.board = board
+        spec = os.environ.get("BOARD_BENCH_PLAUSI")
+        self.plausi = dict(PLAUSI) if spec is None else dict(p.split("=", 1) for p in spec.split(",") if "=" in p)
+        self.sn = os.environ.get("BOARD_BENCH_SN", "SN000123")
+        self.fail = os.environ.get("BOARD_BENCH_FAIL")
+        self.angle, self.tara, self.step, self.message = 2.35, 0, 1, ""
+        self.position = 0
+
+    def handle(self, line):
+        if line == self.fail:
+            return ["ERR"]
+        if line == "$sn;":
+            return [self.sn]
+        if line in ("MN", "DH") or re.match(r"^SV\d+$", line):
+            if line == "DH":
+                self.position = 0
+            return []
+        m = re.match(r"^MA(-?\d+)$", line)
+        if m:
+            self.position = int(m.group(1))
+            return []
+        if line == "TP":
+            return ["P:%+011d" % self.position]
+        if line.lower() == "$db lab3;":
+            return ["%d,0,0,1000000,%.2f,0,%d,%s,0.40" % (self.step, self.angle, self.tara, self.message)]
+        if line == "$tiltzero;":
+            self.angle, self.tara, self.step, self.message = 0.0, 1, 2, "TARA OK"
+            return ["$"]
+        m = re.match(r"^rdbln PlausiInit (\S+)$", line)
+        if m:
+            return [self.plausi.get(m.group(1), "")]
+        return None
+
+
+HANDLERS = [BenchBoard]

@@ -1,0 +1,356 @@
+using System;
+using System.Data;
+using System.Data.Odbc;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Melsatra;
+using Peak.Can.Basic;
+using Xunit;
+
+namespace belberia.Tests
+{
+	// Production and bench panels of Devices/bench.dvj, against the simulated board (stubs/board.py
+	// with stubs/board_bench.py), the CAN node (stubs/CanNode.cs) and the register's database
+	// (stubs/db.sh). Run with LD_PRELOAD=stubs/ptyfix.so under xvfb-run.
+	[Collection("CommonSerial")]
+	public class BenchTests
+	{
+		static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+		static readonly string dvj = Path.Combine(root, "002_belberia", "Devices", "bench.dvj");
+
+		/// <summary>
+		/// The simulated board on /dev/ttyUSB<n>, opened as the program's port; env sets the
+		/// board's variables.
+		/// </summary>
+		class Board : IDisposable
+		{
+			readonly string port;
+			readonly Process process;
+			readonly bool programsPort;
+
+			public Board(int n, string env = null, bool programsPort = true)
+			{
+				port = "/dev/ttyUSB" + n;
+				this.programsPort = programsPort;
+				ProcessStartInfo psi = new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false };
+				if (env != null)
+					psi.EnvironmentVariables[env.Substring(0, env.IndexOf('='))] = env.Substring(env.IndexOf('=') + 1);
+				process = Process.Start(psi);
+				for (int i = 0; i < 100 && !File.Exists(port); i++)
+					Thread.Sleep(50);
+				if (!programsPort)
+					return;
+				Form1.myCommonSerial.UpdatePort(tPortStatusGsm.standard, port, 19200, Parity.Even, 8, StopBits.One);
+				Form1.myCommonSerial.Open();
+			}
+
+			public void Dispose()
+			{
+				if (programsPort)
+					Form1.myCommonSerial.ReleaseSerialPort();
+				process.Kill();
+				process.WaitForExit(5000);
+				if (File.Exists(port))
+					File.Delete(port);
+			}
+		}
+
+		static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+		}
+
+		static Form1 OpenDevice(params string[] iniKeyValues)
+		{
+			Form1 f = new Form1();
+			f.Show();
+			IniManager ini = Field<IniManager>(f, "myIniManager");
+			for (int i = 0; i < iniKeyValues.Length; i += 2)
+				ini.SetValue((tIniKeys)Enum.Parse(typeof(tIniKeys), iniKeyValues[i]), iniKeyValues[i + 1]);
+			typeof(Form1).GetMethod("DeviceOpen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { dvj });
+			return f;
+		}
+
+		static T Panel<T>(Form1 f, string name) where T : Control
+		{
+			return (T)Field<DeviceObject>(f, "deviceObject").tabControlCfg.arrCfgSectionObject.SelectMany(s => s.Controls.Find(name, true)).Single();
+		}
+
+		/// <summary>
+		/// The register's database server (started by stubs/db.sh unless it runs): its ODBC
+		/// connection string.
+		/// </summary>
+		static string Register()
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("bash", "\"" + Path.Combine(root, "stubs", "db.sh") + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+			using (Process p = Process.Start(psi))
+			{
+				string conn = p.StandardOutput.ReadToEnd().Trim();
+				p.WaitForExit();
+				Assert.Equal(0, p.ExitCode);
+				return conn;
+			}
+		}
+
+		static DataTable Query(string conn, string sql, params string[] values)
+		{
+			using (OdbcConnection c = new OdbcConnection(conn))
+			using (OdbcDataAdapter a = new OdbcDataAdapter(new OdbcCommand(sql, c)))
+			{
+				foreach (string v in values)
+					a.SelectCommand.Parameters.Add(new OdbcParameter("", v));
+				DataTable dt = new DataTable();
+				a.Fill(dt);
+				return dt;
+			}
+		}
+
+		[Fact]
+		public void TestRecordInsertedFoundThroughFindAndUpdated()
+		{
+			string conn = Register();
+			string sn = "SN" + DateTime.Now.Ticks;
+			using (Form1 f = OpenDevice("collaudiConnection", conn))
+			{
+				CollaudoPanel cp = Panel<CollaudoPanel>(f, "registration");
+				// the product picked in Find (F2 on its row), the customer and tester typed
+				Field<Button>(cp, "buttonC1").PerformClick();
+				Find find = Field<Find>(cp, "myFind");
+				DataGridView grid = Field<DataGridView>(find, "dataGridViewRicerca");
+				Assert.Equal(new[] { "LAB3-CTRL", "TS-1X90", "TS-2X45" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+				grid.ClearSelection();
+				grid.Rows[1].Selected = true;
+				typeof(Find).GetMethod("DataGridViewRicerca_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(find, new object[] { grid, new KeyEventArgs(Keys.F2) });
+				Assert.Equal("TS-1X90", Field<TextBox>(cp, "textBoxC1").Text);
+				Field<TextBox>(cp, "textBoxC2").Text = "C002";
+				Field<TextBox>(cp, "textBoxC3").Text = "T02";
+				Field<TextBox>(cp, "textBoxSN").Text = sn;
+				Assert.Equal(tRegistrazioneType.NuovoInserimento, typeof(CollaudoPanel).GetField("tipoRegistrazione", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+
+				cp.Feed_DataReceived(this, new FeedEventArgs(new[] { sn, "2.1" }, tRegistrazioneType.NuovoInserimento));
+				DataTable rows = Query(conn, "SELECT descrizione, cliente, collaudatore, versione_sw, first_collaudo, data_collaudo FROM collaudi WHERE num_seriale = ? AND cod_prodotto = ?", sn, "TS-1X90");
+				Assert.Equal(new object[] { "Tilt sensor, one axis, 90 degrees, J1939", "C002", "T02", "2.1" }, rows.Rows.Cast<DataRow>().Single().ItemArray.Take(4));
+				string first = (string)rows.Rows[0]["first_collaudo"];
+
+				// the unit is in the register now: a new test of it updates its record
+				Field<TextBox>(cp, "textBoxSN").Text = "";
+				Field<TextBox>(cp, "textBoxSN").Text = sn;
+				Assert.Equal(tRegistrazioneType.Aggiornamento, typeof(CollaudoPanel).GetField("tipoRegistrazione", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+				Thread.Sleep(1100);
+				cp.Feed_DataReceived(this, new FeedEventArgs(new[] { sn, "2.2" }, tRegistrazioneType.Aggiornamento));
+				rows = Query(conn, "SELECT versione_sw, first_collaudo, data_collaudo FROM collaudi WHERE num_seriale = ?", sn);
+				Assert.Equal("2.2", rows.Rows.Cast<DataRow>().Single()[0]);
+				Assert.Equal(first, rows.Rows[0][1]);
+				Assert.NotEqual(first, rows.Rows[0][2]);
+			}
+
+			// simulated registration writes nothing; a register that can't be reached is told
+			using (Form1 f = OpenDevice("collaudiConnection", conn, "simulazioneRegistrazioneCollaudi", "1"))
+			{
+				CollaudoPanel cp = Panel<CollaudoPanel>(f, "registration");
+				Field<TextBox>(cp, "textBoxC1").Text = "TS-2X45";
+				cp.Feed_DataReceived(this, new FeedEventArgs(new[] { sn + "S", "2.1" }, tRegistrazioneType.NuovoInserimento));
+				Assert.Equal(0, Query(conn, "SELECT * FROM collaudi WHERE num_seriale = ?", sn + "S").Rows.Count);
+				Assert.StartsWith("Registrazione completata", Field<Label[]>(cp, "arrLabel")[4].Text);
+			}
+			using (Form1 f = OpenDevice("collaudiConnection", conn.Replace("Port=", "Port=1")))
+			{
+				CollaudoPanel cp = Panel<CollaudoPanel>(f, "registration");
+				Field<TextBox>(cp, "textBoxC1").Text = "TS-2X45";
+				Field<TextBox>(cp, "textBoxSN").Text = sn;
+				Assert.StartsWith("Verifica del numero seriale non riuscita", Field<Label[]>(cp, "arrLabel")[4].Text);
+			}
+		}
+
+		[Fact]
+		public void PlausibilityCheckPassesAndFailsOnTheCanStandIn()
+		{
+			using (Form1 f = OpenDevice())
+			using (new Board(95))
+			{
+				PlausibilityPanel pp = Panel<PlausibilityPanel>(f, "plausibility");
+				string said = null;
+				pp.PlausibilityMonitorEvent += (s, e) => said = e.message;
+				pp.goButton.PerformClick();
+				Assert.Equal("Starte Busüberwachung", said);
+				Assert.True(pp.okButton.Visible);
+				pp.okButton.PerformClick();
+				Assert.True(pp.checkOK);
+
+				// no answer on the bus: the board is not read
+				CanNode.Present = false;
+				try
+				{
+					pp.goButton.PerformClick();
+				}
+				finally
+				{
+					CanNode.Present = true;
+				}
+				Assert.Equal("Plausibilität erfolglos: ( PCAN Link nicht vorhanden )", said);
+				pp.notOkButton.PerformClick();
+				Assert.False(pp.checkOK);
+			}
+			using (Form1 f = OpenDevice())
+			using (new Board(96, "BOARD_BENCH_PLAUSI=errors=2,status=OK"))
+			{
+				PlausibilityPanel pp = Panel<PlausibilityPanel>(f, "plausibility");
+				string said = null;
+				pp.PlausibilityMonitorEvent += (s, e) => said = e.message;
+				pp.goButton.PerformClick();
+				Assert.Equal("Plausibilität erfolglos: ('board : errors' nicht erfüllt; Board antwortet mit: 2)", said);
+			}
+		}
+	
+
+		/// <summary>
+		/// Starts the sequence and runs the message loop until it ends or waits on a failed
+		/// step.
+		/// </summary>
+		static void Run(DoPanel dp, Button button = null)
+		{
+			(button ?? dp.goButton).PerformClick();
+			Stopwatch sw = Stopwatch.StartNew();
+			while (dp.EndedOK() == 0 && !dp.repeatBtn.Enabled && sw.ElapsedMilliseconds < 15000)
+			{
+				Application.DoEvents();
+				Thread.Sleep(5);
+			}
+		}
+
+		[Fact]
+		public void ProductionSequenceRunsToItsPassAndAStepFailsOnAWrongAnswer()
+		{
+			string conn = Register();
+			string sn = "SN" + DateTime.Now.Ticks;
+			Form1.myPiSerial = null;
+			using (Form1 f = OpenDevice("collaudiConnection", conn, "piReservedSerialPort", "/dev/ttyUSB96"))
+			using (new Board(97, "BOARD_BENCH_SN=" + sn))
+			{
+				DoPanel lin = Panel<DoPanel>(f, "linearize");
+				Run(lin);
+				Assert.Equal(1, lin.EndedOK());
+				Assert.Equal("$linstore; -> $", Field<Label>(lin, "label2").Text);
+				// the same with the PI table moving the sensor (a board on the PI's port)
+				DoPanel pi = Panel<DoPanel>(f, "pilinearize");
+				using (new Board(96, null, false))
+				{
+					Run(pi);
+					Assert.Equal(1, pi.EndedOK());
+				}
+				Form1.myPiSerial.Close();
+
+				DoPanel can = Panel<DoPanel>(f, "cancheck");
+				Run(can);
+				Assert.Equal(1, can.EndedOK());
+				Assert.Equal("nodo 1: X 3 Y -2  ", Field<Label>(can, "label2").Text);
+				DoPanel j1939 = Panel<DoPanel>(f, "j1939check");
+				Run(j1939);
+				Assert.Equal(1, j1939.EndedOK());
+				Assert.Equal("SN 123456: X 3 Y -2", Field<Label>(j1939, "label2").Text);
+
+				// the unit that passes the firmware check goes to the register
+				Field<TextBox>(Panel<CollaudoPanel>(f, "registration"), "textBoxC1").Text = "TS-2X45";
+				DoPanel fw = Panel<DoPanel>(f, "fwcheck");
+				Run(fw);
+				Assert.Equal(1, fw.EndedOK());
+				Assert.Equal("SIM 1.0", Query(conn, "SELECT versione_sw FROM collaudi WHERE num_seriale = ? AND cod_prodotto = ?", sn, "TS-2X45").Rows.Cast<DataRow>().Single()[0]);
+
+				// an angle out of tolerance, a node that is not there
+				CanNode.AngleX = 300;
+				Run(can);
+				Assert.True(can.repeatBtn.Enabled);
+				CanNode.AngleX = 3;
+				Run(can, can.repeatBtn);
+				Assert.Equal(1, can.EndedOK());
+				CanNode.Present = false;
+				try
+				{
+					Run(j1939);
+				}
+				finally
+				{
+					CanNode.Present = true;
+				}
+				Assert.Equal("address claim?", Field<Label>(j1939, "label2").Text);
+				j1939.endButton.PerformClick();
+				Assert.Equal(-1, j1939.EndedOK());
+			}
+
+			// a wrong answer fails its step: repeated it fails again, and ended the sequence failed
+			using (Form1 f = OpenDevice())
+			using (new Board(98, "BOARD_BENCH_FAIL=$lin 2 0;"))
+			{
+				DoPanel lin = Panel<DoPanel>(f, "linearize");
+				Run(lin);
+				Assert.Equal("$lin 2 0; -> ERR", Field<Label>(lin, "label2").Text);
+				Run(lin, lin.repeatBtn);
+				Assert.True(lin.repeatBtn.Enabled);
+				lin.endButton.PerformClick();
+				Assert.Equal(-1, lin.EndedOK());
+				Assert.Equal("NON OK", Field<Label>(lin, "label").Text);
+			}
+		}
+	
+
+		static void PumpUntil(Func<bool> done)
+		{
+			Stopwatch sw = Stopwatch.StartNew();
+			while (!done() && sw.ElapsedMilliseconds < 10000)
+			{
+				Application.DoEvents();
+				Thread.Sleep(5);
+			}
+		}
+
+		[Fact]
+		public void Lab3ReadsAndSendsParametersAndZeroesTheTilt()
+		{
+			using (Form1 f = OpenDevice())
+			using (new Board(99))
+			{
+				TabControl tabs = Field<TabControl>(f, "tabControlH2");
+				Assert.Equal(new[] { "Lab3Auto", "Lab3Manual", "Lab3Load" }, tabs.TabPages.Cast<TabPage>().Skip(1).Select(t => t.Text));
+				tabs.SelectedIndex = 2;
+				DeviceObject dev = Field<DeviceObject>(f, "deviceObject");
+				Lab3Generic manual = dev.lab3manual;
+				string said = null;
+				manual.DeviceData += (s, e) => said = e.message;
+				CfgSectionObject sec = manual.manualCfgSection;
+				int gain = Enumerable.Range(0, sec.GetParNumber()).Single(j => sec.GetParName(j) == "GAIN");
+				sec.SetParValue(gain, "33");
+				manual.readButton.PerformClick();
+				Assert.Equal("10", sec.GetParValue(gain));
+				sec.SetParValue(gain, "42");
+				manual.sendButton.PerformClick();
+				Assert.Equal("SEND: OK", said);
+				sec.SetParValue(gain, "7");
+				manual.readButton.PerformClick();
+				Assert.Equal("42", sec.GetParValue(gain));
+
+				// the zero-level step: the tilt read by the automatic page goes to 0
+				Lab3Generic auto = dev.lab3auto;
+				tabs.SelectedIndex = 1;
+				auto.startButton.PerformClick();
+				PumpUntil(() => auto.labelAngValori.Text == "2.35");
+				Assert.Equal("2.35", auto.labelAngValori.Text);
+				tabs.SelectedIndex = 2;
+				manual.zeroLevelButton.PerformClick();
+				Assert.Equal("Zero tilt: OK", said);
+				PumpUntil(() => Field<TextBox>(manual.dgnPanel, "textBox").Text.Contains("Zero tilt"));
+				Assert.Contains("Zero tilt", Field<TextBox>(manual.dgnPanel, "textBox").Text);
+				PumpUntil(() => auto.labelAngValori.Text == "0.00");
+				Assert.Equal("0.00", auto.labelAngValori.Text);
+				Assert.Equal("0.40", auto.labelCurValori.Text);
+				tabs.SelectedIndex = 1;
+				auto.startButton.PerformClick();
+				Assert.Equal("START", auto.startButton.Text);
+			}
+		}
+	}
+}
