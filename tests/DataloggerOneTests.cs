@@ -18,8 +18,9 @@ namespace belberia.Tests
 	public class DataloggerOneTests
 	{
 		/// <summary>
-		/// The simulated board (stubs/board.py, with stubs/board_datalogger.py) on /dev/ttyUSB<n>,
-		/// stopped by Dispose.
+		/// The simulated board (stubs/board.py, with stubs/board_datalogger.py) on
+		/// /dev/ttyUSB<n><pid>, stopped by Dispose. The runner's pid keeps apart the boards of runs
+		/// on one machine.
 		/// </summary>
 		class Board : IDisposable
 		{
@@ -28,7 +29,7 @@ namespace belberia.Tests
 
 			public Board(int n)
 			{
-				port = "/dev/ttyUSB" + n;
+				port = "/dev/ttyUSB" + n + Process.GetCurrentProcess().Id;
 				string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
 				process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false });
 				for (int i = 0; i < 100 && !File.Exists(port); i++)

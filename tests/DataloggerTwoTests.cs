@@ -15,8 +15,9 @@ namespace belberia.Tests
 	public class DataloggerTwoTests
 	{
 		/// <summary>
-		/// The simulated board (stubs/board.py with stubs/board_dump.py) on /dev/ttyUSB3n, with its
-		/// memories in the folder dir; stopped by Dispose.
+		/// The simulated board (stubs/board.py with stubs/board_dump.py) on /dev/ttyUSB3n<pid>, with
+		/// its memories in the folder dir; stopped by Dispose. The runner's pid keeps apart the
+		/// boards of runs on one machine.
 		/// </summary>
 		class Board : IDisposable
 		{
@@ -26,7 +27,7 @@ namespace belberia.Tests
 
 			public Board(int n, Action<string> prepare = null)
 			{
-				port = "/dev/ttyUSB3" + n;
+				port = "/dev/ttyUSB3" + n + Process.GetCurrentProcess().Id;
 				Directory.CreateDirectory(dir);
 				if (prepare != null)
 					prepare(dir);
@@ -152,10 +153,12 @@ namespace belberia.Tests
 				{
 					RemoteMonitor rm = new RemoteMonitor(cs, new SessionContainer(), Names(board.dir), new VersionContainer());
 					List<string> shown = new List<string>();
-					rm.RemoteMonitorData += (s, e) => { lock (shown) shown.Add(e.GetLine2()); };
+					// The session's last event comes once it is closed and its log written.
+					bool ended = false;
+					rm.RemoteMonitorData += (s, e) => { lock (shown) { shown.Add(e.GetLine2()); ended = !rm.IsOpen(); } };
 					rm.Open(tGsmConnection.GSM_CONNECTED);
 					board.Signal("USR1");
-					WaitFor(() => !rm.IsOpen(), 8000);
+					WaitFor(() => { lock (shown) return ended; }, 8000);
 					rm.timer.Stop();
 					Assert.False(rm.IsOpen());
 					lock (shown)
