@@ -1283,9 +1283,8 @@ namespace belberia
 				reader.SetRawStr(System.IO.File.ReadAllBytes(path));
 				if (myLEparser == null)
 					myLEparser = new LogicalExpressionParser();
-				if (jsonExpando == null)
-					jsonExpando = new JsonExpando(myIniManager, myVC, myNC, myLEparser, mySettings, myCommonSerial, myBFC, myPCANLink, myPiSerial);
-				myBFC.boardInterfaceTree = jsonExpando.Expand(reader.GetRawStr(), reader, false) as BoardInterfaceTree;
+				JsonExpando listExpando = new JsonExpando(myIniManager, myVC, myNC, myLEparser, mySettings, myCommonSerial, myBFC, myPCANLink, myPiSerial);
+				myBFC.boardInterfaceTree = listExpando.Expand(reader.GetRawStr(), reader, false) as BoardInterfaceTree;
 			}
 			catch (Exception ex)
 			{
