@@ -7,9 +7,6 @@ namespace belberia
     public class PiGui { }                  // bench and production-test panels
     public class CfgComposedSectionObject { } // JSON device pages (1)
 }
-namespace Melsatra
-{
-}
 namespace PrecisionTimer
 {
     public class Timer { }                  // bench and production-test panels
