@@ -80,10 +80,12 @@ namespace belberia.Tests
 				Assert.Equal(board.port, Field<SettingsObject>(form, "mySettings").portName);
 				Assert.Equal(CommonSerial.serialPort.BaudRate + " bps", Field<ToolStripStatusLabel>(form, "toolStripStatusLabelBaudRate").Text);
 
-				// A forced name no port answers to is refused; while the port is open no other is taken.
+				// A forced name no port answers to is refused as missing, and not kept; while the port
+				// is open no other is taken.
 				Call(form, "ChangeSerialPort", "/dev/ttyUSB_none");
 				Assert.Equal(board.port, CommonSerial.serialPort.PortName);
-				Assert.EndsWith("busy", Field<ToolStripStatusLabel>(form, "statusMessage").Text);
+				Assert.EndsWith("missing", Field<ToolStripStatusLabel>(form, "statusMessage").Text);
+				Assert.Equal("", Field<SettingsObject>(form, "mySettings").forcedPortName);
 				Form1.myCommonSerial.Open();
 				try
 				{
@@ -182,6 +184,27 @@ namespace belberia.Tests
 				Assert.Equal(dir, Field<SettingsObject>(form, "mySettings").savePathDLdump);
 			}
 			Directory.Delete(dir, true);
+		}
+
+		[Fact]
+		public void UserAndLogFoldersMissingAtStartAreMade()
+		{
+			SettingsObject saved = SettingsManager.Load();
+			string dir = NewFolder();
+			SettingsObject so = SettingsManager.Load();
+			so.savePath = Path.Combine(dir, "user");
+			so.logFolder = Path.Combine(dir, "log");
+			SettingsManager.Save(so);
+			try
+			{
+				using (new Form1())
+					Assert.True(Directory.Exists(so.savePath) && Directory.Exists(so.logFolder));
+			}
+			finally
+			{
+				SettingsManager.Save(saved);
+				Directory.Delete(dir, true);
+			}
 		}
 
 		[Fact]

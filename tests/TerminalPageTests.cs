@@ -212,11 +212,12 @@ namespace belberia.Tests
 					Assert.Equal(string.Format(W("VerifyMessage_FoundErrorOn"), "motor", "1", "ramp", "15", "20"), status.Text);
 					Assert.Equal(Color.Red, status.ForeColor);
 
-					// A line that is no table cell is a syntax error and is not sent.
-					edit.Text = "motor[2].speed=1\nspeed 5\n";
+					// A line that is no table cell is a syntax error and is not sent; a line the board
+					// refuses is one too, and its message stays after the good lines that follow.
+					edit.Text = "motor[2].speed=1\nspeed 5\nmotor[3].speed=\nmotor[2].speed=1\n";
 					Call(form, "TxtSend");
 					Assert.True(Until(idle));
-					Assert.Equal(W("VerifyMessage_TableSyntaxError") + ": " + W("VerifyMessage_Line") + "2", status.Text);
+					Assert.Equal(W("VerifyMessage_TableSyntaxError") + ": " + W("VerifyMessage_Line") + "3", status.Text);
 
 					Call(form, "TxtGetTables");
 					Assert.True(Until(idle));

@@ -25,15 +25,32 @@ namespace belberia
 		/// </summary>
 		public Form1()
 		{
+			// The controls are created in the saved language (LanguageInit reports one this system lacks).
+			mySettings = SettingsManager.Load();
+			try
+			{
+				SetCulture(mySettings.language ?? "");
+			}
+			catch (System.Globalization.CultureNotFoundException)
+			{
+			}
 			this.InitializeComponent();
 			Application.AddMessageFilter(this);
 
 			myVC = new VersionContainer();
 			myVC.CheckGlobalizationNumberDecimalSeparator();
 			myIniManager = new IniManager();
-			mySettings = SettingsManager.Load();
 			TerminalMain.AppSettings = mySettings;
 			myNC = new NamesContainer(mySettings.savePath, mySettings.savePath, mySettings.lastUsername, mySettings.savePath, mySettings.logFolder, myVC);
+			// The user and log folders are made when missing; one that cannot be made is reported when used.
+			try
+			{
+				System.IO.Directory.CreateDirectory(mySettings.savePath);
+				System.IO.Directory.CreateDirectory(mySettings.logFolder);
+			}
+			catch (Exception)
+			{
+			}
 			myNC.SetDefaultDir(mySettings.savePath);
 			myNC.AddComputerToLogFilename(Environment.MachineName);
 			SetProgramEnvironment();
@@ -1121,10 +1138,7 @@ namespace belberia
 			// "" is the neutral culture; a culture without resources of its own gets the neutral texts.
 			try
 			{
-				System.Globalization.CultureInfo ci = new System.Globalization.CultureInfo(lingua);
-				System.Threading.Thread.CurrentThread.CurrentUICulture = ci;
-				Woerter.Culture = ci;
-				myCI = ci;
+				SetCulture(lingua);
 			}
 			catch (Exception ex)
 			{
@@ -1133,6 +1147,16 @@ namespace belberia
 			}
 			LocalizeStrings();
 			LanguageMenuCheck(lingua);
+		}
+
+		/// <summary>
+		/// set the culture of the texts
+		/// </summary>
+		private void SetCulture(string lingua) {
+			System.Globalization.CultureInfo ci = new System.Globalization.CultureInfo(lingua);
+			System.Threading.Thread.CurrentThread.CurrentUICulture = ci;
+			Woerter.Culture = ci;
+			myCI = ci;
 		}
 
 		/// <summary>
@@ -1844,17 +1868,20 @@ namespace belberia
 			// A port named by hand (forced), taken even if the list does not hold it.
 			if (string.IsNullOrEmpty(strPortName))
 				return;
+			SetSerialPort(strPortName, tPortStatusGsm.standard, false);
+			// A refused name is not kept: the old port stays.
+			if (mySPMG.GetPortName() != strPortName)
+				return;
 			mySPMG.SetForcedPortName(strPortName);
 			mySettings.forcedPortName = strPortName;
-			SetSerialPort(strPortName, tPortStatusGsm.standard, false);
 		}
 
 		/// <summary>
-		/// set serial port for or warn it to be busy
+		/// set serial port for or warn it to be busy or missing
 		/// </summary>
 		[SuppressMessage("MS.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		private void SetSerialPort(string portName, tPortStatusGsm portStatus, [MarshalAs(UnmanagedType.U1)] bool gsm_from_ini) {
-			// An open port of this program stays as it is; a port another program holds is refused.
+			// An open port of this program stays as it is; a port another program holds, or one the system lacks, is refused.
 			if (CommonSerial.serialPort != null && CommonSerial.serialPort.IsOpen)
 			{
 				statusMessage.Text = Woerter.TT_26_SerialPort + " " + CommonSerial.serialPort.PortName + " is open";
@@ -1862,7 +1889,7 @@ namespace belberia
 			}
 			if (!myCommonSerial.CheckPortIsStillFree(portStatus, portName))
 			{
-				statusMessage.Text = Woerter.TT_26_SerialPort + " " + portName + ": busy";
+				statusMessage.Text = Woerter.TT_26_SerialPort + " " + portName + (Array.IndexOf(SerialPort.GetPortNames(), portName) < 0 ? ": missing" : ": busy");
 				return;
 			}
 			// The line settings are the board family's.
@@ -1952,7 +1979,7 @@ namespace belberia
 					SetStatusMessage(Woerter.Term_StopComType, tStatusMessageWarningLevel.Warning);
 					return;
 				}
-				// The port with the current board's line settings and terminator.
+				// The port with the current board's line settings and terminator; with no board, the port's own.
 				BoardPropertiesObject bpo = myBFC.currentBoard;
 				try
 				{
@@ -1961,7 +1988,7 @@ namespace belberia
 						myCommonSerial.UpdatePort(selectedPortnameStatusGsm, mySettings.portName, bpo.baudRate, bpo.parity, bpo.dataBits, bpo.stopBits);
 						myCommonSerial.SetTerminatorSend(bpo.terminatorSend);
 					}
-					else
+					else if (CommonSerial.serialPort == null || CommonSerial.serialPort.PortName != mySettings.portName)
 						myCommonSerial.UpdatePort(selectedPortnameStatusGsm, mySettings.portName, 19200, Parity.Even, 8, StopBits.One);
 					myCommonSerial.Open();
 				}
@@ -1971,6 +1998,8 @@ namespace belberia
 					SetStatusMessage(ex.Message, tStatusMessageWarningLevel.Alarm);
 					return;
 				}
+				if (statusMessage.Text == Woerter.Term_StopComType)
+					SetStatusMessage("", tStatusMessageWarningLevel.Standard);
 				myCommonSerial.SetMode(tSerialMode.Terminal);
 				myCommonSerial.CommonSerialDataTerminal += CommonSerial_DataTerminal;
 				terminalComm.SendToDisplay(Woerter.Term_InitTerminalSession + "\r\n", tDisplayMode.Message, tDirectionOnSerial.Receive, DateTime.Now.Ticks);
