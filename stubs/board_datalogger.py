@@ -5,7 +5,11 @@ BlackBoxInitDue/SerialParser):
 - "GSGI8" -> the 8 general info lines (1 serial number, 2 firmware version, 7-8 dates in seconds).
 - "SSGI<pos>=<text>" -> line pos becomes text, "OK".
 - AUREQ frame: "AUREQ" 00 00 00 00 0A, the 16-byte challenge, its 16-byte digest -> "AUOK" when
-  the digest is the MD5 of the challenge, else "AUKO".
+  the digest is the MD5 of the challenge and the password in it is its level's, else "AUKO". The
+  challenge holds the name's length (byte 0), the password's length (byte 1), the name from byte 2,
+  the password from byte 4 + name length, the level in bytes 14-15 (low byte first).
+  The users' passwords by level: BOARD_DL_USERS="Root=<pwd>,Supervisor=<pwd>,..." replaces
+  those of USERS.
 - "GBBLOG" -> "BBLOGOR".
 - "GAA" (no line end) -> header packet: "GAA", n = 48, the first n + 2 header bytes, their
   byte sum mod 256.
@@ -25,6 +29,8 @@ import time
 EPOCH = 946684800  # 2000-01-01 00:00:00 UTC in Unix seconds
 PACKET = 8
 PWDLEN = 5
+LEVELS = {"Guest": 1, "User": 2, "Supervisor": 3, "Root": 4}
+USERS = {"Root": "root1", "Supervisor": "super", "User": "user1", "Guest": "guest"}
 BINARY = (b"AUREQ", b"GAA", b"hByte", b"gByte", b"\x1b", b"\x01", b"\x02\x00")
 
 
@@ -40,6 +46,9 @@ class Datalogger:
         self.expect_time = False
         self.password = None
         self.buf = b""
+        users = dict(USERS)
+        users.update(u.split("=", 1) for u in os.environ.get("BOARD_DL_USERS", "").split(",") if "=" in u)
+        self.users = {LEVELS[name]: pwd for name, pwd in users.items() if name in LEVELS}
 
     def clock(self):
         return (self.clock_set + int(time.monotonic() - self.clock_at)) & 0xFFFFFFFF
@@ -86,7 +95,9 @@ class Datalogger:
         if b.startswith(b"AUREQ"):
             if len(b) < 42:
                 return 0, None
-            ok = hashlib.md5(b[10:26]).digest() == b[26:42]
+            c = b[10:26]
+            pwd = c[4 + c[0]:4 + c[0] + c[1]].decode("latin-1")
+            ok = hashlib.md5(c).digest() == b[26:42] and self.users.get(c[14] + 256 * c[15]) == pwd
             return 42, b"AUOK\r\n" if ok else b"AUKO\r\n"
         if b.startswith(b"GAA"):
             size = 48

@@ -74,9 +74,21 @@ namespace belberia.Tests
 						connect.Show();
 						ListBox identities = (ListBox)connect.Controls.Find("listBox2", true)[0];
 						Assert.Equal(4, identities.Items.Count);
+						// The supervisor without a password: refused, the form ready again.
+						Button login = (Button)connect.AcceptButton;
 						identities.SelectedIndex = 1;
-						((Button)connect.AcceptButton).PerformClick();
+						login.PerformClick();
 						Stopwatch sw = Stopwatch.StartNew();
+						while (!login.Enabled && sw.ElapsedMilliseconds < 15000)
+						{
+							Application.DoEvents();
+							Thread.Sleep(10);
+						}
+						Assert.Equal(tAccessStatus.Denied, user.GetAccessStatus());
+
+						identities.SelectedIndex = 1;
+						connect.Controls.OfType<TextBox>().Single(t => t.PasswordChar == '*').Text = "super";
+						login.PerformClick();
 						while (sc.GetHeader() == null && sw.ElapsedMilliseconds < 15000)
 						{
 							Application.DoEvents();

@@ -125,8 +125,8 @@ namespace belberia.Tests
 			{
 				try
 				{
-					// The login form, once open: the second identity (a supervisor), Login; closed
-					// when it has not ended in 30 s.
+					// The login form, once open: the second identity (a supervisor), its password,
+					// Login; closed when it has not ended in 30 s.
 					Stopwatch clicked = null;
 					System.Windows.Forms.Timer login = new System.Windows.Forms.Timer { Interval = 100 };
 					login.Tick += delegate
@@ -138,6 +138,7 @@ namespace belberia.Tests
 						{
 							clicked = Stopwatch.StartNew();
 							((ListBox)connect.Controls.Find("listBox2", true)[0]).SelectedIndex = 1;
+							connect.Controls.OfType<TextBox>().Single(t => t.PasswordChar == '*').Text = "super";
 							((Button)connect.AcceptButton).PerformClick();
 						}
 						else if (clicked.ElapsedMilliseconds > 30000)

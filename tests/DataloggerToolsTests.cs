@@ -120,6 +120,8 @@ namespace belberia.Tests
 			byte[] memory = Enumerable.Range(0, 100).Select(i => (byte)(i * 17 + 3)).ToArray();
 			using (Board board = new Board(0, dir => File.WriteAllBytes(Path.Combine(dir, "dump_Stato.bin"), memory)))
 			{
+				// The dump is a user's.
+				new User().SetLevel(tUserLevel.User);
 				Form1 form = Start(board);
 				string file = IoSettings.PathDump + "Dump_Stato.txt";
 				try
@@ -141,6 +143,7 @@ namespace belberia.Tests
 				{
 					File.Delete(file);
 					form.Close();
+					new User().SetLevel(tUserLevel.Unknown);
 				}
 			}
 		}

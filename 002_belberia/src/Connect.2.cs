@@ -64,7 +64,7 @@ namespace belberia
     ///    the serial number, line 2 the firmware version.
     /// 2. FaseUno sends the AUREQ frame (10 bytes), the 16-byte challenge and its 16-byte digest
     ///    (MD5 of the challenge); the board answers "AUOK" when the digest is the one of the
-    ///    challenge, else "AUKO".
+    ///    challenge and the password in it is the one of the level in it, else "AUKO".
     /// 3. HeaderDownloadGeneric sends "GAA"; the board answers the header packet: "GAA", the
     ///    header size n (1 byte), n + 2 header bytes and their checksum (byte sum mod 256).
     /// The general info, the serial number, the header and the peer ("DL") then land in
@@ -100,6 +100,7 @@ namespace belberia
 
         private CommonSerial serial;
         private int timeOut;
+        private static int LoginTimeOut = 5000;
         private int numByteToWrite;
         private static string CbValDual = ConnectedType.Dual.ToString();
         private static bool FullCommProt = false;
@@ -245,7 +246,7 @@ namespace belberia
         private void PrepareForAuthentication()
         {
             loginLista = new string[] { "Select the board type and the user, then Login", "Connecting...",
-                "Authenticating...", "Authenticated", "Access denied" };
+                "Authenticating...", "Authenticated", "Access denied", "No answer from the board (timeout)" };
             phase = tPhase.Idle;
             connectionUp = false;
             lock (rxConnect)
@@ -478,7 +479,7 @@ namespace belberia
 
         private void AuthenticationAnswer()
         {
-            int index = listBox2.SelectedIndex;
+            int index = listedIdentities[listBox2.SelectedIndex];
             if (strAURQ != "AUOK")
             {
                 connectUser.AccessStatus = tAccessStatus.Denied;

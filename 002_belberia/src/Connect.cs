@@ -73,6 +73,10 @@ namespace belberia
         private static string[] FamilyNameLista = new string[] { "Rossi", "Bianchi", "Verdi", "Neri" };
         private static string[] CompanyLista = new string[] { "Alpha Labs", "Beta Works", "Gamma Corp", "Delta Tech" };
         private static tUserLevel[] LevelLista = new tUserLevel[] { tUserLevel.Root, tUserLevel.Supervisor, tUserLevel.User, tUserLevel.Guest };
+        /// <summary>
+        /// The index into the arrays above of each identity listBox2 shows, in its order.
+        /// </summary>
+        private List<int> listedIdentities = new List<int>();
         private static int counterTimeOut;
         /// <summary>
         /// TimeOutLocal counts calls and each call waits at least 1 ms, so 500 gives a window of
@@ -427,7 +431,7 @@ namespace belberia
         private void FaseUno()
         {
             // Creo il digest combinando nome e password
-            int idNum = (int)LevelLista[(int)(listBox2.SelectedIndex)];
+            int idNum = (int)LevelLista[listedIdentities[listBox2.SelectedIndex]];
             // Convert.ToByte throws OverflowException unless each part is 0..255, so the level
             // must lie between 0 and 65535. Example: 300 gives high byte 1 and low byte 44.
             byte idNum1 = Convert.ToByte(idNum >> 8);
@@ -519,6 +523,7 @@ namespace belberia
         {
             loginSelect = 0;
             listBox2.Items.Clear();
+            listedIdentities.Clear();
             textBox4.Clear();
 
             // Only levels numerically above userLevelLimit are listed, and only identities whose
@@ -530,7 +535,10 @@ namespace belberia
                     string ss = GetCompositeName(tNames.cfUsername);
 
                     if (Convert.ToString(FirstNameLista[ii]).Contains(ss))
+                    {
                         listBox2.Items.Add(LevelToString(LevelLista[ii]) + "  " + FirstNameLista[ii] + "  " + FamilyNameLista[ii] + "  " + CompanyLista[ii]);
+                        listedIdentities.Add(ii);
+                    }
                 }
             }
 
@@ -538,7 +546,7 @@ namespace belberia
             if (listBox2.Items.Count > 0)
             {
                 listBox2.SelectedIndex = 0;
-                loginSelect = (int)LevelLista[listBox2.SelectedIndex];
+                loginSelect = (int)LevelLista[listedIdentities[listBox2.SelectedIndex]];
             }
         }
 
@@ -986,6 +994,7 @@ namespace belberia
                 clearForm();
                 DisableAll();
                 FaseZero();
+                timer1.Start();
             }
             else
             {
@@ -1030,8 +1039,24 @@ namespace belberia
 
         #region TIMER1
 
+        /// <summary>
+        /// A login step (general info, authentication) that gets no answer in LoginTimeOut ms ends
+        /// the login: the form is ready for the next one.
+        /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
+            if (phase == tPhase.Idle)
+            {
+                timer1.Stop();
+                return;
+            }
+            timeOut += timer1.Interval;
+            if (timeOut < LoginTimeOut)
+                return;
+            timer1.Stop();
+            serialLogWriteStatus("Auth.: no answer");
+            PrepareExitOnError();
+            ControlSetText(textBox1, loginLista[5]);
         }
 
         #endregion

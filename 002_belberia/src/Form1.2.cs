@@ -561,6 +561,9 @@ namespace belberia
 			groupBoxGenInfo.Visible = myVis.groupBoxGenInfo;
 			groupBoxClockDL.Visible = myVis.groupBoxClockDL;
 			groupBoxResetDL.Visible = myVis.groupBoxResetDL;
+			groupBoxDump.Visible = myVis.groupBoxDump;
+			groupBoxMonitor.Visible = myVis.groupBoxMonitor;
+			remoteDisplayToolStripButton.Visible = remoteDisplayToolStripMenuItem.Visible = myVis.remoteDisplay;
 			clockButtonRead.Visible = myVis.clockButtonRead;
 			clockButtonSet.Visible = myVis.clockButtonSet;
 			clockButtonSetAny.Visible = myVis.clockButtonSetAny;
@@ -573,6 +576,9 @@ namespace belberia
 		private void RefreshLevelEnable() {
 			myEn.SetLevel(myUser.GetLevel());
 			groupBoxConvertBDL.Enabled = myEn.groupBoxConvertBDL;
+			groupBoxDump.Enabled = myEn.groupBoxDump;
+			groupBoxMonitor.Enabled = myEn.groupBoxMonitor;
+			remoteDisplayToolStripButton.Enabled = remoteDisplayToolStripMenuItem.Enabled = myEn.remoteDisplay;
 			clockButtonRead.Enabled = myEn.clockButtonRead;
 			clockButtonSet.Enabled = myEn.clockButtonSet;
 			clockButtonSetAny.Enabled = myEn.clockButtonSetAny;

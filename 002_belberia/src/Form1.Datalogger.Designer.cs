@@ -121,7 +121,10 @@ namespace belberia
             this.connectToolStripButton.Text = Woerter.TS_Button_connect;
             this.connectToolStripButton.ToolTipText = Woerter.TT_03_Connect;
             this.connectToolStripButton.Click += new System.EventHandler(this.connect_Click);
+            // connectToolStripLabel: the datalogger's peer and serial number; its colour is the
+            // terminal's connection light, which the padding keeps in sight without a text.
             this.connectToolStripLabel.Name = "connectToolStripLabel";
+            this.connectToolStripLabel.Padding = new System.Windows.Forms.Padding(8, 0, 8, 0);
             this.connectToolStripLabel.ToolTipText = Woerter.TT_17_connectLabel;
             this.connectToolStripLabel.Click += new System.EventHandler(this.connect_Click);
             this.gsmCallStartToolStripDropDownButton.Name = "gsmCallStartToolStripDropDownButton";
@@ -422,7 +425,7 @@ namespace belberia
                 headerUploadBuffer = CompileToBDL(compiler, File.ReadAllText(path));
                 statusMessage.Text = compiler.GetStructure();
             }
-            catch (NTException ex)
+            catch (Exception ex)
             {
                 headerUploadBuffer = null;
                 statusMessage.Text = ex.Message;

@@ -20,7 +20,6 @@ namespace belberia
             this.groupBoxSerialTerm = new System.Windows.Forms.GroupBox();
             this.toolStripSerialTerm = new System.Windows.Forms.ToolStrip();
             this.terminalOpenToolStripButton = new System.Windows.Forms.ToolStripButton();
-            this.connectToolStripLabel = new System.Windows.Forms.ToolStripLabel();
             this.toolStripSeparator31 = new System.Windows.Forms.ToolStripSeparator();
             this.tsButtonFont1 = new System.Windows.Forms.ToolStripButton();
             this.tsButtonFont2 = new System.Windows.Forms.ToolStripButton();
@@ -130,7 +129,6 @@ namespace belberia
             // 
             this.toolStripSerialTerm.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.terminalOpenToolStripButton,
-            this.connectToolStripLabel,
             this.toolStripSeparator31,
             this.tsButtonFont1,
             this.tsButtonFont2});
@@ -143,13 +141,6 @@ namespace belberia
             this.terminalOpenToolStripButton.Text = Woerter.TS_Button_terminalOpen;
             this.terminalOpenToolStripButton.ToolTipText = Woerter.TT_04_OpenTerminal;
             this.terminalOpenToolStripButton.Click += new System.EventHandler(this.terminalOpen_Click);
-            // 
-            // connectToolStripLabel
-            // 
-            this.connectToolStripLabel.AutoSize = false;
-            this.connectToolStripLabel.Name = "connectToolStripLabel";
-            this.connectToolStripLabel.Size = new System.Drawing.Size(16, 16);
-            this.connectToolStripLabel.ToolTipText = Woerter.TT_17_connectLabel;
             // 
             // tsButtonFont1
             // 
