@@ -21,7 +21,8 @@ import os
 import re
 import time
 
-PARAMETERS = {"MODE": "1", "GAIN": "10", "OFFSET": "0", "LABEL": "SIM", "ALARM": "0", "LEDS": "3"}
+PARAMETERS = {"MODE": "1", "GAIN": "10", "OFFSET": "0", "LABEL": "SIM", "ALARM": "0", "LEDS": "3",
+              "ADDRESS": "192.168.1.10"}
 READ_TERMINATORS = ("=", "?", ":")
 
 

@@ -132,7 +132,7 @@ namespace belberia.Tests
 				Assert.Same(Field<TabPage>(f, "tabPageH21"), Field<TabControl>(f, "tabControlH2").TabPages[0]);
 				CfgObject cfg = Field<DeviceObject>(f, "deviceObject").tabControlCfg;
 				Assert.Same(cfg, Field<Panel>(f, "panelConfig").Controls[0]);
-				Assert.Equal(new[] { "MODE", "GAIN", "OFFSET", "LABEL", "ALARM", "LEDS" }, cfg.GetSections().SelectMany(s => s.arrParPanel).Select(p => p.Name));
+				Assert.Equal(new[] { "MODE", "GAIN", "OFFSET", "LABEL", "ALARM", "LEDS", "IP1", "IP2", "IP3", "IP4" }, cfg.GetSections().SelectMany(s => s.arrParPanel).Select(p => p.Name));
 				Assert.True(Field<Button>(f, "buttonH42").Enabled);
 			}
 		}
@@ -161,6 +161,35 @@ namespace belberia.Tests
 					Run(f, "buttonH43");
 					Assert.Equal(tBPEhConfigStatus.Checked, Field<tBPEhConfigStatus>(f, "bpehConfigStatus"));
 					Assert.Equal("", Field<DeviceObject>(f, "deviceObject").tabControlCfg.deviceDataEventArgs.checkResultStr);
+				}
+				finally
+				{
+					Form1.myCommonSerial.ReleaseSerialPort();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The composed parameter ADDRESS goes to the board as its parts joined, and a value read
+		/// comes back into its parts.
+		/// </summary>
+		[Fact]
+		public void ComposedValueIsSentJoinedAndReadIntoItsParts()
+		{
+			using (Board board = new Board(64))
+			using (Form1 f = OpenDevice())
+			{
+				Form1.myCommonSerial = OpenPort(board.port);
+				try
+				{
+					((NumericUpDown)Par(f, "IP4").parValue).Value = 77;
+					Run(f, "buttonH42");
+					BPEhLink link = new BPEhLink(Form1.myCommonSerial, null);
+					Assert.Equal("ADDRESS=192.168.1.77", link.SendAndWaitAnsBPE("ADDRESS", -1));
+
+					link.SendAndWaitAnsBPE("ADDRESS=10.0.0.7", -1);
+					Run(f, "buttonH41");
+					Assert.Equal(new[] { "10", "0", "0", "7" }, new[] { "IP1", "IP2", "IP3", "IP4" }.Select(n => Par(f, n).strValue));
 				}
 				finally
 				{

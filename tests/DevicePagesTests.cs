@@ -42,10 +42,10 @@ namespace belberia.Tests
 			CfgObject cfg = dev.tabControlCfg;
 			Assert.Equal(new[] { tDeviceTab.Config, tDeviceTab.Monitor, tDeviceTab.Command }, dev.arrTabOrder);
 			Assert.Equal("Board", cfg.TabPages[0].Text);
-			Assert.Equal(new[] { "Setup", "Outputs" }, cfg.arrCfgSectionObject.Select(s => s.GetName()));
+			Assert.Equal(new[] { "Setup", "Outputs", "Network" }, cfg.arrCfgSectionObject.Select(s => s.GetName()));
 			CfgSectionObject setup = cfg.arrCfgSectionObject[0];
 			Assert.Equal(new[] { "GAIN", "LABEL", "MODE", "OFFSET" }, Enumerable.Range(0, setup.GetParNumber()).Select(j => setup.GetParName(j)));
-			Assert.Equal(6, cfg.totalNumParameter);
+			Assert.Equal(7, cfg.totalNumParameter);
 			Assert.Equal("\r\n", dev.propertiesObj.readParTermination);
 			Assert.Equal(5, dev.propertiesObj.charDelay);
 

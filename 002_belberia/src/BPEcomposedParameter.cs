@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 
 namespace belberia
 {
@@ -59,7 +61,15 @@ namespace belberia
 public class BPEcomposedParameter
 {
     private string composedParName;
-    private string separator;
+    public string separator;
+
+    // the parts' values by index, and their join (MergeFromAllIndexedStrings)
+    public string[] arrIndexedStrPar;
+    public string compoundPar;
+    // each part's library of values and the index of the one selected (no library: the part's
+    // own value counts)
+    public List<ArrayList> listValues;
+    public List<int> listCompParValues;
 
     private BPEfield[] arrField;
 
@@ -196,6 +206,59 @@ public class BPEcomposedParameter
             // Set even when no field changed, but never for a null answer.
             used = true;
         }//end BPEcomposedParameter:SetComposedValues
+
+        /// <summary>
+        /// sect is the parameter's name, par its parts' names with ':' between them: each part
+        /// becomes a field (its text the name) with no value and no library yet. For example
+        /// "IP1:IP2" gives two parts.
+        /// </summary>
+        public void SetData(string sect, string par)
+        {
+            composedParName = sect;
+            string[] names = par.Split(':');
+            arrIndexedStrPar = new string[names.Length];
+            listValues = new List<ArrayList>();
+            listCompParValues = new List<int>();
+            foreach (string name in names)
+            {
+                AddField(name);
+                listValues.Add(new ArrayList());
+                listCompParValues.Add(0);
+            }
+            MergeFromAllIndexedStrings();
+        }//end BPEcomposedParameter:SetData
+
+        /// <summary>
+        /// The indexed strings become the fields' values and compoundPar their join: "192",
+        /// "168", "1", "10" with "." give "192.168.1.10".
+        /// </summary>
+        public string MergeFromAllIndexedStrings()
+        {
+            for (int i = 0; i < arrField.Length; i++)
+            {
+                arrField[i].SetVal(arrIndexedStrPar[i]);
+            }
+            compoundPar = GetComposedValues();
+            return compoundPar;
+        }//end BPEcomposedParameter:MergeFromAllIndexedStrings
+
+        /// <summary>
+        /// Each part's selected library value, or its own value when it has no library, joined
+        /// by the separator.
+        /// </summary>
+        public string GetAllSelectedValues()
+        {
+            string text = "";
+            for (int i = 0; i < arrField.Length; i++)
+            {
+                if (i > 0)
+                {
+                    text += separator;
+                }
+                text += (listValues[i].Count > 0) ? listValues[i][listCompParValues[i]].ToString() : arrField[i].GetVal();
+            }
+            return text;
+        }//end BPEcomposedParameter:GetAllSelectedValues
 
 	}//end class
 

@@ -24,34 +24,34 @@ namespace belberia
 
         public void PrepareLayoutComposed(bool bck, string name, string intestazione, ContentAlignment align, LayoutObject lo, ActivePanel[] arrP, string id, bool customerHide, VersionContainer refVC)
         {
-            PrepareLayoutGeneric(bck, name, intestazione, align, arrP.Length, lo, arrP, id, customerHide, refVC);
+            PrepareLayoutB(bck, name, intestazione, align, lo, arrP, id, customerHide, refVC, false);
         }
 
         public void PrepareLayoutComposed(bool bck, string name, string intestazione, ContentAlignment align, LayoutObject lo, DescriptionPanel[] arrDP, ParameterPanel[] arrPP, ParameterPanel[] arrVP, string id, bool customerHide, VersionContainer refVC)
         {
-            PrepareLayoutGeneric(bck, name, intestazione, align, arrDP.Length, lo, arrDP, arrPP, arrVP, id, customerHide, refVC);
+            PrepareLayoutA(bck, name, intestazione, align, lo, arrDP, arrPP, arrVP, id, customerHide, refVC, false);
         }
 
         public void SetNameHeaderPar(string name, string header, string parName)
         {
-            this.name = name;
-            this.panelDescArray[0].txtDescription.backColor_ = this.defaultHeader;
-            this.panelDescArray[0].txtDescription.text_ = header;
-            this.panelDescArray[0].backColor_ = this.defaultHeader;
-            this.panelDescArray[1].txtDescription.backColor_ = this.defaultText;
-            this.panelDescArray[1].txtDescription.text_ = parName;
-            this.panelDescArray[1].backColor_ = this.defaultText;
+            this.Name = name;
+            this.arrDesPanel[0].desLabel.BackColor = SystemColors.ControlLight;
+            this.arrDesPanel[0].desLabel.Text = header;
+            this.arrDesPanel[0].BackColor = SystemColors.ControlLight;
+            this.arrDesPanel[1].desLabel.BackColor = GlobalVariables.Bck1;
+            this.arrDesPanel[1].desLabel.Text = parName;
+            this.arrDesPanel[1].BackColor = GlobalVariables.Bck1;
 
-            ParameterPanel pan = (ParameterPanel)this.panelArray[2];
+            ParameterPanel pan = (ParameterPanel)this.arrActivePanel[2];
 
-            pan.LCparameter.txtDescription.backColor_ = this.defaultText;
-            pan.LCparameter.txtDescription.foreColor_ = Color.Black;
-            pan.LCparameter.txtDescription.text_ = parName;
-            pan.LCvalue.txtDescription.backColor_ = Color.GhostWhite;
-            pan.LCvalue.txtDescription.foreColor_ = Color.Black;
-            pan.txtMemory.setBackColor_woChangeEvt(Color.White);
-            pan.txtMemory.setForeColor_woChangeEvt(Color.Black);
-            pan.txtMemory.textboxEventEnable();
+            pan.parName.BackColor = GlobalVariables.Bck1;
+            pan.parName.ForeColor = Color.Black;
+            pan.parName.Text = parName;
+            pan.parValue.BackColor = Color.GhostWhite;
+            pan.parValue.ForeColor = Color.Black;
+            pan.parValue.BackColor = Color.White;
+            pan.parValue.ForeColor = Color.Black;
+            pan.parValue.Enabled = true;
         }
 
 		/// <summary>
@@ -105,11 +105,11 @@ namespace belberia
         /// </summary>
         public void SetComposedParInternalValue(string str)
         {
-            this.panelParArray[0].txtMemory.setForeColor_woChangeEvt(Color.WhiteSmoke);
-            this.panelParArray[0].txtMemory.setBackColor_woChangeEvt(Color.LightGreen);
-            this.panelParArray[0].textMemory_ = this.composedPar.MergeFromAllIndexedStrings();
-            this.panelParArray[0].txtMemory.setForeColor_woChangeEvt(Color.Black);
-            this.panelParArray[0].txtMemory.setBackColor_woChangeEvt(Color.White);
+            this.arrParPanel[0].parValue.ForeColor = Color.WhiteSmoke;
+            this.arrParPanel[0].parValue.BackColor = Color.LightGreen;
+            this.arrParPanel[0].SetStrValue(this.composedPar.MergeFromAllIndexedStrings());
+            this.arrParPanel[0].parValue.ForeColor = Color.Black;
+            this.arrParPanel[0].parValue.BackColor = Color.White;
         }
 
         public string GetLineSetComposedParValue()
@@ -118,77 +118,77 @@ namespace belberia
         }
 
         /// <summary>
-        /// Assumes panelParArray has at least as many entries as listCompParValues.
+        /// Assumes arrParPanel has at least as many entries as listCompParValues.
         /// </summary>
         public void ShowAllInternalValues()
         {
             for (int i = 0; i < this.composedPar.listCompParValues.Count; i++)
             {
-                ((ParameterPanel)panelParArray[i]).textMemory_ = this.composedPar.listCompParValues[i].ToString();
+                ((ParameterPanel)arrParPanel[i]).SetStrValue(this.composedPar.listCompParValues[i].ToString());
             }
         }
 
         /// <summary>
-        /// Part i is taken from panel i, so arrStr must be at least as long as panelParArray. str
+        /// Part i is taken from panel i, so arrStr must be at least as long as arrParPanel. str
         /// is then rebuilt from the parts so that the name matches the edited values.
         /// </summary>
         public void AcquireFieldsFromGui()
         {
-            for (int i = 0; i < this.panelParArray.Length; i++)
+            for (int i = 0; i < this.arrParPanel.Length; i++)
             {
-                this.arrStr[i] = this.panelParArray[i].textMemory_;
+                this.arrStr[i] = this.arrParPanel[i].strValue;
             }
             this.str = this.composedPar.MergeFromAllIndexedStrings();
         }
 
         /// <summary>
-        /// panelArray must have at least four entries, because indices 2 and 3 are used. With en
-        /// false the panels get contextMenuStripEx, and the three menu items are created again on
+        /// arrActivePanel must have at least four entries, because indices 2 and 3 are used. With en
+        /// false the panels get contextMenuStrip, and the three menu items are created again on
         /// every such call.
         /// </summary>
         public void DisableFields(bool en)
         {
-            for (int i = 0; i < this.panelParArray.Length; i++)
+            for (int i = 0; i < this.arrParPanel.Length; i++)
             {
                 if (en == true)
                 {
-                    this.panelParArray[i].ContextMenuStrip = null;
+                    this.arrParPanel[i].ContextMenuStrip = null;
                 }
                 else
                 {
-                    this.panelParArray[i].ContextMenuStrip = this.contextMenuStripEx;
+                    this.arrParPanel[i].ContextMenuStrip = this.contextMenuStrip;
                 }
-                this.panelParArray[i].Enabled = en;
+                this.arrParPanel[i].Enabled = en;
             }
 
             if (en == true)
             {
-                this.panelArray[2].ContextMenuStrip = null;
+                this.arrActivePanel[2].ContextMenuStrip = null;
             }
             else
             {
-                this.panelArray[2].ContextMenuStrip = this.contextMenuStripEx;
+                this.arrActivePanel[2].ContextMenuStrip = this.contextMenuStrip;
             }
-            this.panelArray[2].Enabled = en;
+            this.arrActivePanel[2].Enabled = en;
 
             if (en == true)
             {
-                this.panelArray[3].ContextMenuStrip = null;
+                this.arrActivePanel[3].ContextMenuStrip = null;
             }
             else
             {
-                this.panelArray[3].ContextMenuStrip = this.contextMenuStripEx;
+                this.arrActivePanel[3].ContextMenuStrip = this.contextMenuStrip;
 
 
 
-                this.tsMenuItemSep = new ToolStripMenuItem();
+                this.tsSeparator = new ToolStripSeparator();
 
 
                 tsMenuItemShowComposedSectionParAndValues = new ToolStripMenuItem();
 
-				this.tsMenuItemDownloadCompound = new ToolStripMenuItem();
+				this.tsMenuItemSendSectionPar = new ToolStripMenuItem();
 			}
-            this.panelArray[3].Enabled = en;
+            this.arrActivePanel[3].Enabled = en;
 
         }
 
@@ -207,7 +207,7 @@ namespace belberia
         {
             if (this.arrStr.Length < 1)
             {
-                this.AddComposedParameter(BLL.Util.GetString((int)tString.BPEcomposedParameter1));
+                NRMessageBox.Show(BLL.Util.GetString((int)tString.BPEcomposedParameter1));
             }
 
             string str = "";
@@ -256,7 +256,7 @@ namespace belberia
                         {
                             // "+ " marks the entry at index listCompParValues[i]. When
                             // manageOnLibStored_ is not true, every entry gets "+ ".
-                            bool selected = (j == ind) || (((GuiByteArrayOrString)this.panelParArray[i].rtxtValue).refVC.manageOnLibStored_ != true);
+                            bool selected = (j == ind) || (((GuiByteArrayOrString)this.arrParPanel[i].parValue).refVC.manageOnLibStored_ != true);
                             str += (selected ? "+ " : "  ");
                             str += arrList[j].ToString(); if (j != (arrList.Count - 1)) str += Environment.NewLine;
                         }
@@ -270,20 +270,29 @@ namespace belberia
             {
                 str = BLL.Util.GetString((int)tString.BPEcomposedParameter2);
             }
-            this.ShowMe(str);
+            NRMessageBox.Show(str);
         }
 
         /// <summary>
-        /// Removes the opening and closing handlers from the menu that owns tsMenuItemSep, so they
+        /// While the menu is open a change of the composed value does not reach the section;
+        /// DropDown_Closed hands it on again.
+        /// </summary>
+        private void contextMenuOpening_Handler(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            ((ParameterPanel)this.arrActivePanel[2]).ParameterValueChanged -= this.ParameterValueChanged_Received;
+        }
+
+        /// <summary>
+        /// Removes the opening and closing handlers from the menu that owns tsSeparator, so they
         /// are not added up over repeated openings. Owner is null when the item is in no menu.
         /// </summary>
         private void DropDown_Closed(object sender, ToolStripDropDownClosedEventArgs e)
         {
-            this.rtxtValue.textboxEventChanged += this.textValueTextboxEventChanged;
-            if (null != this.tsMenuItemSep.Owner)
+            ((ParameterPanel)this.arrActivePanel[2]).ParameterValueChanged += this.ParameterValueChanged_Received;
+            if (null != this.tsSeparator.Owner)
             {
-                ((ToolStripDropDownMenu)this.tsMenuItemSep.Owner).Opening -= this.contextMenuOpening_Handler;
-                ((ToolStripDropDownMenu)this.tsMenuItemSep.Owner).Closed -= this.DropDown_Closed;
+                ((ToolStripDropDownMenu)this.tsSeparator.Owner).Opening -= this.contextMenuOpening_Handler;
+                ((ToolStripDropDownMenu)this.tsSeparator.Owner).Closed -= this.DropDown_Closed;
             }
         }
     }

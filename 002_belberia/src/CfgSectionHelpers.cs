@@ -231,6 +231,39 @@ namespace belberia
 		}
 	}
 
+	/// <summary>
+	/// A value box of a composed parameter's part: bytes or a text, with the settings that tell
+	/// whether the part's library is managed.
+	/// </summary>
+	public class GuiByteArrayOrString : TextBox
+	{
+		public VersionContainer refVC;
+	}
+
+	/// <summary>
+	/// The texts of the composed sections, by number.
+	/// </summary>
+	public enum tString
+	{
+		BPEcomposedParameter1,
+		BPEcomposedParameter2,
+		SeparatorEq
+	}
+
+	public static class BLL
+	{
+		public static class Util
+		{
+			/// <summary>
+			/// The text of a tString, in the current UI language (Woerter).
+			/// </summary>
+			public static string GetString(int id)
+			{
+				return LanguageCenter.ApplicationResource.getString(((tString)id).ToString());
+			}
+		}
+	}
+
 	public static partial class Ctx
 	{
 		// colour of the pages while debugging the layout

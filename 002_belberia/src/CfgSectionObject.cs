@@ -788,7 +788,7 @@ public class CfgSectionObject : TabPage {
       }
    }
 
-   private void ParameterValueChanged_Received(object sender, EventArgs e) {
+   protected void ParameterValueChanged_Received(object sender, EventArgs e) {
       OnParameterValueChanged(e);
    }
 

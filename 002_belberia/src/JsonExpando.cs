@@ -899,13 +899,135 @@ namespace belberia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CfgComposedSectionObject ParseComposedParSection(object obj)
 		{
-			return null;
+			// { "SectionName": ..., "SectionId": "<name>_tc<n>", "SectionHeader": ..., "HideSection": <level>,
+			//   "ComposedParameter": "<parameter>:<part>:<part>...", "Separator": <between the parts' values>,
+			//   "ReadOnly": .., "Layout": { ... }, "Descriptions": [ <header>, <the parameter's name>, ... ],
+			//   "Parameters": [ <the parameter and its parts, by their Names> ], "Panels": [ ... ] }:
+			// one parameter, read and sent as its parts' values joined by the separator, each part
+			// edited on its own panel; RepeatedPreviousComposedParameterSection repeats it
+			layoutObj = null;
+			arrDesObj = new DescriptionPanel[0];
+			arrParObj = new ParameterPanel[0];
+			arrPanelsObj = new ActivePanel[0];
+			ParseKeyVal(Obj(tDvjToken.ComposedParameterSection, obj));
+			if (layoutObj == null)
+			{
+				sectionLayoutType = tBPEhGridPanelLayoutType.Fixed.ToString();
+				foreach (ActivePanel ap in ConcatPanels())
+				{
+					sectionLayoutRowCount = Math.Max(sectionLayoutRowCount, ap.rowPos + 1);
+					sectionLayoutColCount = Math.Max(sectionLayoutColCount, ap.colPos + 1);
+				}
+				layoutObj = MakeLayout();
+			}
+			firstCfgComposedObj = ComposedSection();
+			return firstCfgComposedObj;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private CfgComposedSectionObject ParsePreviousComposedSection(object obj)
 		{
-			return null;
+			// { "SectionName": ..., "SectionId": ..., "SectionHeader": ..., "HideSection": <level>,
+			//   "ComposedParameter": "<parameter>:<part>:...", "Memo": <the parameter's name on the page>,
+			//   "Separator": .., "ReadOnly": .. }: a section laid out as the last ComposedParameterSection
+			// (its descriptions, parameter and parts copied; its separator unless one is given)
+			// for another parameter
+			ParseKeyVal(Obj(tDvjToken.RepeatedPreviousComposedParameterSection, obj));
+			CfgComposedSectionObject prev = firstCfgComposedObj;
+			if (prev == null)
+				throw new FormatException("device description: section " + sectionId + " repeats a ComposedParameterSection, but none is before it");
+			layoutObj = prev.layoutObj.DeepCopy();
+			arrDesObj = Array.ConvertAll(prev.arrDesPanel, dp => dp.CopyPanel());
+			ParameterPanel par = ((ParameterPanel)prev.arrActivePanel[2]).CopyPanel();
+			par.Name = composedParameterName == null ? par.Name : composedParameterName.Split(':')[0];
+			par.memo = parameterMemo ?? "";
+			ArrayList pars = new ArrayList { par };
+			foreach (ParameterPanel pp in prev.arrParPanel)
+				pars.Add(pp.CopyPanel());
+			arrParObj = (ParameterPanel[])pars.ToArray(typeof(ParameterPanel));
+			arrPanelsObj = new ActivePanel[0];
+			separator = separator ?? prev.composedPar.separator;
+			return ComposedSection();
+		}
+
+		/// <summary>
+		/// The composed section of the fields parsed: its parameter (the first name of
+		/// ComposedParameter) and parts (the other names) among arrParObj, Descriptions 0 and 1 its
+		/// header and the parameter's name. The parameter is the section's one parameter (read,
+		/// sent, checked, saved); its value, read or loaded, goes into the parts, and an edit of a
+		/// part joins them into it again.
+		/// </summary>
+		private CfgComposedSectionObject ComposedSection()
+		{
+			if (sectionId == null || sectionId.IndexOf("_tc") < 0)
+				throw new FormatException("device description: the SectionId of section \"" + sectionName + "\" (\"" + sectionId + "\") must hold _tc");
+			string[] names = composedParameterName == null ? new string[0] : composedParameterName.Split(':');
+			if (names.Length < 2 || arrDesObj.Length < 2)
+				throw new FormatException("device description: composed section " + sectionId + " needs a ComposedParameter \"<parameter>:<part>:...\" and two Descriptions (its header and the parameter's name)");
+			ParameterPanel[] pars = new ParameterPanel[names.Length];
+			for (int i = 0; i < names.Length; i++)
+			{
+				string name = names[i];
+				pars[i] = Array.Find(arrParObj, pp => string.Compare(pp.Name, name, StringComparison.OrdinalIgnoreCase) == 0);
+				if (pars[i] == null)
+					throw new FormatException("device description: composed section " + sectionId + " has no parameter " + name);
+			}
+			ParameterPanel[] parts = new ParameterPanel[names.Length - 1];
+			Array.Copy(pars, 1, parts, 0, parts.Length);
+			layoutObj.nDescriptionPanel = arrDesObj.Length;
+			layoutObj.nParameterPanel = 1;
+			layoutObj.nVirtualParameterPanel = 0;
+			layoutObj.nEventPanel = 0;
+			bool hide = LevelHides(userlevelHideSection);
+			string secName = sectionName ?? sectionId.Substring(0, sectionId.IndexOf("_tc"));
+			CfgComposedSectionObject cso = new CfgComposedSectionObject();
+			cso.PrepareLayoutComposed(backColorEnable, secName, "", ConvertToAlign(headerTextAlign), layoutObj, arrDesObj, new ParameterPanel[] { pars[0] }, new ParameterPanel[0], sectionId, hide, vC);
+			ParameterPanel value = cso.arrParPanel[0];
+			cso.arrParPanel = parts;
+			ArrayList all = new ArrayList { cso.arrDesPanel[0], cso.arrDesPanel[1], value };
+			all.AddRange(parts);
+			all.AddRange(arrPanelsObj);
+			cso.arrActivePanel = (ActivePanel[])all.ToArray(typeof(ActivePanel));
+			cso.hidden = hide;
+			cso.SetNameHeaderPar(secName, sectionHeader ?? "", string.IsNullOrEmpty(value.memo) ? value.Name : value.memo);
+			cso.SetComposedParameter(composedParameterName, readOnly_);
+			cso.SetSeparator(separator ?? ",");
+			PanelGrid grid = layoutObj.gridPanel;
+			grid.Dock = DockStyle.Fill;
+			cso.gridPanel = grid;
+			foreach (DescriptionPanel dp in cso.arrDesPanel)
+				grid.AddPanel(dp, dp.rowPos, dp.colPos);
+			grid.AddParPanel(value, value.rowPos, value.colPos);
+			foreach (ParameterPanel pp in parts)
+				grid.AddParPanel(pp, pp.rowPos, pp.colPos);
+			foreach (ActivePanel ap in arrPanelsObj)
+				grid.AddPanel(ap, ap.rowPos, ap.colPos);
+			cso.Controls.Add(grid);
+			bool joining = false;
+			value.ParameterValueChanged += delegate
+			{
+				if (joining) return;
+				joining = true;
+				cso.composedPar.SetComposedValues(value.strValue);
+				for (int i = 0; i < parts.Length; i++)
+					parts[i].SetStrValue(cso.composedPar.GetStrValField(i));
+				cso.AcquireFieldsFromGui();
+				value.SetStrValue(cso.GetComposedParameterValue());
+				joining = false;
+			};
+			EventHandler join = delegate
+			{
+				if (joining) return;
+				joining = true;
+				cso.AcquireFieldsFromGui();
+				value.SetStrValue(cso.GetComposedParameterValue());
+				joining = false;
+			};
+			foreach (ParameterPanel pp in parts)
+				pp.ParameterValueChanged += join;
+			// the parts' defaults make the parameter's value
+			join(cso, EventArgs.Empty);
+			return cso;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1876,9 +1998,13 @@ namespace belberia
 					for (int i = 0; i < groups.Count; i++) arrSectionGroupObj[i] = ParseSectionGroup(groups[i]);
 					break;
 				case tDvjToken.ParameterSection:
-					ArrayList secs = List(kv);
-					arrSubSections = new CfgSectionObject[secs.Count];
-					for (int i = 0; i < secs.Count; i++) arrSubSections[i] = ParseParSection(secs[i]);
+					foreach (object item in List(kv)) arrSubSections = Append(arrSubSections, ParseParSection(item));
+					break;
+				case tDvjToken.ComposedParameterSection:
+					foreach (object item in List(kv)) arrSubSections = Append(arrSubSections, ParseComposedParSection(item));
+					break;
+				case tDvjToken.RepeatedPreviousComposedParameterSection:
+					foreach (object item in List(kv)) arrSubSections = Append(arrSubSections, ParsePreviousComposedSection(item));
 					break;
 				case tDvjToken.Layout: layoutObj = ParseLayout(v); break;
 				case tDvjToken.Descriptions: arrDesObj = ParseArrDescr(v); break;
@@ -2000,6 +2126,7 @@ namespace belberia
 					for (int i = 0; i < lines.Length; i++) arrMonitoredCommandsLines[i] = int.Parse(lines[i], CultureInfo.InvariantCulture);
 					break;
 				case tDvjToken.Separator: separator = Str(kv); break;
+				case tDvjToken.ComposedParameter: composedParameterName = Str(kv); break;
 				case tDvjToken.TablesLayoutType: tablesLayoutType = Str(kv); break;
 				case tDvjToken.IntegerSettings: integerSettings = Str(kv); break;
 				case tDvjToken.StringSettings: strSettings = StrArr(kv); break;
@@ -2078,7 +2205,7 @@ namespace belberia
 			userlevelHideTab = GrantedProperties.tDvjLevel.Unknown;
 			userlevelHideContextMenu = GrantedProperties.tDvjLevel.Unknown;
 			userlevelHideGroupPanel = GrantedProperties.tDvjLevel.Unknown;
-			arrMonitoredCommands = null; arrMonitoredCommandsLines = null; separator = null;
+			arrMonitoredCommands = null; arrMonitoredCommandsLines = null; separator = null; composedParameterName = null;
 			splitIndex = 0; arrNames = null; midWidth2 = 0; midWidth3 = 0; midHeight = 0; spacing = 0; displayLines = 0;
 			orientation = null; strType = null; integerSettings = null; strSettings = null; plotSettings = null;
 			arrLegendaArgs = null; arrCodeArgs = null; enableList = null; colorList = null; posLenList = null; headerList = null;
@@ -2291,6 +2418,14 @@ namespace belberia
 			else
 				lo.gridPanel.SetGridList(sectionLayoutRowCount, borderWidth, borderHeight, widths, helpColor, penWidthF, lt);
 			return lo;
+		}
+
+		private static CfgSectionObject[] Append(CfgSectionObject[] arr, CfgSectionObject cso)
+		{
+			CfgSectionObject[] r = new CfgSectionObject[arr.Length + 1];
+			arr.CopyTo(r, 0);
+			r[arr.Length] = cso;
+			return r;
 		}
 
 		private static MonitorSectionObject[] Append(MonitorSectionObject[] arr, MonitorSectionObject ms)

@@ -5,7 +5,6 @@ namespace belberia
     public class BPEdeviceParser { }        // JSON device pages (1)
     public class GuiGenFrontEnd { }         // bench and production-test panels
     public class PiGui { }                  // bench and production-test panels
-    public class CfgComposedSectionObject { } // JSON device pages (1)
 }
 namespace PrecisionTimer
 {

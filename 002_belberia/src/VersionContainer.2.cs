@@ -80,6 +80,12 @@ namespace belberia {
         public float svdThreshold;
 
         /// <summary>
+        /// Whether a composed parameter's parts are kept by the libraries of values (off: no
+        /// library entry is told from the others).
+        /// </summary>
+        public bool manageOnLibStored_;
+
+        /// <summary>
         /// SetFixed gives the grants from the override level instead of from a licence file.
         /// </summary>
         private bool fixedGrants;
