@@ -138,6 +138,30 @@ namespace belberia.Tests
 		}
 
 		[Fact]
+		public void DeviceClosedAndOpenedAfterADeviceTabWasClicked()
+		{
+			using (Form1 f = OpenDevice())
+			{
+				TabControl tabs = Field<TabControl>(f, "tabControl1"), h2 = Field<TabControl>(f, "tabControlH2");
+				int n = tabs.TabPages.Count;
+				// a click on the device's Monitor tab selects it and takes the focus
+				h2.SelectedIndex = 1;
+				f.ActiveControl = h2;
+				Field<ToolStripMenuItem>(f, "deviceCloseItem").PerformClick();
+				Assert.Equal(n - 1, tabs.TabPages.Count);
+				Assert.DoesNotContain(Field<TabPage>(f, "tabPageDevice"), tabs.TabPages.Cast<TabPage>());
+				Assert.NotNull(tabs.SelectedTab);
+
+				Call(f, "DeviceOpen", dvj);
+				h2.SelectedIndex = 2;
+				f.ActiveControl = h2;
+				Call(f, "DeviceOpen", dvj);
+				Assert.Same(Field<TabPage>(f, "tabPageDevice"), tabs.SelectedTab);
+				Assert.Equal(3, h2.TabPages.Count);
+			}
+		}
+
+		[Fact]
 		public void ParameterEditedAndSentIsHeldByTheBoardAndReadBack()
 		{
 			using (Board board = new Board(61))
@@ -164,6 +188,48 @@ namespace belberia.Tests
 				}
 				finally
 				{
+					Form1.myCommonSerial.ReleaseSerialPort();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The shipped inhibit (mode Off with the alarm on): the value is refused with the rule's
+		/// message, the rule's defaults come back and they are what the board gets.
+		/// </summary>
+		[Fact]
+		public void InhibitedValueIsRefusedWithTheRulesMessageAndNotSent()
+		{
+			using (Board board = new Board(64))
+			using (Form1 f = OpenDevice())
+			{
+				Form1.myCommonSerial = OpenPort(board.port);
+				string shown = null;
+				System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 100 };
+				ok.Tick += (s, e) =>
+				{
+					Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x != f && x.Modal);
+					if (box == null)
+						return;
+					shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+					box.Close();
+				};
+				try
+				{
+					ok.Start();
+					((ComboBox)Par(f, "MODE").parValue).SelectedItem = "Off";
+					((BinaryBox)Par(f, "ALARM").parValue).radioOn.Checked = true;
+					Assert.Equal("The alarm output works only while the board works (mode not Off)", shown);
+					Assert.Equal(new[] { "1", "0" }, new[] { Par(f, "MODE").strValue, Par(f, "ALARM").strValue });
+
+					Run(f, "buttonH42");
+					Assert.Equal(tBPEhConfigStatus.UploadedToBoard, Field<tBPEhConfigStatus>(f, "bpehConfigStatus"));
+					BPEhLink link = new BPEhLink(Form1.myCommonSerial, null);
+					Assert.Equal("MODE=1 ALARM=0", link.SendAndWaitAnsBPE("MODE", -1) + " " + link.SendAndWaitAnsBPE("ALARM", -1));
+				}
+				finally
+				{
+					ok.Dispose();
 					Form1.myCommonSerial.ReleaseSerialPort();
 				}
 			}

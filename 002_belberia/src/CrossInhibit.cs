@@ -33,6 +33,8 @@ namespace belberia
             this.EvalArrCondition = new EvalArrLogicalDelegate(refLEP.EvalLogical);
             this.arrDefault = arrDef;
             this.customMessage = msg;
+            for (int i = 0; i < arrParPanel.Length; i++)
+                arrParPanel[i].crossInhibit.Add(this);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -96,6 +96,10 @@ namespace belberia
         {
             if (backgroundWorkerBPEh.IsBusy || backgroundWorkerAcq.IsBusy || backgroundWorkerBPEhTable.IsBusy)
                 return;
+            // another tab is selected before the device's pages go, so that the tab control
+            // taking the focus from them never selects a page that is gone
+            if (tabControl1.SelectedTab == tabPageDevice)
+                tabControl1.SelectedIndex = 0;
             tabControlH2.TabPages.Clear();
             panelConfig.Controls.Clear();
             tabControl1.TabPages.Remove(tabPageDevice);
@@ -257,12 +261,17 @@ namespace belberia
 
         /// <summary>
         /// Starts reading (Read), sending (Upload) or checking (Check) the configuration on the
-        /// board of the serial port (opened if it is not).
+        /// board of the serial port (opened if it is not; none chosen, the status bar asks for one).
         /// </summary>
         private void BPEhConfigOperationStart(tBPEhOperation op)
         {
             if (deviceObject == null || deviceObject.tabControlCfg == null || backgroundWorkerBPEh.IsBusy)
                 return;
+            if (CommonSerial.serialPort == null)
+            {
+                SetStatusMessage(Woerter.Term_StopComType, tStatusMessageWarningLevel.Warning);
+                return;
+            }
             try
             {
                 if (!myCommonSerial.IsOpen())

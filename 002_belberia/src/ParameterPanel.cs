@@ -35,6 +35,7 @@ namespace belberia
 		/// <summary>
 		/// The rules this parameter is a cause of, one list per kind.
 		/// </summary>
+		public ArrayList crossInhibit = new ArrayList();
 		public ArrayList crossVisible = new ArrayList();
 		public ArrayList crossEnable = new ArrayList();
 		public ArrayList crossSetValue = new ArrayList();
@@ -348,15 +349,26 @@ namespace belberia
 					break;
 			}
 			Cell.Value = num;
-			if (strValue != old)
+			if (strValue != old && RunRules(old))
 			{
-				RunRules();
 				if (ParameterValueChanged != null) ParameterValueChanged(this, EventArgs.Empty);
 			}
 		}
 
-		private void RunRules()
+		/// <summary>
+		/// The inhibit rules first: a value one of them refuses goes back (to the rule's defaults,
+		/// else to the value before), its message shows and no other rule runs on it (false).
+		/// </summary>
+		private bool RunRules(string old)
 		{
+			foreach (CrossInhibit ci in crossInhibit)
+			{
+				string refused = strValue;
+				if (!ci.CheckFailed(this)) continue;
+				if (strValue == refused) SetStrValue(old);
+				MessageBox.Show(FindForm(), ci.FailureMessage(), memo ?? Name, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return false;
+			}
 			foreach (CrossVisible cv in crossVisible) cv.CheckAndSetVisible(this);
 			foreach (object ce in crossEnable)
 			{
@@ -369,6 +381,7 @@ namespace belberia
 			foreach (CrossDraw cdr in crossDraw) cdr.CheckAndRefreshDraw(this);
 			foreach (CrossAction ca in crossAction) ca.CheckCrossAction(this);
 			foreach (CrossDataBase cdb in crossDataBase) cdb.CheckCrossDataBase(this);
+			return true;
 		}
 
 		/// <summary>

@@ -834,13 +834,13 @@ namespace belberia
 
         
           
-          this.Page();
-
           break;
 
           #endregion
       }
 
+      // the plotters shown are redrawn with the new sample
+      this.Page();
 
       GC.Collect();
     }
