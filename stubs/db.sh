@@ -2,8 +2,9 @@
 # Stands in for the production database server of the test register: a local PostgreSQL on a
 # free loopback port, reached through ODBC (unixODBC, PostgreSQL driver), with the database
 # "collaudi" made from 002_belberia/db/collaudi.sql. Installs what is missing, initialises the
-# data folder (default /tmp/belberia-db, or $1) once, starts the server unless it runs, and
-# prints the ODBC connection string (the INI key collaudiConnection takes it).
+# data folder (default /tmp/belberia-db, or $1) once, starts the server unless it runs,
+# registers it in odbc.ini as the data source "collaudi" (the system odbc.ini as root, else the
+# user's ~/.odbc.ini) and prints that name, which belberia.ini's key collaudiDsn names.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
 dir=${1:-/tmp/belberia-db}
@@ -31,4 +32,7 @@ if ! as_pg "$pgbin/psql" -h 127.0.0.1 -p "$port" -U belberia -d postgres -tAc "s
 	as_pg "$pgbin/createdb" -h 127.0.0.1 -p "$port" -U belberia collaudi
 	as_pg "$pgbin/psql" -q -h 127.0.0.1 -p "$port" -U belberia -d collaudi -v ON_ERROR_STOP=1 -f - <"$here/../002_belberia/db/collaudi.sql" >/dev/null
 fi
-echo "Driver={PostgreSQL Unicode};Server=127.0.0.1;Port=$port;Database=collaudi;Uid=belberia;Pwd="
+[ "$(id -u)" = 0 ] && scope=-l || scope=-h
+printf '[collaudi]\nDriver=PostgreSQL Unicode\nServername=127.0.0.1\nPort=%s\nDatabase=collaudi\nUsername=belberia\n' "$port" |
+	odbcinst -i -s $scope -r >/dev/null
+echo collaudi

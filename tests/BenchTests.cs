@@ -65,9 +65,16 @@ namespace belberia.Tests
 			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
 		}
 
+		/// <summary>
+		/// The main window started with the shipped belberia.ini (the keys given changed), the
+		/// bench opened.
+		/// </summary>
 		static Form1 OpenDevice(params string[] iniKeyValues)
 		{
+			string shipped = Path.Combine(Application.StartupPath, defs.INI_FILE_NAME);
+			File.Copy(Path.Combine(root, "002_belberia", defs.INI_FILE_NAME), shipped, true);
 			Form1 f = new Form1();
+			File.Delete(shipped);
 			f.Show();
 			IniManager ini = Field<IniManager>(f, "myIniManager");
 			for (int i = 0; i < iniKeyValues.Length; i += 2)
@@ -82,18 +89,18 @@ namespace belberia.Tests
 		}
 
 		/// <summary>
-		/// The register's database server (started by stubs/db.sh unless it runs): its ODBC
-		/// connection string.
+		/// The register's database server (started by stubs/db.sh unless it runs): the ODBC
+		/// connection string of the data source it registers.
 		/// </summary>
 		static string Register()
 		{
 			ProcessStartInfo psi = new ProcessStartInfo("bash", "\"" + Path.Combine(root, "stubs", "db.sh") + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
 			using (Process p = Process.Start(psi))
 			{
-				string conn = p.StandardOutput.ReadToEnd().Trim();
+				string dsn = p.StandardOutput.ReadToEnd().Trim();
 				p.WaitForExit();
 				Assert.Equal(0, p.ExitCode);
-				return conn;
+				return "DSN=" + dsn;
 			}
 		}
 
@@ -115,7 +122,8 @@ namespace belberia.Tests
 		{
 			string conn = Register();
 			string sn = "SN" + DateTime.Now.Ticks;
-			using (Form1 f = OpenDevice("collaudiConnection", conn))
+			// the register named by the shipped settings
+			using (Form1 f = OpenDevice())
 			{
 				CollaudoPanel cp = Panel<CollaudoPanel>(f, "registration");
 				// the product picked in Find (F2 on its row), the customer and tester typed
@@ -150,7 +158,7 @@ namespace belberia.Tests
 			}
 
 			// simulated registration writes nothing; a register that can't be reached is told
-			using (Form1 f = OpenDevice("collaudiConnection", conn, "simulazioneRegistrazioneCollaudi", "1"))
+			using (Form1 f = OpenDevice("simulazioneRegistrazioneCollaudi", "1"))
 			{
 				CollaudoPanel cp = Panel<CollaudoPanel>(f, "registration");
 				Field<TextBox>(cp, "textBoxC1").Text = "TS-2X45";
@@ -158,7 +166,7 @@ namespace belberia.Tests
 				Assert.Equal(0, Query(conn, "SELECT * FROM collaudi WHERE num_seriale = ?", sn + "S").Rows.Count);
 				Assert.StartsWith("Registrazione completata", Field<Label[]>(cp, "arrLabel")[4].Text);
 			}
-			using (Form1 f = OpenDevice("collaudiConnection", conn.Replace("Port=", "Port=1")))
+			using (Form1 f = OpenDevice("collaudiDsn", "nessuno"))
 			{
 				CollaudoPanel cp = Panel<CollaudoPanel>(f, "registration");
 				Field<TextBox>(cp, "textBoxC1").Text = "TS-2X45";
@@ -173,11 +181,10 @@ namespace belberia.Tests
 			using (Form1 f = OpenDevice())
 			using (new Board(95))
 			{
+				// the result shown on the panel; a failed check is confirmed, then checked again
 				PlausibilityPanel pp = Panel<PlausibilityPanel>(f, "plausibility");
-				string said = null;
-				pp.PlausibilityMonitorEvent += (s, e) => said = e.message;
 				pp.goButton.PerformClick();
-				Assert.Equal("Starte Busüberwachung", said);
+				Assert.Equal("Starte Busüberwachung", pp.resultLabel.Text);
 				Assert.True(pp.okButton.Visible);
 				pp.okButton.PerformClick();
 				Assert.True(pp.checkOK);
@@ -192,18 +199,20 @@ namespace belberia.Tests
 				{
 					CanNode.Present = true;
 				}
-				Assert.Equal("Plausibilität erfolglos: ( PCAN Link nicht vorhanden )", said);
+				Assert.Equal("Plausibilität erfolglos: ( PCAN Link nicht vorhanden )", pp.resultLabel.Text);
 				pp.notOkButton.PerformClick();
 				Assert.False(pp.checkOK);
+				Assert.True(pp.goButton.Visible);
+				pp.goButton.PerformClick();
+				Assert.Equal("Starte Busüberwachung", pp.resultLabel.Text);
+				pp.okButton.PerformClick();
 			}
 			using (Form1 f = OpenDevice())
 			using (new Board(96, "BOARD_BENCH_PLAUSI=errors=2,status=OK"))
 			{
 				PlausibilityPanel pp = Panel<PlausibilityPanel>(f, "plausibility");
-				string said = null;
-				pp.PlausibilityMonitorEvent += (s, e) => said = e.message;
 				pp.goButton.PerformClick();
-				Assert.Equal("Plausibilität erfolglos: ('board : errors' nicht erfüllt; Board antwortet mit: 2)", said);
+				Assert.Equal("Plausibilität erfolglos: ('board : errors' nicht erfüllt; Board antwortet mit: 2)", pp.resultLabel.Text);
 			}
 		}
 	
@@ -229,7 +238,7 @@ namespace belberia.Tests
 			string conn = Register();
 			string sn = "SN" + DateTime.Now.Ticks;
 			Form1.myPiSerial = null;
-			using (Form1 f = OpenDevice("collaudiConnection", conn, "piReservedSerialPort", "/dev/ttyUSB96"))
+			using (Form1 f = OpenDevice("piReservedSerialPort", "/dev/ttyUSB96"))
 			using (new Board(97, "BOARD_BENCH_SN=" + sn))
 			{
 				DoPanel lin = Panel<DoPanel>(f, "linearize");

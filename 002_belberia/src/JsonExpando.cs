@@ -1348,12 +1348,13 @@ namespace belberia
 		private CollaudoPanel ParseCollaudoPanel(object obj)
 		{
 			// { "Name": ..., "Row": .., "Col": .., "Width": .., "Height": .., "Orientation": .. }: the test
-			// registration, in the register of the INI key collaudiConnection; with the INI key
-			// simulazioneRegistrazioneCollaudi (1 or true) nothing is written
+			// registration, in the register of the ODBC data source that the INI key collaudiDsn
+			// names; with the INI key simulazioneRegistrazioneCollaudi (1 or true) nothing is written
 			ParseKeyVal(Obj(tDvjToken.CollaudoPanel, obj));
 			string simu = iniManager != null ? iniManager.GetValue(tIniKeys.simulazioneRegistrazioneCollaudi) : null;
+			string dsn = iniManager != null ? iniManager.GetValue(tIniKeys.collaudiDsn) : null;
 			if (iniManager != null)
-				Melsatra.Collaudo.connectionString = iniManager.GetValue(tIniKeys.collaudiConnection);
+				Melsatra.Collaudo.connectionString = dsn != null ? "DSN=" + dsn : null;
 			collaudoObj = new CollaudoPanel(backColorEnable, parameterName, rCS, rBFC, vC, orientation, moduleRow, moduleCol, width > 0 ? width : 280, height > 0 ? height : 170, posX, posY, simu == "1" || string.Equals(simu, "true", StringComparison.OrdinalIgnoreCase));
 			collaudoObj.outgrid = outGrid;
 			return collaudoObj;

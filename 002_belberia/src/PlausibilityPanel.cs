@@ -13,6 +13,9 @@ namespace belberia
 
 		protected void raise_PlausibilityMonitorEvent(object value0, BPEhMonitorDataEventArgs value1)
 		{
+			// the result is shown under the buttons too (a failure has no interval)
+			this.resultLabel.ForeColor = value1.interval < 0 ? Color.Crimson : Color.DarkGreen;
+			this.resultLabel.Text = value1.message;
 			if (this.PlausibilityMonitorEvent != null)
 			{
 				this.PlausibilityMonitorEvent(value0, value1);
@@ -88,6 +91,7 @@ namespace belberia
 			try
 			{
 				this.goButton = new Button();
+				this.resultLabel = new Label();
 				this.okButton = new Button();
 				this.notOkButton = new Button();
 				this.okButton.Visible = false;
@@ -196,6 +200,10 @@ namespace belberia
 						break;
 					}
 				}
+				// The result of the last check goes under the lowest button.
+				int top = Math.Max(this.goButton.Bottom, Math.Max(this.okButton.Bottom, this.notOkButton.Bottom)) + 4;
+				this.resultLabel.SetBounds(4, top, w - 8, Math.Max(0, h - top - 4));
+				this.panel.Controls.Add(this.resultLabel);
 				// Raised last so the buttons stay above anything the layout settings placed on the
 				// panel.
 				this.goButton.BringToFront();
@@ -339,6 +347,16 @@ namespace belberia
 			// A click only starts checking; while monitoring is on, the click does nothing.
 			if (!this.isMonitorEnabled)
 			{
+				// the board is read on the serial port (opened if it is not)
+				try
+				{
+					this.link.Open();
+				}
+				catch (Exception ex)
+				{
+					this.raise_PlausibilityMonitorEvent(this, new BPEhMonitorDataEventArgs(-1, ex.Message));
+					return;
+				}
 				this.OnDisableMonitorButtonEvent();
 				this.goButton.Text = "stoppe";
 				this.goButton.BackColor = Color.Beige;
@@ -391,7 +409,10 @@ namespace belberia
 
 		private void endButton_Click(object sender, EventArgs e)
 		{
+			// the check can be run again
 			this.StopCheckAlive();
+			this.goButton.Enabled = true;
+			this.goButton.Visible = true;
 			this.goButton.BackColor = SystemColors.Control;
 			this.okButton.BackColor = SystemColors.Control;
 			this.notOkButton.BackColor = SystemColors.Control;
@@ -434,6 +455,8 @@ namespace belberia
 		public Button okButton;
 
 		public Button notOkButton;
+
+		public Label resultLabel;
 
 		public bool checkOK;
 

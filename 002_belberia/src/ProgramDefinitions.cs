@@ -670,7 +670,7 @@ namespace belberia {
         piReservedSerialPort = 21,
         melsatraCommonIniPath = 22,
         simulazioneRegistrazioneCollaudi = 23,
-        collaudiConnection = 24,
+        collaudiDsn = 24,
         NULL = 25
     }
 

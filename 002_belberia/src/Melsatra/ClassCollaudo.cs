@@ -25,7 +25,8 @@ namespace Melsatra
                     "FIRST_COLLAUDATORE"};
         public static string elencoGruppiMercelogiciCoallaudabili = "";
         /// <summary>
-        /// ODBC connection string of the register (the INI key collaudiConnection).
+        /// ODBC connection string of the register ("DSN=" and the data source the INI key
+        /// collaudiDsn names).
         /// </summary>
         public static string connectionString;
         /// <summary>
