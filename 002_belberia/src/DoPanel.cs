@@ -1083,7 +1083,16 @@ namespace belberia
 		{
 			bool b;
 			// the table's motor on, its position here the home, its speed; it must then tell position 0
-			piSerial.Open();
+			// (a port that does not open fails the step, with its reason)
+			try
+			{
+				piSerial.Open();
+			}
+			catch (Exception ex)
+			{
+				ControlSetText(label2, "PI: " + ex.Message);
+				return false;
+			}
 			piAnswer = null;
 			piSerial.WriteCmdDelay("MN");
 			piSerial.WriteCmdDelay("DH");
