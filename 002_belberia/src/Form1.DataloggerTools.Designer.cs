@@ -17,7 +17,7 @@ namespace belberia
         /// <summary>
         /// The datalogger's tools: dump and remote monitor on the Datalogger tab (below its other
         /// group boxes), the remote display beside the tabs, autodetect on the tool strip, the
-        /// EEPROM clone and the bootloaders in the Tools menu.
+        /// EEPROM clone, the bootloaders and the CAN adapter's test form in the Tools menu.
         /// </summary>
         partial void InitializeDataloggerTools()
         {
@@ -57,6 +57,7 @@ namespace belberia
             this.cloneEEDownToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cloneEEUpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.bootloaderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.cantestToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.bootloaderMavToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.mAV4ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.mAV8ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -277,13 +278,15 @@ namespace belberia
             this.backgroundWorkerAutodetect.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerAutodetect_DoWork);
             this.backgroundWorkerAutodetect.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorkerAutodetect_RunWorkerCompleted);
             // 
-            // toolsToolStripMenuItem: remote display, EEPROM clone, bootloaders
+            // toolsToolStripMenuItem: remote display, EEPROM clone, bootloaders, CAN test
             // 
             this.toolsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripSeparator41,
             this.remoteDisplayToolStripMenuItem,
             this.cloneEEToolStripMenuItem,
-            this.bootloaderToolStripMenuItem});
+            this.bootloaderToolStripMenuItem,
+            this.cantestToolStripMenuItem});
+            this.MenuItem(this.cantestToolStripMenuItem, "cantestToolStripMenuItem", "CAN test", this.cantest_Click);
             this.toolStripSeparator41.Name = "toolStripSeparator41";
             this.MenuItem(this.remoteDisplayToolStripMenuItem, "remoteDisplayToolStripMenuItem", Woerter.TS_Menu_RemoteDisplay, this.remoteDisplay_Click);
             this.cloneEEToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -427,6 +430,17 @@ namespace belberia
         private void bootloader_Click(object sender, EventArgs e)
         {
             this.BootloaderDialog((UploaderInit)((ToolStripItem)sender).Tag);
+        }
+
+        /// <summary>
+        /// The CAN adapter's test form, made again once it was closed.
+        /// </summary>
+        private void cantest_Click(object sender, EventArgs e)
+        {
+            if (this.canForm1 == null || this.canForm1.IsDisposed)
+                this.canForm1 = new PCANBasicExample.CanForm1();
+            this.canForm1.Show();
+            this.canForm1.BringToFront();
         }
     }
 }
