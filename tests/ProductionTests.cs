@@ -93,6 +93,12 @@ namespace belberia.Tests
 
 			Assert.StartsWith("Upload non effettuato\r\n", File.ReadAllText(folder + "SimulatoUG/BatchUpload/Lotto/LottoBF70-1000-3.pkt", iso));
 			Assert.Matches("\u00a7\u00a7BF70;\\d{4}-\\d\\d-\\d\\d \\d\\d:\\d\\d:\\d\\d;1000;3;0\r\n$", File.ReadAllText(folder + "ListaProduzione.txt", iso));
+
+			// the next lot, read back from the list as the production page does, takes its passwords too
+			prod.GetCodiciWELRAVIA();
+			prod.ProduciEtichetteLotto("BF70", 1003, 2);
+			Assert.EndsWith("\r\nS/N 1004  PWD-1 H3V6S  PWD-2 R8C1N\r\n", File.ReadAllText(folder + "Allegato/Lotto/LottoBF70-1003-2/BF70-1004.txt", iso));
+			Assert.Matches(";1000;3;0\r\n\u00a7BF70;[^;]+;1003;2;0\r\n$", File.ReadAllText(folder + "ListaProduzione.txt", iso));
 			Directory.Delete(folder, true);
 		}
 
@@ -144,10 +150,10 @@ namespace belberia.Tests
 			string label = File.ReadAllText(Path.Combine(spool, "label-1.zpl"));
 			Assert.StartsWith("zyMDp|;|" + DateTime.Now.ToString("yyyy-MM-dd"), label);
 			Assert.Contains("\r\n^XA\r\n^FO40,30^A0N,40,40^FDBF70^FS\r\n^FO40,80^A0N,28,28^FD WB1 datalogger^FS\r\n", label);
-			Assert.Contains("^FDS/N $SN;\r\n1000\r\n^FS", label);
-			Assert.Contains(DateTime.Now.DayOfWeek + "\r\n^FS", label);
+			Assert.Contains("^FDS/N 1000^FS", label);
+			Assert.Contains(DateTime.Now.ToString("dd/MM/yyyy") + " " + DateTime.Now.DayOfWeek + "^FS", label);
 			Assert.Contains("^FD2947110^FS", label);
-			Assert.DoesNotContain("$DA;", label);
+			Assert.DoesNotContain("$", label);
 			Assert.EndsWith("^XZ\r\n", label);
 			Assert.StartsWith("LABEL |;|0|;|pgsql|;|PRINT|;|", File.ReadAllText(Path.Combine(spool, "label-1.txt")));
 			Directory.Delete(spool, true);

@@ -102,6 +102,7 @@ namespace belberia
             this.groupBoxTxtProd.Dock = System.Windows.Forms.DockStyle.Fill;
             this.groupBoxTxtProd.Name = "groupBoxTxtProd";
             this.groupBoxTxtProd.Text = Woerter.groupBox_TxtProd;
+            this.groupBoxTxtProd.VisibleChanged += new System.EventHandler(this.groupBoxTxtProd_VisibleChanged);
             // 
             // textBoxTxtProd
             // 
@@ -198,7 +199,9 @@ namespace belberia
         {
             try
             {
-                string[] record = this.textBoxTxtProd.Lines[this.textBoxTxtProd.GetLineFromCharIndex(this.textBoxTxtProd.SelectionStart)].Split(';');
+                // The caret's line is counted in the text before it: GetLineFromCharIndex gives
+                // another line under Mono than under Windows.
+                string[] record = this.textBoxTxtProd.Lines[this.textBoxTxtProd.Text.Substring(0, this.textBoxTxtProd.SelectionStart).Split('\n').Length - 1].Split(';');
                 string line = myProd.ProduciListaPwd(this.comboBoxEtic.Text, new string[] { "", record[2], record[4], record[5] });
                 myGenInfoDue.UpLoadPwd(myProd.GetActualWB1Pwd());
                 this.statusMessage.Text = Woerter.Button_Send + ": " + line.Trim();
@@ -212,6 +215,15 @@ namespace belberia
         private void buttonTxtProdClear_Click(object sender, EventArgs e)
         {
             this.textBoxTxtProd.Clear();
+        }
+
+        /// <summary>
+        /// Mono keeps a multiline text box docked in a group box at its first height (one line)
+        /// until it has a window: once the page is shown, the list is laid out again over it.
+        /// </summary>
+        private void groupBoxTxtProd_VisibleChanged(object sender, EventArgs e)
+        {
+            this.groupBoxTxtProd.PerformLayout();
         }
     }
 }

@@ -368,10 +368,10 @@ namespace belberia
                 actualSN = (int)(inizioLottoSN + i);
                 listaSnPwd += codiceWELRAVIALotto + ScSep+ "Serial Numbers Information" + ScSep+
                               "NAME    S/N       PWD-1  PWD-2" + ScSep + "WB1 SN:" + actualSN.ToString() + ScSep+ "\r\n";
-                // The record source is the second-to-last ScSep record of listaProduzione, as in
-                // SetActualGenInfo. GetRecord returns "" when the serial is absent, and the line
-                // then holds only ScSep.
-                listaSnPwd += GetRecord(actualSN.ToString(), listaProduzione.Split(ScSep[0])[listaProduzione.Split(ScSep[0]).Length-2]) + ScSep + "\r\n" + "\r\n";
+                // The record source is the password list, the ScSep part of listaProduzione after
+                // the codes; each lot saved adds a part after it (SalvaNelFilePwd). GetRecord
+                // returns "" when the serial is absent, and the line then holds only ScSep.
+                listaSnPwd += GetRecord(actualSN.ToString(), listaProduzione.Split(ScSep[0])[1]) + ScSep + "\r\n" + "\r\n";
             }
         }
         private void SalvaNelFilePwd()

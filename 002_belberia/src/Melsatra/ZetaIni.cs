@@ -958,9 +958,13 @@ namespace Melsatra
             const bool forcePrintAll = false;
             const bool insertFooter = false;
             // Switches are activated on the raw template before the general pass. The date,
-            // weekday, week and this label's serial go in next (SostituzioneZplSingola needs $PN;
-            // still in place), so SostituzioneZpl runs with sostituzioneData false.
-            string tmp = ZetaIni.SostituzioneZplSingola(ZetaIni.AttivazioneSwitches(zplSource, arrVarValues), dataCorrente, numeroseriale);
+            // weekday, week and this label's serial then take their keys' places (on one label;
+            // SostituzioneZplSingola would add them on the lines after the keys), so
+            // SostituzioneZpl runs with sostituzioneData false.
+            string tmp = ZetaIni.AttivazioneSwitches(zplSource, arrVarValues).Replace(substitutionKeys[2], dataCorrente.ToString("dd/MM/yyyy"))
+                                .Replace(substitutionKeys[3], dataCorrente.DayOfWeek.ToString())
+                                .Replace(substitutionKeys[4], "WK" + GetWeekOfYear(dataCorrente.Year, dataCorrente.Month, dataCorrente.Day).ToString("D2"))
+                                .Replace(substitutionKeys[5], numeroseriale.ToString());
             string zpl0 = ZetaIni.SostituzioneZpl(tmp, false, dataCorrente, numeroseriale, numSn, arrVarValues);
             string zpl00 = (forcePrintAll) ? ((insertFooter) ? ZetaIni.SostituzioneTemplateZpl(zpl0, arrVarValues[0], arrVarValues)
                                                              : zpl0)
