@@ -255,6 +255,14 @@ namespace belberia.Tests
 					Assert.Equal(tBPEhConfigStatus.UploadedToBoard, Field<tBPEhConfigStatus>(f, "bpehConfigStatus"));
 					BPEhLink link = new BPEhLink(Form1.myCommonSerial, null);
 					Assert.Equal("MODE=1 ALARM=0", link.SendAndWaitAnsBPE("MODE", -1) + " " + link.SendAndWaitAnsBPE("ALARM", -1));
+
+					// A value read from the board passes through no inhibited step: Off comes before the alarm.
+					link.SendAndWaitAnsBPE("MODE=0", -1);
+					((BinaryBox)Par(f, "ALARM").parValue).radioOn.Checked = true;
+					shown = null;
+					Run(f, "buttonH41");
+					Assert.Null(shown);
+					Assert.Equal(new[] { "0", "0" }, new[] { Par(f, "MODE").strValue, Par(f, "ALARM").strValue });
 				}
 				finally
 				{

@@ -55,6 +55,10 @@ namespace belberia
 		public event EventHandler ParameterValueChanged;
 
 		private bool updating;
+		/// <summary>
+		/// Set while a value read from the device or a file is taken: the inhibit rules judge only the user's changes.
+		/// </summary>
+		private bool fromProgram;
 
 		public ParameterPanel(bool bck, string nm, string mm, tBPEhParameterPanelType type, Choice[] choices, string mms, string defValOrIndex, int scal, int decPlaces, bool hex, bool ro, string unitOfMeasure, int row, int col, int w, int h, int midW)
 		{
@@ -285,7 +289,15 @@ namespace belberia
 			{
 				updating = false;
 			}
-			ReadValue();
+			fromProgram = true;
+			try
+			{
+				ReadValue();
+			}
+			finally
+			{
+				fromProgram = false;
+			}
 		}
 
 		private string ChoiceText(long v)
@@ -356,13 +368,14 @@ namespace belberia
 		}
 
 		/// <summary>
-		/// The inhibit rules first: a value one of them refuses goes back (to the rule's defaults,
-		/// else to the value before), its message shows and no other rule runs on it (false).
+		/// The inhibit rules first: a value the user gives that one of them refuses goes back (to the
+		/// rule's defaults, else to the value before), its message shows and no other rule runs on it (false).
 		/// </summary>
 		private bool RunRules(string old)
 		{
 			foreach (CrossInhibit ci in crossInhibit)
 			{
+				if (fromProgram) break;
 				string refused = strValue;
 				if (!ci.CheckFailed(this)) continue;
 				if (strValue == refused) SetStrValue(old);
