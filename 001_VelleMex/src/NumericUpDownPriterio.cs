@@ -45,6 +45,10 @@ namespace VelleMex
         {
             lastWheelTick = Environment.TickCount;
             fast = DefaultMultiplier;
+            // Mono's UpDownBase hands its text box's KeyDown on to OnKeyDown, but not its KeyUp.
+            if (Type.GetType("Mono.Runtime") != null)
+                foreach (Control c in Controls)
+                    if (c is TextBox) c.KeyUp += (s, e) => OnKeyUp(e);
         }
 
         /// <summary>
