@@ -87,6 +87,11 @@ namespace belberia.Tests
 				Assert.Equal("Off", mode.SelectedItem);
 				Assert.False(gain.Visible);
 				Assert.False(offset.Enabled);
+
+				// each section's tab can be chosen
+				TabControl sections = ((CfgSectionGroupObject)dev.tabControlCfg.TabPages[0]).tabControl;
+				sections.SelectedIndex = 1;
+				Assert.Equal(1, sections.SelectedIndex);
 			}
 		}
 

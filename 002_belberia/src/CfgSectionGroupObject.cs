@@ -111,8 +111,8 @@ namespace belberia
         }
 
         /// <summary>
-        /// On any tab change, only the first visible sub-section is handled (break), and the
-        /// selection is forced back to index 0.
+        /// On any tab change, only the first visible sub-section is handled (break); when the
+        /// protected pages go, the selection goes back to index 0.
         /// </summary>
         private void Tab_Selected(object sender, TabControlEventArgs e)
         {
@@ -120,9 +120,9 @@ namespace belberia
             {
                 if (this.arrSubSections[j].IsHidden() == false)
                 {
-                    this.tabControl.SelectedIndex = 0;
                     if (Ctx.ShowPasswordAfter == true)
                     {
+                        this.tabControl.SelectedIndex = 0;
                         this.arrSubSections[j].ControlClear();
                         if ((this.arrSubSections[j].Text == "Advanced Setting") ||
                         (this.arrSubSections[j].Text == "Language Setting"))
