@@ -205,6 +205,12 @@ namespace belberia.Tests
 					Assert.Equal(Text("GsmMessage_ClosedConnectionWith"), Field<ToolStripStatusLabel>(form, "statusMessage").Text);
 					Assert.False(stop.Enabled);
 					Assert.True(start.Enabled);
+
+					// The port closed meanwhile (as the terminal's Close does): the call opens it again.
+					Form1.myCommonSerial.ReleaseSerialPort();
+					Field<ToolStripDropDown>(form, "myPhoneBookDropDown").Items[0].PerformClick();
+					Assert.True(Form1.myCommonSerial.IsGsmRunning());
+					stop.PerformClick();
 				}
 				finally
 				{

@@ -40,6 +40,11 @@ namespace belberia.Tests
 					Thread.Sleep(50);
 			}
 
+			public void Signal(string name)
+			{
+				Process.Start(new ProcessStartInfo("kill", "-" + name + " " + process.Id) { UseShellExecute = false }).WaitForExit(5000);
+			}
+
 			public void Dispose()
 			{
 				if (!process.HasExited)
@@ -115,31 +120,41 @@ namespace belberia.Tests
 		}
 
 		[Fact]
-		public void DumpStartedFromTheDataloggerTabWritesItsFile()
+		public void DumpStartedFromTheDataloggerTabWritesItsFiles()
 		{
-			byte[] memory = Enumerable.Range(0, 100).Select(i => (byte)(i * 17 + 3)).ToArray();
-			using (Board board = new Board(0, dir => File.WriteAllBytes(Path.Combine(dir, "dump_Stato.bin"), memory)))
+			// The board's EEPROM dump: 8192 bytes in packets of 256.
+			byte[] memory = Enumerable.Range(0, 8192).Select(i => (byte)(i * 7 + 3)).ToArray();
+			using (Board board = new Board(0))
 			{
 				Form1 form = Start(board);
-				string file = IoSettings.PathDump + "Dump_Stato.txt";
+				// A dump folder chosen after the start is used at once.
+				IoSettings.PathDump = board.dir + "/";
+				string file = board.dir + "/Dump_EEprom.";
 				try
 				{
-					File.Delete(file);
 					Get<TabControl>(form, "tabControl1").SelectedTab = Get<TabPage>(form, "tabPage3");
-					Get<ComboBox>(form, "comboBoxDumpChoice").SelectedItem = BlackBoxDumpMachineDue.tDMChoice.DumpStato;
+					Get<ComboBox>(form, "comboBoxDumpChoice").SelectedItem = BlackBoxDumpMachineDue.tDMChoice.DumpEEprom;
+					Get<CheckBox>(form, "checkBoxCsv").Checked = true;
 					Button dump = Get<Button>(form, "dumpButton");
 					dump.PerformClick();
 					Assert.False(dump.Enabled);
 					Assert.True(Until(() => dump.Enabled), Status(form));
 					Assert.Contains("completed", Status(form));
-					string[] hex = File.ReadAllText(file).Split(new[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+					string[] hex = File.ReadAllText(file + "txt").Split(new[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 					Assert.Equal(memory, hex.Select(h => Convert.ToByte(h, 16)).ToArray());
+					// The .csv: a line a packet, its bytes comma-separated.
+					string[] csv = File.ReadAllLines(file + "csv");
+					Assert.Equal(32, csv.Length);
+					Assert.Equal(memory, csv.SelectMany(line => line.Split(',')).Select(h => Convert.ToByte(h, 16)).ToArray());
 					Assert.False(Get<Button>(form, "cancelDumpButton").Enabled);
 					Assert.False(CommonSerial.serialPort.IsOpen);
+
+					dump.PerformClick();
+					Get<Button>(form, "cancelDumpButton").PerformClick();
+					Assert.Equal("Dump cancelled: DumpEEprom", Status(form));
 				}
 				finally
 				{
-					File.Delete(file);
 					form.Close();
 				}
 			}
@@ -166,6 +181,38 @@ namespace belberia.Tests
 					Assert.False(open.Checked);
 					Assert.False(Get<Button>(form, "rdPlusButton").Enabled);
 					Assert.True(Get<SplitContainer>(form, "splitContainer1").Panel2Collapsed);
+				}
+				finally
+				{
+					form.Close();
+				}
+			}
+		}
+
+		[Fact]
+		public void RemoteMonitorKeepsWaitingForCallsUntilClosed()
+		{
+			using (Board board = new Board(5))
+			{
+				Form1 form = Start(board);
+				typeof(NamesContainer).GetField("genPath", Any).SetValue(Get<NamesContainer>(form, "myNC"), board.dir + "\\Z");
+				RemoteMonitor monitor = Get<RemoteMonitor>(form, "myRemoteMonitor");
+				try
+				{
+					Get<TabControl>(form, "tabControl1").SelectedTab = Get<TabPage>(form, "tabPage3");
+					Get<Button>(form, "rMonitorOpenButton").PerformClick();
+					// Each call ends its session; the monitor opens again for the next one.
+					for (int call = 0; call < 2; call++)
+					{
+						Assert.True(Until(() => monitor.IsOpen() && Form1.myCommonSerial.GetMode() == tSerialMode.RemoteMonitor));
+						board.Signal("USR1");
+						Assert.True(Until(() => !monitor.IsOpen()));
+						Assert.True(Until(() => Get<TextBox>(form, "rMonitorTB2").Text == "@1;LEVEL 42"));
+						Get<TextBox>(form, "rMonitorTB2").Text = "";
+					}
+					Assert.True(Until(() => monitor.IsOpen()));
+					Get<Button>(form, "rMonitorCloseButton").PerformClick();
+					Assert.True(Get<Button>(form, "rMonitorOpenButton").Enabled);
 				}
 				finally
 				{
@@ -254,6 +301,20 @@ namespace belberia.Tests
 					Assert.True(Until(() => File.Exists(flash)));
 					Assert.Contains("000000 CCBBAA", File.ReadAllLines(flash));
 					Assert.Equal(100, Get<ToolStripProgressBar>(form, "StatusProgressBar").Value);
+
+					// An Aux item's upload: refused for a corrupt file, then reaching the board; the
+					// menu comes back after each.
+					File.Delete(flash);
+					string bad = Path.Combine(board.dir, "bad.hex");
+					File.WriteAllLines(bad, new[] { ":04000000AABBCC0000" });
+					menu = (UploaderInit)Get<ToolStripMenuItem>(form, "bootBMS20AuxToolStripMenuItem").Tag;
+					foreach (string hex in new[] { bad, path })
+					{
+						Call(form, "BootloaderStart", new UploaderInit(menu.uploaderActivity, hex, menu.isAux, null));
+						Assert.True(Until(() => boot.Enabled), Status(form));
+					}
+					Assert.True(Until(() => File.Exists(flash)), Status(form));
+					Assert.Contains("000000 CCBBAA", File.ReadAllLines(flash));
 				}
 				finally
 				{

@@ -171,11 +171,15 @@ namespace belberia.Tests
 				using (PhoneBook phoneBook = new PhoneBook(PhoneBook.ReadPhoneList(path), "0111", path))
 				{
 					phoneBook.Show();
-					Find<DataGridView>(phoneBook, "dataGridView1").Rows.Add("0222", "Logger east");
+					DataGridView grid = Find<DataGridView>(phoneBook, "dataGridView1");
+					grid.Rows.Add("0222", "Logger east");
+					// The current number edited stays the current one.
+					grid.Rows[0].Cells[0].Value = "0333";
 					Find<Button>(phoneBook, "buttonSave").PerformClick();
 					Assert.Equal(DialogResult.OK, phoneBook.DialogResult);
+					Assert.Equal(new[] { "0333", "Logger south" }, phoneBook.GetCurrentRecord());
 				}
-				Assert.Equal("0111;Logger south\r\n0222;Logger east\r\n", PhoneBook.ReadPhoneList(path));
+				Assert.Equal("0333;Logger south\r\n0222;Logger east\r\n", PhoneBook.ReadPhoneList(path));
 				Assert.Contains("<language>it</language>", File.ReadAllText(path));
 			}
 			finally

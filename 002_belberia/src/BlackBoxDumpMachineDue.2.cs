@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Globalization;
+using System.Text;
 
 namespace belberia
 {
@@ -83,6 +84,18 @@ namespace belberia
 
 		private NamesContainer myNamesContainer;
 		private SessionContainer myEventSessionContainer;
+
+		/// <summary>
+		/// The files a completed dump writes in the dump folder: Dump_&lt;name&gt;.txt and
+		/// Dump_&lt;name&gt;.csv.
+		/// </summary>
+		public bool saveTxt = true;
+		public bool saveCsv;
+
+		/// <summary>
+		/// The session's .csv: one line a received packet, its bytes as in the .txt, comma-separated.
+		/// </summary>
+		private StringBuilder csvText = new StringBuilder();
 
 		/// <summary>
 		/// A GSM port dumps in a flow, a cable in single packets.

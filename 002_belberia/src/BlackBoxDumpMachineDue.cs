@@ -291,15 +291,6 @@ namespace belberia
 			flowSessionExitOk = false;
 			realLastDROK	= false;
 
-			// Dump file names are appended straight onto pathDump, so a configured PathDump must
-			// end with a directory separator.
-			if(IoSettings.PathDump == null)
-				pathDump = Application.StartupPath + "\\Dump\\";
-			else
-				pathDump = IoSettings.PathDump;
-			if(!Directory.Exists(pathDump))
-				Directory.CreateDirectory(pathDump);
-
 			pathTable = Application.StartupPath + "\\Resources\\";
 
 			workBuffer = new byte[sizeEEpromExt];
@@ -374,6 +365,7 @@ namespace belberia
 				return;
 			}
 			memStream.Write(packet, 0, packet.Length);
+			csvText.AppendLine(string.Join(",", Array.ConvertAll(packet, b => b.ToString("x2"))));
 			Array.Copy(packet, 0, workBuffer, physicalPointer, Math.Min(packet.Length, workBuffer.Length - physicalPointer));
 			logicalPointer = packet.Length;
 			physicalPointer += packet.Length;
@@ -483,6 +475,17 @@ namespace belberia
 			physicalPointer		= 0;
 			bw					= null;
 			memStream			= new MemoryStream();
+			csvText				= new System.Text.StringBuilder();
+
+			// The dump folder is read at each request, so a folder chosen meanwhile is used at
+			// once. Dump file names are appended straight onto pathDump, so a configured PathDump
+			// must end with a directory separator.
+			if(IoSettings.PathDump == null)
+				pathDump = Application.StartupPath + "\\Dump\\";
+			else
+				pathDump = IoSettings.PathDump;
+			if(!Directory.Exists(pathDump))
+				Directory.CreateDirectory(pathDump);
 
 			state			= tStates.Idle;
 			goWAD			= true;
@@ -628,13 +631,18 @@ namespace belberia
 							answer2 = tAnswer2.Unknown;
 
 							// The file name is Dump_ followed by the name of the choice, for
-							// example Dump_<name>.txt in the dump folder.
-							if(pathDump == null)
-								SaveRawStream(Application.StartupPath 
-									+ "\\Dump\\Dump_" + retrieveName(DMchoice) + ".txt");
-							else
-								SaveRawStream(pathDump	+ "Dump_" 
-									+ retrieveName(DMchoice) + ".txt");
+							// example Dump_<name>.txt in the dump folder; the .csv beside it.
+							if(saveTxt)
+							{
+								if(pathDump == null)
+									SaveRawStream(Application.StartupPath 
+										+ "\\Dump\\Dump_" + retrieveName(DMchoice) + ".txt");
+								else
+									SaveRawStream(pathDump	+ "Dump_" 
+										+ retrieveName(DMchoice) + ".txt");
+							}
+							if(saveCsv)
+								File.WriteAllText(pathDump + "Dump_" + retrieveName(DMchoice) + ".csv", csvText.ToString());
 							dumpWellDone = true;
 							realLastDROK = true;
 
@@ -1442,6 +1450,7 @@ namespace belberia
 										case tDumpCablePlusType.IRIDIUM:
 											memStream	= new MemoryStream();
 											memStream.SetLength(0);
+											csvText		= new System.Text.StringBuilder();
 											packetCount = 0;
 											physicalPointer = 0;
 											state		= tStates.SessionStart;

@@ -85,15 +85,18 @@ namespace belberia
             if (isAux)
             {
                 // If the port cannot be released, nothing is uploaded. Result -1 tells the
-                // completion handler to skip the 100% report and only restore MAV mode.
+                // completion handler to report the upload refused and restore MAV mode.
                 if (!ReleaseSerialPort())
                 {
                     ea.Result = -1;
                     return;
                 }
+                // The upload holds the port itself while the program's link (its poll) is released.
+                CommonSerial.serialPort.Open();
                 HexUploadMicrochip((string)ea.Argument);
                 // Reopen only after the upload returns, so the port is never held by this side
                 // during the transfer.
+                ReleaseSerialPort();
                 OpenSerialPortAgain();
             }
             else
@@ -114,13 +117,11 @@ namespace belberia
             Trace.WriteLine("FINISH");
             if ((int)e.Result == 0)
             {
-                // Only non-auxiliary uploads get a final 100% report from here.
-                if (!isAux)
-                {
-                    percentProgress = 100;
-                    UploadDataEventArgs args = new UploadDataEventArgs("Upload...", percentProgress, UploadDataEventArgs.Operation.WRITE);
-                    raise_ProgressChanged(this, args);
-                }
+                // Every upload, auxiliary or not, gets a final 100% report from here: it ends the
+                // upload for the window, after success or failure.
+                percentProgress = 100;
+                UploadDataEventArgs args = new UploadDataEventArgs("Upload...", percentProgress, UploadDataEventArgs.Operation.WRITE);
+                raise_ProgressChanged(this, args);
                 // Return the link to normal mode once the upload is done.
                 SetMode(tSerialMode.MAV);
             }
@@ -129,6 +130,7 @@ namespace belberia
                 // MAV is restored even when the port could not be released, so the link never
                 // stays in a boot mode after a refused upload.
                 SetMode(tSerialMode.MAV);
+                Report("The serial port cannot be released: nothing uploaded", 100, tUploadState.Aborted);
             }
         }
 

@@ -1096,6 +1096,7 @@ namespace belberia
 					return;
 				mySettings.savePathDLdump = myfolderBrowserDialog.SelectedPath;
 				myNC.SetCompositeName(tNames.cfSavePathDLdump, mySettings.savePathDLdump);
+				IoSettings.PathDump = mySettings.savePathDLdump + System.IO.Path.DirectorySeparatorChar;
 			}
 			catch (Exception ex)
 			{
@@ -1507,6 +1508,12 @@ namespace belberia
 				if (myPhoneBook.ShowDialog(this) == DialogResult.OK)
 				{
 					phoneList = myPhoneBook.GetPhoneList();
+					// The current number as edited; gone from the book, the first number takes its place.
+					string[] current = myPhoneBook.GetCurrentRecord();
+					if (current != null)
+						SetCurrentPhoneNumber(current[0], current[1]);
+					else
+						phoneNum = null;
 					RefreshPhoneBookDropDown();
 				}
 			}

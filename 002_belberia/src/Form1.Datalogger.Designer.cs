@@ -593,9 +593,9 @@ namespace belberia
         }
 
         /// <summary>
-        /// Calls the current number. A modem not ready yet is woken first, on the port chosen in the
-        /// serial port menu; with a PIN to enter, the PIN manager opens and the call waits for the
-        /// next start.
+        /// Calls the current number. A modem not ready yet, or whose port was closed since, is woken
+        /// first, on the port chosen in the serial port menu; with a PIN to enter, the PIN manager
+        /// opens and the call waits for the next start.
         /// </summary>
         private void GsmCallStart()
         {
@@ -604,7 +604,7 @@ namespace belberia
                 statusMessage.Text = Woerter.GsmMessage_ChooseNumber;
                 return;
             }
-            if (gsmConnection != tGsmConnection.Idle)
+            if (gsmConnection != tGsmConnection.Idle || !CommonSerial.serialPort.IsOpen)
             {
                 System.IO.Ports.SerialPort port = CommonSerial.serialPort;
                 if (port == null)

@@ -131,6 +131,7 @@ namespace belberia
             this.checkBoxCsv.Size = new System.Drawing.Size(200, 24);
             this.checkBoxCsv.Text = Woerter.checkBoxCsv;
             this.toolTip1.SetToolTip(this.checkBoxCsv, Woerter.TT_33_CheckBoxCsv);
+            this.checkBoxTxt.Checked = true;
             this.checkBoxTxt.Location = new System.Drawing.Point(220, 58);
             this.checkBoxTxt.Name = "checkBoxTxt";
             this.checkBoxTxt.Size = new System.Drawing.Size(200, 24);
@@ -340,10 +341,6 @@ namespace belberia
             this.MenuItem(this.bootloaderSP3ToolStripMenuItem, "bootloaderSP3ToolStripMenuItem", "SP mk3", null);
             this.BootMenuItem(this.bootloaderSP3MainToolStripMenuItem, "bootloaderSP3MainToolStripMenuItem", "Main", tActivityUploader.BootloaderSPmk3, false);
             this.BootMenuItem(this.bootloaderSP3AuxToolStripMenuItem, "bootloaderSP3AuxToolStripMenuItem", "Aux", tActivityUploader.BootloaderSPmk3, true);
-            // 
-            // openFileDialog2: the .hex file and the EEPROM image to upload
-            // 
-            this.openFileDialog2.Filter = "*.hex|*.hex|*.bin|*.bin|*.*|*.*";
             // 
             // saveFileDialogEE: the EEPROM image read
             // 

@@ -95,7 +95,8 @@ namespace belberia
         #region Dump
         /// <summary>
         /// Asks the board for the chosen dump; the timer then runs the dump machine until its
-        /// end. The file goes to the dump folder (Dump_&lt;name&gt;.txt).
+        /// end. The files the boxes choose go to the dump folder (Dump_&lt;name&gt;.txt, .csv);
+        /// without the conversion after the dump only the .txt is stored.
         /// </summary>
         private void DumpStart()
         {
@@ -104,6 +105,8 @@ namespace belberia
             dumpButton.Enabled = false;
             cancelDumpButton.Enabled = true;
             StatusProgressBarSetValue(0);
+            myBlackBoxDumpMachineDue.saveTxt = !doMergeAfterDump || checkBoxTxt.Checked;
+            myBlackBoxDumpMachineDue.saveCsv = doMergeAfterDump && checkBoxCsv.Checked;
             myBlackBoxDumpMachineDue.DownloadRequest((BlackBoxDumpMachineDue.tDMChoice)comboBoxDumpChoice.SelectedItem);
             timerDump.Start();
         }
@@ -112,6 +115,7 @@ namespace belberia
         {
             timerDump.Stop();
             myBlackBoxDumpMachineDue.Cancel();
+            SetStatusMessage("Dump cancelled: " + comboBoxDumpChoice.SelectedItem, tStatusMessageWarningLevel.Warning);
             DumpEnd();
         }
 
@@ -246,6 +250,14 @@ namespace belberia
             rMonitorCloseButton.Enabled = true;
             rMonitorTB1.Text = rMonitorTB2.Text = "";
             SetStatusMessage(Woerter.RDisplayMessage_PleaseWait, tStatusMessageWarningLevel.Standard);
+            RemoteMonitorWait();
+        }
+
+        /// <summary>
+        /// Opens the monitor for the board's next call, off the window's thread.
+        /// </summary>
+        private void RemoteMonitorWait()
+        {
             ThreadPool.QueueUserWorkItem(delegate
             {
                 try
@@ -279,7 +291,11 @@ namespace belberia
             rMonitorTB2.Text = e.GetLine2();
             // The board has ended its call; the monitor waits for the next one until closed.
             if (!myRemoteMonitor.IsOpen())
+            {
                 SetStatusMessage("Remote monitor session ended: " + myNC.GetPath1(tNames.idxPath9), tStatusMessageWarningLevel.CompletedOK);
+                if (rMonitorCloseButton.Enabled)
+                    RemoteMonitorWait();
+            }
         }
         #endregion
 
@@ -370,7 +386,9 @@ namespace belberia
 
         private void CloneEEUpDialog()
         {
-            openFileDialog2.FilterIndex = 2;
+            openFileDialog2.Filter = "*.bin|*.bin|*.*|*.*";
+            openFileDialog2.FilterIndex = 1;
+            openFileDialog2.Title = "EEPROM image to write into the board";
             if (openFileDialog2.ShowDialog(this) == DialogResult.OK)
                 CloneEEStart(tActivityUploader.CloneEEup, openFileDialog2.FileName);
         }
@@ -443,7 +461,9 @@ namespace belberia
         /// </summary>
         private void BootloaderDialog(UploaderInit menu)
         {
+            openFileDialog2.Filter = "*.hex|*.hex|*.*|*.*";
             openFileDialog2.FilterIndex = 1;
+            openFileDialog2.Title = "Firmware (.hex) to upload";
             openFileDialog2.InitialDirectory = mySettings.lastFwUpdateDialogFolder;
             if (openFileDialog2.ShowDialog(this) != DialogResult.OK)
                 return;

@@ -114,11 +114,6 @@ namespace belberia
             this.toolTip1.SetToolTip(this.buttonT224, Woerter.TT_91_CancelTables);
             this.buttonT224.Click += new System.EventHandler(this.buttonT224_Click);
             // 
-            // openFileDialog2: table files
-            // 
-            this.openFileDialog2.Filter = FilterPattern.tablesChoice + "|" + FilterPattern.tablesChoice + "|*.*|*.*";
-            this.openFileDialog2.Title = Woerter.TS_Menu_OpenTable;
-            // 
             // saveFileDialogTables
             // 
             this.saveFileDialogTables.DefaultExt = ApplicationVariables.BlockTablesPlain ? FileExtensions.tabEncrypted.Substring(1) : FileExtensions.tabPlain.Substring(1);

@@ -64,8 +64,15 @@ namespace belberia
                 backgroundWorkerBPEhTable.ReportProgress(e.percentProgress);
         }
 
+        /// <summary>
+        /// openFileDialog2 serves the firmware and EEPROM uploads too: each use sets its own
+        /// filter and title.
+        /// </summary>
         private void TablesOpenDialog()
         {
+            openFileDialog2.Filter = FilterPattern.tablesChoice + "|" + FilterPattern.tablesChoice + "|*.*|*.*";
+            openFileDialog2.FilterIndex = 1;
+            openFileDialog2.Title = Woerter.TS_Menu_OpenTable;
             if (openFileDialog2.ShowDialog(this) == DialogResult.OK)
                 TablesLoad(openFileDialog2.FileName);
         }

@@ -25,6 +25,10 @@ namespace belberia
 		private Button buttonSave;
 		private Button buttonCancel;
 		private ToolTip toolTip1;
+		/// <summary>
+		/// The row of the current number: an edit of it changes the current number.
+		/// </summary>
+		private DataGridViewRow currentRow;
 
 		/// <summary>
 		/// The form on phoneList, saving to path; current is the number to dial now.
@@ -37,7 +41,9 @@ namespace belberia
 			foreach (string record in phoneList.Split(separatorRecord, StringSplitOptions.RemoveEmptyEntries))
 			{
 				string[] fields = record.Split(separatorFields);
-				dataGridView1.Rows.Add(fields[0], fields.Length > 1 ? fields[1] : "");
+				int n = dataGridView1.Rows.Add(fields[0], fields.Length > 1 ? fields[1] : "");
+				if (fields[0] == current)
+					currentRow = dataGridView1.Rows[n];
 			}
 		}
 
@@ -98,6 +104,17 @@ namespace belberia
 				sb.Append(number + ";" + Convert.ToString(row.Cells[1].Value).Trim() + "\r\n");
 			}
 			return sb.ToString();
+		}
+
+		/// <summary>
+		/// The current number and its description as edited; null when its row was deleted or its
+		/// number cleared.
+		/// </summary>
+		public string[] GetCurrentRecord()
+		{
+			if (currentRow == null || currentRow.Index < 0 || Convert.ToString(currentRow.Cells[0].Value).Trim().Length == 0)
+				return null;
+			return new string[] { Convert.ToString(currentRow.Cells[0].Value).Trim(), Convert.ToString(currentRow.Cells[1].Value).Trim() };
 		}
 
 		private void buttonSave_Click(object sender, EventArgs e)

@@ -156,6 +156,8 @@ namespace belberia
                     if (CommonSerial.serialPort.DsrHolding)
                     {
                         SetIdle();
+                        // The link stays up: the next session is still received.
+                        SetMode(tSerialMode.RemoteMonitor);
                         remoteMonitorDataEventArgs.RecvLogString(((char)eSymbol.STX).ToString() + "@1;WAIT SESSION" + ((char)eSymbol.ETX).ToString());
                         remoteMonitorDataEventArgs.RecvLogString(((char)eSymbol.STX).ToString() + "@1;WAIT SESSION" + ((char)eSymbol.ETX).ToString());
                         remoteMonitorDataEventArgs.RecvLogString(((char)eSymbol.STX).ToString() + "@1;WAIT SESSION" + ((char)eSymbol.ETX).ToString());
