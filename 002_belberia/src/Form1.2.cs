@@ -1119,6 +1119,7 @@ namespace belberia
 					return;
 				mySettings.savePathDLdump = myfolderBrowserDialog.SelectedPath;
 				myNC.SetCompositeName(tNames.cfSavePathDLdump, mySettings.savePathDLdump);
+				IoSettings.PathDump = mySettings.savePathDLdump + System.IO.Path.DirectorySeparatorChar;
 			}
 			catch (Exception ex)
 			{
@@ -1537,6 +1538,12 @@ namespace belberia
 				if (myPhoneBook.ShowDialog(this) == DialogResult.OK)
 				{
 					phoneList = myPhoneBook.GetPhoneList();
+					// The current number as edited; gone from the book, the first number takes its place.
+					string[] current = myPhoneBook.GetCurrentRecord();
+					if (current != null)
+						SetCurrentPhoneNumber(current[0], current[1]);
+					else
+						phoneNum = null;
 					RefreshPhoneBookDropDown();
 				}
 			}
