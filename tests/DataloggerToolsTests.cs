@@ -197,6 +197,8 @@ namespace belberia.Tests
 		{
 			using (Board board = new Board(5))
 			{
+				// The monitor is a supervisor's.
+				new User().SetLevel(tUserLevel.Supervisor);
 				Form1 form = Start(board);
 				typeof(NamesContainer).GetField("genPath", Any).SetValue(Get<NamesContainer>(form, "myNC"), board.dir + "\\Z");
 				RemoteMonitor monitor = Get<RemoteMonitor>(form, "myRemoteMonitor");
@@ -220,6 +222,7 @@ namespace belberia.Tests
 				finally
 				{
 					form.Close();
+					new User().SetLevel(tUserLevel.Unknown);
 				}
 			}
 		}
