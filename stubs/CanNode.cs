@@ -5,7 +5,9 @@
 //   there) -> "OK".
 // - CANopen node Node: NMT reset (0x000: 0x81, node or 0) -> boot-up (0x700 + Node: 0); NMT start
 //   (0x01) makes it operational, and then it sends its PDO (0x180 + Node: X and Y, 16 bits little
-//   endian, in 0.01 degrees), and again at each SYNC (0x080).
+//   endian, in 0.01 degrees), and again at each SYNC (0x080). An SDO write of its zero (0x600 + Node:
+//   22 11 61 01, then 0 or "cali") -> 0x580 + Node: 60 11 61 01; its angles read from there on as
+//   they are now less the angles at the zero, until its next NMT reset.
 // - J1939 node at Address: a request (PF 0xEA) for the address claim (PGN 0xEE00) -> its address
 //   claim (NAME with identity number Identity); for the slope group (PGN 0xF029) -> the group
 //   (X and Y as above).
@@ -25,6 +27,7 @@ namespace Peak.Can.Basic
         public static short AngleY = -2;
 
         static bool operational;
+        static short zeroX, zeroY;
 
         const uint textId = 0x100;
         static readonly StringBuilder text = new StringBuilder();
@@ -40,6 +43,7 @@ namespace Peak.Can.Basic
                 if (m.DATA[0] == 0x81)
                 {
                     operational = false;
+                    zeroX = zeroY = 0;
                     return new[] { Frame((uint)(0x700 + Node), 0) };
                 }
                 if (m.DATA[0] == 0x01)
@@ -50,6 +54,12 @@ namespace Peak.Can.Basic
             }
             if (m.ID == 0x080 && operational)
                 return new[] { Angles((uint)(0x180 + Node)) };
+            if (m.ID == 0x600 + Node && m.LEN == 8 && m.DATA[0] == 0x22 && m.DATA[1] == 0x11 && m.DATA[2] == 0x61 && m.DATA[3] == 0x01)
+            {
+                zeroX = AngleX;
+                zeroY = AngleY;
+                return new[] { Frame((uint)(0x580 + Node), 0x60, 0x11, 0x61, 0x01, 0, 0, 0, 0) };
+            }
             if (((m.ID >> 16) & 0xFF) == 0xEA && m.LEN == 3)
             {
                 int pgn = m.DATA[0] | m.DATA[1] << 8 | m.DATA[2] << 16;
@@ -70,7 +80,8 @@ namespace Peak.Can.Basic
 
         static TPCANMsg Angles(uint id)
         {
-            return Frame(id, (byte)AngleX, (byte)(AngleX >> 8), (byte)AngleY, (byte)(AngleY >> 8));
+            short x = (short)(AngleX - zeroX), y = (short)(AngleY - zeroY);
+            return Frame(id, (byte)x, (byte)(x >> 8), (byte)y, (byte)(y >> 8));
         }
 
         static TPCANMsg[] Text(string part)

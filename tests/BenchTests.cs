@@ -209,15 +209,28 @@ namespace belberia.Tests
 	
 
 		/// <summary>
+		/// Shows the pages the panel is on: only a shown button can be clicked.
+		/// </summary>
+		static void Show(Control dp)
+		{
+			for (Control c = dp; c != null; c = c.Parent)
+				if (c is TabPage)
+					((TabControl)c.Parent).SelectedTab = (TabPage)c;
+		}
+
+		/// <summary>
 		/// Starts the sequence and runs the message loop until it ends or waits on a failed
-		/// step.
+		/// step; the operator acks each step that waits for it.
 		/// </summary>
 		static void Run(DoPanel dp, Button button = null)
 		{
+			Show(dp);
 			(button ?? dp.goButton).PerformClick();
 			Stopwatch sw = Stopwatch.StartNew();
 			while (dp.EndedOK() == 0 && !dp.repeatBtn.Enabled && sw.ElapsedMilliseconds < 15000)
 			{
+				if (dp.ackButton.Enabled)
+					dp.ackButton.PerformClick();
 				Application.DoEvents();
 				Thread.Sleep(5);
 			}
@@ -297,6 +310,139 @@ namespace belberia.Tests
 			}
 		}
 	
+
+		[Fact]
+		public void ChecksReadTheAnglesAtThePointsAndMidpointsAndFailOutOfTolerance()
+		{
+			using (Form1 f = OpenDevice())
+			using (new Board(91))
+			{
+				foreach (string name in new[] { "lincheck", "midcheck", "midcheck2" })
+				{
+					Run(Panel<DoPanel>(f, name));
+					Assert.Equal(1, Panel<DoPanel>(f, name).EndedOK());
+				}
+				Assert.Equal("$ang 1500; -> 1503", Field<Label>(Panel<DoPanel>(f, "midcheck2"), "label2").Text);
+			}
+			using (Form1 f = OpenDevice())
+			using (new Board(92, "BOARD_BENCH_DEVIATION=80"))
+			{
+				DoPanel dp = Panel<DoPanel>(f, "lincheck");
+				Run(dp);
+				Assert.Equal("$ang -3000; -> -2920 (-3000 ± 50?)", Field<Label>(dp, "label2").Text);
+				Assert.StartsWith("NON OK: Sensore a -30 gradi", Field<Label>(dp, "label").Text);
+			}
+		}
+
+		[Fact]
+		public void LinearisationVariantsSendTheirPointsAtEachTurnOrAck()
+		{
+			using (Form1 f = OpenDevice())
+			using (new Board(93))
+			{
+				foreach (string name in new[] { "linsp", "linacksp", "pinco", "pincofast" })
+				{
+					Run(Panel<DoPanel>(f, name));
+					Assert.Equal(1, Panel<DoPanel>(f, name).EndedOK());
+				}
+				Assert.Equal("$ang 3000; -> 3003", Field<Label>(Panel<DoPanel>(f, "linacksp"), "label2").Text);
+			}
+			// a point refused: repeated from its turn (the operator's ack) it is refused again
+			using (Form1 f = OpenDevice())
+			using (new Board(94, "BOARD_BENCH_FAIL=$lin 2 3000;"))
+			{
+				DoPanel dp = Panel<DoPanel>(f, "pinco");
+				Run(dp);
+				Assert.Equal("$lin 2 3000; -> ERR", Field<Label>(dp, "label2").Text);
+				Run(dp, dp.repeatBtn);
+				Assert.True(dp.repeatBtn.Enabled);
+				dp.endButton.PerformClick();
+				Assert.Equal(-1, dp.EndedOK());
+			}
+		}
+
+		[Fact]
+		public void CanVariantsWaitForTheOperatorOrZeroTheNode()
+		{
+			using (Form1 f = OpenDevice())
+			{
+				DoPanel sp = Panel<DoPanel>(f, "canchecksp");
+				Show(sp);
+				sp.goButton.PerformClick();
+				Assert.True(sp.ackButton.Enabled);
+				Run(sp, sp.ackButton);
+				Assert.Equal(1, sp.EndedOK());
+				// a node 3 degrees off level fails the check, and reads level once zeroed
+				CanNode.AngleX = 300;
+				try
+				{
+					Run(sp);
+					Assert.Equal("nodo 1: X 300 Y -2  ", Field<Label>(sp, "label2").Text);
+					Assert.True(sp.repeatBtn.Enabled);
+					DoPanel zero = Panel<DoPanel>(f, "canzero");
+					Run(zero);
+					Assert.Equal(1, zero.EndedOK());
+					Assert.Equal("nodo 1: X 0 Y 0  ", Field<Label>(zero, "label2").Text);
+				}
+				finally
+				{
+					CanNode.AngleX = 3;
+				}
+			}
+		}
+
+		[Fact]
+		public void PiTableMovesLinearisationsAndInterventionSweeps()
+		{
+			Form1.myPiSerial = null;
+			using (Form1 f = OpenDevice("piReservedSerialPort", "/dev/ttyUSB88"))
+			using (new Board(89))
+			{
+				using (new Board(88, null, false))
+					foreach (string name in new[] { "linackpi", "idxylin", "idxyint", "shortint" })
+					{
+						Run(Panel<DoPanel>(f, name));
+						Assert.Equal(1, Panel<DoPanel>(f, name).EndedOK());
+					}
+				Assert.Equal("TI -> I:1 a -15000", Field<Label>(Panel<DoPanel>(f, "idxyint"), "label2").Text);
+				Form1.myPiSerial.Close();
+				// a switch that trips past the tolerance
+				using (new Board(88, "BOARD_BENCH_INTERVENTION=18000", false))
+				{
+					DoPanel dp = Panel<DoPanel>(f, "shortint");
+					Run(dp);
+					Assert.Equal("TI a 16000 -> I:0 (15000 ± 1000?)", Field<Label>(dp, "label2").Text);
+				}
+				Form1.myPiSerial.Close();
+			}
+		}
+
+		[Fact]
+		public void SenseResetDropsThePointsAndTxtUploadSendsAndChecksTheTxt()
+		{
+			using (Form1 f = OpenDevice())
+			using (new Board(87))
+			{
+				Run(Panel<DoPanel>(f, "linearize"));
+				DoPanel reset = Panel<DoPanel>(f, "sensereset");
+				Run(reset);
+				Assert.Equal(1, reset.EndedOK());
+				Assert.Equal("$db points; -> 0", Field<Label>(reset, "label2").Text);
+				DoPanel txt = Panel<DoPanel>(f, "txtupload");
+				Run(txt);
+				Assert.Equal(1, txt.EndedOK());
+				Assert.Equal("3: bench[1].filter=4", Field<Label>(txt, "label2").Text);
+			}
+			// a line the board does not keep fails the check
+			using (Form1 f = OpenDevice())
+			using (new Board(71, "BOARD_BENCH_FAIL=bench[0].offset=-2"))
+			{
+				DoPanel txt = Panel<DoPanel>(f, "txtupload");
+				Run(txt);
+				Assert.Contains("SYNTAXERROR", Field<Label>(txt, "label2").Text);
+				Assert.True(txt.repeatBtn.Enabled);
+			}
+		}
 
 		static void PumpUntil(Func<bool> done)
 		{

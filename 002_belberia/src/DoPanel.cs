@@ -213,6 +213,7 @@ namespace belberia
 		
 		PiSerial piSerial;
 		string piAnswer;
+		int piTarget;
 		string piVelX;
 		string piVelY;
 		
@@ -346,6 +347,7 @@ namespace belberia
 			
 		bool sendRunning;
 		bool checkRunning;
+		TArrowEventArgs txtResult;
 		
 		string bootString;
 
@@ -356,6 +358,7 @@ namespace belberia
 		static tState[] arrTurn = { tState.turn1, tState.turn2, tState.turn3, tState.turn4, tState.turn5, tState.turn6, tState.turn7, tState.turn8 };
 		static tState[] arrSend = { tState.send1, tState.send2, tState.send3, tState.send4, tState.send5, tState.send6, tState.send7, tState.send8 };
 		static tState[] arrWait = { tState.wait1, tState.wait2, tState.wait3, tState.wait4, tState.wait5, tState.wait6, tState.wait7, tState.wait8 };
+		static tState[] arrCheck = { tState.check1, tState.check2, tState.check3, tState.check4, tState.check5, tState.check6, tState.check7, tState.check8 };
 		#endregion
 
 #pragma warning disable
@@ -407,11 +410,17 @@ namespace belberia
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnSendTxtEvent()
         {
+        	System.EventHandler handler = SendTxtEvent;
+        	if (handler != null)
+        		handler(this, EventArgs.Empty);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnCheckTxtEvent()
         {
+        	System.EventHandler handler = CheckTxtEvent;
+        	if (handler != null)
+        		handler(this, EventArgs.Empty);
         }
 
 #pragma warning restore
@@ -458,6 +467,15 @@ namespace belberia
 			// the PI table's speeds (its two models), and its answers
 			this.piVelX = Setting("<PIVELX>", 5000).ToString();
 			this.piVelY = Setting("<PIVELY>", 5000).ToString();
+			// the checks' angles: the points, or the midpoints between them (one, or two)
+			int mids = doOperation == tDoType.LinCheckMidPoint ? 1 : doOperation == tDoType.LinCheckMidPointTwo ? 2 : 0;
+			this.arrLinearizationPoints = mids == 0 ? arrAngles : new int[mids];
+			for (int k = 0; k < mids; k++)
+				arrLinearizationPoints[k] = (arrAngles[k] + arrAngles[k + 1]) / 2;
+			// readings averaged, the intervention's step (PI unit), the SDO zero of the old firmware
+			this.movAvgLen = Setting("<MOVAVG>", 1);
+			this.deltaCheckIntervention = Setting("<STEP>", 1000);
+			this.isOldFwVer = Setting("<OLDFW>", 0) != 0;
 			piSerial.PiSerialDataDevice += PiSerial_DataReceived;
 
 			this.myTimer = new System.Windows.Forms.Timer();
@@ -467,10 +485,25 @@ namespace belberia
 			switch (doOperation)
 			{
 				case tDoType.Linearize: this.DoEvent += FSMLinearize; break;
+				case tDoType.LinearizationCheck: this.DoEvent += FSMLinearizationCheck; break;
+				case tDoType.LinCheckMidPoint: this.DoEvent += LinCheckMidPoint; break;
+				case tDoType.LinCheckMidPointTwo: this.DoEvent += LinCheckMidPointTwo; break;
 				case tDoType.CANcheck: this.DoEvent += FSMCANcheck; break;
+				case tDoType.LinearizeSP: this.DoEvent += FSMLinearizeSP; break;
+				case tDoType.LinearizeAckSP: this.DoEvent += FSMLinearizeAckSP; break;
+				case tDoType.CANcheckSP: this.DoEvent += FSMCANcheck; break;
+				case tDoType.CANzeroSP: this.DoEvent += FSMCANzeroSP; break;
 				case tDoType.J1939check: this.DoEvent += FSMJ1939check; break;
-				case tDoType.FirmwareCheck: this.DoEvent += FSMFirmwareCheck; break;
+				case tDoType.LinearizeAckSPpi: this.DoEvent += FSMLinearizeAckSPpi; break;
 				case tDoType.MoveLinearizeSP: this.DoEvent += FSMMoveLinearizeSP; break;
+				case tDoType.MoveLinearizeIDXY: this.DoEvent += FSMMoveLinearizeIDXY; break;
+				case tDoType.LinearizePinco: this.DoEvent += FSMLinearizePinco; break;
+				case tDoType.LinearizePincoFast: this.DoEvent += FSMLinearizePincoFast; break;
+				case tDoType.MoveCheckInterventionIDXY: this.DoEvent += FSMMoveCheckInterventionIDXY; break;
+				case tDoType.MoveCheckInterventionShort: this.DoEvent += FSMMoveCheckInterventionShort; break;
+				case tDoType.SenseReset: this.DoEvent += FSMSenseReset; break;
+				case tDoType.TxtUpload: this.DoEvent += FSMTxtUpload; break;
+				case tDoType.FirmwareCheck: this.DoEvent += FSMFirmwareCheck; break;
 				default: throw new NotSupportedException("DoPanel " + dpName + ": " + doOperation);
 			}
 
@@ -564,32 +597,31 @@ namespace belberia
 		private void LinearizeTurn(int i, tState next)
 		{
 			// the legend tells where the sensor goes; the step goes on after its wait
-			label.ForeColor = textColorOK;
-			ControlSetText(label, i < arrLegende.Length ? arrLegende[i] : "");
+			ShowLegend(i);
 			StartTimer(i < arrAttese.Length ? arrAttese[i] : 0, next);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void LinearizeTurnAck(int i, tState next)
 		{
-			return;
+			// the legend tells where the sensor goes; the step goes on at the operator's ack
+			ShowLegend(i);
+			state = next;
+			ackButton.Enabled = true;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void LinearizePincoAck(int i, tState next)
 		{
-			return;
+			LinearizeTurnAck(i, next);
 		}
 	
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void MovePi(int i, tState next)
 		{
 			// the table moves the sensor to the point's position; the legend tells which
-			label.ForeColor = textColorOK;
-			ControlSetText(label, i < arrLegende.Length ? arrLegende[i] : "");
-			piSerial.WriteCmdDelay("MA" + arrMoves[i]);
-			ansLoops = 0;
-			StartTimer(50, next);
+			ShowLegend(i);
+			PiMoveTo(int.Parse(arrMoves[i]), next);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -601,39 +633,61 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CheckIntervention(int i, tState next)
 		{
-			return;
+			// the sensor's switch, on the PI's input: not tripped, the sweep goes on to its end; tripped
+			// past the sweep's start, the table's position must be the intervention's angle, and the
+			// table goes level
+			piAnswer = null;
+			piSerial.WriteDelay("TI", 50);
+			ans = piAnswer;
+			bool on = ans == "I:1";
+			if (!on && piTarget != SweepEnd(i))
+				MoveIntervention(i, arrWait[i]);
+			else if (on && piTarget != SweepStart(i) && Math.Abs(piTarget - arrAngles[i]) <= arrTolerances[i])
+			{
+				ControlSetText(label2, "TI -> " + ans + " a " + piTarget);
+				MovePiZero(next);
+			}
+			else
+			{
+				toBeRepeatedState = arrTurn[i];
+				CheckDone(false, "TI a " + piTarget, arrAngles[i] + " ± " + arrTolerances[i], 1, next);
+			}
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void MoveIntervention(int i, tState next)
 		{
-			return;
+			// from the sweep's turn, the table to the sweep's start; then one step further towards its end
+			int end = SweepEnd(i);
+			int step = Math.Sign(end - piTarget) * (int)deltaCheckIntervention;
+			if (state == arrTurn[i])
+			{
+				ShowLegend(i);
+				PiMoveTo(SweepStart(i), next);
+			}
+			else
+				PiMoveTo(Math.Abs(end - piTarget) <= Math.Abs(step) ? end : piTarget + step, next);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void MovePiZero(tState next)
 		{
-			return;
+			// the table level again
+			PiMoveTo(0, next);
 		}
 
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void LinearizeSend(int i, tState next)
 		{
-			// the point's command: the board answers its prompt ("$") when it took it
-			toBeRepeatedState = state == tState.store ? tState.store : arrTurn[i];
-			ans = link.SendAndWaitAnsBPE(arrComandi[i], 1000);
-			ControlSetText(label2, arrComandi[i] + " -> " + ans);
-			if (ans == "$")
-			{
+			// the point's command, taken when the board answers its prompt; a failed point is repeated
+			// from its turn, a failed store by itself
+			if (state == tState.store)
+				toBeRepeatedState = tState.store;
+			if (SendPrompt(arrComandi[i], 1, next))
 				indiceCompletato = i + 1;
-				StartTimer(1, next);
-			}
 			else
-			{
 				indiceRipetere = i;
-				StartTimer(1, tState.prepareEndNotOK);
-			}
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -648,7 +702,7 @@ namespace belberia
 			// the table's position until it is the point's, then the point's wait
 			piAnswer = null;
 			piSerial.WriteDelay("TP", 50);
-			if (piAnswer != null && PiPosition(piAnswer) == int.Parse(arrMoves[i]))
+			if (piAnswer != null && PiPosition(piAnswer) == piTarget)
 				StartTimer(i < arrAttese.Length ? arrAttese[i] : 0, next);
 			else if (++ansLoops < 100)
 				StartTimer(50, state);
@@ -682,13 +736,17 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ResetSP(int i, tState next)
 		{
-			return;
+			// the board's points cleared (<RESET>)
+			toBeRepeatedState = state;
+			SendPrompt(SettingText("<RESET>", ""), 1, next);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitIDXY(int i, tState next)
 		{
-			return;
+			// axis i (X, Y) zeroed with the table level (<ZEROX>, <ZEROY>)
+			toBeRepeatedState = tState.sendZero;
+			SendPrompt(SettingText(i == 0 ? "<ZEROX>" : "<ZEROY>", ""), 1, next);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -712,47 +770,64 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void LinearCheckTurn(int i, tState next)
 		{
-			return;
+			LinearizeTurn(i, next);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private int AngleExtractor(String str, int pos)
 		{
 			int x;
-			x = 0;
+			// the answer's whole number at pos (0 the first), int.MinValue when it has none
+			System.Text.RegularExpressions.MatchCollection m = System.Text.RegularExpressions.Regex.Matches(str ?? "", @"-?\d+");
+			if (pos >= m.Count || !int.TryParse(m[pos].Value, out x))
+				x = int.MinValue;
 			return x;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void LinearCheckSend(int i, tState next, int delay)
 		{
-			return;
+			// the point's command answers the board's angle, which must be the point's
+			CheckSP(i, next, delay, arrComandi[i], arrLinearizationPoints[i], arrTolerances[i], arrTurn[i]);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool CheckAngleTAC(int doppio, int soll, int channelTolerance, int crossTolerance, int val1, int val2)
 		{
 			bool b;
-			b = true;
+			// each channel within its tolerance of soll; the two channels of a double sensor also
+			// within crossTolerance of each other
+			b = Math.Abs((long)val1 - soll) <= channelTolerance
+				&& (doppio == 0 || (Math.Abs((long)val2 - soll) <= channelTolerance && Math.Abs((long)val1 - val2) <= crossTolerance));
 			return b;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMLinearizationCheck(Object sender, EventArgs ea)
 		{
+			// a turn and a check for each point
+			int n = arrLinearizationPoints.Length;
+			int t = Array.IndexOf(arrTurn, state);
+			int c = Array.IndexOf(arrCheck, state);
+			if (state == tState.start)
+				LinearCheckTurn(0, arrCheck[0]);
+			else if (t >= 0)
+				LinearCheckTurn(t, arrCheck[t]);
+			else if (c >= 0)
+				LinearCheckSend(c, c + 1 < n ? arrTurn[c + 1] : tState.endOK, 1);
 			return;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void LinCheckMidPointTwo(Object sender, EventArgs ea)
 		{
-			return;
+			FSMLinearizationCheck(sender, ea);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void LinCheckMidPoint(Object sender, EventArgs ea)
 		{
-			return;
+			FSMLinearizationCheck(sender, ea);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -770,7 +845,7 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CANCheckWaitAck(int i, tState next)
 		{
-			return;
+			LinearizeTurnAck(i, next);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -817,7 +892,9 @@ namespace belberia
 		private bool SDOCheckZeroSP(MessageStatus[] arrMSraw)
 		{
 			bool b;
-			b = true;
+			// the node's answer (0x580 + node) confirms the zero's write (0x6111, 1)
+			b = arrMSraw != null && Array.Exists(arrMSraw, m => m.id == 0x580 + idNodeUno && m.len >= 4
+				&& m.data[0] == ans_zero_sdo[0] && m.data[1] == ans_zero_sdo[1] && m.data[2] == ans_zero_sdo[2] && m.data[3] == ans_zero_sdo[3]);
 			return b;
 		}
 
@@ -868,18 +945,29 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CANReceiveSDO(int i, tState next)
 		{
-			return;
+			if (SDOCheckZeroSP(pcanlink.ReadMessagesTimeout(500)))
+				StartTimer(1, next);
+			else
+			{
+				ControlSetText(label2, "SDO?");
+				toBeRepeatedState = tState.initCAN;
+				StartTimer(1, tState.prepareEndNotOK);
+			}
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMCANcheck(Object sender, EventArgs ea)
 		{
 			// CANopen: the nodes restart and greet, start (NMT), and their PDO (after a sync) holds the
-			// angles
+			// angles; CANcheckSP waits first for the operator's ack, CANzeroSP zeroes the node (SDO) once
+			// started
 			switch (state)
 			{
 				case tState.start:
-					StartTimer(1, tState.initCAN);
+					if (doOperation == tDoType.CANcheckSP)
+						CANCheckWaitAck(0, tState.initCAN);
+					else
+						StartTimer(1, tState.initCAN);
 					break;
 				case tState.initCAN:
 					ControlSetText(label, arrLegende.Length > 0 ? arrLegende[0] : Name);
@@ -892,7 +980,7 @@ namespace belberia
 					break;
 				case tState.sendNMT:
 					pcanlink.Write(0x000, 2, new byte[] { 0x01, 0 });
-					StartTimer(10, isSync ? tState.sendSynch : tState.wait_PDO);
+					StartTimer(10, doOperation == tDoType.CANzeroSP ? tState.send_zero_SDO : isSync ? tState.sendSynch : tState.wait_PDO);
 					break;
 				case tState.sendSynch:
 					pcanlink.Write(0x080, 0, new byte[0]);
@@ -1016,31 +1104,77 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMCANzeroSP(Object sender, EventArgs ea)
 		{
-			return;
+			// CANcheck with the node's zero between its start and its angles, which then read 0
+			if (state == tState.send_zero_SDO)
+			{
+				pcanlink.Write((uint)(0x600 + idNodeUno), 8, isOldFwVer ? zero_sdo_25 : zero_sdo_27);
+				StartTimer(10, tState.wait_zero_SDO);
+			}
+			else if (state == tState.wait_zero_SDO)
+				CANReceiveSDO(0, isSync ? tState.sendSynch : tState.wait_PDO);
+			else
+				FSMCANcheck(sender, ea);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMLinearizeSP(Object sender, EventArgs ea)
 		{
+			// the board's points reset, a turn and a send for each point, the store, then the board's
+			// angle checked where the last point left the sensor (<CHECK>, <ANGLE>, <TOL>). Ack: the
+			// operator's ack ends each turn; pi: the PI table turns the sensor, then the operator's ack
+			bool ack = doOperation != tDoType.LinearizeSP;
+			bool pi = doOperation == tDoType.LinearizeAckSPpi;
+			int n = arrComandi.Length - 1;
+			int t = Array.IndexOf(arrTurn, state);
+			int w = Array.IndexOf(arrWait, state);
+			int c = Array.IndexOf(arrCheck, state);
+			int i = Array.IndexOf(arrSend, state);
+			if (pi && PiInitStep(tState.resetSP1))
+				return;
+			if (state == tState.start)
+				StartTimer(1, tState.resetSP1);
+			else if (state == tState.resetSP1)
+				ResetSP(0, arrTurn[0]);
+			else if (t >= 0 && pi)
+				MovePi(t, arrWait[t]);
+			else if (t >= 0 && ack)
+				LinearizeTurnAck(t, arrSend[t]);
+			else if (t >= 0)
+				LinearizeTurn(t, arrSend[t]);
+			else if (w >= 0)
+				WaitSettlementPI(w, arrCheck[w]);
+			else if (c >= 0)
+				LinearizeTurnAck(c, arrSend[c]);
+			else if (i >= 0)
+				LinearizeSend(i, i + 1 < n ? arrTurn[i + 1] : tState.store);
+			else if (state == tState.store)
+				LinearizeSend(n, tState.repeatCheck);
+			else if (state == tState.repeatCheck && pi)
+				CheckSPma(n, tState.endOK, 1, SettingText("<CHECK>", ""), Setting("<ANGLE>", 0), Setting("<TOL>", 50), tState.repeatCheck);
+			else if (state == tState.repeatCheck)
+				CheckSP(n, tState.endOK, 1, SettingText("<CHECK>", ""), Setting("<ANGLE>", 0), Setting("<TOL>", 50), tState.repeatCheck);
 			return;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CheckSP(int i, tState next, int delay, string cmd, int angVal, int angTol, tState repeatState)
 		{
-			return;
+			// the board's angle within angTol of angVal
+			ans = link.SendAndWaitAnsBPE(cmd, 1000);
+			toBeRepeatedState = repeatState;
+			CheckDone(CheckAngleTAC(0, angVal, angTol, angTol, AngleExtractor(ans, 0), 0), cmd, angVal + " ± " + angTol, delay, next);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMLinearizeAckSP(Object sender, EventArgs ea)
 		{
-			return;
+			FSMLinearizeSP(sender, ea);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMLinearizeAckSPpi(Object sender, EventArgs ea)
 		{
-			return;
+			FSMLinearizeSP(sender, ea);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1051,6 +1185,23 @@ namespace belberia
 			int t = Array.IndexOf(arrTurn, state);
 			int w = Array.IndexOf(arrWait, state);
 			int i = Array.IndexOf(arrSend, state);
+			if (PiInitStep(arrTurn[0]))
+				return;
+			if (t >= 0)
+				MovePi(t, arrWait[t]);
+			else if (w >= 0)
+				WaitSettlementPI(w, arrSend[w]);
+			else if (i >= 0)
+				LinearizeSendSinglePI(i, i + 1 < n ? arrTurn[i + 1] : tState.store);
+			else if (state == tState.store)
+				LinearizeSend(n, tState.endOK);
+			return;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private bool PiInitStep(tState next)
+		{
+			// the PI table's start (no port fails it), then its model's init; false for the other states
 			if (state == tState.start)
 				StartTimer(1, piSerial.GetModeName() == tPiSerialMode.NoPort.ToString() ? tState.piNoCommunication : tState.piInitStart);
 			else if (state == tState.piNoCommunication)
@@ -1066,16 +1217,10 @@ namespace belberia
 				StartTimer(1, InitWT(state == tState.piInitWT85 ? "WT85" : "WT100") ? tState.piInitEnd : tState.prepareEndNotOK);
 			}
 			else if (state == tState.piInitEnd)
-				MovePi(0, arrWait[0]);
-			else if (t >= 0)
-				MovePi(t, arrWait[t]);
-			else if (w >= 0)
-				WaitSettlementPI(w, arrSend[w]);
-			else if (i >= 0)
-				LinearizeSendSinglePI(i, i + 1 < n ? arrTurn[i + 1] : tState.store);
-			else if (state == tState.store)
-				LinearizeSend(n, tState.endOK);
-			return;
+				StartTimer(1, next);
+			else
+				return false;
+			return true;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1096,19 +1241,32 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CheckSPma(int i, tState next, int delay, string cmd, int angVal, int angTol, tState repeatState)
 		{
-			return;
+			// the mean of the board's last movAvgLen angles within angTol of angVal
+			long sum = 0;
+			for (int k = 0; k < movAvgLen; k++)
+			{
+				ans = link.SendAndWaitAnsBPE(cmd, 1000);
+				sum += AngleExtractor(ans, 0);
+			}
+			toBeRepeatedState = repeatState;
+			CheckDone(CheckAngleTAC(0, angVal, angTol, angTol, (int)(sum / movAvgLen), 0), cmd, angVal + " ± " + angTol, delay, next);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CheckIDXY(int i, tState next, string cmd, int angVal, int angTol, tState repeatState)
 		{
-			return;
+			// the board's X and Y angles within angTol of angVal and of each other
+			ans = link.SendAndWaitAnsBPE(cmd, 1000);
+			toBeRepeatedState = repeatState;
+			CheckDone(CheckAngleTAC(1, angVal, angTol, angTol, AngleExtractor(ans, 0), AngleExtractor(ans, 1)), cmd, angVal + " ± " + angTol, 1, next);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CheckIntValue(int i, tState next, string cmd, int value)
 		{
-			return;
+			// the board's answer must be value; a failure repeats the step before
+			ans = link.SendAndWaitAnsBPE(cmd, 1000);
+			CheckDone(AngleExtractor(ans, 0) == value, cmd, value.ToString(), 1, next);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1160,44 +1318,124 @@ namespace belberia
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMMoveLinearizeIDXY(Object sender, EventArgs ea)
 		{
-			return;
+			// the two axes zeroed with the table level and checked (<CHECK>, <TOL>), then the points as
+			// in MoveLinearizeSP
+			if (state == tState.piInitEnd)
+				StartTimer(1, tState.sendZero);
+			else if (state == tState.sendZero)
+				InitIDXY(0, tState.sendZeroDue);
+			else if (state == tState.sendZeroDue)
+				InitIDXY(1, tState.zeroIDXY);
+			else if (state == tState.zeroIDXY)
+				CheckIDXY(0, arrTurn[0], SettingText("<CHECK>", ""), 0, Setting("<TOL>", 50), tState.sendZero);
+			else
+				FSMMoveLinearizeSP(sender, ea);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMMoveCheckInterventionIDXY(Object sender, EventArgs ea)
 		{
-			return;
+			// for each intervention, the table in steps along its sweep until the sensor's switch trips
+			int t = Array.IndexOf(arrTurn, state);
+			int w = Array.IndexOf(arrWait, state);
+			int c = Array.IndexOf(arrCheck, state);
+			if (PiInitStep(arrTurn[0]))
+				return;
+			if (t >= 0)
+				MoveIntervention(t, arrWait[t]);
+			else if (w >= 0)
+				WaitSettlementPI(w, arrCheck[w]);
+			else if (c >= 0)
+				CheckIntervention(c, c + 1 < arrAngles.Length ? arrTurn[c + 1] : tState.endOK);
 		}
 
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMMoveCheckInterventionShort(Object sender, EventArgs ea)
 		{
-			return;
+			FSMMoveCheckInterventionIDXY(sender, ea);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMTxtUpload(Object sender, EventArgs ea)
 		{
+			// the .txt (first command) sent through the program's Terminal, the board restarted (second
+			// command, then the wait) to take it, and the .txt checked against the board
+			switch (state)
+			{
+				case tState.start:
+					ControlSetText(label, arrLegende.Length > 0 ? arrLegende[0] : Name);
+					StartTimer(1, tState.txtUploadStart);
+					break;
+				case tState.txtUploadStart:
+					OnSendTxtEvent();
+					TxtRun(tArrowOperation.Send, tState.txtUploadRunning);
+					break;
+				case tState.txtUploadRunning:
+					StartTimer(sendRunning ? 50 : 1, sendRunning ? state : tState.txtUploadEnded);
+					break;
+				case tState.txtUploadEnded:
+					TxtDone(tState.txtUploadStart, tState.txtUploadWaitReset);
+					break;
+				case tState.txtUploadWaitReset:
+					toBeRepeatedState = tState.txtUploadWaitReset;
+					SendPrompt(arrComandi[1], arrAttese.Length > 0 ? arrAttese[0] : 0, tState.txtUploadCheckStart);
+					break;
+				case tState.txtUploadCheckStart:
+					OnCheckTxtEvent();
+					TxtRun(tArrowOperation.Verify, tState.txtUploadCheckRunning);
+					break;
+				case tState.txtUploadCheckRunning:
+					StartTimer(checkRunning ? 50 : 1, checkRunning ? state : tState.txtUploadCheckCompleted);
+					break;
+				case tState.txtUploadCheckCompleted:
+					TxtDone(tState.txtUploadCheckStart, tState.endOK);
+					break;
+			}
 			return;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMSenseReset(Object sender, EventArgs ea)
 		{
-			return;
+			// the sensor's points reset, then its value (first command) must be a reset sensor's (<VALUE>)
+			if (state == tState.start)
+			{
+				ControlSetText(label, arrLegende.Length > 0 ? arrLegende[0] : Name);
+				StartTimer(1, tState.resetSP1);
+			}
+			else if (state == tState.resetSP1)
+				ResetSP(0, tState.resetSP2);
+			else if (state == tState.resetSP2)
+				CheckIntValue(0, tState.endOK, arrComandi[0], Setting("<VALUE>", 0));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMLinearizePinco(Object sender, EventArgs ea)
 		{
-			return;
+			// the sensor turned left (Sx) and right (Dx), each point sent, then stored; each turn ends at
+			// the operator's ack, or (Fast) after its wait
+			int i = state == tState.turnDx ? 1 : 0;
+			tState next = i == 0 ? tState.sendSx : tState.sendDx;
+			if (state == tState.start || state == tState.turnSx || state == tState.turnDx)
+			{
+				if (doOperation == tDoType.LinearizePincoFast)
+					LinearizeTurn(i, next);
+				else
+					LinearizePincoAck(i, next);
+			}
+			else if (state == tState.sendSx)
+				LinearizeSend(0, tState.turnDx);
+			else if (state == tState.sendDx)
+				LinearizeSend(1, tState.store);
+			else if (state == tState.store)
+				LinearizeSend(2, tState.endOK);
 		}		
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		void FSMLinearizePincoFast(Object sender, EventArgs ea)
 		{
-			return;
+			FSMLinearizePinco(sender, ea);
 		}
 		#endregion
 		
@@ -1213,10 +1451,129 @@ namespace belberia
 		/// </summary>
 		private int Setting(string tag, int def)
 		{
+			string str = SettingText(tag, null);
+			return str == null ? def : Convert.ToInt32(str, str.StartsWith("0x") ? 16 : 10);
+		}
+
+		/// <summary>
+		/// The text after tag in the settings, def when they have none.
+		/// </summary>
+		private string SettingText(string tag, string def)
+		{
 			for (int i = 0; i + 1 < settings.Length; i += 2)
 				if (settings[i] == tag)
-					return Convert.ToInt32(settings[i + 1], settings[i + 1].StartsWith("0x") ? 16 : 10);
+					return settings[i + 1];
 			return def;
+		}
+
+		/// <summary>
+		/// The legend of step i in the panel; a failed step is repeated from the state showing it.
+		/// </summary>
+		private void ShowLegend(int i)
+		{
+			label.ForeColor = textColorOK;
+			ControlSetText(label, i < arrLegende.Length ? arrLegende[i] : "");
+			toBeRepeatedState = state;
+		}
+
+		/// <summary>
+		/// Sends cmd: an answer whose first '$' is its last character (the board's prompt) goes on to
+		/// next after delay ms, any other fails the step.
+		/// </summary>
+		private bool SendPrompt(string cmd, int delay, tState next)
+		{
+			ans = link.SendAndWaitAnsBPE(cmd, 1000);
+			ControlSetText(label2, cmd + " -> " + ans);
+			bool ok = !string.IsNullOrEmpty(ans) && ans.IndexOf('$') == ans.Length - 1;
+			StartTimer(ok ? delay : 1, ok ? next : tState.prepareEndNotOK);
+			return ok;
+		}
+
+		/// <summary>
+		/// The end of a check of cmd's answer: passed, next after delay ms; failed, the answer and
+		/// what was expected stay on the panel.
+		/// </summary>
+		private void CheckDone(bool ok, string cmd, string expected, int delay, tState next)
+		{
+			ControlSetText(label2, cmd + " -> " + ans + (ok ? "" : " (" + expected + "?)"));
+			StartTimer(ok ? delay : 1, ok ? next : tState.prepareEndNotOK);
+		}
+
+		/// <summary>
+		/// The table to pos (PI unit); its settlement is waited for against it.
+		/// </summary>
+		private void PiMoveTo(int pos, tState next)
+		{
+			piTarget = pos;
+			piSerial.WriteCmdDelay("MA" + pos);
+			ansLoops = 0;
+			StartTimer(50, next);
+		}
+
+		/// <summary>
+		/// Where the sweep of intervention i starts and ends: from level to its PI position, or
+		/// (Short) across the intervention's angle by its tolerance only.
+		/// </summary>
+		private int SweepStart(int i)
+		{
+			return doOperation == tDoType.MoveCheckInterventionShort ? arrAngles[i] - Math.Sign(arrAngles[i]) * arrTolerances[i] : 0;
+		}
+
+		private int SweepEnd(int i)
+		{
+			return doOperation == tDoType.MoveCheckInterventionShort ? arrAngles[i] + Math.Sign(arrAngles[i]) * arrTolerances[i] : int.Parse(arrMoves[i]);
+		}
+
+		/// <summary>
+		/// The program's Terminal sends or checks the .txt the first command names (beside the
+		/// program) on a thread of its own; sendRunning / checkRunning tell while it runs.
+		/// </summary>
+		private void TxtRun(tArrowOperation operation, tState next)
+		{
+			BkgwArgs args = new BkgwArgs();
+			try
+			{
+				args.commandStr = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, arrComandi[0]));
+			}
+			catch (Exception ex)
+			{
+				ControlSetText(label2, ex.Message);
+				toBeRepeatedState = state;
+				StartTimer(1, tState.prepareEndNotOK);
+				return;
+			}
+			args.timeout = 2000;
+			if (operation == tArrowOperation.Send)
+				sendRunning = true;
+			else
+				checkRunning = true;
+			txtResult = null;
+			ThreadPool.QueueUserWorkItem(delegate
+			{
+				try
+				{
+					txtResult = Form1.myTerminal.Run(operation, args, "=");
+				}
+				catch (Exception ex)
+				{
+					txtResult = new TArrowEventArgs(operation + 4);
+					txtResult.message = ex.Message;
+				}
+				sendRunning = checkRunning = false;
+			});
+			StartTimer(50, next);
+		}
+
+		/// <summary>
+		/// The Terminal's send or check ended: with errors (its message on the panel) it is repeated
+		/// from its start, else next.
+		/// </summary>
+		private void TxtDone(tState start, tState next)
+		{
+			bool ok = txtResult != null && txtResult.operation < tArrowOperation.AbortedSend && txtResult.errors == 0;
+			ControlSetText(label2, txtResult == null ? "" : txtResult.count + ": " + txtResult.message);
+			toBeRepeatedState = start;
+			StartTimer(1, ok ? next : tState.prepareEndNotOK);
 		}
 
 		/// <summary>

@@ -310,6 +310,10 @@ namespace belberia
 
 		private ArrayList helpArrList;
 
+		private ArrayList angleList;
+
+		private ArrayList toleranceList;
+
 		private ArrayList enableList;
 
 		private ArrayList headerList;
@@ -1318,15 +1322,16 @@ namespace belberia
 		private DoPanel ParseDoPanel(object obj)
 		{
 			// { "Name": ..., "Row": .., "Col": .., "Width": .., "Height": .., "TextAlignment": ..,
-			//   "IntegerSettings": <operation: Linearize, MoveLinearizeSP, CANcheck, J1939check, FirmwareCheck>,
+			//   "IntegerSettings": <operation: Linearize, LinearizationCheck, CANcheck, ...>,
 			//   "LegendaArgs": [ <text of each step> ], "Args": [ <command of each step> ],
 			//   "IntegerList": [ <wait of each step, ms> ], "PiSettingsList": [ <the PI table's position of each step> ],
+			//   "InputList": [ <the angle each check expects> ], "ToleranceList": [ <its tolerance> ],
 			//   "StringSettings": [ "<BOOT>", <the firmware's answer>, "<CANBAUD>", "250", "<NODE1>", "1", ... ] }:
-			// a production sequence
+			// a production sequence (the operations are DoPanel's tDoType)
 			ParseKeyVal(Obj(tDvjToken.DoPanel, obj));
 			string[] set = strSettings ?? new string[0];
 			int boot = Array.IndexOf(set, "<BOOT>");
-			sacObj = new DoPanel(backColorEnable, parameterName, boot >= 0 && boot + 1 < set.Length ? set[boot + 1] : null, rCS, rBFC, rPCAN, rPI, orientation, moduleRow, moduleCol, width > 0 ? width : 300, height > 0 ? height : 130, posX, posY, integerSettings ?? "Linearize", set, arrLegendaArgs, ConvertToAlign(textAlign), helpArrInt, arrArg, null, null, helpArrList == null ? null : (string[])helpArrList.ToArray(typeof(string)), null);
+			sacObj = new DoPanel(backColorEnable, parameterName, boot >= 0 && boot + 1 < set.Length ? set[boot + 1] : null, rCS, rBFC, rPCAN, rPI, orientation, moduleRow, moduleCol, width > 0 ? width : 300, height > 0 ? height : 130, posX, posY, integerSettings ?? "Linearize", set, arrLegendaArgs, ConvertToAlign(textAlign), helpArrInt, arrArg, angleList, toleranceList, helpArrList == null ? null : (string[])helpArrList.ToArray(typeof(string)), null);
 			sacObj.outgrid = outGrid;
 			return sacObj;
 		}
@@ -2017,6 +2022,8 @@ namespace belberia
 				case tDvjToken.LegendaArgs: arrLegendaArgs = StrArr(kv); break;
 				case tDvjToken.CodeArgs: arrCodeArgs = StrArr(kv); break;
 				case tDvjToken.PiSettingsList: helpArrList = new ArrayList(StrArr(kv)); break;
+				case tDvjToken.InputList: angleList = new ArrayList(Array.ConvertAll(StrArr(kv), a => int.Parse(a, CultureInfo.InvariantCulture))); break;
+				case tDvjToken.ToleranceList: toleranceList = new ArrayList(Array.ConvertAll(StrArr(kv), a => int.Parse(a, CultureInfo.InvariantCulture))); break;
 				case tDvjToken.EnableLines: enableList = new ArrayList(StrArr(kv)); break;
 				case tDvjToken.ColorList: colorList = new ArrayList(StrArr(kv)); break;
 				case tDvjToken.PositionAndLengthArgs: posLenList = new ArrayList(StrArr(kv)); break;
@@ -2083,7 +2090,7 @@ namespace belberia
 			orientation = null; strType = null; integerSettings = null; strSettings = null; plotSettings = null;
 			arrLegendaArgs = null; arrCodeArgs = null; enableList = null; colorList = null; posLenList = null; headerList = null;
 			troubleshootingList = null; axList = null; explain = false; binaryDigitWidth = 0; isSecondChannel = false;
-			helpArrList = null;
+			helpArrList = null; angleList = null; toleranceList = null;
 		}
 
 		/// <summary>

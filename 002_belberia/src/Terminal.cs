@@ -115,7 +115,7 @@ namespace belberia
 						res.errors++;
 						res.message = string.Format(Woerter.VerifyMessage_FoundErrorOn, m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value, read, expected);
 					}
-					else
+					else if (res.errors == 0)
 					{
 						res.message = line;
 					}
