@@ -9,8 +9,8 @@ Protocols are handlers tried in order: each gets one received line (CR ends a li
 dropped) and returns the answer lines, or None when the line is not its own. The first
 handler that answers wins. A handler may also have `raw(data)`, offered the received bytes
 first: it returns the answer bytes when the data is its own (binary protocols), else None.
-Later protocols (datalogger, GSM modem, JSON device) live in modules stubs/board_*.py, each
-with its own HANDLERS list; they are loaded at start, in name order, and tried before
+The other protocols (datalogger, GSM modem, JSON device...) live in modules stubs/board_*.py,
+each with its own HANDLERS list; they are loaded at start, in name order, and tried before
 Terminal.
 
     python3 stubs/board.py --port /dev/ttyUSB7 [--version "SIM 1.0"]

@@ -1571,7 +1571,7 @@ namespace belberia
 		}
 	
 
-		// Datalogger jobs (2)
+		// The black-box dump's writes
 		/// <summary>
 		/// Writes num bytes of arr: 0, or -1 when the port refuses them (WarnErrorSend tells why).
 		/// </summary>
@@ -1589,7 +1589,6 @@ namespace belberia
 			Log("send error " + err + ": " + helpExcepMessage);
 		}
 
-		// JSON device pages
 		/// <summary>
 		/// The BPEh console's waits, in ms: BPEhLineDelay after each character of a configuration
 		/// line (BPEhLink.WriteDelay), BPEhTerminalLineDelay for terminal lines.

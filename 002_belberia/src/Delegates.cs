@@ -146,18 +146,18 @@ namespace belberia
 	public delegate void PinManagerDataEventHandler(object sender, PinManagerDataEventArgs e);
 	public delegate void FromPinManagerDataEventHandler(object sender, FromPinManagerDataEventArgs e);
 
-	// Datalogger jobs (1)
+	// A job's timeout check or step, the GSM call state, bytes to the port
 	public delegate void DoSomethingDelegate();
 	public delegate bool GetGsmStatusDelegate();
 	public delegate void WriteBytesDelegate(byte[] arr);
 
-	// Datalogger jobs (2)
+	// The black-box dump's port write and its file names
 	public delegate int WriteBinaryResultDelegate(byte[] arr, int num);
 	public delegate string GetNamesTableDelegate(tGenTableSource source, tGenTableFormat format);
 
-	// JSON device pages (1)
+	// The BPEh console's monitor readings
 	public delegate void BPEhMonitorDataEventHandler(object sender, BPEhMonitorDataEventArgs e);
 
-	// JSON device pages (2)
+	// A device page's command buttons
 	public delegate void CommandEventHandler(object sender, EventArgs e);
 }

@@ -264,7 +264,7 @@ namespace belberia
             state = val;
         }
 
-        // Datalogger jobs (2)
+        // The firmware upload's progress
         public enum Operation { WRITE }
         Operation operation;
         public UploadDataEventArgs(string msg, int val, Operation op)

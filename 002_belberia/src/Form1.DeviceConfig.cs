@@ -84,8 +84,7 @@ namespace belberia
         }
 
         /// <summary>
-        /// The text of an encrypted description (Form1.DeviceCrypto.cs, through CryptoService);
-        /// plain stays null while CryptoService's reading is not in the build.
+        /// The text of an encrypted description, read through CryptoService (Form1.DeviceCrypto.cs).
         /// </summary>
         partial void DeviceReadEncrypted(string filepath, ref string plain);
 

@@ -73,7 +73,7 @@ namespace belberia
         {
             AuxFormIcon icon = new AuxFormIcon();
             icon.formIcon = this.Icon;
-            using (DifferenceBox box = new DifferenceBox(WMessage.Caption_LicenseProperties ?? "Licence", myVC.ShowGrants(), icon, this.Height))
+            using (DifferenceBox box = new DifferenceBox("Licence", myVC.ShowGrants(), icon, this.Height))
             {
                 box.ShowDialog(this);
             }
@@ -93,7 +93,7 @@ namespace belberia
 
         private void Registration_SendExit(object sender, EventArgs e)
         {
-            statusMessage.Text = WMessage.RegMsg_PleaseSendActivation ?? "Please send the licence request written to your home folder.";
+            statusMessage.Text = "Please send the licence request written to your home folder.";
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace belberia
 
         private void ShowCannotDecrypt(string path)
         {
-            MessageBox.Show(this, "The file cannot be decrypted:\r\n" + path, WMessage.Caption_FileError ?? "File error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(this, "The file cannot be decrypted:\r\n" + path, "File error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace belberia
             }
             AuxFormIcon icon = new AuxFormIcon();
             icon.formIcon = this.Icon;
-            using (DifferenceBox box = new DifferenceBox(WMessage.Caption_ShowCfk ?? "Encrypted file", body, icon, this.Height))
+            using (DifferenceBox box = new DifferenceBox("Encrypted file", body, icon, this.Height))
             {
                 box.ShowDialog(this);
             }

@@ -249,7 +249,7 @@ namespace belberia
  			}
 		}
 
-		// Produzione (issue 14)
+		// The batch and passwords the production lists read and write (Produzione)
 
 		/// <summary>
 		/// The serial number (a batch's first one).
@@ -280,7 +280,7 @@ namespace belberia
 			set { SetString(1, value); }
 		}
 
-		// GeneralInfoDue.UpLoadPwd (Datalogger jobs (1))
+		// What GeneralInfoDue.UpLoadPwd sends to the datalogger
 
 		/// <summary>
 		/// The user the password is handed over for: the program's one user (User keeps it

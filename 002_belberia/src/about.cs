@@ -47,20 +47,20 @@ namespace belberia
                     break;
                 case tAboutCall.SuperuserAuthentication:
                 case tAboutCall.ElevationAuthentication:
-                    this.Text = (call == tAboutCall.SuperuserAuthentication) ? Woerter.TS_Menu_Superuser : (WMessage.Caption_Elevation ?? "Elevation");
-                    labelRegistration.Text = WMessage.Message_ElevationInsertPwd ?? "Password:";
+                    this.Text = (call == tAboutCall.SuperuserAuthentication) ? Woerter.TS_Menu_Superuser : "Elevation";
+                    labelRegistration.Text = "Password:";
                     textBoxPwd.Visible = true;
                     break;
                 case tAboutCall.ShowPwd:
-                    this.Text = WMessage.Caption_Elevation ?? "Elevation";
-                    labelRegistration.Text = WMessage.Message_ElevationGetPwd ?? "Elevation password:";
+                    this.Text = "Elevation";
+                    labelRegistration.Text = "Elevation password:";
                     textBoxPwd.Visible = true;
                     textBoxPwd.ReadOnly = true;
                     textBoxPwd.UseSystemPasswordChar = false;
                     textBoxPwd.Text = ElevationPwd();
                     break;
                 case tAboutCall.AboutExpired:
-                    this.Text = WMessage.Caption_LicenseExpired ?? "Licence expired";
+                    this.Text = "Licence expired";
                     break;
             }
         }
@@ -74,16 +74,16 @@ namespace belberia
             string name = refVC.GetRegisteredCustomerAndSurnameName().Trim();
             if (name.Length == 0)
             {
-                return (WMessage.RegMsg_Unregistered ?? "Unregistered") + " - " + (WMessage.Caption_DemoMode ?? "demo mode");
+                return "Unregistered - demo mode";
             }
-            string str = (WMessage.RegMsg_RegisteredTo ?? "Registered to") + " " + name;
+            string str = "Registered to " + name;
             if (refVC.IsExpired())
             {
-                str += "\r\n" + (WMessage.Message_Expired ?? "The licence has expired.");
+                str += "\r\nThe licence has expired.";
             }
             else if (refVC.IsExpiring())
             {
-                str += "\r\n" + (WMessage.Message_Expires ?? "The licence expires soon.");
+                str += "\r\nThe licence expires soon.";
             }
             return str;
         }
