@@ -1,47 +1,44 @@
-// Stands in for the ODBC link to the production database (PostgreSQL), which is not on this
-// host. The database named in the connection parameter ("host|;|database|;|user|;|password|;|port")
-// is a folder of text tables: <table>.txt, tab-separated, the column names on the first line.
-// query runs "select <columns> from <table> [alias] where <column> = '<value>'" and gives the
-// first matching row's selected values joined by '|', or "" when no row matches.
+// Stands in for the ODBC link to the production database (PostgreSQL). The connection parameter
+// ("host|;|database|;|user|;|password|;|port") is set over the ODBC data source "collaudi" that
+// stubs/db.sh registers; an empty part keeps the data source's value (db.sh's server listens on a
+// free port, which the data source holds). query runs the SQL through System.Data.Odbc and gives
+// the first row's values joined by '|' (NULL as ""), or "" when no row matches.
 using System;
-using System.IO;
-using System.Text.RegularExpressions;
+using System.Data.Odbc;
 
 namespace Melsatra
 {
     public class FormuleODBC
     {
-        private string database;
+        private string connectionString;
 
         public FormuleODBC(string connectionParameter)
         {
-            database = connectionParameter.Split(new string[] { "|;|" }, StringSplitOptions.None)[1];
+            string[] parts = connectionParameter.Split(new string[] { "|;|" }, StringSplitOptions.None);
+            string[] keys = { "Servername", "Database", "Username", "Password", "Port" };
+            OdbcConnectionStringBuilder csb = new OdbcConnectionStringBuilder { Dsn = "collaudi" };
+            for (int i = 0; i < keys.Length; i++)
+                if (parts[i] != "")
+                    csb[keys[i]] = parts[i];
+            connectionString = csb.ConnectionString;
         }
 
         public string query(string sql)
         {
-            Match m = Regex.Match(sql, @"^\s*select\s+(.+?)\s+from\s+(\w+)(?:\s+\w+)?\s+where\s+(?:\w+\.)?(\w+)\s*=\s*'((?:[^']|'')*)'\s*$",
-                                  RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            if (!m.Success)
-                throw new ArgumentException("Query not understood: " + sql);
-            string[] lines = File.ReadAllLines(Path.Combine(database, m.Groups[2].Value + ".txt"));
-            string[] columns = lines[0].Split('\t');
-            string[] selected = m.Groups[1].Value.Split(',');
-            int key = Array.IndexOf(columns, m.Groups[3].Value);
-            string value = m.Groups[4].Value.Replace("''", "'");
-            for (int i = 1; i < lines.Length; i++)
+            using (OdbcConnection conn = new OdbcConnection(connectionString))
+            using (OdbcCommand cmd = new OdbcCommand(sql, conn))
             {
-                string[] row = lines[i].Split('\t');
-                if (row[key] != value)
-                    continue;
-                for (int j = 0; j < selected.Length; j++)
+                conn.Open();
+                using (OdbcDataReader r = cmd.ExecuteReader())
                 {
-                    string name = selected[j].Trim();
-                    selected[j] = row[Array.IndexOf(columns, name.Substring(name.IndexOf('.') + 1))];
+                    if (!r.Read())
+                        return "";
+                    string[] values = new string[r.FieldCount];
+                    for (int i = 0; i < values.Length; i++)
+                        values[i] = r.IsDBNull(i) ? "" : r.GetValue(i).ToString();
+                    return string.Join("|", values);
                 }
-                return string.Join("|", selected);
             }
-            return "";
         }
     }
 }

@@ -1,10 +1,11 @@
 #!/bin/bash
-# Stands in for the production database server of the test register: a local PostgreSQL on a
-# free loopback port, reached through ODBC (unixODBC, PostgreSQL driver), with the database
-# "collaudi" made from 002_belberia/db/collaudi.sql. Installs what is missing, initialises the
-# data folder (default /tmp/belberia-db, or $1) once, starts the server unless it runs,
-# registers it in odbc.ini as the data source "collaudi" (the system odbc.ini as root, else the
-# user's ~/.odbc.ini) and prints that name, which belberia.ini's key collaudiDsn names.
+# Stands in for the production database server: a local PostgreSQL on a free loopback port,
+# reached through ODBC (unixODBC, PostgreSQL driver), with the databases "collaudi" (the test
+# register) and "melsatra" (the products the labels read), each made from its .sql in
+# 002_belberia/db/. Installs what is missing, initialises the data folder (default
+# /tmp/belberia-db, or $1) once, starts the server unless it runs, registers it in odbc.ini as
+# the data source "collaudi" (the system odbc.ini as root, else the user's ~/.odbc.ini) and
+# prints that name, which belberia.ini's key collaudiDsn names.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
 dir=${1:-/tmp/belberia-db}
@@ -28,10 +29,12 @@ if ! as_pg "$pgbin/pg_ctl" -D "$dir/data" status >/dev/null 2>&1; then
 	echo "$port" >"$dir/port"
 fi
 port=$(cat "$dir/port")
-if ! as_pg "$pgbin/psql" -h 127.0.0.1 -p "$port" -U belberia -d postgres -tAc "select 1 from pg_database where datname='collaudi'" | grep -q 1; then
-	as_pg "$pgbin/createdb" -h 127.0.0.1 -p "$port" -U belberia collaudi
-	as_pg "$pgbin/psql" -q -h 127.0.0.1 -p "$port" -U belberia -d collaudi -v ON_ERROR_STOP=1 -f - <"$here/../002_belberia/db/collaudi.sql" >/dev/null
-fi
+for db in collaudi melsatra; do
+	if ! as_pg "$pgbin/psql" -h 127.0.0.1 -p "$port" -U belberia -d postgres -tAc "select 1 from pg_database where datname='$db'" | grep -q 1; then
+		as_pg "$pgbin/createdb" -h 127.0.0.1 -p "$port" -U belberia "$db"
+		as_pg "$pgbin/psql" -q -h 127.0.0.1 -p "$port" -U belberia -d "$db" -v ON_ERROR_STOP=1 -f - <"$here/../002_belberia/db/$db.sql" >/dev/null
+	fi
+done
 [ "$(id -u)" = 0 ] && scope=-l || scope=-h
 printf '[collaudi]\nDriver=PostgreSQL Unicode\nServername=127.0.0.1\nPort=%s\nDatabase=collaudi\nUsername=belberia\n' "$port" |
 	odbcinst -i -s $scope -r >/dev/null
