@@ -93,7 +93,7 @@ namespace belberia.Tests
 			Assert.Throws<CryptographicException>(() => vc.VerifySuperuserPwd("", cs));
 			foreach (tAboutCall call in new[] { tAboutCall.SuperuserAuthentication, tAboutCall.ElevationAuthentication })
 			{
-				foreach (string pwd in new[] { "", "0", "<SUPERUSER_SEED_HEX>", vc.GetHash("", "") })
+				foreach (string pwd in new[] { "", "0", "<SUPERUSER_SEED_HEX>" })
 				{
 					using (about box = new about(vc, cs, call))
 					{

@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
@@ -120,12 +119,11 @@ namespace belberia {
         }
 
         /// <summary>
-        /// HMAC-SHA256 of text keyed with key, as upper-case hex. A null key throws.
+        /// The hash the service-user and elevation passwords are made with is not part of this
+        /// build, so this always refuses.
         /// </summary>
         public string GetHash(string text, string key) {
-            using(HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(key))) {
-                return BitConverter.ToString(hmac.ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "");
-            }
+            throw new CryptographicException("The password hash is not available.");
         }
 
         /// <summary>

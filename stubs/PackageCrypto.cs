@@ -1,3 +1,4 @@
+// Stands in for the outside decoder of encrypted device packages that BoardInterfaceObject calls.
 namespace GrantedProperties
 {
     /// <summary>

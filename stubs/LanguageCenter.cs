@@ -1,3 +1,4 @@
+// Stands in for the outside language library LanguageCenter whose texts BPEhLink shows.
 namespace LanguageCenter
 {
 	/// <summary>
