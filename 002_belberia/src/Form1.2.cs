@@ -1982,33 +1982,46 @@ namespace belberia
 		}
 
 		/// <summary>
+		/// Opens the port chosen in the serial port menu with the current board's line settings and
+		/// terminator; with no board, the port's own (19200 8E1 for a port not set yet). False, and
+		/// the status bar says why, when none is chosen or it does not open.
+		/// </summary>
+		private bool SelectedPortOpen() {
+			if (string.IsNullOrEmpty(mySettings.portName) || mySettings.portName == "NONE")
+			{
+				SetStatusMessage(Woerter.Term_StopComType, tStatusMessageWarningLevel.Warning);
+				return false;
+			}
+			BoardPropertiesObject bpo = myBFC.currentBoard;
+			try
+			{
+				if (bpo != null)
+				{
+					myCommonSerial.UpdatePort(selectedPortnameStatusGsm, mySettings.portName, bpo.baudRate, bpo.parity, bpo.dataBits, bpo.stopBits);
+					myCommonSerial.SetTerminatorSend(bpo.terminatorSend);
+				}
+				else if (CommonSerial.serialPort == null || CommonSerial.serialPort.PortName != mySettings.portName)
+					myCommonSerial.UpdatePort(selectedPortnameStatusGsm, mySettings.portName, 19200, Parity.Even, 8, StopBits.One);
+				myCommonSerial.Open();
+			}
+			catch (Exception ex)
+			{
+				SetStatusMessage(ex.Message, tStatusMessageWarningLevel.Alarm);
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
 		/// open close console
 		/// </summary>
 		private void TerminalToggleOpenClose() {
 			if (!terminalOpenToolStripButton.Checked)
 			{
-				if (string.IsNullOrEmpty(mySettings.portName) || mySettings.portName == "NONE")
+				if (!SelectedPortOpen())
 				{
-					SetStatusMessage(Woerter.Term_StopComType, tStatusMessageWarningLevel.Warning);
-					return;
-				}
-				// The port with the current board's line settings and terminator; with no board, the port's own.
-				BoardPropertiesObject bpo = myBFC.currentBoard;
-				try
-				{
-					if (bpo != null)
-					{
-						myCommonSerial.UpdatePort(selectedPortnameStatusGsm, mySettings.portName, bpo.baudRate, bpo.parity, bpo.dataBits, bpo.stopBits);
-						myCommonSerial.SetTerminatorSend(bpo.terminatorSend);
-					}
-					else if (CommonSerial.serialPort == null || CommonSerial.serialPort.PortName != mySettings.portName)
-						myCommonSerial.UpdatePort(selectedPortnameStatusGsm, mySettings.portName, 19200, Parity.Even, 8, StopBits.One);
-					myCommonSerial.Open();
-				}
-				catch (Exception ex)
-				{
-					SetConnectionColor(Color.Red);
-					SetStatusMessage(ex.Message, tStatusMessageWarningLevel.Alarm);
+					if (statusMessage.Text != Woerter.Term_StopComType)
+						SetConnectionColor(Color.Red);
 					return;
 				}
 				if (statusMessage.Text == Woerter.Term_StopComType)

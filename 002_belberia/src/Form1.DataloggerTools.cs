@@ -51,28 +51,8 @@ namespace belberia
         {
             if (CommonSerial.serialPort != null && CommonSerial.serialPort.IsOpen)
                 return true;
-            if (string.IsNullOrEmpty(mySettings.portName) || mySettings.portName == "NONE")
-            {
-                SetStatusMessage(Woerter.Term_StopComType, tStatusMessageWarningLevel.Warning);
+            if (!SelectedPortOpen())
                 return false;
-            }
-            BoardPropertiesObject bpo = myBFC.currentBoard;
-            try
-            {
-                if (bpo != null)
-                {
-                    myCommonSerial.UpdatePort(selectedPortnameStatusGsm, mySettings.portName, bpo.baudRate, bpo.parity, bpo.dataBits, bpo.stopBits);
-                    myCommonSerial.SetTerminatorSend(bpo.terminatorSend);
-                }
-                else
-                    myCommonSerial.UpdatePort(selectedPortnameStatusGsm, mySettings.portName, 19200, Parity.Even, 8, StopBits.One);
-                myCommonSerial.Open();
-            }
-            catch (Exception ex)
-            {
-                SetStatusMessage(ex.Message, tStatusMessageWarningLevel.Alarm);
-                return false;
-            }
             toolsPortOwned = true;
             return true;
         }

@@ -260,17 +260,15 @@ namespace belberia
         }
 
         /// <summary>
-        /// Starts reading (Read), sending (Upload) or checking (Check) the configuration on the
-        /// board of the serial port (opened if it is not; none chosen, the status bar asks for one).
+        /// The serial port of a device job, opened when it is not. False, and the status bar says
+        /// why, when none is chosen (it asks for one) or it does not open.
         /// </summary>
-        private void BPEhConfigOperationStart(tBPEhOperation op)
+        private bool DevicePortOpen()
         {
-            if (deviceObject == null || deviceObject.tabControlCfg == null || backgroundWorkerBPEh.IsBusy)
-                return;
             if (CommonSerial.serialPort == null)
             {
                 SetStatusMessage(Woerter.Term_StopComType, tStatusMessageWarningLevel.Warning);
-                return;
+                return false;
             }
             try
             {
@@ -280,8 +278,21 @@ namespace belberia
             catch (Exception ex)
             {
                 statusMessage.Text = ex.Message;
-                return;
+                return false;
             }
+            return true;
+        }
+
+        /// <summary>
+        /// Starts reading (Read), sending (Upload) or checking (Check) the configuration on the
+        /// board of the serial port (opened if it is not; none chosen, the status bar asks for one).
+        /// </summary>
+        private void BPEhConfigOperationStart(tBPEhOperation op)
+        {
+            if (deviceObject == null || deviceObject.tabControlCfg == null || backgroundWorkerBPEh.IsBusy)
+                return;
+            if (!DevicePortOpen())
+                return;
             myBPEhLink = new BPEhLink(myCommonSerial, myBFC);
             myCommonSerial.SetMode(tSerialMode.Generic);
             deviceObject.tabControlCfg.SetLink(myBPEhLink);

@@ -78,14 +78,8 @@ namespace belberia
             MonitorObject mo = deviceObject == null ? null : deviceObject.tabControlMonitor;
             if (mo == null || backgroundWorkerMonitor.IsBusy)
                 return;
-            try
+            if (!DevicePortOpen())
             {
-                if (!myCommonSerial.IsOpen())
-                    myCommonSerial.Open();
-            }
-            catch (Exception ex)
-            {
-                statusMessage.Text = ex.Message;
                 BPEhMonitorLayoutStartStopToggle();
                 return;
             }

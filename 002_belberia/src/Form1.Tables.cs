@@ -143,16 +143,8 @@ namespace belberia
         {
             if (deviceObject == null || deviceObject.tablesObj == null || backgroundWorkerBPEhTable.IsBusy || backgroundWorkerBPEh.IsBusy)
                 return;
-            try
-            {
-                if (!myCommonSerial.IsOpen())
-                    myCommonSerial.Open();
-            }
-            catch (Exception ex)
-            {
-                statusMessage.Text = ex.Message;
+            if (!DevicePortOpen())
                 return;
-            }
             myCommonSerial.SetMode(tSerialMode.Generic);
             deviceObject.tablesObj.SetLink(myCommonSerial, myBFC);
             bpehTableOpRunning = op;

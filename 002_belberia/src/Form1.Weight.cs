@@ -33,14 +33,8 @@ namespace belberia
                 BPEhAcqToggle(tab);
                 return;
             }
-            try
+            if (!DevicePortOpen())
             {
-                if (!myCommonSerial.IsOpen())
-                    myCommonSerial.Open();
-            }
-            catch (Exception ex)
-            {
-                statusMessage.Text = ex.Message;
                 BPEhAcqToggle(tab);
                 return;
             }
