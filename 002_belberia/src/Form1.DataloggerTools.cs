@@ -488,5 +488,72 @@ namespace belberia
             bootloaderToolStripMenuItem.Enabled = true;
         }
         #endregion
+
+        private void dumpButton_Click(object sender, EventArgs e)
+        {
+            this.DumpStart();
+        }
+
+        private void cancelDumpButton_Click(object sender, EventArgs e)
+        {
+            this.DumpCancel();
+        }
+
+        private void timerDump_Tick(object sender, EventArgs e)
+        {
+            myBlackBoxDumpMachineDue.Cycle();
+        }
+
+        private void rMonitorOpenButton_Click(object sender, EventArgs e)
+        {
+            this.RemoteMonitorOpen();
+        }
+
+        private void rMonitorCloseButton_Click(object sender, EventArgs e)
+        {
+            this.RemoteMonitorClose();
+        }
+
+        private void remoteDisplay_Click(object sender, EventArgs e)
+        {
+            this.RemoteDisplayToggleOpenClose();
+        }
+
+        private void rdKeyButton_Click(object sender, EventArgs e)
+        {
+            // The key's text is the command the board takes.
+            myRemoteDisplay.SendCommand(((Button)sender).Text);
+        }
+
+        private void startAutodetect_Click(object sender, EventArgs e)
+        {
+            this.AutodetectStart();
+        }
+
+        private void cloneEEDown_Click(object sender, EventArgs e)
+        {
+            this.CloneEEDownDialog();
+        }
+
+        private void cloneEEUp_Click(object sender, EventArgs e)
+        {
+            this.CloneEEUpDialog();
+        }
+
+        private void bootloader_Click(object sender, EventArgs e)
+        {
+            this.BootloaderDialog((UploaderInit)((ToolStripItem)sender).Tag);
+        }
+
+        /// <summary>
+        /// The CAN adapter's test form, made again once it was closed.
+        /// </summary>
+        private void cantest_Click(object sender, EventArgs e)
+        {
+            if (this.canForm1 == null || this.canForm1.IsDisposed)
+                this.canForm1 = new PCANBasicExample.CanForm1();
+            this.canForm1.Show();
+            this.canForm1.BringToFront();
+        }
     }
 }

@@ -163,15 +163,5 @@ namespace belberia
         partial void InitializeDataloggerTools();
         partial void InitializeDevicePages();
         partial void InitializeLicence();
-
-        private void exitToolStripMenuItem_Click(object sender, System.EventArgs e)
-        {
-            this.Close();
-        }
-
-        private void Form1_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
-        {
-            this.Form1Closing(e);
-        }
     }
 }

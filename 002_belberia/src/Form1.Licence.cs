@@ -235,5 +235,65 @@ namespace belberia
                 box.ShowDialog(this);
             }
         }
+
+        private void aboutToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            this.ShowAbout();
+        }
+
+        private void registrationToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            this.RegistrationStart();
+        }
+
+        private void showLicenseTSMenuItem_Click(object sender, System.EventArgs e)
+        {
+            this.ShowLicense();
+        }
+
+        private void superuserGetPwdToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            this.SuperuserLogin();
+        }
+
+        private void userlevelElevationReqToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            this.ElevationRequest();
+        }
+
+        private void userlevelElevationGetPwdToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            this.ElevationShowPwd();
+        }
+
+        private void dvjEncryptToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            this.EncryptDialog(FilterPattern.devicePlainAll, FileExtensions.dvjEncrypted);
+        }
+
+        private void dvjDecryptToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            this.DecryptDialog();
+        }
+
+        private void csvEncryptToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            this.EncryptDialog("*" + FileExtensions.csvPlain, cfkExtension);
+        }
+
+        private void cfkViewToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            this.CfkView();
+        }
+
+        private void timerRegistrationSplash_Tick(object sender, System.EventArgs e)
+        {
+            this.CloseSplash();
+        }
+
+        private void Form1_ShownSplash(object sender, System.EventArgs e)
+        {
+            this.ShowSplash();
+        }
     }
 }

@@ -209,5 +209,12 @@ namespace belberia
             }
             TablesRefresh();
         }
+
+        private void buttonT211_Click(object sender, EventArgs e) { TablesOpenDialog(); }
+        private void buttonT212_Click(object sender, EventArgs e) { TablesSaveDialog(); }
+        private void buttonT221_Click(object sender, EventArgs e) { TablesOperationStart(tBPEhTableOperation.Read); }
+        private void buttonT222_Click(object sender, EventArgs e) { TablesOperationStart(tBPEhTableOperation.Send); }
+        private void buttonT223_Click(object sender, EventArgs e) { TablesOperationStart(tBPEhTableOperation.Check); }
+        private void buttonT224_Click(object sender, EventArgs e) { TablesOperationCancel(); }
     }
 }

@@ -1,9 +1,5 @@
 namespace belberia
 {
-    using System;
-    using System.ComponentModel;
-    using System.Windows.Forms;
-
     partial class Form1
     {
         /// <summary>
@@ -158,11 +154,5 @@ namespace belberia
 
         private System.Windows.Forms.Label labelDeflectionMonitorResult;
         private System.ComponentModel.BackgroundWorker backgroundWorkerAcq;
-
-        private void cmdBPEhAcqMom_Click(object sender, EventArgs e) { BPEhAcqMomStartStopToggle(); }
-        private void cmdBPEhDeflection_Click(object sender, EventArgs e) { BPEhDeflectionStartStopToggle(); }
-        private void loadWeightComputeLogToolStripMenuItem_Click(object sender, EventArgs e) { WeightComputeLogLoadDialog(); }
-        private void computeFromLoadedFileToolStripMenuItem_Click(object sender, EventArgs e) { WeightComputeFromLoadedFile(); }
-        private void toolsToolStripMenuItemWeight_DropDownOpening(object sender, EventArgs e) { WeightComputeMenusRefresh(); }
     }
 }

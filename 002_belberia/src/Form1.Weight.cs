@@ -278,5 +278,11 @@ namespace belberia
             loadWeightComputeLogToolStripMenuItem.Enabled = wc;
             computeFromLoadedFileToolStripMenuItem.Enabled = wc && arrStrAcqMom != null;
         }
+
+        private void cmdBPEhAcqMom_Click(object sender, EventArgs e) { BPEhAcqMomStartStopToggle(); }
+        private void cmdBPEhDeflection_Click(object sender, EventArgs e) { BPEhDeflectionStartStopToggle(); }
+        private void loadWeightComputeLogToolStripMenuItem_Click(object sender, EventArgs e) { WeightComputeLogLoadDialog(); }
+        private void computeFromLoadedFileToolStripMenuItem_Click(object sender, EventArgs e) { WeightComputeFromLoadedFile(); }
+        private void toolsToolStripMenuItemWeight_DropDownOpening(object sender, EventArgs e) { WeightComputeMenusRefresh(); }
     }
 }
