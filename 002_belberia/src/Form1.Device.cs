@@ -89,7 +89,8 @@ namespace belberia
                 richTextBoxConfig.AppendText(str);
         }
 
-        // The tables, monitor, acquisition and deflection jobs (later issues) fill these.
+        // Form1.3.cs's own grid tables and plots call these; the device pages (TablesObject,
+        // MonitorObject, the weight pages) show their own, so these do nothing or hand on.
         private void ShowWPCpointsAsynchJson() { }
         private void BPEh_tablesFlagsInit() { }
         private void BPEhShowPlotPerformances() { }
