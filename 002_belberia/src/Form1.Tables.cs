@@ -143,16 +143,8 @@ namespace belberia
         {
             if (deviceObject == null || deviceObject.tablesObj == null || backgroundWorkerBPEhTable.IsBusy || backgroundWorkerBPEh.IsBusy)
                 return;
-            try
-            {
-                if (!myCommonSerial.IsOpen())
-                    myCommonSerial.Open();
-            }
-            catch (Exception ex)
-            {
-                statusMessage.Text = ex.Message;
+            if (!DevicePortOpen())
                 return;
-            }
             myCommonSerial.SetMode(tSerialMode.Generic);
             deviceObject.tablesObj.SetLink(myCommonSerial, myBFC);
             bpehTableOpRunning = op;
@@ -217,5 +209,12 @@ namespace belberia
             }
             TablesRefresh();
         }
+
+        private void buttonT211_Click(object sender, EventArgs e) { TablesOpenDialog(); }
+        private void buttonT212_Click(object sender, EventArgs e) { TablesSaveDialog(); }
+        private void buttonT221_Click(object sender, EventArgs e) { TablesOperationStart(tBPEhTableOperation.Read); }
+        private void buttonT222_Click(object sender, EventArgs e) { TablesOperationStart(tBPEhTableOperation.Send); }
+        private void buttonT223_Click(object sender, EventArgs e) { TablesOperationStart(tBPEhTableOperation.Check); }
+        private void buttonT224_Click(object sender, EventArgs e) { TablesOperationCancel(); }
     }
 }

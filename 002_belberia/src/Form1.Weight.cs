@@ -33,14 +33,8 @@ namespace belberia
                 BPEhAcqToggle(tab);
                 return;
             }
-            try
+            if (!DevicePortOpen())
             {
-                if (!myCommonSerial.IsOpen())
-                    myCommonSerial.Open();
-            }
-            catch (Exception ex)
-            {
-                statusMessage.Text = ex.Message;
                 BPEhAcqToggle(tab);
                 return;
             }
@@ -284,5 +278,11 @@ namespace belberia
             loadWeightComputeLogToolStripMenuItem.Enabled = wc;
             computeFromLoadedFileToolStripMenuItem.Enabled = wc && arrStrAcqMom != null;
         }
+
+        private void cmdBPEhAcqMom_Click(object sender, EventArgs e) { BPEhAcqMomStartStopToggle(); }
+        private void cmdBPEhDeflection_Click(object sender, EventArgs e) { BPEhDeflectionStartStopToggle(); }
+        private void loadWeightComputeLogToolStripMenuItem_Click(object sender, EventArgs e) { WeightComputeLogLoadDialog(); }
+        private void computeFromLoadedFileToolStripMenuItem_Click(object sender, EventArgs e) { WeightComputeFromLoadedFile(); }
+        private void toolsToolStripMenuItemWeight_DropDownOpening(object sender, EventArgs e) { WeightComputeMenusRefresh(); }
     }
 }
