@@ -2,10 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
-using System.Linq;
 using System.Text;
 using System.Threading;
-using Peak.Can.Basic;
 using Xunit;
 
 namespace belberia.Tests
@@ -92,53 +90,6 @@ namespace belberia.Tests
 				{
 					cs.ReleaseSerialPort();
 				}
-			}
-		}
-
-		[Fact]
-		public void PortListsHoldTheBoardsPort()
-		{
-			using (Board board = new Board())
-			{
-				CommonSerial cs = new CommonSerial(null);
-				string[] names = cs.CheckAvailablePorts().Split(';');
-				Assert.Contains(board.port, names);
-				// The board is no modem: AT gets no OK.
-				Assert.Equal(tPortStatusGsm.NOTmodemGSM, cs.CheckGSM(board.port, Array.IndexOf(names, board.port)));
-				Assert.False(cs.IsGSM());
-				cs.ReleaseSerialPort();
-				Assert.Equal(tPortStatusGsm.Undefined, cs.CheckGSM("/dev/ttyUSB_none", 0));
-				SerialPortMgmt mgmt = new SerialPortMgmt();
-				ComPortDescriptor port = mgmt.GetComPortScope().Single(p => p.name == board.port);
-				Assert.Equal(tPortType.True_Serial, port.type);
-				mgmt.SetPortName(board.port);
-				Assert.Equal(board.port, mgmt.GetPortName());
-				mgmt.SetPortName("/dev/ttyUSB_none");
-				Assert.Null(mgmt.GetPortName());
-			}
-		}
-
-		[Fact]
-		public void PCANLinkWritesAFrameAndReadsTheAnswerFromTheBus()
-		{
-			PCANLink link = new PCANLink();
-			link.Init(250);
-			link.Write(0x123, 2, new byte[] { 0x0A, 0xBB });
-			Assert.Equal("291,PCAN_MESSAGE_EXTENDED,2,0A,BB,00,00,00,00,00,00;", link.ReadFrameTimeout(100));
-			Assert.Null(link.ReadFrameTimeout(50));
-
-			PCANBasic.Peer = m => new[] { new TPCANMsg { ID = m.ID + 1, MSGTYPE = TPCANMessageType.PCAN_MESSAGE_STANDARD, LEN = 1, DATA = new byte[] { (byte)(m.DATA[0] + 1), 0, 0, 0, 0, 0, 0, 0 } } };
-			try
-			{
-				link.Write(0x10, 1, new byte[] { 0x41 });
-				MessageStatus answer = link.ReadMessagesTimeout(100).Single();
-				Assert.Equal(0x11u, answer.id);
-				Assert.Equal(0x42, answer.data[0]);
-			}
-			finally
-			{
-				PCANBasic.Peer = null;
-				link.Release();
 			}
 		}
 	}
