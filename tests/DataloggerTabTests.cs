@@ -198,6 +198,8 @@ namespace belberia.Tests
 					Assert.Equal("0456123 Logger north", Field<ToolStripLabel>(form, "gsmToolStripLabel").Text);
 					Assert.True(Form1.myCommonSerial.IsGsmRunning());
 					Assert.Equal(Text("GsmMessage_ConnectedTo") + " 0456123", Field<ToolStripStatusLabel>(form, "statusMessage").Text);
+					// Online: a line reaches the board behind the modem.
+					Assert.Equal("SIM 1.0", Form1.myCommonSerial.WriteAndGetLineTimer("stat", tStatusReceive.WaitLineCrNl, 2000));
 					Assert.True(stop.Enabled);
 					Assert.False(start.Enabled);
 

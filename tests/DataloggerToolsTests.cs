@@ -154,6 +154,11 @@ namespace belberia.Tests
 					dump.PerformClick();
 					Get<Button>(form, "cancelDumpButton").PerformClick();
 					Assert.Equal("Dump cancelled: DumpEEprom", Status(form));
+					// A dump the board refuses writes no file.
+					Get<ComboBox>(form, "comboBoxDumpChoice").SelectedItem = BlackBoxDumpMachineDue.tDMChoice.DumpCnt;
+					dump.PerformClick();
+					Assert.True(Until(() => dump.Enabled));
+					Assert.False(File.Exists(board.dir + "/Dump_Cnt.txt"));
 				}
 				finally
 				{
@@ -268,6 +273,17 @@ namespace belberia.Tests
 					Assert.Equal("Clone completed: EEPROM read", Status(form));
 					Assert.Equal(eeprom, File.ReadAllBytes(image).Skip(8));
 					Assert.True(Get<ToolStripMenuItem>(form, "cloneEEToolStripMenuItem").Enabled);
+
+					// An image cloned up reaches the board; one of another size is refused.
+					byte[] up = File.ReadAllBytes(image);
+					up[20] ^= 0xFF;
+					File.WriteAllBytes(image, up);
+					Call(form, "CloneEEStart", tActivityUploader.CloneEEup, image);
+					Assert.True(Until(() => Status(form) == "Clone completed: EEPROM written"), Status(form));
+					Assert.Equal(up.Skip(8), File.ReadAllBytes(Path.Combine(board.dir, "eeprom.bin")));
+					File.WriteAllBytes(image, new byte[100]);
+					Call(form, "CloneEEStart", tActivityUploader.CloneEEup, image);
+					Assert.True(Until(() => Status(form) == "Clone failed: The image does not fit this board"), Status(form));
 				}
 				finally
 				{
@@ -318,6 +334,8 @@ namespace belberia.Tests
 					{
 						Call(form, "BootloaderStart", new UploaderInit(menu.uploaderActivity, hex, menu.isAux, null));
 						Assert.True(Until(() => boot.Enabled), Status(form));
+						if (hex == bad)
+							Assert.Equal("HEX line 1 is corrupt: nothing uploaded", Status(form));
 					}
 					Assert.True(Until(() => File.Exists(flash)), Status(form));
 					Assert.Contains("000000 CCBBAA", File.ReadAllLines(flash));

@@ -76,45 +76,6 @@ namespace belberia.Tests
 		}
 
 		[Fact]
-		public void CallToAPhoneBookNumberReachesConnectAndIsStopped()
-		{
-			string path = Path.GetTempFileName();
-			File.Delete(path);
-			PhoneBook.SavePhoneList(path, "0456123;Logger north\r\n");
-			using (Board board = new Board(""))
-			using (PinManager pinManager = new PinManager())
-			{
-				List<tGsmConnectionMessage> messages = new List<tGsmConnectionMessage>();
-				CommonSerial cs;
-				GsmController gc = ControllerOn(board, pinManager, messages, out cs);
-				try
-				{
-					Order(gc, tDisplayMode.GsmControllerWakeUp);
-					Assert.Equal(new[] { tGsmConnectionMessage.CheckingPIN, tGsmConnectionMessage.NetRegistered, tGsmConnectionMessage.IsReady }, messages.ToArray());
-
-					messages.Clear();
-					string record = PhoneBook.ReadPhoneList(path).Split('\r', '\n')[0];
-					Order(gc, tDisplayMode.GsmControllerBeginCall, record);
-					Assert.Equal(new[] { tGsmConnectionMessage.StartingConnection, tGsmConnectionMessage.PeerIsConnected }, messages.ToArray());
-					Assert.True(cs.IsGsmRunning());
-					// Online: the line reaches the board behind the modem.
-					Assert.Equal("SIM 1.0", cs.WriteAndGetLineTimer("stat", tStatusReceive.WaitLineCrNl, 2000));
-
-					messages.Clear();
-					Order(gc, tDisplayMode.GsmControllerBeginStopCall);
-					Assert.Equal(new[] { tGsmConnectionMessage.ClosingConnection, tGsmConnectionMessage.CorrectlyClosedConnection, tGsmConnectionMessage.IsReady }, messages.ToArray());
-					// Command mode again: the modem answers, not the board.
-					Assert.Equal("ERROR", cs.WriteAndGetLineTimer("stat", tStatusReceive.WaitLineCrNl, 2000));
-				}
-				finally
-				{
-					cs.ReleaseSerialPort();
-					File.Delete(path);
-				}
-			}
-		}
-
-		[Fact]
 		public void PinManagerGetsAWrongPinRefusedAndTheRightOneAccepted()
 		{
 			using (Board board = new Board("2468"))
