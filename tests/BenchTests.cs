@@ -3,66 +3,30 @@ using System.Data;
 using System.Data.Odbc;
 using System.Diagnostics;
 using System.IO;
-using System.IO.Ports;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Melsatra;
 using Peak.Can.Basic;
 using Xunit;
+using static belberia.Tests.Kit;
 
 namespace belberia.Tests
 {
 	// Production and bench panels of Devices/bench.dvj, against the simulated board (stubs/board.py
 	// with stubs/board_bench.py), the CAN node (stubs/CanNode.cs) and the register's database
-	// (stubs/db.sh). Run with LD_PRELOAD=stubs/ptyfix.so under xvfb-run.
+	// (stubs/db.sh).
 	[Collection("CommonSerial")]
 	public class BenchTests
 	{
-		static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-		static readonly string dvj = Path.Combine(root, "002_belberia", "Devices", "bench.dvj");
-
 		/// <summary>
-		/// The simulated board on /dev/ttyUSB<n>, opened as the program's port; env sets the
-		/// board's variables.
+		/// The simulated board on the program's port.
 		/// </summary>
-		class Board : IDisposable
+		static Board Bench(object name, params string[] env)
 		{
-			readonly string port;
-			readonly Process process;
-			readonly bool programsPort;
-
-			public Board(int n, string env = null, bool programsPort = true)
-			{
-				port = "/dev/ttyUSB" + n;
-				this.programsPort = programsPort;
-				ProcessStartInfo psi = new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false };
-				if (env != null)
-					psi.EnvironmentVariables[env.Substring(0, env.IndexOf('='))] = env.Substring(env.IndexOf('=') + 1);
-				process = Process.Start(psi);
-				for (int i = 0; i < 100 && !File.Exists(port); i++)
-					Thread.Sleep(50);
-				if (!programsPort)
-					return;
-				Form1.myCommonSerial.UpdatePort(tPortStatusGsm.standard, port, 19200, Parity.Even, 8, StopBits.One);
-				Form1.myCommonSerial.Open();
-			}
-
-			public void Dispose()
-			{
-				if (programsPort)
-					Form1.myCommonSerial.ReleaseSerialPort();
-				process.Kill();
-				process.WaitForExit(5000);
-				if (File.Exists(port))
-					File.Delete(port);
-			}
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+			Board board = new Board(name, env);
+			board.Serial(Form1.myCommonSerial);
+			return board;
 		}
 
 		/// <summary>
@@ -73,13 +37,12 @@ namespace belberia.Tests
 		{
 			string shipped = Path.Combine(Application.StartupPath, defs.INI_FILE_NAME);
 			File.Copy(Path.Combine(root, "002_belberia", defs.INI_FILE_NAME), shipped, true);
-			Form1 f = new Form1();
+			Form1 f = Window();
 			File.Delete(shipped);
-			f.Show();
 			IniManager ini = Field<IniManager>(f, "myIniManager");
 			for (int i = 0; i < iniKeyValues.Length; i += 2)
 				ini.SetValue((tIniKeys)Enum.Parse(typeof(tIniKeys), iniKeyValues[i]), iniKeyValues[i + 1]);
-			typeof(Form1).GetMethod("DeviceOpen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { dvj });
+			Call(f, "DeviceOpen", Path.Combine(root, "002_belberia", "Devices", "bench.dvj"));
 			return f;
 		}
 
@@ -94,7 +57,7 @@ namespace belberia.Tests
 		/// </summary>
 		static string Register()
 		{
-			ProcessStartInfo psi = new ProcessStartInfo("bash", "\"" + Path.Combine(root, "stubs", "db.sh") + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+			ProcessStartInfo psi = new ProcessStartInfo("bash", Stub("db.sh")) { UseShellExecute = false, RedirectStandardOutput = true };
 			using (Process p = Process.Start(psi))
 			{
 				string dsn = p.StandardOutput.ReadToEnd().Trim();
@@ -133,12 +96,12 @@ namespace belberia.Tests
 				Assert.Equal(new[] { "LAB3-CTRL", "TS-1X90", "TS-2X45" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
 				grid.ClearSelection();
 				grid.Rows[1].Selected = true;
-				typeof(Find).GetMethod("DataGridViewRicerca_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(find, new object[] { grid, new KeyEventArgs(Keys.F2) });
+				Call(find, "DataGridViewRicerca_KeyDown", grid, new KeyEventArgs(Keys.F2));
 				Assert.Equal("TS-1X90", Field<TextBox>(cp, "textBoxC1").Text);
 				Field<TextBox>(cp, "textBoxC2").Text = "C002";
 				Field<TextBox>(cp, "textBoxC3").Text = "T02";
 				Field<TextBox>(cp, "textBoxSN").Text = sn;
-				Assert.Equal(tRegistrazioneType.NuovoInserimento, typeof(CollaudoPanel).GetField("tipoRegistrazione", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+				Assert.Equal(tRegistrazioneType.NuovoInserimento, Field<tRegistrazioneType>(cp, "tipoRegistrazione"));
 
 				cp.Feed_DataReceived(this, new FeedEventArgs(new[] { sn, "2.1" }, tRegistrazioneType.NuovoInserimento));
 				DataTable rows = Query(conn, "SELECT descrizione, cliente, collaudatore, versione_sw, first_collaudo, data_collaudo FROM collaudi WHERE num_seriale = ? AND cod_prodotto = ?", sn, "TS-1X90");
@@ -148,7 +111,7 @@ namespace belberia.Tests
 				// the unit is in the register now: a new test of it updates its record
 				Field<TextBox>(cp, "textBoxSN").Text = "";
 				Field<TextBox>(cp, "textBoxSN").Text = sn;
-				Assert.Equal(tRegistrazioneType.Aggiornamento, typeof(CollaudoPanel).GetField("tipoRegistrazione", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+				Assert.Equal(tRegistrazioneType.Aggiornamento, Field<tRegistrazioneType>(cp, "tipoRegistrazione"));
 				Thread.Sleep(1100);
 				cp.Feed_DataReceived(this, new FeedEventArgs(new[] { sn, "2.2" }, tRegistrazioneType.Aggiornamento));
 				rows = Query(conn, "SELECT versione_sw, first_collaudo, data_collaudo FROM collaudi WHERE num_seriale = ?", sn);
@@ -179,7 +142,7 @@ namespace belberia.Tests
 		public void PlausibilityCheckPassesAndFailsOnTheCanStandIn()
 		{
 			using (Form1 f = OpenDevice())
-			using (new Board(95))
+			using (Bench(95))
 			{
 				// the result shown on the panel; a failed check is confirmed, then checked again
 				PlausibilityPanel pp = Panel<PlausibilityPanel>(f, "plausibility");
@@ -208,7 +171,7 @@ namespace belberia.Tests
 				pp.okButton.PerformClick();
 			}
 			using (Form1 f = OpenDevice())
-			using (new Board(96, "BOARD_BENCH_PLAUSI=errors=2,status=OK"))
+			using (Bench(96, "BOARD_BENCH_PLAUSI=errors=2,status=OK"))
 			{
 				PlausibilityPanel pp = Panel<PlausibilityPanel>(f, "plausibility");
 				pp.goButton.PerformClick();
@@ -251,8 +214,8 @@ namespace belberia.Tests
 			string conn = Register();
 			string sn = "SN" + DateTime.Now.Ticks;
 			Form1.myPiSerial = null;
-			using (Form1 f = OpenDevice("piReservedSerialPort", "/dev/ttyUSB96"))
-			using (new Board(97, "BOARD_BENCH_SN=" + sn))
+			using (Form1 f = OpenDevice("piReservedSerialPort", Board.Port(96)))
+			using (Bench(97, "BOARD_BENCH_SN=" + sn))
 			{
 				DoPanel lin = Panel<DoPanel>(f, "linearize");
 				Run(lin);
@@ -260,7 +223,7 @@ namespace belberia.Tests
 				Assert.Equal("$linstore; -> $", Field<Label>(lin, "label2").Text);
 				// the same with the PI table moving the sensor (a board on the PI's port)
 				DoPanel pi = Panel<DoPanel>(f, "pilinearize");
-				using (new Board(96, null, false))
+				using (new Board(96))
 				{
 					Run(pi);
 					Assert.Equal(1, pi.EndedOK());
@@ -306,7 +269,7 @@ namespace belberia.Tests
 
 			// a wrong answer fails its step: repeated it fails again, and ended the sequence failed
 			using (Form1 f = OpenDevice())
-			using (new Board(98, "BOARD_BENCH_FAIL=$lin 2 0;"))
+			using (Bench(98, "BOARD_BENCH_FAIL=$lin 2 0;"))
 			{
 				DoPanel lin = Panel<DoPanel>(f, "linearize");
 				Run(lin);
@@ -324,7 +287,7 @@ namespace belberia.Tests
 		public void ChecksReadTheAnglesAtThePointsAndMidpointsAndFailOutOfTolerance()
 		{
 			using (Form1 f = OpenDevice())
-			using (new Board(91))
+			using (Bench(91))
 			{
 				foreach (string name in new[] { "lincheck", "midcheck", "midcheck2" })
 				{
@@ -334,7 +297,7 @@ namespace belberia.Tests
 				Assert.Equal("$ang 1500; -> 1503", Field<Label>(Panel<DoPanel>(f, "midcheck2"), "label2").Text);
 			}
 			using (Form1 f = OpenDevice())
-			using (new Board(92, "BOARD_BENCH_DEVIATION=80"))
+			using (Bench(92, "BOARD_BENCH_DEVIATION=80"))
 			{
 				DoPanel dp = Panel<DoPanel>(f, "lincheck");
 				Run(dp);
@@ -347,7 +310,7 @@ namespace belberia.Tests
 		public void LinearisationVariantsSendTheirPointsAtEachTurnOrAck()
 		{
 			using (Form1 f = OpenDevice())
-			using (new Board(93))
+			using (Bench(93))
 			{
 				foreach (string name in new[] { "linsp", "linacksp", "pinco", "pincofast" })
 				{
@@ -358,7 +321,7 @@ namespace belberia.Tests
 			}
 			// a point refused: repeated from its turn (the operator's ack) it is refused again
 			using (Form1 f = OpenDevice())
-			using (new Board(94, "BOARD_BENCH_FAIL=$lin 2 3000;"))
+			using (Bench(94, "BOARD_BENCH_FAIL=$lin 2 3000;"))
 			{
 				DoPanel dp = Panel<DoPanel>(f, "pinco");
 				Run(dp);
@@ -404,10 +367,10 @@ namespace belberia.Tests
 		public void PiTableMovesLinearisationsAndInterventionSweeps()
 		{
 			Form1.myPiSerial = null;
-			using (Form1 f = OpenDevice("piReservedSerialPort", "/dev/ttyUSB88"))
-			using (new Board(89))
+			using (Form1 f = OpenDevice("piReservedSerialPort", Board.Port(88)))
+			using (Bench(89))
 			{
-				using (new Board(88, null, false))
+				using (new Board(88))
 					foreach (string name in new[] { "linackpi", "idxylin", "idxyint", "shortint" })
 					{
 						Run(Panel<DoPanel>(f, name));
@@ -416,7 +379,7 @@ namespace belberia.Tests
 				Assert.Equal("TI -> I:1 a -15000", Field<Label>(Panel<DoPanel>(f, "idxyint"), "label2").Text);
 				Form1.myPiSerial.Close();
 				// a switch that trips past the tolerance
-				using (new Board(88, "BOARD_BENCH_INTERVENTION=18000", false))
+				using (new Board(88, "BOARD_BENCH_INTERVENTION=18000"))
 				{
 					DoPanel dp = Panel<DoPanel>(f, "shortint");
 					Run(dp);
@@ -430,7 +393,7 @@ namespace belberia.Tests
 		public void SenseResetDropsThePointsAndTxtUploadSendsAndChecksTheTxt()
 		{
 			using (Form1 f = OpenDevice())
-			using (new Board(87))
+			using (Bench(87))
 			{
 				Run(Panel<DoPanel>(f, "linearize"));
 				DoPanel reset = Panel<DoPanel>(f, "sensereset");
@@ -444,7 +407,7 @@ namespace belberia.Tests
 			}
 			// a line the board does not keep fails the check
 			using (Form1 f = OpenDevice())
-			using (new Board(71, "BOARD_BENCH_FAIL=bench[0].offset=-2"))
+			using (Bench(71, "BOARD_BENCH_FAIL=bench[0].offset=-2"))
 			{
 				DoPanel txt = Panel<DoPanel>(f, "txtupload");
 				Run(txt);
@@ -453,21 +416,11 @@ namespace belberia.Tests
 			}
 		}
 
-		static void PumpUntil(Func<bool> done)
-		{
-			Stopwatch sw = Stopwatch.StartNew();
-			while (!done() && sw.ElapsedMilliseconds < 10000)
-			{
-				Application.DoEvents();
-				Thread.Sleep(5);
-			}
-		}
-
 		[Fact]
 		public void Lab3ReadsAndSendsParametersAndZeroesTheTilt()
 		{
 			using (Form1 f = OpenDevice())
-			using (new Board(99))
+			using (Bench(99))
 			{
 				TabControl tabs = Field<TabControl>(f, "tabControlH2");
 				Assert.Equal(new[] { "Lab3Auto", "Lab3Manual", "Lab3Load" }, tabs.TabPages.Cast<TabPage>().Skip(1).Select(t => t.Text));
@@ -492,14 +445,14 @@ namespace belberia.Tests
 				Lab3Generic auto = dev.lab3auto;
 				tabs.SelectedIndex = 1;
 				auto.startButton.PerformClick();
-				PumpUntil(() => auto.labelAngValori.Text == "2.35");
+				Until(() => auto.labelAngValori.Text == "2.35");
 				Assert.Equal("2.35", auto.labelAngValori.Text);
 				tabs.SelectedIndex = 2;
 				manual.zeroLevelButton.PerformClick();
 				Assert.Equal("Zero tilt: OK", said);
-				PumpUntil(() => Field<TextBox>(manual.dgnPanel, "textBox").Text.Contains("Zero tilt"));
+				Until(() => Field<TextBox>(manual.dgnPanel, "textBox").Text.Contains("Zero tilt"));
 				Assert.Contains("Zero tilt", Field<TextBox>(manual.dgnPanel, "textBox").Text);
-				PumpUntil(() => auto.labelAngValori.Text == "0.00");
+				Until(() => auto.labelAngValori.Text == "0.00");
 				Assert.Equal("0.00", auto.labelAngValori.Text);
 				Assert.Equal("0.40", auto.labelCurValori.Text);
 				tabs.SelectedIndex = 1;

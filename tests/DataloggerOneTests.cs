@@ -1,127 +1,60 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
-using System.IO;
-using System.IO.Ports;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static belberia.Tests.Kit;
 
 namespace belberia.Tests
 {
-	// The runner must run with LD_PRELOAD=stubs/ptyfix.so (stubs/build.sh builds it) and, for the
-	// login form, under xvfb-run. CommonSerial's port is static: the classes that open it share a
-	// collection, so they never run at once.
 	[Collection("CommonSerial")]
 	public class DataloggerOneTests
 	{
-		/// <summary>
-		/// The simulated board (stubs/board.py, with stubs/board_datalogger.py) on
-		/// /dev/ttyUSB<n><pid>, stopped by Dispose. The runner's pid keeps apart the boards of runs
-		/// on one machine.
-		/// </summary>
-		class Board : IDisposable
-		{
-			public readonly string port;
-			Process process;
-
-			public Board(int n)
-			{
-				port = "/dev/ttyUSB" + n + Process.GetCurrentProcess().Id;
-				string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-				process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false });
-				for (int i = 0; i < 100 && !File.Exists(port); i++)
-					Thread.Sleep(50);
-			}
-
-			public CommonSerial Open()
-			{
-				CommonSerial cs = new CommonSerial(null);
-				cs.UpdatePort(tPortStatusGsm.standard, port, 19200, Parity.Even, 8, StopBits.One);
-				cs.Open();
-				return cs;
-			}
-
-			public void Dispose()
-			{
-				process.Kill();
-				process.WaitForExit(5000);
-				if (File.Exists(port))
-					File.Delete(port);
-			}
-		}
-
 		[Fact]
 		public void LoginFillsTheSession()
 		{
-			WinFormsThread.Here();
+			Here();
 			using (Board board = new Board(20))
 			{
-				CommonSerial cs = board.Open();
-				try
+				CommonSerial cs = board.Serial();
+				SessionContainer sc = new SessionContainer();
+				VersionContainer vc = new VersionContainer();
+				NamesContainer nc = new NamesContainer("", "", "", "", "", vc);
+				User user = new User(vc);
+				GeneralInfoDue gi = new GeneralInfoDue(cs);
+				using (Connect connect = new Connect(cs, null, null, sc, vc, nc, user, new AuxFormIcon { formIcon = SystemIcons.Application },
+					new ConnectLink(cs, null), gi, null, new SettingsObject()))
 				{
-					SessionContainer sc = new SessionContainer();
-					VersionContainer vc = new VersionContainer();
-					NamesContainer nc = new NamesContainer("", "", "", "", "", vc);
-					User user = new User(vc);
-					GeneralInfoDue gi = new GeneralInfoDue(cs);
-					Connect connect = new Connect(cs, null, null, sc, vc, nc, user, new AuxFormIcon { formIcon = SystemIcons.Application },
-						new ConnectLink(cs, null), gi, null, new SettingsObject());
-					try
-					{
-						connect.Show();
-						ListBox identities = (ListBox)connect.Controls.Find("listBox2", true)[0];
-						Assert.Equal(4, identities.Items.Count);
-						// The supervisor without a password: refused, the form ready again.
-						Button login = (Button)connect.AcceptButton;
-						identities.SelectedIndex = 1;
-						login.PerformClick();
-						Stopwatch sw = Stopwatch.StartNew();
-						while (!login.Enabled && sw.ElapsedMilliseconds < 15000)
-						{
-							Application.DoEvents();
-							Thread.Sleep(10);
-						}
-						Assert.Equal(tAccessStatus.Denied, user.GetAccessStatus());
+					connect.Show();
+					ListBox identities = (ListBox)connect.Controls.Find("listBox2", true)[0];
+					Assert.Equal(4, identities.Items.Count);
+					// The supervisor without a password: refused, the form ready again.
+					Button login = (Button)connect.AcceptButton;
+					identities.SelectedIndex = 1;
+					login.PerformClick();
+					Until(() => login.Enabled);
+					Assert.Equal(tAccessStatus.Denied, user.GetAccessStatus());
 
-						identities.SelectedIndex = 1;
-						connect.Controls.OfType<TextBox>().Single(t => t.PasswordChar == '*').Text = "super";
-						login.PerformClick();
-						while (sc.GetHeader() == null && sw.ElapsedMilliseconds < 15000)
-						{
-							Application.DoEvents();
-							Thread.Sleep(10);
-						}
+					identities.SelectedIndex = 1;
+					connect.Controls.OfType<TextBox>().Single(t => t.PasswordChar == '*').Text = "super";
+					login.PerformClick();
+					Until(() => sc.GetHeader() != null);
 
-						Assert.True(sc.IsRecognisedDL());
-						Assert.Equal("004711", sc.GetSerialNumber());
-						Assert.Equal(50, sc.GetSizeHeader());
-						Assert.Equal(Enumerable.Range(0, 50).Select(i => (byte)(i * 7 % 256)), sc.GetHeader());
-						Assert.Equal("004711", vc.GetSN());
-						Assert.Equal(tUserLevel.Supervisor, user.GetLevel());
-						Assert.Equal(tAccessStatus.AccesCompleted, user.GetAccessStatus());
-						Assert.True(gi.GetLoadCompleted());
-						Assert.Equal("SIM 1.0", gi.LoadLine(2));
-						Assert.True(connect.IsUpConnection());
-						// The form ends the login by itself (OK) once its workers are done; none
-						// may outlive the test.
-						while (connect.DialogResult != DialogResult.OK && sw.ElapsedMilliseconds < 30000)
-						{
-							Application.DoEvents();
-							Thread.Sleep(10);
-						}
-						Assert.Equal(DialogResult.OK, connect.DialogResult);
-					}
-					finally
-					{
-						connect.Dispose();
-					}
-				}
-				finally
-				{
-					cs.ReleaseSerialPort();
+					Assert.True(sc.IsRecognisedDL());
+					Assert.Equal("004711", sc.GetSerialNumber());
+					Assert.Equal(50, sc.GetSizeHeader());
+					Assert.Equal(Enumerable.Range(0, 50).Select(i => (byte)(i * 7 % 256)), sc.GetHeader());
+					Assert.Equal("004711", vc.GetSN());
+					Assert.Equal(tUserLevel.Supervisor, user.GetLevel());
+					Assert.Equal(tAccessStatus.AccesCompleted, user.GetAccessStatus());
+					Assert.True(gi.GetLoadCompleted());
+					Assert.Equal("SIM 1.0", gi.LoadLine(2));
+					Assert.True(connect.IsUpConnection());
+					// The form ends the login by itself (OK) once its workers are done; none
+					// may outlive the test.
+					Until(() => connect.DialogResult == DialogResult.OK);
+					Assert.Equal(DialogResult.OK, connect.DialogResult);
 				}
 			}
 		}
@@ -131,25 +64,18 @@ namespace belberia.Tests
 		{
 			using (Board board = new Board(21))
 			{
-				CommonSerial cs = board.Open();
-				try
-				{
-					GeneralInfoDue gi = new GeneralInfoDue(cs);
-					gi.Load();
-					Assert.True(gi.GetLoadCompleted());
-					Assert.Equal("Crane AX-200", gi.LoadLine(3));
+				CommonSerial cs = board.Serial();
+				GeneralInfoDue gi = new GeneralInfoDue(cs);
+				gi.Load();
+				Assert.True(gi.GetLoadCompleted());
+				Assert.Equal("Crane AX-200", gi.LoadLine(3));
 
-					gi.StoreLine(3, "Crane AX-300");
-					Assert.True(gi.Store());
-					gi.SetArrConnect(new string[8]);
-					gi.Load();
-					Assert.Equal("Crane AX-300", gi.LoadLine(3));
-					Assert.Equal("004711", gi.LoadLine(1));
-				}
-				finally
-				{
-					cs.ReleaseSerialPort();
-				}
+				gi.StoreLine(3, "Crane AX-300");
+				Assert.True(gi.Store());
+				gi.SetArrConnect(new string[8]);
+				gi.Load();
+				Assert.Equal("Crane AX-300", gi.LoadLine(3));
+				Assert.Equal("004711", gi.LoadLine(1));
 			}
 		}
 
@@ -158,37 +84,30 @@ namespace belberia.Tests
 		{
 			using (Board board = new Board(22))
 			{
-				CommonSerial cs = board.Open();
-				try
-				{
-					byte[] header = Enumerable.Range(0, 100).Select(i => (byte)(255 - i)).ToArray();
-					HeaderDLDue hd = new HeaderDLDue(cs);
-					hd.Open(header);
-					hd.StartUpload();
-					while (hd.IsRunning())
-						hd.UploadNextPacket();
-					Assert.True(hd.IsUploadCompleted());
-					Assert.Equal(13, hd.GetNumPackets());
+				CommonSerial cs = board.Serial();
+				byte[] header = Enumerable.Range(0, 100).Select(i => (byte)(255 - i)).ToArray();
+				HeaderDLDue hd = new HeaderDLDue(cs);
+				hd.Open(header);
+				hd.StartUpload();
+				while (hd.IsRunning())
+					hd.UploadNextPacket();
+				Assert.True(hd.IsUploadCompleted());
+				Assert.Equal(13, hd.GetNumPackets());
 
-					hd.StartRead();
-					while (hd.IsRunning())
-						hd.ReadNextPacket();
-					Assert.True(hd.IsReadCompleted());
-					Assert.Equal(header, hd.GetReadBuffer());
-					Assert.True(hd.Verify());
+				hd.StartRead();
+				while (hd.IsRunning())
+					hd.ReadNextPacket();
+				Assert.True(hd.IsReadCompleted());
+				Assert.Equal(header, hd.GetReadBuffer());
+				Assert.True(hd.Verify());
 
-					header[37] ^= 0x10;
-					hd.Open(header);
-					hd.StartRead();
-					while (hd.IsRunning())
-						hd.ReadNextPacket();
-					Assert.False(hd.Verify());
-					Assert.False(hd.TimedOut());
-				}
-				finally
-				{
-					cs.ReleaseSerialPort();
-				}
+				header[37] ^= 0x10;
+				hd.Open(header);
+				hd.StartRead();
+				while (hd.IsRunning())
+					hd.ReadNextPacket();
+				Assert.False(hd.Verify());
+				Assert.False(hd.TimedOut());
 			}
 		}
 
@@ -214,26 +133,19 @@ namespace belberia.Tests
 		{
 			using (Board board = new Board(23))
 			{
-				CommonSerial cs = board.Open();
-				try
-				{
-					BlackBoxInitDue bb = new BlackBoxInitDue(cs, CultureInfo.InvariantCulture);
-					uint seconds = (uint)(new DateTime(2031, 5, 6, 7, 8, 9) - BlackBoxInitDue.epochWB1).TotalSeconds;
-					bb.ExecCommandWithEndOperation(SerialParser.GetKeyCommand(tCommand.TimeSetter), 1000);
-					bb.SetAnyTimeDate(seconds);
-					Assert.Equal(seconds, (uint)bb.GetAnyTimeDate());
+				CommonSerial cs = board.Serial();
+				BlackBoxInitDue bb = new BlackBoxInitDue(cs, CultureInfo.InvariantCulture);
+				uint seconds = (uint)(new DateTime(2031, 5, 6, 7, 8, 9) - BlackBoxInitDue.epochWB1).TotalSeconds;
+				bb.ExecCommandWithEndOperation(SerialParser.GetKeyCommand(tCommand.TimeSetter), 1000);
+				bb.SetAnyTimeDate(seconds);
+				Assert.Equal(seconds, (uint)bb.GetAnyTimeDate());
 
-					bb.SetCalib(-5);
-					Assert.Equal("-5", bb.GetCalib());
-					bb.ExecCommandWithEndOperation(SerialParser.GetKeyCommand(tCommand.Reset), 1000);
-					// A command the datalogger does not know gets no "OK".
-					Exception ex = Assert.Throws<Exception>(() => bb.ExecCommandWithEndOperation("nosuch", 200));
-					Assert.Contains("not connected", ex.Message);
-				}
-				finally
-				{
-					cs.ReleaseSerialPort();
-				}
+				bb.SetCalib(-5);
+				Assert.Equal("-5", bb.GetCalib());
+				bb.ExecCommandWithEndOperation(SerialParser.GetKeyCommand(tCommand.Reset), 1000);
+				// A command the datalogger does not know gets no "OK".
+				Exception ex = Assert.Throws<Exception>(() => bb.ExecCommandWithEndOperation("nosuch", 200));
+				Assert.Contains("not connected", ex.Message);
 			}
 		}
 

@@ -8,26 +8,7 @@ namespace belberia.Tests
 {
 	public class DevicePagesTests
 	{
-		/// <summary>
-		/// The shipped description of the simulated board, found from the test's folder up.
-		/// </summary>
-		private static string ShippedDvj()
-		{
-			for (DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
-			{
-				string p = Path.Combine(d.FullName, "002_belberia", "Devices", "simboard.dvj");
-				if (File.Exists(p)) return p;
-			}
-			throw new FileNotFoundException("simboard.dvj");
-		}
-
-		private static DeviceObject Open(string raw)
-		{
-			DeviceReader reader = new DeviceReader();
-			reader.SetRawStr(System.Text.Encoding.UTF8.GetBytes(raw));
-			JsonExpando expando = new JsonExpando(null, null, null, new LogicalExpressionParser(), null, null, null, null, null);
-			return (DeviceObject)expando.Expand(reader.GetRawStr(), reader, false);
-		}
+		static readonly string shipped = File.ReadAllText(Path.Combine(Kit.root, "002_belberia", "Devices", "simboard.dvj"));
 
 		private static ParameterPanel Par(DeviceObject dev, string name)
 		{
@@ -37,7 +18,7 @@ namespace belberia.Tests
 		[Fact]
 		public void ShippedDescriptionExpandsIntoItsSectionsAndParameters()
 		{
-			DeviceObject dev = Open(File.ReadAllText(ShippedDvj()));
+			DeviceObject dev = Kit.Expand(shipped);
 
 			CfgObject cfg = dev.tabControlCfg;
 			Assert.Equal(new[] { tDeviceTab.Config, tDeviceTab.Monitor, tDeviceTab.Command }, dev.arrTabOrder);
@@ -62,7 +43,7 @@ namespace belberia.Tests
 		[Fact]
 		public void RuleHidesAndDisablesParametersWhenTheirCauseChanges()
 		{
-			DeviceObject dev = Open(File.ReadAllText(ShippedDvj()));
+			DeviceObject dev = Kit.Expand(shipped);
 			using (Form f = new Form())
 			{
 				f.Controls.Add(dev.tabControlCfg);
@@ -98,21 +79,21 @@ namespace belberia.Tests
 		[Fact]
 		public void MalformedDescriptionIsRefusedWithItsMessage()
 		{
-			string good = File.ReadAllText(ShippedDvj());
+			string good = shipped;
 
-			FormatException e = Assert.Throws<FormatException>(() => Open(good.Replace("\"Delay\": 20,", "\"Delay\": 20")));
+			FormatException e = Assert.Throws<FormatException>(() => Kit.Expand(good.Replace("\"Delay\": 20,", "\"Delay\": 20")));
 			Assert.Contains("line 10", e.Message);
 
-			e = Assert.Throws<FormatException>(() => Open(good.Replace("\"GridColCount\": 2, \"Width\": 260, \"Height\": 34", "\"GridColumns\": 2")));
+			e = Assert.Throws<FormatException>(() => Kit.Expand(good.Replace("\"GridColCount\": 2, \"Width\": 260, \"Height\": 34", "\"GridColumns\": 2")));
 			Assert.Contains("unknown key \"GridColumns\"", e.Message);
 
-			e = Assert.Throws<FormatException>(() => Open(good.Replace("\"Setup_tc1\"", "\"Setup1\"")));
+			e = Assert.Throws<FormatException>(() => Kit.Expand(good.Replace("\"Setup_tc1\"", "\"Setup1\"")));
 			Assert.Contains("must hold _tc", e.Message);
 
-			e = Assert.Throws<FormatException>(() => Open(good.Replace("\"EffectArgs\": [ \"GAIN\" ]", "\"EffectArgs\": [ \"GAINS\" ]")));
+			e = Assert.Throws<FormatException>(() => Kit.Expand(good.Replace("\"EffectArgs\": [ \"GAIN\" ]", "\"EffectArgs\": [ \"GAINS\" ]")));
 			Assert.Contains("GAINS", e.Message);
 
-			e = Assert.Throws<FormatException>(() => Open(good.Replace("\"ParameterType\": \"Combo\"", "\"ParameterType\": \"Slider\"")));
+			e = Assert.Throws<FormatException>(() => Kit.Expand(good.Replace("\"ParameterType\": \"Combo\"", "\"ParameterType\": \"Slider\"")));
 			Assert.Contains("Slider", e.Message);
 		}
 

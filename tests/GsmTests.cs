@@ -1,60 +1,20 @@
-using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
-using System.IO.Ports;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static belberia.Tests.Kit;
 
 namespace belberia.Tests
 {
-	// The runner must run with LD_PRELOAD=stubs/ptyfix.so (stubs/build.sh builds it) and a display.
-	// CommonSerial's port is static: the classes that open it share a collection, so they never run at once.
 	[Collection("CommonSerial")]
 	public class GsmTests
 	{
-		static int boards;
-
-		/// <summary>
-		/// The simulated board on a port of its own (/dev/ttyUSB4<process id><N>: runs at the same time
-		/// on the machine never share a board), with the modem (stubs/board_modem.py) when simPin is
-		/// not null; stopped by Dispose.
-		/// </summary>
-		class Board : IDisposable
-		{
-			public readonly string port = "/dev/ttyUSB4" + Process.GetCurrentProcess().Id + Interlocked.Increment(ref boards) % 10;
-			Process process;
-
-			public Board(string simPin, string busyNumbers = "")
-			{
-				string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-				ProcessStartInfo psi = new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false };
-				if (simPin != null)
-					psi.EnvironmentVariables["BOARD_SIM_PIN"] = simPin;
-				psi.EnvironmentVariables["BOARD_BUSY_NUMBERS"] = busyNumbers;
-				process = Process.Start(psi);
-				for (int i = 0; i < 100 && !File.Exists(port); i++)
-					Thread.Sleep(50);
-			}
-
-			public void Dispose()
-			{
-				process.Kill();
-				process.WaitForExit(5000);
-				if (File.Exists(port))
-					File.Delete(port);
-			}
-		}
-
 		/// <summary>
 		/// A GsmController on the board's port; its messages to Form1 go to messages.
 		/// </summary>
 		static GsmController ControllerOn(Board board, PinManager pinManager, List<tGsmConnectionMessage> messages, out CommonSerial cs)
 		{
-			cs = new CommonSerial(null);
-			cs.UpdatePort(tPortStatusGsm.activeGSM, board.port, 19200, Parity.Even, 8, StopBits.One);
-			cs.Open();
+			cs = board.Serial(null, true, tPortStatusGsm.activeGSM);
 			GsmController gc = new GsmController(cs, pinManager);
 			gc.GsmControllerData += (s, e) => messages.Add(e.Message);
 			return gc;
@@ -65,11 +25,6 @@ namespace belberia.Tests
 			gc.GsmController_DataReceived(null, new CommonSerialDataEventArgs(line, order));
 		}
 
-		static string Text(string name)
-		{
-			return new System.Resources.ResourceManager("belberia.Woerter", typeof(CommonSerial).Assembly).GetString(name);
-		}
-
 		static T Find<T>(Form form, string name) where T : Control
 		{
 			return (T)form.Controls.Find(name, true)[0];
@@ -78,7 +33,7 @@ namespace belberia.Tests
 		[Fact]
 		public void PinManagerGetsAWrongPinRefusedAndTheRightOneAccepted()
 		{
-			using (Board board = new Board("2468"))
+			using (Board board = new Board(40, "BOARD_SIM_PIN=2468"))
 			using (PinManager pinManager = new PinManager())
 			{
 				pinManager.Show();
@@ -87,38 +42,31 @@ namespace belberia.Tests
 				GsmController gc = ControllerOn(board, pinManager, messages, out cs);
 				Label result = Find<Label>(pinManager, "labelResult");
 				TextBox pin = Find<TextBox>(pinManager, "textBoxPin");
-				try
-				{
-					Order(gc, tDisplayMode.GsmControllerWakeUp);
-					Assert.Equal(new[] { tGsmConnectionMessage.CheckingPIN, tGsmConnectionMessage.PinManagerStart }, messages.ToArray());
-					Assert.Equal(Text("GsmMessage_PinRequired") + " (3)", result.Text);
+				Order(gc, tDisplayMode.GsmControllerWakeUp);
+				Assert.Equal(new[] { tGsmConnectionMessage.CheckingPIN, tGsmConnectionMessage.PinManagerStart }, messages.ToArray());
+				Assert.Equal(W("GsmMessage_PinRequired") + " (3)", result.Text);
 
-					messages.Clear();
-					pin.Text = "1357";
-					Find<Button>(pinManager, "buttonPin").PerformClick();
-					Assert.Equal(Text("GsmMessage_PinBad") + " (2)", result.Text);
-					Assert.Empty(messages);
+				messages.Clear();
+				pin.Text = "1357";
+				Find<Button>(pinManager, "buttonPin").PerformClick();
+				Assert.Equal(W("GsmMessage_PinBad") + " (2)", result.Text);
+				Assert.Empty(messages);
 
-					pin.Text = "2468";
-					Find<Button>(pinManager, "buttonPin").PerformClick();
-					Assert.Equal(Text("GsmMessage_PinOk"), result.Text);
-					Assert.Equal(new[] { tGsmConnectionMessage.PinInsertedOk, tGsmConnectionMessage.NetRegistered, tGsmConnectionMessage.IsReady }, messages.ToArray());
+				pin.Text = "2468";
+				Find<Button>(pinManager, "buttonPin").PerformClick();
+				Assert.Equal(W("GsmMessage_PinOk"), result.Text);
+				Assert.Equal(new[] { tGsmConnectionMessage.PinInsertedOk, tGsmConnectionMessage.NetRegistered, tGsmConnectionMessage.IsReady }, messages.ToArray());
 
-					// The SIM lock: its state, a change refused with a wrong PIN, then done.
-					Find<Button>(pinManager, "buttonStatus").PerformClick();
-					Assert.Equal(Text("GsmMessage_PinEnabledAgain"), result.Text);
-					pin.Text = "1357";
-					Find<Button>(pinManager, "buttonChange").PerformClick();
-					Assert.Equal(Text("GsmMessage_PinStateChangeFailed"), result.Text);
-					pin.Text = "2468";
-					Find<Button>(pinManager, "buttonChange").PerformClick();
-					Assert.Equal(Text("GsmMessage_PinDisabled"), result.Text);
-					Assert.Equal(tGsmConnectionMessage.PinDisabled, messages[messages.Count - 1]);
-				}
-				finally
-				{
-					cs.ReleaseSerialPort();
-				}
+				// The SIM lock: its state, a change refused with a wrong PIN, then done.
+				Find<Button>(pinManager, "buttonStatus").PerformClick();
+				Assert.Equal(W("GsmMessage_PinEnabledAgain"), result.Text);
+				pin.Text = "1357";
+				Find<Button>(pinManager, "buttonChange").PerformClick();
+				Assert.Equal(W("GsmMessage_PinStateChangeFailed"), result.Text);
+				pin.Text = "2468";
+				Find<Button>(pinManager, "buttonChange").PerformClick();
+				Assert.Equal(W("GsmMessage_PinDisabled"), result.Text);
+				Assert.Equal(tGsmConnectionMessage.PinDisabled, messages[messages.Count - 1]);
 			}
 		}
 
@@ -153,40 +101,26 @@ namespace belberia.Tests
 		[Fact]
 		public void BusyNumberAndMissingModemAreReported()
 		{
-			using (Board board = new Board("", "0999"))
+			using (Board board = new Board(41, "BOARD_SIM_PIN=", "BOARD_BUSY_NUMBERS=0999"))
 			using (PinManager pinManager = new PinManager())
 			{
 				List<tGsmConnectionMessage> messages = new List<tGsmConnectionMessage>();
 				CommonSerial cs;
 				GsmController gc = ControllerOn(board, pinManager, messages, out cs);
-				try
-				{
-					Order(gc, tDisplayMode.GsmControllerWakeUp);
-					messages.Clear();
-					Order(gc, tDisplayMode.GsmControllerBeginCall, "0999;Busy logger");
-					Assert.Equal(new[] { tGsmConnectionMessage.StartingConnection, tGsmConnectionMessage.NoCarrierFromPC, tGsmConnectionMessage.IsReady }, messages.ToArray());
-					Assert.False(cs.IsGsmRunning());
-				}
-				finally
-				{
-					cs.ReleaseSerialPort();
-				}
+				Order(gc, tDisplayMode.GsmControllerWakeUp);
+				messages.Clear();
+				Order(gc, tDisplayMode.GsmControllerBeginCall, "0999;Busy logger");
+				Assert.Equal(new[] { tGsmConnectionMessage.StartingConnection, tGsmConnectionMessage.NoCarrierFromPC, tGsmConnectionMessage.IsReady }, messages.ToArray());
+				Assert.False(cs.IsGsmRunning());
 			}
-			using (Board board = new Board(null))
+			using (Board board = new Board(42))
 			using (PinManager pinManager = new PinManager())
 			{
 				List<tGsmConnectionMessage> messages = new List<tGsmConnectionMessage>();
 				CommonSerial cs;
 				GsmController gc = ControllerOn(board, pinManager, messages, out cs);
-				try
-				{
-					Order(gc, tDisplayMode.GsmControllerWakeUp);
-					Assert.Equal(new[] { tGsmConnectionMessage.IsNotActive }, messages.ToArray());
-				}
-				finally
-				{
-					cs.ReleaseSerialPort();
-				}
+				Order(gc, tDisplayMode.GsmControllerWakeUp);
+				Assert.Equal(new[] { tGsmConnectionMessage.IsNotActive }, messages.ToArray());
 			}
 		}
 	}

@@ -1,34 +1,22 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using GrantedProperties;
 using Xunit;
+using static belberia.Tests.Kit;
 
 namespace belberia.Tests
 {
 	public class LicenceTests
 	{
-		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-
-		static T Get<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, Private).GetValue(o);
-		}
-
-		static object Call(object o, string name, params object[] args)
-		{
-			return o.GetType().GetMethod(name, Private).Invoke(o, args);
-		}
-
 		[Fact]
 		public void TheStartRunsUnregisteredWithTheDemoGrantsOnly()
 		{
 			using (Form1 form = new Form1())
 			{
-				VersionContainer vc = Get<VersionContainer>(form, "myVC");
+				VersionContainer vc = Field<VersionContainer>(form, "myVC");
 				Assert.True(vc.IsExpired());
 				Assert.False(vc.IsExpiring());
 				Assert.Equal(tDvjLevel.DEMO, vc.GetGrantedLevel());
@@ -39,10 +27,10 @@ namespace belberia.Tests
 				Assert.Equal(tAllowedSetDue.None, vc.GetAllowedSet());
 				Assert.Contains("Bootloader = 0", vc.ShowGrants());
 
-				using (about splash = new about(vc, Get<CryptoService>(form, "myCrypto"), tAboutCall.StartingWindow))
+				using (about splash = new about(vc, Field<CryptoService>(form, "myCrypto"), tAboutCall.StartingWindow))
 				{
-					Assert.Contains(vc.NameVer(), Get<Label>(splash, "labelVersion").Text);
-					Assert.StartsWith("Unregistered", Get<Label>(splash, "labelRegistration").Text);
+					Assert.Contains(vc.NameVer(), Field<Label>(splash, "labelVersion").Text);
+					Assert.StartsWith("Unregistered", Field<Label>(splash, "labelRegistration").Text);
 				}
 			}
 		}
@@ -51,26 +39,26 @@ namespace belberia.Tests
 		public void RegistrationRefusesHereByTheHostNameRuleAndWithoutTheAgreement()
 		{
 			using (Form1 form = new Form1())
-			using (Registration reg = new Registration(Get<VersionContainer>(form, "myVC"), Get<NamesContainer>(form, "myNC"), 2))
+			using (Registration reg = new Registration(Field<VersionContainer>(form, "myVC"), Field<NamesContainer>(form, "myNC"), 2))
 			{
 				string host = Dns.GetHostName();
-				TextBox dnsBox = Get<TextBox>(reg, "textBox1");
+				TextBox dnsBox = Field<TextBox>(reg, "textBox1");
 				Assert.Equal(host, dnsBox.Text);
 
 				// The agreement ticked: the host name decides (length 10, then the "km-" prefix).
-				Get<CheckBox>(reg, "checkBox1").Checked = true;
+				Field<CheckBox>(reg, "checkBox1").Checked = true;
 				Call(reg, "CheckFields");
-				Assert.Equal(host.Length != 10 ? 4 : (host.StartsWith("km-") ? 2 : 3), Get<int>(reg, "error"));
+				Assert.Equal(host.Length != 10 ? 4 : (host.StartsWith("km-") ? 2 : 3), Field<int>(reg, "error"));
 
 				// A company host name, but no agreement file beside the program.
 				dnsBox.Text = "km-0000001";
-				Get<CheckBox>(reg, "checkBox1").Checked = false;
+				Field<CheckBox>(reg, "checkBox1").Checked = false;
 				Call(reg, "CheckFields");
-				Assert.Equal(2, Get<int>(reg, "error"));
+				Assert.Equal(2, Field<int>(reg, "error"));
 
 				// The request letter names this computer.
-				Get<TextBox>(reg, "textBox0").Text = "A. Tester";
-				ComputerInfo ci = Get<ComputerInfo>(reg, "ci");
+				Field<TextBox>(reg, "textBox0").Text = "A. Tester";
+				ComputerInfo ci = Field<ComputerInfo>(reg, "ci");
 				Assert.Contains("name = A. Tester", ci.EmailBody);
 				Assert.Contains("DNS-name " + host, ci.EmailBody);
 				Assert.Contains("MAC " + ci.MacAddress, ci.EmailBody);
@@ -78,10 +66,10 @@ namespace belberia.Tests
 
 				// Back, shown by the second box, goes to the application panel.
 				reg.Show();
-				Get<CheckBox>(reg, "checkBox2").Checked = true;
-				Get<Button>(reg, "button2").PerformClick();
-				Assert.True(Get<Panel>(reg, "panelApplicationInfo").Visible);
-				Assert.False(Get<Panel>(reg, "panelComputerInfo").Visible);
+				Field<CheckBox>(reg, "checkBox2").Checked = true;
+				Field<Button>(reg, "button2").PerformClick();
+				Assert.True(Field<Panel>(reg, "panelApplicationInfo").Visible);
+				Assert.False(Field<Panel>(reg, "panelComputerInfo").Visible);
 			}
 		}
 
@@ -98,8 +86,8 @@ namespace belberia.Tests
 					using (about box = new about(vc, cs, call))
 					{
 						box.Show();
-						Get<TextBox>(box, "textBoxPwd").Text = pwd;
-						Get<Button>(box, "buttonOK").PerformClick();
+						Field<TextBox>(box, "textBoxPwd").Text = pwd;
+						Field<Button>(box, "buttonOK").PerformClick();
 						Assert.Equal(DialogResult.Abort, box.DialogResult);
 					}
 				}
@@ -127,7 +115,7 @@ namespace belberia.Tests
 
 					// A file encrypted elsewhere does not open.
 					File.WriteAllBytes(Path.Combine(dir, "other.dvjx"), new byte[32]);
-					Assert.ThrowsAny<CryptographicException>(() => Get<CryptoService>(form, "myCrypto").ReadEncrypted(Path.Combine(dir, "other.dvjx")));
+					Assert.ThrowsAny<CryptographicException>(() => Field<CryptoService>(form, "myCrypto").ReadEncrypted(Path.Combine(dir, "other.dvjx")));
 				}
 			}
 			finally

@@ -1,11 +1,10 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static belberia.Tests.Kit;
 
 namespace belberia.Tests
 {
@@ -16,46 +15,9 @@ namespace belberia.Tests
 	{
 	}
 
-	// The runner must run with LD_PRELOAD=stubs/ptyfix.so (stubs/build.sh builds it).
 	[Collection("Form1 menus")]
 	public class MenusTests
 	{
-		/// <summary>
-		/// The simulated board (stubs/board.py) on the given port, stopped by Dispose.
-		/// </summary>
-		class Board : IDisposable
-		{
-			public readonly string port;
-			Process process;
-
-			public Board(string port)
-			{
-				this.port = port;
-				string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-				process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false });
-				for (int i = 0; i < 100 && !File.Exists(port); i++)
-					Thread.Sleep(50);
-			}
-
-			public void Dispose()
-			{
-				process.Kill();
-				process.WaitForExit(5000);
-				if (File.Exists(port))
-					File.Delete(port);
-			}
-		}
-
-		static T Field<T>(Form1 form, string name)
-		{
-			return (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-		}
-
-		static object Call(Form1 form, string name, params object[] args)
-		{
-			return typeof(Form1).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(form, args);
-		}
-
 		static string NewFolder()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "menus-" + Guid.NewGuid().ToString("N"));
@@ -66,7 +28,7 @@ namespace belberia.Tests
 		[Fact]
 		public void PortListShowsTheBoardsPortAndTheChosenPortGoesToSerialSettingsAndStatusBar()
 		{
-			using (Board board = new Board("/dev/ttyUSB55"))
+			using (Board board = new Board(55))
 			using (Form1 form = new Form1())
 			{
 				ToolStripDropDownButton button = Field<ToolStripDropDownButton>(form, "toolStripDropDownButtonSerialPort");
@@ -102,7 +64,7 @@ namespace belberia.Tests
 		[Fact]
 		public void ChosenBoardFamilyIsRaisedKeptInSettingsAndSetsThePortsLine()
 		{
-			using (Board board = new Board("/dev/ttyUSB56"))
+			using (Board board = new Board(56))
 			using (Form1 form = new Form1())
 			{
 				BoardPropertiesObject raised = null;

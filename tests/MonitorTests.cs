@@ -1,15 +1,13 @@
 using System;
-using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.IO.Ports;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static belberia.Tests.Kit;
 
 namespace belberia.Tests
 {
@@ -19,91 +17,6 @@ namespace belberia.Tests
 	[Collection("CommonSerial")]
 	public class MonitorTests
 	{
-		static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-		static readonly string dvj = Path.Combine(root, "002_belberia", "Devices", "simboard.dvj");
-
-		/// <summary>
-		/// The simulated board (stubs/board.py with board_bpeh.py and board_monitor.py) on
-		/// /dev/ttyUSB<n>, stopped by Dispose.
-		/// </summary>
-		class Board : IDisposable
-		{
-			public readonly string port;
-			Process process;
-
-			public Board(int n, string version = "SIM 1.0")
-			{
-				port = "/dev/ttyUSB" + n;
-				process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port + " --version \"" + version + "\"") { UseShellExecute = false });
-				for (int i = 0; i < 100 && !File.Exists(port); i++)
-					Thread.Sleep(50);
-			}
-
-			public void Dispose()
-			{
-				process.Kill();
-				process.WaitForExit(5000);
-				if (File.Exists(port))
-					File.Delete(port);
-			}
-		}
-
-		/// <summary>
-		/// Holds what the workers post until Pump runs it on the test's thread.
-		/// </summary>
-		class PumpContext : SynchronizationContext
-		{
-			readonly ConcurrentQueue<Tuple<SendOrPostCallback, object>> posted = new ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
-
-			public override void Post(SendOrPostCallback d, object state)
-			{
-				posted.Enqueue(Tuple.Create(d, state));
-			}
-
-			public void Pump()
-			{
-				Tuple<SendOrPostCallback, object> t;
-				while (posted.TryDequeue(out t))
-					t.Item1(t.Item2);
-				Application.DoEvents();
-			}
-
-			/// <summary>
-			/// Pumps until done() or 20 s.
-			/// </summary>
-			public void PumpUntil(Func<bool> done)
-			{
-				Stopwatch sw = Stopwatch.StartNew();
-				while (!done() && sw.ElapsedMilliseconds < 20000)
-				{
-					Pump();
-					Thread.Sleep(10);
-				}
-				Pump();
-			}
-		}
-
-		static CommonSerial OpenPort(string port)
-		{
-			CommonSerial cs = new CommonSerial(null);
-			cs.UpdatePort(tPortStatusGsm.standard, port, 19200, Parity.Even, 8, StopBits.One);
-			cs.Open();
-			return cs;
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public).GetValue(o);
-		}
-
-		static Form1 OpenDevice()
-		{
-			Form1 f = new Form1();
-			f.Show();
-			typeof(Form1).GetMethod("DeviceOpen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { dvj });
-			return f;
-		}
-
 		static MonitorSectionObject Section(Form1 f, string name)
 		{
 			return Field<DeviceObject>(f, "deviceObject").tabControlMonitor.arrMonitorSection.First(s => s.Text == name);
@@ -113,10 +26,10 @@ namespace belberia.Tests
 		public void MonitorShowsTheBoardsReadingsOnItsGaugeAndLogsThemUntilStopped()
 		{
 			string cwd = Environment.CurrentDirectory;
+			using (Form1 f = Window("simboard.dvj"))
 			using (Board board = new Board(80))
-			using (Form1 f = OpenDevice())
 			{
-				Form1.myCommonSerial = OpenPort(board.port);
+				Form1.myCommonSerial = board.Serial();
 				try
 				{
 					MonitorObject mo = Field<DeviceObject>(f, "deviceObject").tabControlMonitor;
@@ -125,10 +38,6 @@ namespace belberia.Tests
 					LinearGaugePanel vin = (LinearGaugePanel)Section(f, "Live").GetObjectFromName("VIN");
 					LedDisplayPanel leds = (LedDisplayPanel)Section(f, "Live").GetObjectFromName("LEDS");
 					Field<TabControl>(f, "tabControlH2").SelectedTab = (TabPage)mo.Parent;
-					// the worker's posts run on this thread (set after the window, whose own context
-					// posts to the thread that used WinForms first)
-					PumpContext ctx = new PumpContext();
-					SynchronizationContext.SetSynchronizationContext(ctx);
 					Button start = Field<Button>(f, "cmdBPEhMonitorStart");
 					DateTime began = DateTime.Now;
 					// the log goes under the working folder
@@ -137,13 +46,13 @@ namespace belberia.Tests
 					start.PerformClick();
 					BackgroundWorker bw = Field<BackgroundWorker>(f, "backgroundWorkerMonitor");
 					string first = null;
-					ctx.PumpUntil(() => (first = first ?? vin.strValue) != null && vin.strValue != first);
+					Until(() => (first = first ?? vin.strValue) != null && vin.strValue != first);
 					Assert.NotNull(first);
 					Assert.NotEqual(first, vin.strValue);
 					Assert.InRange(int.Parse(vin.strValue), 1500, 3500);
 					Assert.Contains(Enumerable.Range(0, 7), i => leds.GetLedState(i) == tLed.On);
 					start.PerformClick();
-					ctx.PumpUntil(() => !bw.IsBusy);
+					Until(() => !bw.IsBusy);
 					Assert.False(bw.IsBusy);
 					Assert.False(mo.isRunning);
 
@@ -169,7 +78,6 @@ namespace belberia.Tests
 						w.CancelAsync();
 						Thread.Sleep(500);
 					}
-					Form1.myCommonSerial.ReleaseSerialPort();
 					if (Environment.CurrentDirectory != cwd)
 						Directory.Delete(Environment.CurrentDirectory, true);
 					Environment.CurrentDirectory = cwd;
@@ -185,15 +93,12 @@ namespace belberia.Tests
 		[Fact]
 		public void AnswersGoToThePanelsOfTheirCommandsLines()
 		{
-			DeviceReader reader = new DeviceReader();
-			reader.SetRawStr(System.Text.Encoding.UTF8.GetBytes(@"{ ""Device"": { ""Monitors"": { ""MonitorSection"": [
+			MonitorObject mo = Expand(@"{ ""Device"": { ""Monitors"": { ""MonitorSection"": [
 				{ ""SectionName"": ""S"", ""SectionId"": ""S_tc1"", ""MonitoredCommands"": [ ""a"", ""b"" ], ""MonitoredCommandsLines"": [ 2, 1 ],
 				  ""Demultiplexers"": [ { ""Separator"": "";"" } ],
 				  ""Panels"": [ { ""HistoPanel"": { ""Name"": ""H1"" } }, { ""HistoPanel"": { ""Name"": ""H2"" } },
 				                { ""LinearGaugePanel"": { ""Name"": ""G"", ""IntegerSettings"": ""0,100"" } } ] },
-				{ ""SectionName"": ""Hidden"", ""SectionId"": ""Hidden_tc2"", ""HideSection"": ""Welravia"", ""Panels"": [ ] } ] } } }"));
-			JsonExpando expando = new JsonExpando(null, null, null, new LogicalExpressionParser(), null, null, null, null, null);
-			MonitorObject mo = ((DeviceObject)expando.Expand(reader.GetRawStr(), reader, false)).tabControlMonitor;
+				{ ""SectionName"": ""Hidden"", ""SectionId"": ""Hidden_tc2"", ""HideSection"": ""Welravia"", ""Panels"": [ ] } ] } } }").tabControlMonitor;
 			Assert.Equal(new[] { "S" }, mo.arrMonitorSection.Select(s => s.Text));
 			MonitorSectionObject section = mo.arrMonitorSection[0];
 			ActivePanel h1 = (ActivePanel)section.GetObjectFromName("H1"), h2 = (ActivePanel)section.GetObjectFromName("H2"), g = (ActivePanel)section.GetObjectFromName("G");
@@ -212,7 +117,7 @@ namespace belberia.Tests
 		[Fact]
 		public void PlotCurvesTakeTheValuesOfEachAnswerAsTheirNewestPoint()
 		{
-			using (Form1 f = OpenDevice())
+			using (Form1 f = Window("simboard.dvj"))
 			{
 				PlotPanel plot = (PlotPanel)Section(f, "Plot").GetObjectFromName("WAVE");
 				plot.SetPlotValori("Valori 30,70\r\n", 200, 1);
@@ -230,34 +135,27 @@ namespace belberia.Tests
 		[Fact]
 		public void CommandButtonSendsItsCommandToTheBoardAndShowsTheAnswer()
 		{
-			using (Board board = new Board(81, "SIM 4.2"))
-			using (Form1 f = OpenDevice())
+			using (Form1 f = Window("simboard.dvj"))
+			using (Board board = new Board(81))
 			{
-				Form1.myCommonSerial = OpenPort(board.port);
-				try
-				{
-					CommandsObject co = Field<DeviceObject>(f, "deviceObject").tabControlCmd;
-					Assert.Equal("Board", co.TabPages[0].Text);
-					Field<TabControl>(f, "tabControlH2").SelectedTab = (TabPage)co.Parent;
-					CommandPanel version = co.GetObjectCommandPanelName("VERSION");
-					Assert.Same(version.button, co.arrCommandsGroup[0].GetButton("Version"));
+				Form1.myCommonSerial = board.Serial();
+				CommandsObject co = Field<DeviceObject>(f, "deviceObject").tabControlCmd;
+				Assert.Equal("Board", co.TabPages[0].Text);
+				Field<TabControl>(f, "tabControlH2").SelectedTab = (TabPage)co.Parent;
+				CommandPanel version = co.GetObjectCommandPanelName("VERSION");
+				Assert.Same(version.button, co.arrCommandsGroup[0].GetButton("Version"));
 
-					version.button.PerformClick();
-					Assert.Equal("SIM 4.2$", version.answer.Text);
-					Assert.Equal("VERSION: SIM 4.2$", Field<ToolStripStatusLabel>(f, "statusMessage").Text);
-					Assert.True(version.IsActive);
-				}
-				finally
-				{
-					Form1.myCommonSerial.ReleaseSerialPort();
-				}
+				version.button.PerformClick();
+				Assert.Equal("SIM 1.0$", version.answer.Text);
+				Assert.Equal("VERSION: SIM 1.0$", Field<ToolStripStatusLabel>(f, "statusMessage").Text);
+				Assert.True(version.IsActive);
 			}
 		}
 
 		[Fact]
 		public void DrawingComputesItsCurvesFromTheExpressionsOfItsDefinition()
 		{
-			using (Form1 f = OpenDevice())
+			using (Form1 f = Window("simboard.dvj"))
 			{
 				DrawPanel tube = (DrawPanel)Section(f, "Curve").GetObjectFromName("TUBE");
 				// definition 2 3 4 5 6 7 250 4 10 20 . . 2 ...: ((2*3 + 4*5 + 6*7)/4)/1000,

@@ -1,56 +1,20 @@
 using System;
-using System.Collections.Concurrent;
-using System.Diagnostics;
 using System.IO;
-using System.IO.Ports;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using Melsatra;
 using Xunit;
+using static belberia.Tests.Kit;
 
 namespace belberia.Tests
 {
 	// The production files are worked on in a copy of the shipped Etichette tree; the labels read
-	// zplfiles, Associations.ini and Melsatra/ from the working directory (the test output). The
-	// runner must run with MONO_IOMAP=all (the program's paths use '\') and LD_PRELOAD=stubs/ptyfix.so.
+	// zplfiles, Associations.ini and Melsatra/ from the working directory (the test output); the
+	// program's paths use '\' (MONO_IOMAP=all).
 	[Collection("CommonSerial")]
 	public class ProductionTests
 	{
-		static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
 		static readonly Encoding iso = Encoding.GetEncoding("iso-8859-15");
-
-		/// <summary>
-		/// A stand-in of stubs/ run with its output lines collected, stopped by Dispose.
-		/// </summary>
-		class Host : IDisposable
-		{
-			public readonly BlockingCollection<string> lines = new BlockingCollection<string>();
-			Process process;
-
-			public Host(string script, string args, string ready)
-			{
-				process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", script) + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true });
-				process.OutputDataReceived += (s, e) => { if (e.Data != null) lines.Add(e.Data); };
-				process.BeginOutputReadLine();
-				WaitFor(ready);
-			}
-
-			public void WaitFor(string start)
-			{
-				string line;
-				while (lines.TryTake(out line, 10000))
-					if (line.StartsWith(start))
-						return;
-				throw new TimeoutException(start);
-			}
-
-			public void Dispose()
-			{
-				process.Kill();
-				process.WaitForExit(5000);
-			}
-		}
 
 		/// <summary>
 		/// A Produzione working on a fresh copy of the shipped production folder, its lists loaded as
@@ -111,24 +75,15 @@ namespace belberia.Tests
 			Assert.Equal("M2H7R", prod.GetWorkingPwd(1));
 			Assert.Equal("Q9D3K", prod.GetWorkingPwd(2));
 
-			using (Host board = new Host("board.py", "--port /dev/ttyUSB70", "board on"))
+			using (Board board = new Board(70))
 			{
-				CommonSerial cs = new CommonSerial(null);
-				cs.UpdatePort(tPortStatusGsm.standard, "/dev/ttyUSB70", 19200, Parity.Even, 8, StopBits.One);
-				cs.Open();
-				try
-				{
-					GeneralInfoDue gi = new GeneralInfoDue(cs);
-					gi.UpLoadPwd(prod.GetActualWB1Pwd());
-					board.WaitFor("password M2H7R");
-					Assert.True(gi.IsUploadPwdCompleted());
-					Assert.Equal(tSerialMode.modeSecrPwd, cs.GetMode());
-					Assert.Null(prod.GetActualWB1Pwd().GetPsw());
-				}
-				finally
-				{
-					cs.ReleaseSerialPort();
-				}
+				CommonSerial cs = board.Serial();
+				GeneralInfoDue gi = new GeneralInfoDue(cs);
+				gi.UpLoadPwd(prod.GetActualWB1Pwd());
+				board.WaitFor("password M2H7R");
+				Assert.True(gi.IsUploadPwdCompleted());
+				Assert.Equal(tSerialMode.modeSecrPwd, cs.GetMode());
+				Assert.Null(prod.GetActualWB1Pwd().GetPsw());
 			}
 			Directory.Delete(folder, true);
 		}
@@ -144,7 +99,7 @@ namespace belberia.Tests
 		{
 			LoadPrintServerSettings();
 			string spool = Path.Combine(Path.GetTempPath(), "spool-" + Guid.NewGuid().ToString("N"));
-			using (new Host("printserver.py", "--port " + GlobalStatic.melsatraIniDictionary["EVNENOR_PORT"].Trim() + " --folder " + spool, "print server on"))
+			using (new Host(Stub("printserver.py") + " --port " + GlobalStatic.melsatraIniDictionary["EVNENOR_PORT"].Trim() + " --folder " + spool, "print server on"))
 				ZetaIni.PrintEtichettaSingola("bf70", 1000, false);
 
 			string label = File.ReadAllText(Path.Combine(spool, "label-1.zpl"));

@@ -1,76 +1,24 @@
 using System;
-using System.Collections.Concurrent;
-using System.ComponentModel;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.IO.Ports;
-using System.Reflection;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static belberia.Tests.Kit;
 
 namespace belberia.Tests
 {
-	// The runner must run with LD_PRELOAD=stubs/ptyfix.so (stubs/build.sh builds it) and under
-	// xvfb-run. CommonSerial's port is static: the classes that open it share a collection.
 	[Collection("CommonSerial")]
 	public class TablesTests
 	{
-		static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-		static readonly string dvj = Path.Combine(root, "002_belberia", "Devices", "tables.dvj");
 		static readonly string tab = Path.Combine(root, "002_belberia", "Devices", "tables.tab");
-
-		/// <summary>
-		/// The simulated board (stubs/board.py, with stubs/board_tables.py) on /dev/ttyUSB<n>,
-		/// its port the program's (after Form1 is made), stopped by Dispose.
-		/// </summary>
-		class Board : IDisposable
-		{
-			public readonly string port;
-			Process process;
-
-			public Board(int n)
-			{
-				port = "/dev/ttyUSB" + n;
-				process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false });
-				for (int i = 0; i < 100 && !File.Exists(port); i++)
-					Thread.Sleep(50);
-				CommonSerial cs = new CommonSerial(null);
-				cs.UpdatePort(tPortStatusGsm.standard, port, 19200, Parity.Even, 8, StopBits.One);
-				cs.Open();
-				Form1.myCommonSerial = cs;
-			}
-
-			public void Dispose()
-			{
-				Form1.myCommonSerial.ReleaseSerialPort();
-				process.Kill();
-				process.WaitForExit(5000);
-				if (File.Exists(port))
-					File.Delete(port);
-			}
-		}
-
-		static T Field<T>(Form1 f, string name)
-		{
-			return (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public).GetValue(f);
-		}
-
-		static void Call(Form1 f, string name, params object[] args)
-		{
-			typeof(Form1).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, args);
-		}
 
 		/// <summary>
 		/// The shipped device opened from the main window, its Tables page shown.
 		/// </summary>
 		static Form1 OpenDevice()
 		{
-			Form1 f = new Form1();
-			f.Show();
-			Call(f, "DeviceOpen", dvj);
+			Form1 f = Window("tables.dvj");
 			Field<TabControl>(f, "tabControlH2").SelectedTab = Field<TabPage>(f, "tabPageH24");
 			return f;
 		}
@@ -86,41 +34,11 @@ namespace belberia.Tests
 		}
 
 		/// <summary>
-		/// Clicks the button and waits for the tables' operation it starts to end, running what
-		/// the worker posts on this thread.
+		/// Clicks the button and waits for the tables' operation it starts to end.
 		/// </summary>
 		static void Run(Form1 f, string button)
 		{
-			PumpContext ctx = new PumpContext();
-			SynchronizationContext.SetSynchronizationContext(ctx);
-			Field<Button>(f, button).PerformClick();
-			BackgroundWorker bw = Field<BackgroundWorker>(f, "backgroundWorkerBPEhTable");
-			Stopwatch sw = Stopwatch.StartNew();
-			while ((bw.IsBusy || Field<tBPEhTableOperation>(f, "bpehTableOpRunning") != tBPEhTableOperation.Unknown) && sw.ElapsedMilliseconds < 30000)
-			{
-				ctx.Pump();
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
-			ctx.Pump();
-			Application.DoEvents();
-		}
-
-		class PumpContext : SynchronizationContext
-		{
-			readonly ConcurrentQueue<Tuple<SendOrPostCallback, object>> posted = new ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
-
-			public override void Post(SendOrPostCallback d, object state)
-			{
-				posted.Enqueue(Tuple.Create(d, state));
-			}
-
-			public void Pump()
-			{
-				Tuple<SendOrPostCallback, object> t;
-				while (posted.TryDequeue(out t))
-					t.Item1(t.Item2);
-			}
+			Kit.Run(f, button, "backgroundWorkerBPEhTable", () => Field<tBPEhTableOperation>(f, "bpehTableOpRunning") == tBPEhTableOperation.Unknown);
 		}
 
 		static object Cell(TablesObject t, int table, int row, int col)
@@ -156,6 +74,7 @@ namespace belberia.Tests
 			using (Form1 f = OpenDevice())
 			using (Board board = new Board(85))
 			{
+				Form1.myCommonSerial = board.Serial();
 				TablesObject t = Tables(f);
 				Call(f, "TablesLoad", tab);
 				DataGridView dgv = t.arrArrDataGridView[0][0];
@@ -184,6 +103,7 @@ namespace belberia.Tests
 			using (Form1 f = OpenDevice())
 			using (Board board = new Board(86))
 			{
+				Form1.myCommonSerial = board.Serial();
 				TablesObject t = Tables(f);
 				Call(f, "TablesLoad", tab);
 				t.arrArrDataGridView[0][1][1, 4].Value = 71;
@@ -270,8 +190,7 @@ namespace belberia.Tests
 		{
 			string device = "{ \"Device\": { \"Tables\": { \"TablesLayoutType\": \"3\", \"IntegerSettings\": \"2,1,0,10,2,10\","
 				+ " \"StringSettings\": [ \"Map\", \"Speed\", \"Load\", \"rpm\", \"%\", \"\", \"\", \"\", \"\", \"\", \"\", \" \", \",\", \"=\", \",\", \"\", \"0,1000,2000\", \"0,50\" ] } } }";
-			JsonExpando je = new JsonExpando(null, null, null, new LogicalExpressionParser(), null, null, null, null, null);
-			TablesObject t = ((DeviceObject)je.Expand(device, new DeviceReader(), false)).tablesObj;
+			TablesObject t = Expand(device).tablesObj;
 			DataGridView dgv = t.arrArrDataGridView[1][0];
 			Assert.Equal(new[] { "Map10", "Map11" }, new[] { t.arrArrTabPage[0][0].Text, t.arrArrTabPage[1][0].Text });
 			Assert.Equal(12, t.arrArrTabNum[1][0]);
@@ -287,7 +206,7 @@ namespace belberia.Tests
 			t.ParseTables(text);
 			Assert.Equal(9, dgv[2, 1].Value);
 
-			Assert.Throws<FormatException>(() => je.Expand(device.Replace("\"3\"", "\"4\""), new DeviceReader(), false));
+			Assert.Throws<FormatException>(() => Expand(device.Replace("\"3\"", "\"4\"")));
 		}
 	}
 }

@@ -1,67 +1,25 @@
 using System;
-using System.Collections.Concurrent;
-using System.ComponentModel;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
-using System.IO.Ports;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static belberia.Tests.Kit;
 
 namespace belberia.Tests
 {
-	// The runner must run with LD_PRELOAD=stubs/ptyfix.so (stubs/build.sh builds it) and under
-	// xvfb-run. The device is 002_belberia/Devices/scale.dvj: weight acqSamples 4, coefficients
+	// The device is 002_belberia/Devices/scale.dvj: weight acqSamples 4, coefficients
 	// read in columns 0 and 1, sum in column 2; deflection headers Vpc,Push,G1,G2,G3, acqPoints 2,
 	// acqSamples 3. The board's coefficients (stubs/board_acq.py): weight 1250,-400, deflection
 	// 1500,-250,700.
 	[Collection("CommonSerial")]
 	public class WeightComputeTests
 	{
-		static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
-		static readonly string dvj = Path.Combine(root, "002_belberia", "Devices", "scale.dvj");
-
-		class Board : IDisposable
-		{
-			public readonly string port;
-			Process process;
-
-			public Board(int n)
-			{
-				port = "/dev/ttyUSB" + n;
-				process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs", "board.py") + "\" --port " + port) { UseShellExecute = false });
-				for (int i = 0; i < 100 && !File.Exists(port); i++)
-					Thread.Sleep(50);
-			}
-
-			public void Dispose()
-			{
-				process.Kill();
-				process.WaitForExit(5000);
-				if (File.Exists(port))
-					File.Delete(port);
-			}
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public).GetValue(o);
-		}
-
-		static void Call(Form1 f, string name, params object[] args)
-		{
-			typeof(Form1).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, args);
-		}
-
 		static Form1 OpenDevice()
 		{
-			Form1 f = new Form1();
-			f.Show();
+			Form1 f = Window();
 			Field<SettingsObject>(f, "mySettings").logFolder = Path.Combine(Path.GetTempPath(), "weightcompute-logs");
-			Call(f, "DeviceOpen", dvj);
+			Call(f, "DeviceOpen", Path.Combine(root, "002_belberia", "Devices", "scale.dvj"));
 			return f;
 		}
 
@@ -154,77 +112,32 @@ namespace belberia.Tests
 			File.Delete(log);
 		}
 
-		/// <summary>
-		/// Clicks the button and waits for the acquisition it starts to end.
-		/// </summary>
-		static void Run(Form1 f, string button)
-		{
-			PumpContext ctx = new PumpContext();
-			SynchronizationContext.SetSynchronizationContext(ctx);
-			Field<Button>(f, button).PerformClick();
-			BackgroundWorker bw = Field<BackgroundWorker>(f, "backgroundWorkerAcq");
-			Stopwatch sw = Stopwatch.StartNew();
-			while (bw.IsBusy && sw.ElapsedMilliseconds < 30000)
-			{
-				ctx.Pump();
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
-			ctx.Pump();
-			Application.DoEvents();
-		}
-
-		class PumpContext : SynchronizationContext
-		{
-			readonly ConcurrentQueue<Tuple<SendOrPostCallback, object>> posted = new ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
-
-			public override void Post(SendOrPostCallback d, object state)
-			{
-				posted.Enqueue(Tuple.Create(d, state));
-			}
-
-			public void Pump()
-			{
-				Tuple<SendOrPostCallback, object> t;
-				while (posted.TryDequeue(out t))
-					t.Item1(t.Item2);
-			}
-		}
-
 		[Fact]
 		public void AcquisitionsFromTheBoardGiveItsCoefficients()
 		{
-			using (Board board = new Board(90))
 			using (Form1 f = OpenDevice())
+			using (Board board = new Board(90))
 			{
-				Form1.myCommonSerial = new CommonSerial(null);
-				Form1.myCommonSerial.UpdatePort(tPortStatusGsm.standard, board.port, 19200, Parity.Even, 8, StopBits.One);
-				try
-				{
-					DeviceObject device = Field<DeviceObject>(f, "deviceObject");
-					Run(f, "cmdBPEhAcqMom");
-					DataGridView grid = Field<DataGridView>(f, "BPEhAcqMomData");
-					Assert.Equal(1, grid.Rows.Count);
-					Assert.Equal(1.250, Cell(grid, 0, 9), 2);
-					Assert.Equal(-0.400, Cell(grid, 0, 10), 2);
-					Assert.Equal(4, File.ReadAllLines(Field<string>(f, "acqWorkLogPath")).Length);
-					Assert.NotEqual(tWinColors.Red, new WinColors(Field<Label>(f, "statusBPEhAcqMom").BackColor).WinColor);
+				Form1.myCommonSerial = board.Serial(null, false);
+				DeviceObject device = Field<DeviceObject>(f, "deviceObject");
+				Run(f, "cmdBPEhAcqMom", "backgroundWorkerAcq");
+				DataGridView grid = Field<DataGridView>(f, "BPEhAcqMomData");
+				Assert.Equal(1, grid.Rows.Count);
+				Assert.Equal(1.250, Cell(grid, 0, 9), 2);
+				Assert.Equal(-0.400, Cell(grid, 0, 10), 2);
+				Assert.Equal(4, File.ReadAllLines(Field<string>(f, "acqWorkLogPath")).Length);
+				Assert.NotEqual(tWinColors.Red, new WinColors(Field<Label>(f, "statusBPEhAcqMom").BackColor).WinColor);
 
-					// two points of three lines: the table holds the rows of the last
-					Field<TabControl>(f, "tabControlH2").SelectedTab = Field<CustomPage>(f, "tabDeflection");
-					Run(f, "cmdBPEhDeflection");
-					Assert.Equal(3, Field<DataGridView>(f, "BPEhDeflectionData").Rows.Count);
-					Assert.Equal(6, File.ReadAllLines(Field<string>(f, "acqWorkLogPath")).Length);
-					double[] x = X(device.dc);
-					Assert.InRange(x[0], 1490, 1510);
-					Assert.InRange(x[1], -260, -240);
-					Assert.InRange(x[2], 690, 710);
-					Assert.Equal(device.dc.PrintComputed(), Field<Label>(f, "labelDeflectionMonitorResult").Text);
-				}
-				finally
-				{
-					Form1.myCommonSerial.ReleaseSerialPort();
-				}
+				// two points of three lines: the table holds the rows of the last
+				Field<TabControl>(f, "tabControlH2").SelectedTab = Field<CustomPage>(f, "tabDeflection");
+				Run(f, "cmdBPEhDeflection", "backgroundWorkerAcq");
+				Assert.Equal(3, Field<DataGridView>(f, "BPEhDeflectionData").Rows.Count);
+				Assert.Equal(6, File.ReadAllLines(Field<string>(f, "acqWorkLogPath")).Length);
+				double[] x = X(device.dc);
+				Assert.InRange(x[0], 1490, 1510);
+				Assert.InRange(x[1], -260, -240);
+				Assert.InRange(x[2], 690, 710);
+				Assert.Equal(device.dc.PrintComputed(), Field<Label>(f, "labelDeflectionMonitorResult").Text);
 			}
 		}
 	}
