@@ -187,7 +187,7 @@ namespace belberia.Tests
 			{
 				Form1 form = board.Window();
 				string path = Path.Combine(board.dir, "fw.hex");
-				File.WriteAllLines(path, new[] { Record(0, 4, 0, 0), Record(0x0000, 0, 0xAA, 0xBB, 0xCC, 0x00), Record(0, 1) });
+				File.WriteAllLines(path, new[] { Record(0, 4, 0, 0), Record(0x0000, 0, 0xAA, 0xBB, 0xCC, 0x00), Record(0x0100, 0, 0x44, 0x55, 0x66, 0x00), Record(0, 1) });
 				// The item's own upload, with the file its dialog would give.
 				UploaderInit menu = (UploaderInit)Field<ToolStripMenuItem>(form, "bootloaderGP200ToolStripMenuItem").Tag;
 				Call(form, "BootloaderStart", new UploaderInit(menu.uploaderActivity, path));
@@ -196,6 +196,8 @@ namespace belberia.Tests
 				Assert.True(Until(() => boot.Enabled), Status(form));
 				string flash = Path.Combine(board.dir, "flash.txt");
 				Assert.True(Until(() => File.Exists(flash)));
+				// byte address 0x100 is instruction 0x80
+				Assert.Contains("000080 665544", File.ReadAllLines(flash));
 				Assert.Contains("000000 CCBBAA", File.ReadAllLines(flash));
 				Assert.Equal(100, Field<ToolStripProgressBar>(form, "StatusProgressBar").Value);
 

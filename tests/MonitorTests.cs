@@ -11,9 +11,6 @@ using static belberia.Tests.Kit;
 
 namespace belberia.Tests
 {
-	// The runner must run with LD_PRELOAD=stubs/ptyfix.so (stubs/build.sh builds it), with
-	// MONO_IOMAP=all and under xvfb-run. CommonSerial's port is static: the classes that open it
-	// share a collection.
 	[Collection("CommonSerial")]
 	public class MonitorTests
 	{
