@@ -50,14 +50,16 @@ namespace belberia.Tests
 					Assert.False(Field<Button>(form, "cancelDumpButton").Enabled);
 					Assert.False(CommonSerial.serialPort.IsOpen);
 
-					dump.PerformClick();
-					Field<Button>(form, "cancelDumpButton").PerformClick();
-					Assert.Equal("Dump cancelled: DumpEEprom", Status(form));
-					// A dump the board refuses writes no file.
+					// A dump the board refuses is told and writes no file.
 					Field<ComboBox>(form, "comboBoxDumpChoice").SelectedItem = BlackBoxDumpMachineDue.tDMChoice.DumpCnt;
 					dump.PerformClick();
-					Assert.True(Until(() => dump.Enabled));
+					Assert.True(Until(() => dump.Enabled), Status(form));
+					Assert.StartsWith("Dump denied for: DumpCnt", Status(form));
 					Assert.False(File.Exists(board.dir + "/Dump_Cnt.txt"));
+
+					dump.PerformClick();
+					Field<Button>(form, "cancelDumpButton").PerformClick();
+					Assert.Equal("Dump cancelled: DumpCnt", Status(form));
 				}
 				finally
 				{
