@@ -51,22 +51,6 @@ namespace belberia.Tests
 			return (T)Field<DeviceObject>(f, "deviceObject").tabControlCfg.arrCfgSectionObject.SelectMany(s => s.Controls.Find(name, true)).Single();
 		}
 
-		/// <summary>
-		/// The register's database server (started by stubs/db.sh unless it runs): the ODBC
-		/// connection string of the data source it registers.
-		/// </summary>
-		static string Register()
-		{
-			ProcessStartInfo psi = new ProcessStartInfo("bash", Stub("db.sh")) { UseShellExecute = false, RedirectStandardOutput = true };
-			using (Process p = Process.Start(psi))
-			{
-				string dsn = p.StandardOutput.ReadToEnd().Trim();
-				p.WaitForExit();
-				Assert.Equal(0, p.ExitCode);
-				return "DSN=" + dsn;
-			}
-		}
-
 		static DataTable Query(string conn, string sql, params string[] values)
 		{
 			using (OdbcConnection c = new OdbcConnection(conn))

@@ -144,6 +144,22 @@ namespace belberia.Tests
 			return "\"" + Path.Combine(root, "stubs", file) + "\"";
 		}
 
+		/// <summary>
+		/// The register's database server (started by stubs/db.sh unless it runs): the ODBC
+		/// connection string of the data source it registers.
+		/// </summary>
+		public static string Register()
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("bash", Stub("db.sh")) { UseShellExecute = false, RedirectStandardOutput = true };
+			using (Process p = Process.Start(psi))
+			{
+				string dsn = p.StandardOutput.ReadToEnd().Trim();
+				p.WaitForExit();
+				Assert.Equal(0, p.ExitCode);
+				return "DSN=" + dsn;
+			}
+		}
+
 		public static T Field<T>(object o, string name)
 		{
 			return (T)o.GetType().GetField(name, Any).GetValue(o);

@@ -91,7 +91,7 @@ namespace belberia.Tests
 		static void LoadPrintServerSettings()
 		{
 			// the products the labels read: the database server of stubs/db.sh (started unless it runs)
-			Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(root, "stubs", "db.sh") + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+			Register();
 			GlobalStatic.melsatraCommonIniPath = @"Melsatra\common.ini";
 			GlobalStatic.melsatraIniDictionary = ZetaIni.RetrieveDictionaryFromIni(GlobalStatic.melsatraCommonIniPath);
 		}
