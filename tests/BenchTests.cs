@@ -253,7 +253,7 @@ namespace belberia.Tests
 
 			// a wrong answer fails its step: repeated it fails again, and ended the sequence failed
 			using (Form1 f = OpenDevice())
-			using (Bench(98, "BOARD_BENCH_FAIL=$lin 2 0;"))
+			using (Board board = Bench(98, "BOARD_BENCH_FAIL=$lin 2 0;"))
 			{
 				DoPanel lin = Panel<DoPanel>(f, "linearize");
 				Run(lin);
@@ -263,6 +263,17 @@ namespace belberia.Tests
 				lin.endButton.PerformClick();
 				Assert.Equal(-1, lin.EndedOK());
 				Assert.Equal("NON OK", Field<Label>(lin, "label").Text);
+
+				// the board stopped: the step fails with the port's reason; restarted, Avvio runs again
+				board.Signal("TERM");
+				Run(lin);
+				Assert.Equal("The operation has timed-out", Field<Label>(lin, "label2").Text);
+				lin.endButton.PerformClick();
+				using (new Host(Stub("board.py") + " --port " + board.port, "board on"))
+				{
+					Run(lin);
+					Assert.Equal(1, lin.EndedOK());
+				}
 			}
 		}
 	

@@ -1,7 +1,9 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using Melsatra;
 using Xunit;
 using static belberia.Tests.Kit;
@@ -85,6 +87,36 @@ namespace belberia.Tests
 				Assert.Equal(tSerialMode.modeSecrPwd, cs.GetMode());
 				Assert.Null(prod.GetActualWB1Pwd().GetPsw());
 			}
+			Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void PrintAfterAPasswordIsSentPrintsTheWholeLot()
+		{
+			string folder;
+			NewProduction(out folder);
+			LoadPrintServerSettings();
+			string spool = Path.Combine(Path.GetTempPath(), "spool-" + Guid.NewGuid().ToString("N"));
+			using (Board board = new Board(69))
+			using (new Host(Stub("printserver.py") + " --port " + GlobalStatic.melsatraIniDictionary["EVNENOR_PORT"].Trim() + " --folder " + spool, "print server on"))
+			{
+				Form1 f = board.Window();
+				board.Serial(Form1.myCommonSerial);
+				Field<IniManager>(f, "myIniManager").SetValue(tIniKeys.melsatraCommonIniPath, GlobalStatic.melsatraCommonIniPath);
+				Field<ComboBox>(f, "comboBoxEtic").Items.Add("BF70");
+				Field<ComboBox>(f, "comboBoxEtic").SelectedIndex = 0;
+				Field<TextBox>(f, "textBox241").Text = "1000";
+				Field<TextBox>(f, "textBox242").Text = "3";
+				Call(f, "buttonEtic1_Click", f, EventArgs.Empty);
+				TextBox list = Field<TextBox>(f, "textBoxTxtProd");
+				list.SelectionStart = list.Text.IndexOf("WB1 BF70;70;1001;");
+				Call(f, "buttonTxtProd_Click", f, EventArgs.Empty);
+				board.WaitFor("password M2H7R");
+				Call(f, "buttonEtic3_Click", f, EventArgs.Empty);
+				Until(() => !Field<BackgroundWorker>(f, "backgroundWorkerEtichette").IsBusy);
+				Assert.Equal(3, Directory.GetFiles(spool, "*.zpl").Length);
+			}
+			Directory.Delete(spool, true);
 			Directory.Delete(folder, true);
 		}
 

@@ -573,8 +573,19 @@ namespace belberia
 				return;
 			}
 			System.EventHandler handler = DoEvent;
-			if (handler != null)
-				handler(this, ea);
+			// a step whose port fails (the board gone) fails with the reason, as a wrong answer does;
+			// the port is closed, so that Avvio opens it again
+			try
+			{
+				if (handler != null)
+					handler(this, ea);
+			}
+			catch (Exception ex)
+			{
+				link.Close();
+				ControlSetText(label2, ex.Message);
+				StartTimer(1, tState.prepareEndNotOK);
+			}
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1290,9 +1301,9 @@ namespace belberia
 					break;
 				case tState.fwCheck:
 					ControlSetText(label, arrLegende.Length > 0 ? arrLegende[0] : Name);
+					toBeRepeatedState = tState.fwCheck;
 					fwVersion = link.SendAndWaitAnsBPE(arrComandi[0], 1000);
 					ControlSetText(label2, fwVersion);
-					toBeRepeatedState = tState.fwCheck;
 					StartTimer(1, fwVersion == bootString ? tState.fwCheckOk : tState.fwCheckNotOk);
 					break;
 				case tState.fwCheckOk:

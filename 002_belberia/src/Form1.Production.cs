@@ -11,6 +11,12 @@ namespace belberia
     public partial class Form1
     {
         /// <summary>
+        /// The last batch made here (code, first serial, pieces), the one Print prints: Send
+        /// rebuilds Produzione's batch state for the one serial it sends.
+        /// </summary>
+        private object[] lottoUltimo = { "", 0, 0 };
+
+        /// <summary>
         /// A new batch: one file per piece, the batch list (shown) and the upload packet.
         /// </summary>
         private void buttonEtic1_Click(object sender, EventArgs e)
@@ -20,6 +26,7 @@ namespace belberia
                 Produzione.codiceWELRAVIALotto = this.comboBoxEtic.Text;
                 myProd.GetCodiciWELRAVIA();
                 myProd.ProduciEtichetteLotto(this.comboBoxEtic.Text, UInt64.Parse(this.textBox241.Text), int.Parse(this.textBox242.Text));
+                this.lottoUltimo = new object[] { Produzione.codiceWELRAVIALotto, (int)Produzione.inizioLottoSN, Produzione.numPezziLotto };
                 this.textBoxTxtProd.Text = myProd.ShowListUltimoLotto();
             }
             catch (Exception ex)
@@ -34,11 +41,11 @@ namespace belberia
         /// </summary>
         private void buttonEtic3_Click(object sender, EventArgs e)
         {
-            if (this.backgroundWorkerEtichette.IsBusy || Produzione.numPezziLotto == 0)
+            if (this.backgroundWorkerEtichette.IsBusy || (int)this.lottoUltimo[2] == 0)
                 return;
             GlobalStatic.melsatraCommonIniPath = myIniManager.GetValue(tIniKeys.melsatraCommonIniPath);
             this.buttonEtic3.Enabled = false;
-            this.backgroundWorkerEtichette.RunWorkerAsync(new object[] { Produzione.codiceWELRAVIALotto, (int)Produzione.inizioLottoSN, Produzione.numPezziLotto });
+            this.backgroundWorkerEtichette.RunWorkerAsync(this.lottoUltimo);
         }
 
         private void backgroundWorkerEtichette_DoWork(object sender, DoWorkEventArgs e)
@@ -52,7 +59,7 @@ namespace belberia
         private void backgroundWorkerEtichette_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             this.buttonEtic3.Enabled = true;
-            this.statusMessage.Text = (e.Error == null) ? Woerter.TS_Menu_Print + ": " + Produzione.numPezziLotto : e.Error.Message;
+            this.statusMessage.Text = (e.Error == null) ? Woerter.TS_Menu_Print + ": " + this.lottoUltimo[2] : e.Error.Message;
             if (e.Error != null)
                 MessageBox.Show(e.Error.Message, Woerter.TS_Menu_Print);
         }
