@@ -76,9 +76,9 @@ namespace belberia
                         arrLen[i] = int.Parse(pl[1].Trim(), System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
-            imgOn = imgList != null && imgList.Images.Count > 0 ? imgList.Images[0] : Disc(cltype == tCheckListType.Error ? Color.Red : Color.LimeGreen);
-            imgOff = imgList != null && imgList.Images.Count > 1 ? imgList.Images[1] : Disc(Color.DimGray);
-            imgIdle = imgList != null && imgList.Images.Count > 2 ? imgList.Images[2] : Disc(Color.Gold);
+            imgOn = imgList != null && imgList.Images.Count > 0 ? imgList.Images[0] : LedDisplayPanel.Disc(cltype == tCheckListType.Error ? Color.Red : Color.LimeGreen);
+            imgOff = imgList != null && imgList.Images.Count > 1 ? imgList.Images[1] : LedDisplayPanel.Disc(Color.DimGray);
+            imgIdle = imgList != null && imgList.Images.Count > 2 ? imgList.Images[2] : LedDisplayPanel.Disc(Color.Gold);
 
             contextMenuStrip = new ContextMenuStrip();
             tsMenuItemCopy = new ToolStripMenuItem("Copy");
@@ -107,15 +107,6 @@ namespace belberia
             color(fColor_, null);
             Size = new Size(w, h);
             SetUnknown();
-        }
-
-        private static Image Disc(Color c)
-        {
-            Bitmap bmp = new Bitmap(16, 16);
-            using (Graphics g = Graphics.FromImage(bmp))
-            using (Brush b = new SolidBrush(c))
-                g.FillEllipse(b, 1, 1, 14, 14);
-            return bmp;
         }
 
         /// <summary>

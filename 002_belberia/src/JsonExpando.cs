@@ -865,16 +865,7 @@ namespace belberia
 			if (sectionId == null || sectionId.IndexOf("_tc") < 0)
 				throw new FormatException("device description: the SectionId of section \"" + sectionName + "\" (\"" + sectionId + "\") must hold _tc");
 			if (layoutObj == null)
-			{
-				// no layout given: a grid as large as the panels' cells need
-				sectionLayoutType = tBPEhGridPanelLayoutType.Fixed.ToString();
-				foreach (ActivePanel ap in ConcatPanels())
-				{
-					sectionLayoutRowCount = Math.Max(sectionLayoutRowCount, ap.rowPos + 1);
-					sectionLayoutColCount = Math.Max(sectionLayoutColCount, ap.colPos + 1);
-				}
-				layoutObj = MakeLayout();
-			}
+				layoutObj = GridOfPanels();
 			layoutObj.nDescriptionPanel = arrDesObj.Length;
 			layoutObj.nParameterPanel = arrParObj.Length;
 			layoutObj.nVirtualParameterPanel = arrVirtualParObj.Length;
@@ -915,15 +906,7 @@ namespace belberia
 			arrPanelsObj = new ActivePanel[0];
 			ParseKeyVal(Obj(tDvjToken.ComposedParameterSection, obj));
 			if (layoutObj == null)
-			{
-				sectionLayoutType = tBPEhGridPanelLayoutType.Fixed.ToString();
-				foreach (ActivePanel ap in ConcatPanels())
-				{
-					sectionLayoutRowCount = Math.Max(sectionLayoutRowCount, ap.rowPos + 1);
-					sectionLayoutColCount = Math.Max(sectionLayoutColCount, ap.colPos + 1);
-				}
-				layoutObj = MakeLayout();
-			}
+				layoutObj = GridOfPanels();
 			firstCfgComposedObj = ComposedSection();
 			return firstCfgComposedObj;
 		}
@@ -2402,6 +2385,20 @@ namespace belberia
 			if (string.IsNullOrEmpty(parameterName))
 				throw new FormatException("device description: a parameter has no Name");
 			parameterNames.Add(parameterName);
+		}
+
+		/// <summary>
+		/// No layout given: a fixed grid as large as the panels' cells need.
+		/// </summary>
+		private LayoutObject GridOfPanels()
+		{
+			sectionLayoutType = tBPEhGridPanelLayoutType.Fixed.ToString();
+			foreach (ActivePanel ap in ConcatPanels())
+			{
+				sectionLayoutRowCount = Math.Max(sectionLayoutRowCount, ap.rowPos + 1);
+				sectionLayoutColCount = Math.Max(sectionLayoutColCount, ap.colPos + 1);
+			}
+			return MakeLayout();
 		}
 
 		/// <summary>

@@ -34,7 +34,10 @@ namespace belberia
             SetUnknown();
         }
 
-        private static Image Disc(Color c)
+        /// <summary>
+        /// A filled disc of the colour, the image of a lit or dark LED.
+        /// </summary>
+        internal static Image Disc(Color c)
         {
             Bitmap bmp = new Bitmap(16, 16);
             using (Graphics g = Graphics.FromImage(bmp))
