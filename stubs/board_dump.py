@@ -1,4 +1,4 @@
-"""Protocols of the simulated board for the datalogger jobs (2): black-box dump, remote display,
+"""Stands in for the board's datalogger memories and links: black-box dump, remote display,
 remote monitor, EEPROM clone and bootloader (`stat` for autodetect is board.py's Terminal).
 The same frames are written once in the program (BlackBoxDumpMachineDue.2.cs, RemoteDisplay.cs,
 RemoteMonitor.cs, StrEncode.cs, CloneEE.cs, mem_cMemRow.cs, BootLoader.2.cs).

@@ -92,16 +92,17 @@ namespace belberia.Tests
 				Assert.Equal(new object[] { "Tilt sensor, one axis, 90 degrees, J1939", "C002", "T02", "2.1" }, rows.Rows.Cast<DataRow>().Single().ItemArray.Take(4));
 				string first = (string)rows.Rows[0]["first_collaudo"];
 
-				// the unit is in the register now: a new test of it updates its record
-				Field<TextBox>(cp, "textBoxSN").Text = "";
-				Field<TextBox>(cp, "textBoxSN").Text = sn;
-				Assert.Equal(tRegistrazioneType.Aggiornamento, Field<tRegistrazioneType>(cp, "tipoRegistrazione"));
+				// the same unit passed again (the sequence leaves the kind to the panel): its record is updated
 				Thread.Sleep(1100);
-				cp.Feed_DataReceived(this, new FeedEventArgs(new[] { sn, "2.2" }, tRegistrazioneType.Aggiornamento));
+				cp.Feed_DataReceived(this, new FeedEventArgs(new[] { sn, "2.2" }, tRegistrazioneType.Unknown));
 				rows = Query(conn, "SELECT versione_sw, first_collaudo, data_collaudo FROM collaudi WHERE num_seriale = ?", sn);
 				Assert.Equal("2.2", rows.Rows.Cast<DataRow>().Single()[0]);
 				Assert.Equal(first, rows.Rows[0][1]);
 				Assert.NotEqual(first, rows.Rows[0][2]);
+				// typed again after a reset, the register finds it
+				cp.Reset();
+				Field<TextBox>(cp, "textBoxSN").Text = sn;
+				Assert.Equal(tRegistrazioneType.Aggiornamento, Field<tRegistrazioneType>(cp, "tipoRegistrazione"));
 			}
 
 			// simulated registration writes nothing; a register that can't be reached is told

@@ -284,8 +284,11 @@ namespace belberia
                     throw new InvalidOperationException(memoLeggiSN);
                 if (simulazioneRegistrazione)
                     OnStatusMessageEvent("Registrazione simulata: " + string.Join(";", record), true, tStatusMessageWarningLevel.Warning);
-                else if (IsNuovoInserimento() ? Collaudo.InserimentoCollaudo(record) : Collaudo.UpdateCollaudo(record))
+                else if (IsNuovoInserimento() ? Collaudo.InserimentoCollaudo(record) : Collaudo.UpdateCollaudo(record)) {
                     OnStatusMessageEvent(IsNuovoInserimento() ? memoInsB : memoAggB, true, tStatusMessageWarningLevel.CompletedOK);
+                    // the unit's row is there now: its next pass updates it
+                    tipoRegistrazione = tRegistrazioneType.Aggiornamento;
+                }
                 else
                     throw new InvalidOperationException("Nessun collaudo registrato");
                 Collaudo.PrintEtichettaProvvisorio474(eticSource, numSeriale, simulazioneRegistrazione);

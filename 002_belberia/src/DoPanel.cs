@@ -1255,6 +1255,8 @@ namespace belberia
 			piSerial.WriteCmdDelay("SV" + (modelWT == "WT85" ? piVelY : piVelX));
 			piSerial.WriteDelay("TP", 100);
 			b = piAnswer != null && PiPosition(piAnswer) == 0;
+			if (!b)
+				ControlSetText(label2, "PI: " + (piAnswer ?? "no answer"));
 			return b;
 		}
 

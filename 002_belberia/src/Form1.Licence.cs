@@ -161,19 +161,20 @@ namespace belberia
             string path = AskFile(filter);
             if (path != null)
             {
-                statusMessage.Text = EncryptFile(path, extension);
+                statusMessage.Text = EncryptFile(path, extension) ?? "Nothing written: " + path + " is empty";
             }
         }
 
         /// <summary>
         /// Writes the file encrypted beside it under the extension given (a.dvj gives a.dvjx) and
-        /// returns the new path. An empty file gives none.
+        /// returns the new path. An empty file gives none (null).
         /// </summary>
         private string EncryptFile(string path, string extension)
         {
             string target = Path.ChangeExtension(path, extension);
-            myCrypto.SaveGenericEncripted(File.ReadAllText(path), target, extension);
-            return target;
+            string body = File.ReadAllText(path);
+            myCrypto.SaveGenericEncripted(body, target, extension);
+            return body.Length > 0 ? target : null;
         }
 
         private void DecryptDialog()
