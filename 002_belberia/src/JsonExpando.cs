@@ -2425,19 +2425,11 @@ namespace belberia
 			return lo;
 		}
 
-		private static CfgSectionObject[] Append(CfgSectionObject[] arr, CfgSectionObject cso)
+		private static T[] Append<T>(T[] arr, T item)
 		{
-			CfgSectionObject[] r = new CfgSectionObject[arr.Length + 1];
+			T[] r = new T[arr.Length + 1];
 			arr.CopyTo(r, 0);
-			r[arr.Length] = cso;
-			return r;
-		}
-
-		private static MonitorSectionObject[] Append(MonitorSectionObject[] arr, MonitorSectionObject ms)
-		{
-			MonitorSectionObject[] r = new MonitorSectionObject[arr.Length + 1];
-			arr.CopyTo(r, 0);
-			r[arr.Length] = ms;
+			r[arr.Length] = item;
 			return r;
 		}
 
