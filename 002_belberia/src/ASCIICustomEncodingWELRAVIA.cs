@@ -33,7 +33,8 @@ namespace belberia
             helpArrWchar_t = new char[33];
             byte bi;
             char uCh = '#';
-            for (int l = 0; l < count; l++)
+            int l;
+            for (l = 0; l < count; l++)
             {
                 // An index past the end reads the last byte again.
                 int i = index + l < arr.Length ? index + l : arr.Length - 1;
@@ -50,7 +51,7 @@ namespace belberia
                 }
                 helpArrWchar_t[l] = uCh;
             }
-            return new String(helpArrWchar_t, 0, arr.Length < index + count ? arr.Length - index : count);
+            return new String(helpArrWchar_t, 0, Math.Min(l, arr.Length < index + count ? arr.Length - index : count));
 
         }
         public string GetStringGPD__(byte[] arr, int index, int count)
