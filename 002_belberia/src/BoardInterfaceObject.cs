@@ -83,7 +83,7 @@ namespace belberia
 				// The text after the last '@' becomes the key, lowercased and trimmed: "X@AbC "
 				// gives "abc".
 				int pos = boardType.LastIndexOf("@");
-				if (pos != -1)
+				if ((pos != -1) && (hook != null))
 				{
 					this.kryptoMD5 = boardType.Substring(pos + 1).ToLower().Trim();
 					this.kryptoPath = hook.kryptoPath;
