@@ -14,6 +14,9 @@ namespace belberia
         private string memo;
         public BoardPropertiesTree()
         {
+            treeList = new object[0];
+            plainList = new BoardPropertiesObject[0];
+            boardsDictionary = new Dictionary<string, BoardPropertiesObject>();
         }
         public void SetMemo(string str)
         {
@@ -60,12 +63,6 @@ namespace belberia
         /// </summary>
         public void AddLeaf(BoardPropertiesObject bpLeaf)
         {
-            if (treeList == null)
-            {
-                treeList = new object[0];
-                plainList = new BoardPropertiesObject[0];
-                boardsDictionary = new Dictionary<string, BoardPropertiesObject>();
-            }
             List<object> items = new List<object>(treeList);
             items.Add(bpLeaf);
             treeList = items.ToArray();
@@ -80,12 +77,6 @@ namespace belberia
         /// </summary>
         public void AddNode(BoardPropertiesTree bpNode)
         {
-            if (treeList == null)
-            {
-                treeList = new object[0];
-                plainList = new BoardPropertiesObject[0];
-                boardsDictionary = new Dictionary<string, BoardPropertiesObject>();
-            }
             List<object> items = new List<object>(treeList);
             items.Add(bpNode);
             treeList = items.ToArray();
