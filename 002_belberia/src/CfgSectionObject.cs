@@ -767,10 +767,10 @@ public class CfgSectionObject : TabPage {
             // elemento non utilizzato nelle sezioni
          } else {
             this.ControlClear(pg);
-            darr = new DescriptionPanel[pg.gridPanel.Rows.Count];
-            parr = new ParameterPanel[pg.gridPanel.Rows.Count];
             // An empty grid falls back to nParameterPanel rows.
             if (pg.gridPanel.Rows.Count == 0) rows = this.layoutObj.nParameterPanel; else rows = pg.gridPanel.Rows.Count;
+            darr = new DescriptionPanel[rows];
+            parr = new ParameterPanel[rows];
             // rowNumber is the running total, so each child takes the next slice of panels. For
             // example, grids of 4 then 3 rows use panels 0-3, then 4-6.
             rowNumber += rows;
