@@ -88,9 +88,9 @@ namespace belberia {
 
 		public string GetCommandText() {
 			if (action.Post.states.Count > 0) { 
-				// The evaluated result is written back into commandText, so each later call
-				// evaluates the previous result rather than the loaded text.
-				commandText = ExpressionParsing.EvalExpr(commandText, action.Post.absFrameRow, action.Post.absFrameCol);  
+				// The evaluated result is returned without changing commandText, so each call
+				// evaluates the loaded text.
+				return ExpressionParsing.EvalExpr(commandText, action.Post.absFrameRow, action.Post.absFrameCol);  
 			} 
 			return commandText;
 		}
@@ -100,9 +100,8 @@ namespace belberia {
 
 		public string GetMemo() { 
 			if (action.Post.states.Count > 0) { 
-				// The memo is overwritten in the same way, so repeated calls evaluate the previous
-				// result.
-				memo = ExpressionParsing.EvalExprDataType(memo);
+				// The memo is evaluated in the same way, from the loaded text on each call.
+				return ExpressionParsing.EvalExprDataType(memo);
 			}
 			return memo; 
 		}
