@@ -85,8 +85,8 @@ namespace belberia
         {
             foreach (TabPage page in this.TabPages)
             {
-                foreach (Control control in page.Controls)
-                    control.Dispose();
+                for (int i = page.Controls.Count - 1; i >= 0; i--)
+                    page.Controls[i].Dispose();
                 page.Controls.Clear();
             }
 
@@ -175,7 +175,7 @@ namespace belberia
         {
             // Escape acts only while the tab whose title equals Commons.TestsGroupName is
             // selected.
-            if (this.SelectedTab.Text.Equals(Commons.TestsGroupName))
+            if (this.SelectedTab != null && this.SelectedTab.Text.Equals(Commons.TestsGroupName))
             {
                 if (e.KeyCode == Keys.Escape)
                 {
