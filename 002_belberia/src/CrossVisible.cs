@@ -457,6 +457,7 @@ namespace belberia {
 			this.arrEffect = effects;
 			
 			int index=0;
+			string[][] srcRows = (string[][])this.tmpHeadAndBody.Clone();
 			this.arrSelectionVal = new int[tmpHeadAndBody.Length-1];
 			this.arrSelectionAlias = new string[tmpHeadAndBody.Length-1];
 			
@@ -475,7 +476,7 @@ namespace belberia {
 						continue;
 					
 					//solo se dispongo delle informazioni di versuine
-					if( tmpHeadAndBody[i][1] == "*" && refVC.release != tmpHeadAndBody[i][3] )
+					if( tmpHeadAndBody[i].Length > 3 && tmpHeadAndBody[i][1] == "*" && refVC.release != tmpHeadAndBody[i][3] )
 					    continue;
                 } else if (refVC != null && tmpHeadAndBody[i].Length < 4)
                     continue; //entry not canclied in the last cycle
@@ -515,17 +516,20 @@ namespace belberia {
 			this.SetExternalArrangement(
 				ref this.tmpHeadAndBody, EntryHandler.Query(entryList, "@general.Arrange")
 			);
+			this.SetExternalArrangement(
+				ref srcRows, EntryHandler.Query(entryList, "@general.Arrange")
+			);
 			
 			for(int i=1; i<tmpHeadAndBody.Length; i++) {
 				
-				if( refVC != null && tmpHeadAndBody[i].Length >= 3) {
-					if(refVC.major < int.Parse(tmpHeadAndBody[i][2]))
+				if( refVC != null && srcRows[i].Length >= 3) {
+					if(refVC.major < int.Parse(srcRows[i][2]))
 						continue;
 						
 						//solo se dispongo delle informazioni di versuine
-						if( tmpHeadAndBody[i][1] == "*" && refVC.release != tmpHeadAndBody[i][3] )
+						if( srcRows[i].Length > 3 && srcRows[i][1] == "*" && refVC.release != srcRows[i][3] )
 			    			continue;
-				} else if (refVC != null && tmpHeadAndBody[i].Length < 4)
+				} else if (refVC != null && srcRows[i].Length < 4)
                     continue; //entry not canclied in the last cycle
 				
 				//per campi nulli
@@ -534,7 +538,7 @@ namespace belberia {
 				
 				this.arrRecords[i-1] = this.tmpRecord;
 				
-				if (this.tmpHeadAndBody[i].Length>2 && this.tmpHeadAndBody[i][2] != "*")
+				if (srcRows[i].Length>2 && srcRows[i][2] != "*")
 					++Legacy.SumEntryCount;//Number of entry to dowload
 			}
 
@@ -603,11 +607,12 @@ namespace belberia {
 			if (arr.Length != record.Length-1)
 				return;
 			
+			string[][] src = (string[][])record.Clone();
 			for (int i=1; i<record.Length; i++) {
-					record[i+int.Parse(arr[i-1])] = record[i];
+					record[i+int.Parse(arr[i-1])] = src[i];
 			}
 				
-			record[1] = record[0];
+			record[0] = src[0];
 		}
 	}
 
