@@ -157,7 +157,7 @@ namespace belberia
                     filepath.Length - j - 1 - ext.Length);
             string extension = filepath.Substring(j);
             int i = extension.IndexOf(".");
-            extension = extension.Substring(0, i + 4); //rawat kalo ada dotname yg kepotong
+            extension = extension.Substring(0, Math.Min(i + 4, extension.Length)); //rawat kalo ada dotname yg kepotong
             //unslash filepath
             string unslashed = blockParser.hyperlinkLongFilename(filepath);
             if (unslashed.Length > 0)
@@ -181,7 +181,7 @@ namespace belberia
             fixBody = Regex.Replace(fixBody, @"(?<!')(?<!\w)GET(?!\w)|(?<!')(?<!\w)get(?!\w)", "GetInfo");
             for (jjj = 0; jjj <= 134; jjj++)
                 //replace arrays in reverse order, to avoid keywords such as SIN is replaced by WSIN if replaced in natural order
-                fixBody = Regex.Replace(fixBody, @"(?<!')(?<![a-zA-Z])" + arrDvjKeywordsOld[134 - jjj] + @"(?![a-zA-Z])", arrDvjKeywordsNew[134 - jjj]);
+                fixBody = Regex.Replace(fixBody, @"(?<!')(?<![a-zA-Z])" + Regex.Escape(arrDvjKeywordsOld[134 - jjj]) + @"(?![a-zA-Z])", arrDvjKeywordsNew[134 - jjj]);
             fixBody = Regex.Replace(fixBody, @"(?<!')(?<![a-zA-Z])" + "Prn" + @"(?![a-zA-Z])", "Print");
             
             //change prn into print,
@@ -238,7 +238,7 @@ travistrax6");
                 if ((body.IndexOf(DefineReadonly.WaveKeyword.WaveLen) != 0) && (fixBody.IndexOf("variable") >= 0))
                 {
                     string filepath_dictionary = filepath.Substring(0, filepath.LastIndexOf(".")) + CSingleton.EXT.dictionary;
-                    string fixBody_limited = fixBody.Substring(60, fixBody.Length - 60);
+                    string fixBody_limited = fixBody.Length > 60 ? fixBody.Substring(60, fixBody.Length - 60) : "";
                     if (File.Exists(filepath_dictionary) == false) File.WriteAllText(filepath_dictionary, "");
                     string contentDictionary = File.ReadAllText(filepath_dictionary);
                     Regex r = new Regex(@"variableArray\[\d+\]");
@@ -269,8 +269,9 @@ travistrax6");
             }//endif file>0
 
             //dipisah savenya, ini saja yg terencrypted
+            SaveCfk(fixBody, filepath);
             SaveEncryptedAndChangeToHashName(filepath);
-            return body;
+            return fixBody;
         }//endfunc convert DVJ
 
 
