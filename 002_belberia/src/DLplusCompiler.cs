@@ -313,8 +313,8 @@ namespace belberia {
 				
 				versione = new byte[13];
 				versione[0]  = (byte)Int32.Parse(list[1]);
-				versione[1]  = (byte)Int32.Parse(list[2]);
-				versione[2]  = (byte)Int32.Parse(list[3]);
+				versione[1]  = (byte)(int)Double.Parse( list[2], System.Globalization.CultureInfo.InvariantCulture );
+				versione[2]  = (list.Length > 3) ? (byte)Int32.Parse(list[3]) : (byte)0;
 				versione[3]  = 32; 
 				versione[4]  = (byte)Int32.Parse(arrVerifyPrintOrder[5].ToString());
 				versione[5]  = 0;
