@@ -92,6 +92,9 @@ namespace belberia.Tests
 				double[] x = X(dc);
 				for (int i = 0; i < 3; i++)
 					Assert.Equal(known[i], x[i], 3);
+				// a row: its index, each variable's pushes, the applied value, Svpn
+				string[] row = dc.GetStrPointForView(0, false);
+				Assert.Equal(new[] { "0", 0.005.ToString("f3"), 0.005.ToString("f3"), 0.005.ToString("f3"), 612000.0.ToString("f3") }, row.Take(5));
 				// the bar maps X from -17500..17500 onto 0..100 %
 				Assert.StartsWith("[" + 54.3.ToString("f1") + "% " + 49.3.ToString("f1") + "%]", dc.PrintComputed());
 			}

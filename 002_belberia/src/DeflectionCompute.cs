@@ -325,7 +325,7 @@ namespace belberia
 				// initialize the matrix of avg
 				arrArrAvgAcq = new float[numVariables - 2][];
 				for (int i = 0; i < numVariables-2; i++) {
-					arrArrAvgAcq[ i ] = new float[numVariables-2];
+					arrArrAvgAcq[ i ] = new float[numVariables];
 				} 
 			}
 			
@@ -333,7 +333,7 @@ namespace belberia
 			// one is the Vpc that derives from computation
 			// the other is Svpn from system
 			// the first is the applied variable, the second is the push count
-			string[] arrStr = new string [1+(numVariables-2)+1+(isBPEsviluppo?2+2:0)];
+			string[] arrStr = new string [1+(numVariables-2)+2+(isBPEsviluppo?2+1:0)];
 
 			// reset
 			for (int i = 0; i < arrStr.Length; i++)
@@ -351,27 +351,27 @@ namespace belberia
 			}
 
 			// Vpc column
-			arrStr[1 + ((numVariables-2)-1)] = arrArrAvgAcq[line][0].ToString("f3");
+			arrStr[1 + (numVariables-2)] = arrArrAvgAcq[line][0].ToString("f3");
 
 			// Svpn column
-			arrStr[1 + (numVariables -2)] = (svpnComputing(arrArrAvgAcq[line][0], arrArrAvgAcq[line][1])).ToString("f3");
+			arrStr[1 + (numVariables -2) + 1] = (svpnComputing(arrArrAvgAcq[line][0], arrArrAvgAcq[line][1])).ToString("f3");
 
 			/* in the printing mode there are two others columns */
 			if (isBPEsviluppo) {
 
-				// BXx column
-				arrStr[1 + (numVariables -2) + 0] =
-					(100 * float.Parse(arrStr[arrStr.Length-2], nfi) / (float.Parse(arrStr[1 + (numVariables-2)-1], nfi) + float.Parse(arrStr[1 + (numVariables -2)], nfi))).ToString("f2");
-
-
 				// sBXx column
-				arrStr[1 + (numVariables -2) + 1] =
-					(X[line-2, 0] == 0 ? "0.0" : ((X[line-2, 0] / 1000).ToString("f3"))
+				arrStr[1 + (numVariables -2) + 3] =
+					(X[line, 0] == 0 ? "0.0" : ((X[line, 0] / 1000).ToString("f3"))
 					);
 
 
+				// BXx column
+				arrStr[1 + (numVariables -2) + 2] =
+					(100 * float.Parse(arrStr[arrStr.Length-2], nfi) / (float.Parse(arrStr[1 + (numVariables-2)], nfi) + float.Parse(arrStr[1 + (numVariables -2) + 1], nfi))).ToString("f2");
+
+
 				// isOK column
-				arrStr[1 + (numVariables -2) + 2] = (" ");
+				arrStr[1 + (numVariables -2) + 4] = (" ");
 
 			}
 
@@ -386,9 +386,8 @@ namespace belberia
 
 			string strOut = "";
 
-			// The row number also indexes the averages rows, so avgCounter must not exceed
-			// numVariables-2.
-			for (int i = 0; i < avgCounter; i++) {
+			// The row number also indexes the averages rows.
+			for (int i = 0; i < numVariables - 2; i++) {
 				string[] tempArr = GetStrPointForView(i, false);
 
 				for (int j = 0; j < tempArr.Length; j++) {

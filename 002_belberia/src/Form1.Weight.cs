@@ -146,11 +146,11 @@ namespace belberia
             {
                 DeflectionCompute dc = deviceObject.dc;
                 dc.ResetAvgCounter();
-                headers = new string[dc.numVariables];
-                for (int i = 1; i < dc.numVariables - 2; i++)
+                headers = new string[dc.numVariables + 1];
+                for (int i = 1; i < dc.numVariables - 1; i++)
                     headers[i] = dc.arrHeader[1] + " " + i;
-                headers[dc.numVariables - 2] = dc.arrHeader[0];
-                headers[dc.numVariables - 1] = "Svpn";
+                headers[dc.numVariables - 1] = dc.arrHeader[0];
+                headers[dc.numVariables] = "Svpn";
                 labelDeflectionMonitorResult.Text = "";
             }
             headers[0] = "#";
