@@ -85,6 +85,7 @@ namespace belberia
         private void LookJson()
         {
             string raw = rawStr.Trim();
+            jsonStyle = false;
 
             if (raw.StartsWith("{"))
             {
