@@ -447,6 +447,7 @@ namespace belberia.Tests
 				manual.zeroLevelButton.PerformClick();
 				Assert.Equal("Zero tilt: OK", said);
 				Until(() => Field<TextBox>(manual.dgnPanel, "textBox").Text.Contains("Zero tilt"));
+				Assert.Contains("SEND: OK", Field<TextBox>(manual.dgnPanel, "textBox").Text);
 				Assert.Contains("Zero tilt", Field<TextBox>(manual.dgnPanel, "textBox").Text);
 				Until(() => auto.labelAngValori.Text == "0.00");
 				Assert.Equal("0.00", auto.labelAngValori.Text);

@@ -184,9 +184,8 @@ namespace belberia
                 box.Size = this.textBox.Size;
                 box.BorderStyle = BorderStyle.None;
                 box.MinimumSize = new Size(0, Math.Max(this.textBox.Height, (int) ef2.Height));
-                int width = this.textBox.Width;
                 obj3 = this.label.Width;
-                box.Location = new Point(width * ((int) obj3), (j) * ((int) ef2.Height + this.msgSpacing));
+                box.Location = new Point((int) obj3, (j) * ((int) ef2.Height + this.msgSpacing));
                 box.Multiline = false;
                 box.MaxLength = length;
                 box.Text = arrValue[j];
@@ -317,10 +316,21 @@ namespace belberia
                     string[] fifo = this.fifo;
                     string str = dea.DateTime + " " + dea.diagMsg + Environment.NewLine;
                     fifo[this.fifo.Length - 1] = str;
-                    this.ControlSetText(this.textBox, this.fifo[this.fifo.Length - 1]);
+                    this.ControlSetText(this.textBox, this.FifoShow());
                     // Moves the caret to the end so the newest text stays in view.
-                    this.textBox.SelectionStart = this.textBox.TextLength;
-                    this.textBox.ScrollToCaret();
+                    if (this.textBox.InvokeRequired)
+                    {
+                        this.textBox.Invoke((MethodInvoker) delegate
+                        {
+                            this.textBox.SelectionStart = this.textBox.TextLength;
+                            this.textBox.ScrollToCaret();
+                        });
+                    }
+                    else
+                    {
+                        this.textBox.SelectionStart = this.textBox.TextLength;
+                        this.textBox.ScrollToCaret();
+                    }
                     if (this.log != null)
                     {
                         // Log lines take the form "timestamp;message;".
