@@ -161,12 +161,14 @@ namespace belberia.Tests
 				Assert.Equal(270f / 290f / 10f, Field<float>(tube, "zm1"), 5);
 				Assert.Equal(11.25f, Field<float>(tube, "kc1"), 5);
 
-				using (Bitmap bmp = new Bitmap(tube.Width, tube.Height))
-				{
-					tube.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
-					Color red = Color.Red;
-					Assert.Contains(Enumerable.Range(0, bmp.Width * bmp.Height), i => bmp.GetPixel(i % bmp.Width, i / bmp.Width).ToArgb() == red.ToArgb());
-				}
+				// its ellipses are drawn again on each paint
+				for (int k = 0; k < 2; k++)
+					using (Bitmap bmp = new Bitmap(tube.Width, tube.Height))
+					{
+						tube.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+						Color red = Color.Red;
+						Assert.Contains(Enumerable.Range(0, bmp.Width * bmp.Height), i => bmp.GetPixel(i % bmp.Width, i / bmp.Width).ToArgb() == red.ToArgb());
+					}
 				Assert.Throws<FormatException>(() => ParserMathNet.SimpleExpressionEvaluator.Evaluate("(a+b", "1", "2"));
 				Assert.Equal(7f, ParserMathNet.SimpleExpressionEvaluator.Evaluate("a+b*c-2^b/d", "1", "2", "4", "2"));
 			}

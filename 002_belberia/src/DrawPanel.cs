@@ -348,6 +348,10 @@ namespace belberia
                     saturationPen = new Pen(colorSaturation, 1);
                     saturationPen.DashStyle = DashStyle.Dash;
 
+                    standardLinePen = new Pen(penColor, penWidth);
+                    standardLinePenDue = new Pen(colorCurrentLeft, penWidth);
+                    redDotPen = new Pen(Color.OrangeRed, 1);
+
                     dotRadius = 3;
 
                     arrScaler = new float[6];
@@ -419,6 +423,7 @@ namespace belberia
                     // DEFAULT COLOR CURVE
                     projectionPen       = new Pen(penColor);
                     projectionPen.Width = penWidth;
+                    linearDefaultPen = new Pen(penColor, 1);
 
                     // This mode uses a longer layout: [6] left edge, [7] square size, [8] inset
                     // from arrSS[18], [9] top edge.
@@ -705,6 +710,8 @@ namespace belberia
                     currMin = -(int)(1000 * (5.0 / 3.6e6) + 0.5);
                     polypointN = 3;
                     polypointNdue = 3;
+                    Array.Resize<Point>(ref arrP, polypointN);
+                    dotPenDue = new Pen(colorDotD);
 
                     break;
 
@@ -926,6 +933,7 @@ namespace belberia
 
                             P1.X = (int)sX;
                             P1.Y = (int)sY;
+                            arrP = new Point[] { arrP[arrP.Length - 1], P1 };
                             // Only readings with |y1| above 999 (0.1 after scaling) set the count
                             // to 3. Smaller readings keep the count at 0, so OnPaint draws nothing
                             // for this channel.
@@ -941,6 +949,7 @@ namespace belberia
 
                             P2.X = (int)sX;
                             P2.Y = (int)sY;
+                            arrP2 = new Point[] { arrP2[arrP2.Length - 1], P2 };
                             if (Math.Abs(y1) > 999)
                                 polypointNdue = 3;
                             }
@@ -1034,8 +1043,8 @@ namespace belberia
                     break;
 
                 case tDrawType.hysteresis:
-                    sX = origoX + arrScaler[0] * (float)(Convert.ToInt32(arrValStr[12]) / 10000.0f - arrScaler[4]);
-                    sY = origoY - arrScaler[1] * (float)(Convert.ToInt32(arrValStr[13]) / 10000.0f - arrScaler[5]);
+                    sX = arrScaler[2] + arrScaler[0] * (float)(Convert.ToInt32(arrValStr[12]) / 10000.0f - arrScaler[4]);
+                    sY = arrScaler[3] - arrScaler[1] * (float)(Convert.ToInt32(arrValStr[13]) / 10000.0f - arrScaler[5]);
 
                     P2.X = (int)sX;
                     P2.Y = (int)sY;
@@ -1350,20 +1359,21 @@ namespace belberia
 
                     DrawPlot(g);
 
-                    // yOffsetF and elliW are fields, so this loop consumes them. Each pass draws
-                    // one ellipse, widens it and shifts it right by 1 px, and lowers yOffsetF by
-                    // 1. With yOffsetF 30 and elliH 25 it draws 6 ellipses; after that the
-                    // condition stays false on every later paint.
-                    while (yOffsetF >= elliH)
+                    // The loop works on local copies of yOffsetF and elliW. Each pass draws
+                    // one ellipse, widens it and shifts it right by 1 px, and lowers the offset by
+                    // 1. With yOffsetF 30 and elliH 25 it draws 6 ellipses on every paint.
+                    float yOffsetLoop = yOffsetF;
+                    int elliWLoop = elliW;
+                    while (yOffsetLoop >= elliH)
                         {
-                        elliRctF = new RectangleF(padLeft + self.Left + elliW,
+                        elliRctF = new RectangleF(padLeft + self.Left + elliWLoop,
                            (padTop - elliH) + self.Top,
-                            elliW, elliH);
+                            elliWLoop, elliH);
 
                         g.DrawEllipse(projectionPen, elliRctF);
 
-                        ++elliW;
-                        yOffsetF -=1.0f;
+                        ++elliWLoop;
+                        yOffsetLoop -=1.0f;
                         }
 
                     g.DrawLine(standardLinePen, P1.X, P1.Y, P2.X, P2.Y);
@@ -1481,7 +1491,7 @@ namespace belberia
             for (int i = 0; i <= gridyF; ++i)
                 {
                 g.DrawLine(prn, new Point(origoX, offsetY + origoY - (int)Math.Round(i * (double)this.Height / (ymax - ymin))),
-                                    new Point(origoX,
+                                    new Point(this.Width,
                                         offsetY + origoY - (int)Math.Round(i * (double)this.Height / (ymax - ymin)))
                     );
                 }
@@ -1490,7 +1500,7 @@ namespace belberia
             for (int i = 0; i <= gridxF; ++i)
                 {
                 g.DrawLine(prn, new Point(origoX + (int)Math.Round(i * (double)this.Width / (xmax - xmin)), origoY - offsetY),
-                                new Point(origoX + (int)Math.Round(i * (double)this.Width / (xmax - xmin)), origoY - offsetY)
+                                new Point(origoX + (int)Math.Round(i * (double)this.Width / (xmax - xmin)), this.Height)
                     );
                 }
             }
