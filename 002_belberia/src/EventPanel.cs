@@ -116,9 +116,9 @@ namespace belberia {
 			b.Size = new Size(w, h);
 			b.Location = new Point(x, y);
 			b.Dock = DockStyle.None;
-			// This keeps the family and size of the panel's current font and only changes the
-			// style.
-			b.Font = new Font(Font, fstyle_);
+			// This keeps the family of the panel's current font and applies the requested size
+			// and style.
+			b.Font = new Font(Font.FontFamily, fsize, fstyle_);
 
 			//--- GUI OBJECTS CONSTRUCTION ---
 

@@ -1267,7 +1267,7 @@ namespace belberia
 			// { "Name": <event id>, "Button": <text>, "Row": .., "Col": .., "Width": .., "Height": .., ... }
 			arrPad = null;
 			ParseKeyVal(Obj(tDvjToken.EventPanel, obj));
-			eventObj = new EventPanel(backColorEnable, buttonText ?? parameterName, ConvertToAlign(textAlign), moduleRow, moduleCol, width > 0 ? width : 120, height > 0 ? height : 32, parameterName, ttText, fontSize, fontStyle, helpColor, helpColorBack, panelBorderStyle, outGrid, posX, posY, arrPad, image);
+			eventObj = new EventPanel(backColorEnable, buttonText ?? parameterName, ConvertToAlign(textAlign), moduleRow, moduleCol, width > 0 ? width : 120, height > 0 ? height : 32, parameterName, ttText, fontSize > 0 ? fontSize : 8f, fontStyle, helpColor, helpColorBack, panelBorderStyle, outGrid, posX, posY, arrPad, image);
 			eventObj.Name = parameterName;
 			return eventObj;
 		}
