@@ -24,10 +24,9 @@ namespace belberia
         /// </summary>
         public string Section;
         /// <summary>
-        /// Splits on real carriage returns and on the two-character text \r; a leftover \n is
-        /// removed later by Trim.
+        /// Splits on real carriage returns and on real line feeds.
         /// </summary>
-        private static string[] terminators = new string[] { "\r", @"\r" };
+        private static string[] terminators = new string[] { "\r", "\n" };
         private static string[] arrEQ = new string[] { "=" };
 
         public IniManager()
