@@ -43,7 +43,11 @@ namespace belberia
         {
           for (int i = 0; i < ar.Count; i++)
           {
-            string fakeHelpString = (string)ar[i];            
+            string fakeHelpString = ar[i] as string;
+            if (fakeHelpString == null)
+            {
+              continue;
+            }
 
             Form1.neutrinoDBmanager.UpdatePlusSignHashKeys( fakeHelpString.Replace("\"", "").Replace("{", "").Replace("}",""));
 
@@ -58,21 +62,29 @@ namespace belberia
       {
         ht = (Hashtable)expObj;
         IDictionaryEnumerator ide = (IDictionaryEnumerator)ht.GetEnumerator();
+        object bestValue = null;
+        bool found = false;
         while (ide.MoveNext())
         {
-          entry = (string)ide.Key;
-          helpDouble = Convert.ToInt32(entry);
-
-          if (helpDouble >= Convert.ToInt32(entry))
+          entry = ide.Key as string;
+          int keyNum;
+          if (entry == null || !int.TryParse(entry, out keyNum))
           {
-            if (ide.Value.GetType() == typeof(ArrayList))
-            {
-              Parse(ide.Value);
-            }
-            return ide.Value;
+            continue;
+          }
+
+          if (!found || keyNum >= helpDouble)
+          {
+            helpDouble = keyNum;
+            bestValue = ide.Value;
+            found = true;
           }
         }
-        return null;
+        if (bestValue != null && bestValue.GetType() == typeof(ArrayList))
+        {
+          Parse(bestValue);
+        }
+        return bestValue;
       }
 
       // if the object isn't a hashtable then its ArrayList, and either of those fit our needs
