@@ -235,6 +235,7 @@ namespace belberia
 		{
 					list += "\n";
 					string recIsolate = this.RetrieveFirstMatch(list, strKey);
+					if (recIsolate == null) return(null);
 					return(this.RetrieveField(recIsolate, pos));
 		}
 
