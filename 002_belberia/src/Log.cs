@@ -220,7 +220,7 @@ namespace belberia
                     String lcdStr;
                     int pos1, pos2;
 
-                    sbLog.Append(Environment.NewLine + line);
+                    sbLog.Clear().Append(Environment.NewLine + line);
 
                     long currenttick = DateTime.Now.Ticks;
 
