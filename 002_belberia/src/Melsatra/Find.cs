@@ -181,7 +181,6 @@ namespace Melsatra
 		{
 			int nRow;
 			int rowIndex = dataGridViewRicerca.Rows.Count;
-			DataTable tabella = (DataTable) dataGridViewRicerca.DataSource;
 
 			dataGridViewRicerca.Update();
 			// The selection is rebuilt from scratch on every keystroke. Matches from the level box
@@ -192,7 +191,7 @@ namespace Melsatra
 				if(tipoRicerca == tSearch.Directory || tipoRicerca == tSearch.Directory
 					||tipoRicerca == tSearch.Directory && textBox1.Text.StartsWith("\\\\")) {
 					for(nRow = 0; nRow <= rowIndex -1; nRow++) {
-						if(((string) tabella.Rows[nRow].ItemArray[0]).ToLower().IndexOf(textBox1.Text.ToLower()) >= 0) {
+						if(((string) dataGridViewRicerca.Rows[nRow].Cells[0].Value).ToLower().IndexOf(textBox1.Text.ToLower()) >= 0) {
 							dataGridViewRicerca.Rows[nRow].Selected = true;
 							// Each match moves the current cell, so it ends on the last matching
 							// row.
@@ -231,7 +230,6 @@ namespace Melsatra
 
 		public void FindAllItems()
 		{
-			DataTable tabella = (DataTable) dataGridViewRicerca.DataSource;
 			int nRow;
 			int rowIndex = dataGridViewRicerca.Rows.Count;
 
@@ -240,8 +238,8 @@ namespace Melsatra
 
 			for(nRow = 0; nRow < rowIndex; nRow++) {
 				// The check ignores case, so "X.BPE" and "y.idp" in column 0 both get selected.
-				if(((string) tabella.Rows[nRow].ItemArray[0]).ToLower().IndexOf("bpe") >= 0
-						|| ((string) tabella.Rows[nRow].ItemArray[0]).ToLower().IndexOf("idp") >= 0) {
+				if(((string) dataGridViewRicerca.Rows[nRow].Cells[0].Value).ToLower().IndexOf("bpe") >= 0
+						|| ((string) dataGridViewRicerca.Rows[nRow].Cells[0].Value).ToLower().IndexOf("idp") >= 0) {
 					dataGridViewRicerca.Rows[nRow].Selected = true;
 					dataGridViewRicerca.CurrentCell = dataGridViewRicerca.Rows[nRow].Cells[0];
 				}
@@ -287,7 +285,6 @@ namespace Melsatra
 
 		private void DataGridViewRicerca_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
 		{
-			DataTable tabella = (DataTable) dataGridViewRicerca.DataSource;
 			int nRow;
 			int rowIndex = dataGridViewRicerca.Rows.Count;
 			string strFileName;
@@ -303,8 +300,8 @@ namespace Melsatra
 
 			for(nRow = 0; nRow <= rowIndex -1; nRow++) {
 				if(dataGridViewRicerca.Rows[nRow].Selected) {
-					strFileName = tabella.Rows[nRow].ItemArray[0].ToString();
-					strFileNameDir = tabella.Rows[nRow].ItemArray[1].ToString();
+					strFileName = dataGridViewRicerca.Rows[nRow].Cells[0].Value.ToString();
+					strFileNameDir = dataGridViewRicerca.Rows[nRow].Cells[1].Value.ToString();
 
 					// Double-click returns only a row where either column starts with a backslash,
 					// while F2 takes the opposite rows. Only the first qualifying selected row is
@@ -325,7 +322,6 @@ namespace Melsatra
 
 		private void DataGridViewRicerca_KeyDown(object sender, KeyEventArgs e)
 		{
-			DataTable tabella = (DataTable) dataGridViewRicerca.DataSource;
 			int nRow;
 			int rowIndex = dataGridViewRicerca.Rows.Count;
 			string strFileName;
@@ -335,8 +331,8 @@ namespace Melsatra
 			
 			for(nRow = 0; nRow <= rowIndex -1; nRow++) {
 				if(dataGridViewRicerca.Rows[nRow].Selected) {
-					strFileName = tabella.Rows[nRow].ItemArray[0].ToString();
-					strFileNameDir = tabella.Rows[nRow].ItemArray[1].ToString();
+					strFileName = dataGridViewRicerca.Rows[nRow].Cells[0].Value.ToString();
+					strFileNameDir = dataGridViewRicerca.Rows[nRow].Cells[1].Value.ToString();
 
 					// F2 sends only rows where neither column starts with a backslash, the
 					// opposite of the double-click rule.
