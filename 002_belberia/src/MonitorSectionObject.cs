@@ -383,6 +383,8 @@ namespace belberia
             if (arrPlausiPanel != null)
                 for (int i = 0; i < arrPlausiPanel.Length; i++)
                     this.Controls.Add(this.Part7PlausibilityFlag(this.arrPlausiPanel[i], this.panelMaxWidth));
+
+            this.ResumeLayout();
         }
         #endregion
 
@@ -575,9 +577,16 @@ namespace belberia
             if (this.arrDesPanel != null)
                 for (int i = 0; i < this.arrDesPanel.Length; i++)
                 {
-                    this.arrDesPanel[i].StartCommand.Enabled = en;
-                    this.arrDesPanel[i].StopCommand.Enabled = en;
-                    this.arrDesPanel[i].RefreshCommand.Enabled = en;
+                    MethodInvoker setDes = delegate
+                    {
+                        this.arrDesPanel[i].StartCommand.Enabled = en;
+                        this.arrDesPanel[i].StopCommand.Enabled = en;
+                        this.arrDesPanel[i].RefreshCommand.Enabled = en;
+                    };
+                    if (this.InvokeRequired)
+                        this.Invoke(setDes);
+                    else
+                        setDes();
                 }
             #endregion
 
