@@ -255,13 +255,13 @@ namespace belberia
             // Takes the last segment of path: for "D:\Work\Run1" the substring is "\Run1" and
             // TrimStart leaves "Run1". If path has no backslash, LastIndexOf gives -1 and
             // Substring throws. That case, like a null path, ends in the catch and returns null.
-            return this.genPath
+            return this.genPath + "\\"
                                   + path.Substring(path.LastIndexOf("\\"), path.Length - path.LastIndexOf("\\")).TrimStart('\\') + "\\"
                                    + CostantData.logFolderName + "\\" + NamesContainer.checkUpdateFolder;
 
           // Builds exactly the same string as the XLSX case.
           case tNames.cftempXCSVfolderName:
-            return this.genPath
+            return this.genPath + "\\"
                                   + path.Substring(path.LastIndexOf("\\"), path.Length - path.LastIndexOf("\\")).TrimStart('\\') + "\\"
                                   + CostantData.logFolderName + "\\" + NamesContainer.checkUpdateFolder;
 
