@@ -67,7 +67,7 @@ namespace belberia
                sizeExpArr++;
          }
 
-         sizeExpArr++;
+         sizeExpArr += 2;
          expandedValues = new ulong[sizeExpArr];
          int count = 0;
          foreach (string s in arrTmp)
