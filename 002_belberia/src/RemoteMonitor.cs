@@ -274,6 +274,7 @@ namespace belberia
                     LogInit();
                     break;
             }
+            timer.Interval = 15000; // Imposta il valore dell'intervallo in ms.
             timer.Start();
             return;
         }
