@@ -158,6 +158,8 @@ namespace belberia
         public tPortStatusGsm GetGsmStatus ()
         {
             int x = 0;
+            if(arrComPort == null)
+                return tPortStatusGsm.Undefined;
             while ( x < this.arrComPort.Length )
             {
                 if ( this.arrComPort[x].detectedStatus != tPortStatusGsm.Undefined )
@@ -173,6 +175,8 @@ namespace belberia
         /// </summary>
         public void SetGsmStatus(tPortStatusGsm st)
         {
+            if(arrComPort == null)
+                return;
             // Search port 
             int x = 0;
             while ( x < this.arrComPort.Length )
