@@ -259,8 +259,14 @@ namespace belberia
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetBody(byte[] arr, int begin, int len)
         {
-            // Keeps the caller's array itself, not a copy.
+            // Keeps the caller's array itself when the range covers all of it; otherwise keeps a
+            // copy of the given range.
             body = arr;
+            if (arr != null && (begin != 0 || len != arr.Length))
+            {
+                body = new byte[len];
+                System.Array.Copy(arr, begin, body, 0, len);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
