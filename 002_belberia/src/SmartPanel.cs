@@ -199,7 +199,7 @@ namespace belberia
 				}
 			}
 			this.closeMeButton = new System.Windows.Forms.Button();
-			this.closeMeButton.Visible = false;
+			this.closeMeButton.Visible = hideButtonEnable;
 			this.closeMeButton.BackColor = this.BackColor;
 			
 			this.closeMeButton.Text = Closetext;
@@ -295,11 +295,11 @@ namespace belberia
 						// rows enable it and 2 rows disable it.
 						if(curStep > 2)
 						{
-							this.closeMeButton.Enabled = true;
+							ControlSetEnable(this.closeMeButton, true);
 						}
 						else
 						{
-							this.closeMeButton.Enabled = false;
+							ControlSetEnable(this.closeMeButton, false);
 						}
 						
 						if (this.arrStepPanel != null)
@@ -359,7 +359,7 @@ namespace belberia
 						
 						// A failure in row 0 always enables the button. Its text is Skip when more
 						// than two rows exist, Close otherwise.
-						this.closeMeButton.Enabled = true;
+						ControlSetEnable(this.closeMeButton, true);
 						
 						if(curStep > 2)
 						{
@@ -441,7 +441,7 @@ namespace belberia
 						ControlSetColor(this.closeMeButton,this.successColor);
 					}
 					// After success the button is always disabled, whatever the row count.
-					this.closeMeButton.Enabled = false;
+					ControlSetEnable(this.closeMeButton, false);
 					break;
 				}
 			}
@@ -506,11 +506,11 @@ namespace belberia
 						ControlSetColor(this.closeMeButton,this.failureColor);
 						if ( curStep > 2 )
 						{
-							this.closeMeButton.Enabled = true;
+							ControlSetEnable(this.closeMeButton, true);
 						}
 						else
 						{
-							this.closeMeButton.Enabled = false;
+							ControlSetEnable(this.closeMeButton, false);
 						}
 
 						if (this.arrStepPanel != null)
@@ -565,7 +565,7 @@ namespace belberia
 
 						ControlSetColor(this.closeMeButton,this.failureColor);
 
-						this.closeMeButton.Enabled = true;
+						ControlSetEnable(this.closeMeButton, true);
 
 						if(curStep > 2)
 						{
@@ -645,7 +645,7 @@ namespace belberia
 						this.ControlSetText(this.closeMeButton, Skiptext);
 						ControlSetColor(this.closeMeButton,this.successColor);
 					}
-					this.closeMeButton.Enabled = false;
+					ControlSetEnable(this.closeMeButton, false);
 					break;
 				}
 			}
