@@ -112,7 +112,7 @@ namespace belberia
           x = Double.MaxValue;
           y = Double.MaxValue;
         } else {
-          x = double.Parse (xStr);
+          double.TryParse (xStr, out x);
           y = double.Parse (yStr);
         }
         if (y2Str ==  terminator) {
@@ -136,7 +136,7 @@ namespace belberia
           y = Double.MaxValue;
           z = Double.MaxValue;
         } else {
-          x = double.Parse (xStr);
+          double.TryParse (xStr, out x);
           y = double.Parse (yStr);
           z = double.Parse (zStr);
         }
