@@ -1,7 +1,7 @@
 """Stands in for the board's datalogger memories and links: black-box dump, remote display,
 remote monitor, EEPROM clone and bootloader (`stat` for autodetect is board.py's Terminal).
-The same frames are written once in the program (BlackBoxDumpMachineDue.2.cs, RemoteDisplay.cs,
-RemoteMonitor.cs, StrEncode.cs, CloneEE.cs, mem_cMemRow.cs, BootLoader.2.cs).
+The same frames are written once in the program (BlackBoxDumpMachineDue.Packets.cs, RemoteDisplay.cs,
+RemoteMonitor.cs, StrEncode.cs, CloneEE.cs, mem_cMemRow.cs, BootLoader.HexUpload.cs).
 
 The board's memories live in the folder named by the environment variable BOARD_DIR (none:
 nothing is read or written there):

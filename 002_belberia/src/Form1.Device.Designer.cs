@@ -175,7 +175,7 @@ namespace belberia
         private System.Windows.Forms.TabPage tabPageDevice;
         private System.Windows.Forms.ToolStripMenuItem deviceCloseItem;
 
-        #region BPEh part (Form1.3.cs): its controls and state
+        #region BPEh part (Form1.BPEh.cs): its controls and state
         // sw version, serial number and motor name of the board
         private ToolStripLabel BPEhSwVer, BPEhIntSwVer, BPEhRev, BPEhSN, BPEhMotorName;
         private string strBPEHver, strBPEHinternal, strBPEHdate, strBPEHserialnumber, strBPEHmotorname;

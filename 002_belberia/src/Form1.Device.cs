@@ -24,7 +24,7 @@ namespace belberia
         private void buttonH43_Click(object sender, EventArgs e) { BPEhConfigOperationStart(tBPEhOperation.Check); }
         private void buttonH44_Click(object sender, EventArgs e) { BPEhConfigOperationCancel(); }
 
-        #region BPEh part (Form1.3.cs): what its methods call
+        #region BPEh part (Form1.BPEh.cs): what its methods call
         /// <summary>
         /// Sets the control's text to a translation; no translation (null) keeps the text.
         /// </summary>
@@ -89,7 +89,7 @@ namespace belberia
                 richTextBoxConfig.AppendText(str);
         }
 
-        // Form1.3.cs's own grid tables and plots call these; the device pages (TablesObject,
+        // Form1.BPEh.cs's own grid tables and plots call these; the device pages (TablesObject,
         // MonitorObject, the weight pages) show their own, so these do nothing or hand on.
         private void ShowWPCpointsAsynchJson() { }
         private void BPEh_tablesFlagsInit() { }

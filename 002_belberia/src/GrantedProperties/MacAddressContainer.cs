@@ -1,4 +1,6 @@
+using System.Management;
 using System.Runtime.CompilerServices;
+using belberia;
 
 namespace GrantedProperties
 {

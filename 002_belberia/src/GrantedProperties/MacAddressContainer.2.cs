@@ -1,9 +1,0 @@
-using System.Management;
-using belberia;
-
-namespace GrantedProperties 
-{
-    public partial class MacAddressContainer
-    {
-    }
-}
