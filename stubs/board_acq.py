@@ -1,4 +1,4 @@
-"""Stands in for the acquisition commands of the weighing board (002_belberia/Devices/scale.dvj).
+"""Stands in for the acquisition commands of the weighing board (belberia/Devices/scale.dvj).
 
 - "$wacq;" -> one weight acquisition line, tab-separated, in thousandths: two coils of four
   readings r0 r1 r2 r3, where r2 = X0*r0 + X1*r1 (the reading the two unknowns make up) and r3

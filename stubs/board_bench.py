@@ -1,4 +1,4 @@
-"""Stands in for the bench's board (production and bench panels of 002_belberia/Devices/bench.dvj).
+"""Stands in for the bench's board (production and bench panels of belberia/Devices/bench.dvj).
 
 What it speaks:
 - "rdbln PlausiInit <name>" -> the value of <name> in the plausibility table (PLAUSI below, or

@@ -14,7 +14,7 @@ Console lines another board module answers with its console(line) (board_monitor
 readings, commands) are that module's. Parameter names match in any case. Lines of other names are not this board's: the other
 handlers get them (at last Terminal's "Unknown command: <line>", the syntax error).
 
-The table starts as PARAMETERS below (the parameters of 002_belberia/Devices/simboard.dvj, with
+The table starts as PARAMETERS below (the parameters of belberia/Devices/simboard.dvj, with
 their defaults), or as BOARD_BPEH_PARAMS="NAME=value,NAME=value" names it.
 """
 import os

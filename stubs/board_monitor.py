@@ -1,5 +1,5 @@
 """Stands in for the monitor readings and the commands of the JSON-described device board
-(002_belberia/Devices/simboard.dvj). Its console is board_bpeh.py, which asks console() here
+(belberia/Devices/simboard.dvj). Its console is board_bpeh.py, which asks console() here
 first; readings and commands it does not know stay board_bpeh's.
 
 What it speaks (the program writes the same in BPEhLink.ReadMonitorWithAns, SendAndWaitAns):

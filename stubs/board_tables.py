@@ -1,5 +1,5 @@
 """Stands in for the configuration tables of a JSON-described device board (the Tables tab of
-002_belberia/Devices/tables.dvj), which keeps the tables it is sent.
+belberia/Devices/tables.dvj), which keeps the tables it is sent.
 
 What it speaks (TablesObject writes the same, with the separators the description gives):
 - "rtab <t>,<row>" -> "rtab <t>,<row>=<v0>,<v1>,...": the values of the row.
@@ -11,7 +11,7 @@ Tables and rows the board has not, and lines that do not fit, are not this handl
 board's syntax error ("Unknown command: <line>") answers them.
 
 The tables start as TABLES below: the tables of the shipped description (2 tables of 5 rows
-by 2 columns), as 002_belberia/Devices/tables.tab holds them.
+by 2 columns), as belberia/Devices/tables.tab holds them.
 """
 import re
 

@@ -2,7 +2,7 @@
 # Stands in for the production database server: a local PostgreSQL on a free loopback port,
 # reached through ODBC (unixODBC, PostgreSQL driver), with the databases "collaudi" (the test
 # register) and "melsatra" (the products the labels read), each made from its .sql in
-# 002_belberia/db/. Installs what is missing, initialises the data folder (default
+# belberia/db/. Installs what is missing, initialises the data folder (default
 # /tmp/belberia-db, or $1) once, starts the server unless it runs, registers it in odbc.ini as
 # the data source "collaudi" (the system odbc.ini as root, else the user's ~/.odbc.ini) and
 # prints that name, which belberia.ini's key collaudiDsn names.
@@ -32,7 +32,7 @@ port=$(cat "$dir/port")
 for db in collaudi melsatra; do
 	if ! as_pg "$pgbin/psql" -h 127.0.0.1 -p "$port" -U belberia -d postgres -tAc "select 1 from pg_database where datname='$db'" | grep -q 1; then
 		as_pg "$pgbin/createdb" -h 127.0.0.1 -p "$port" -U belberia "$db"
-		as_pg "$pgbin/psql" -q -h 127.0.0.1 -p "$port" -U belberia -d "$db" -v ON_ERROR_STOP=1 -f - <"$here/../002_belberia/db/$db.sql" >/dev/null
+		as_pg "$pgbin/psql" -q -h 127.0.0.1 -p "$port" -U belberia -d "$db" -v ON_ERROR_STOP=1 -f - <"$here/../belberia/db/$db.sql" >/dev/null
 	fi
 done
 [ "$(id -u)" = 0 ] && scope=-l || scope=-h

@@ -36,13 +36,13 @@ namespace belberia.Tests
 		static Form1 OpenDevice(params string[] iniKeyValues)
 		{
 			string shipped = Path.Combine(Application.StartupPath, defs.INI_FILE_NAME);
-			File.Copy(Path.Combine(root, "002_belberia", defs.INI_FILE_NAME), shipped, true);
+			File.Copy(Path.Combine(root, "belberia", defs.INI_FILE_NAME), shipped, true);
 			Form1 f = Window();
 			File.Delete(shipped);
 			IniManager ini = Field<IniManager>(f, "myIniManager");
 			for (int i = 0; i < iniKeyValues.Length; i += 2)
 				ini.SetValue((tIniKeys)Enum.Parse(typeof(tIniKeys), iniKeyValues[i]), iniKeyValues[i + 1]);
-			Call(f, "DeviceOpen", Path.Combine(root, "002_belberia", "Devices", "bench.dvj"));
+			Call(f, "DeviceOpen", Path.Combine(root, "belberia", "Devices", "bench.dvj"));
 			return f;
 		}
 

@@ -52,7 +52,7 @@ namespace belberia.Tests
 				Assert.DoesNotContain(Field<TabPage>(f, "tabPageDevice"), tabs.TabPages.Cast<TabPage>());
 				Assert.NotNull(tabs.SelectedTab);
 
-				string dvj = Path.Combine(root, "002_belberia", "Devices", "simboard.dvj");
+				string dvj = Path.Combine(root, "belberia", "Devices", "simboard.dvj");
 				Call(f, "DeviceOpen", dvj);
 				h2.SelectedIndex = 2;
 				f.ActiveControl = h2;

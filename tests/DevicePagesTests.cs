@@ -8,7 +8,7 @@ namespace belberia.Tests
 {
 	public class DevicePagesTests
 	{
-		static readonly string shipped = File.ReadAllText(Path.Combine(Kit.root, "002_belberia", "Devices", "simboard.dvj"));
+		static readonly string shipped = File.ReadAllText(Path.Combine(Kit.root, "belberia", "Devices", "simboard.dvj"));
 
 		private static ParameterPanel Par(DeviceObject dev, string name)
 		{

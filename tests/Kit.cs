@@ -210,7 +210,7 @@ namespace belberia.Tests
 		}
 
 		/// <summary>
-		/// The main window shown, its posts run here; the device dvj of 002_belberia/Devices opened.
+		/// The main window shown, its posts run here; the device dvj of belberia/Devices opened.
 		/// </summary>
 		public static Form1 Window(string dvj = null)
 		{
@@ -218,7 +218,7 @@ namespace belberia.Tests
 			Form1 f = new Form1();
 			f.Show();
 			if (dvj != null)
-				Call(f, "DeviceOpen", Path.Combine(root, "002_belberia", "Devices", dvj));
+				Call(f, "DeviceOpen", Path.Combine(root, "belberia", "Devices", dvj));
 			return f;
 		}
 

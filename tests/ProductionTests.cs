@@ -25,9 +25,9 @@ namespace belberia.Tests
 		static Produzione NewProduction(out string folder)
 		{
 			folder = Path.Combine(Path.GetTempPath(), "prod-" + Guid.NewGuid().ToString("N")) + "/";
-			foreach (string file in Directory.GetFiles(Path.Combine(root, "002_belberia", "Etichette"), "*", SearchOption.AllDirectories))
+			foreach (string file in Directory.GetFiles(Path.Combine(root, "belberia", "Etichette"), "*", SearchOption.AllDirectories))
 			{
-				string copy = folder + file.Substring(Path.Combine(root, "002_belberia", "Etichette").Length + 1);
+				string copy = folder + file.Substring(Path.Combine(root, "belberia", "Etichette").Length + 1);
 				Directory.CreateDirectory(Path.GetDirectoryName(copy));
 				File.Copy(file, copy);
 			}

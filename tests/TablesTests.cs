@@ -11,7 +11,7 @@ namespace belberia.Tests
 	[Collection("CommonSerial")]
 	public class TablesTests
 	{
-		static readonly string tab = Path.Combine(root, "002_belberia", "Devices", "tables.tab");
+		static readonly string tab = Path.Combine(root, "belberia", "Devices", "tables.tab");
 
 		/// <summary>
 		/// The shipped device opened from the main window, its Tables page shown.

@@ -8,7 +8,7 @@ using static belberia.Tests.Kit;
 
 namespace belberia.Tests
 {
-	// The device is 002_belberia/Devices/scale.dvj: weight acqSamples 4, coefficients
+	// The device is belberia/Devices/scale.dvj: weight acqSamples 4, coefficients
 	// read in columns 0 and 1, sum in column 2; deflection headers Vpc,Push,G1,G2,G3, acqPoints 2,
 	// acqSamples 3. The board's coefficients (stubs/board_acq.py): weight 1250,-400, deflection
 	// 1500,-250,700.
@@ -19,7 +19,7 @@ namespace belberia.Tests
 		{
 			Form1 f = Window();
 			Field<SettingsObject>(f, "mySettings").logFolder = Path.Combine(Path.GetTempPath(), "weightcompute-logs");
-			Call(f, "DeviceOpen", Path.Combine(root, "002_belberia", "Devices", "scale.dvj"));
+			Call(f, "DeviceOpen", Path.Combine(root, "belberia", "Devices", "scale.dvj"));
 			return f;
 		}
 
