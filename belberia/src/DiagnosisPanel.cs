@@ -60,8 +60,8 @@ namespace belberia
             // The list holds numDisplayMessages entries, and the end of the constructor fills
             // every slot with an empty string.
             this.fifo = new string[numDisplayMessages];
-            int num = 0;
-            int num2 = 0;
+            int longestKey = 0;
+            int longestValue = 0;
             int length = arrValue.Length;
             this.msgSpacing = Math.Max(0, lineSpacing);
             Font font = new Font(base.Font.FontFamily, fsize, fstyle);
@@ -74,20 +74,20 @@ namespace belberia
             for (int i = 0; i < Math.Max(arrKey.Length, arrValue.Length); i++)
             {
                 text = arrKey[i];
-                if (text.Length > num)
+                if (text.Length > longestKey)
                 {
-                    num = text.Length;
+                    longestKey = text.Length;
                     str = text;
                 }
                 text = arrValue[i];
-                if (text.Length > num2)
+                if (text.Length > longestValue)
                 {
-                    num2 = text.Length;
+                    longestValue = text.Length;
                     this.space = text;
                 }
             }
             graphics.MeasureString(str, font);
-            SizeF ef2 = graphics.MeasureString(this.space, font);
+            SizeF valueSize = graphics.MeasureString(this.space, font);
             this.isScrollBar = bck;
             this.msgSpacing = Math.Max(0, lineSpacing);
             this.lastDiagMsg = this.diagMsg = "";
@@ -129,7 +129,7 @@ namespace belberia
             this.label.AutoSize = false;
             // Label width is a third of the longest value's measured width, so a 150-pixel value
             // gives 50-pixel labels.
-            this.label.Size = new Size((int) (ef2.Width / 3f), (int) ef2.Height);
+            this.label.Size = new Size((int) (valueSize.Width / 3f), (int) valueSize.Height);
             this.label.TextAlign = ContentAlignment.MiddleRight;
             this.label.AutoEllipsis = true;
             this.label.Font = new Font(base.Font.FontFamily, fsize, FontStyle.Bold);
@@ -148,16 +148,13 @@ namespace belberia
             for (int j = 0; j < length; j++)
             {
                 Label label = new Label();
-                object obj2 = "Casilla" + (j).ToString();
-                label.Name = obj2.ToString();
+                label.Name = "Casilla" + (j).ToString();
                 label.BorderStyle = BorderStyle.None;
                 label.AutoSize = false;
                 label.Size = this.label.Size;
-                obj2 = 0;
                 // Row j sits at j * (text height + spacing). With height 16 and spacing 4, row 3
                 // is at y = 60.
-                Point point2 = new Point((int) obj2, (j) * ((int) ef2.Height + this.msgSpacing));
-                label.Location = point2;
+                label.Location = new Point(0, (j) * ((int) valueSize.Height + this.msgSpacing));
                 label.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
                 label.Visible = true;
                 label.Text = arrKey[j] + ":";
@@ -172,27 +169,21 @@ namespace belberia
                 {
                     label.BackColor = Color.FromName(this.BackColor.Name);
                 }
-                Label label2 = this.label;
                 // The shared label's text collects every pair, in order, as "<key = value>".
-                object[] objArray1 = new object[] { label2.Text, "<", arrKey[j], " = ", arrValue[j], ">" };
-                label2.Text = string.Concat(objArray1);
+                this.label.Text = string.Concat(this.label.Text, "<", arrKey[j], " = ", arrValue[j], ">");
                 TextBox box = new TextBox();
-                object obj3 = arrKey[j];
                 // Each field box is named after its key, and ShowKeyMsgSingle finds it by that
                 // name.
-                box.Name = obj3.ToString();
+                box.Name = arrKey[j];
                 box.Size = this.textBox.Size;
                 box.BorderStyle = BorderStyle.None;
-                box.MinimumSize = new Size(0, Math.Max(this.textBox.Height, (int) ef2.Height));
-                obj3 = this.label.Width;
-                box.Location = new Point((int) obj3, (j) * ((int) ef2.Height + this.msgSpacing));
+                box.MinimumSize = new Size(0, Math.Max(this.textBox.Height, (int) valueSize.Height));
+                box.Location = new Point(this.label.Width, (j) * ((int) valueSize.Height + this.msgSpacing));
                 box.Multiline = false;
                 box.MaxLength = length;
                 box.Text = arrValue[j];
-                obj3 = this.space;
-                box.SelectionStart = obj3.ToString().Length;
-                obj3 = this.space;
-                box.SelectionLength = obj3.ToString().Length;
+                box.SelectionStart = this.space.Length;
+                box.SelectionLength = this.space.Length;
                 box.Font = new Font(base.Font.FontFamily, fsize, FontStyle.Regular);
                 box.ForeColor = Color.FromName(this.ForeColor.Name);
                 if (this.isCliente)
@@ -209,8 +200,7 @@ namespace belberia
                 box.TextAlign = HorizontalAlignment.Left;
                 // The tag keeps the initial key/value text. ShowKeyMsgSingle writes to the box
                 // only when the stored value differs from this tag.
-                obj3 = "Key = " + arrKey[j] + ",Value = <" + arrValue[j] + ">";
-                box.Tag = obj3.ToString();
+                box.Tag = "Key = " + arrKey[j] + ",Value = <" + arrValue[j] + ">";
                 if (this.log != null)
                 {
                     this.log.Header(arrKey[j] + ";");
@@ -278,7 +268,7 @@ namespace belberia
 
         public void Diag_DataReceived(object sender, DiagEventArgs dea)
         {
-            int num;
+            int slot;
             // A message is a key followed by a value, split on any of , ; < = > :. "Temp=21.5"
             // gives key "Temp" and value "21.5". A message with no separator becomes both the key
             // and the value.
@@ -308,10 +298,10 @@ namespace belberia
                     // Shifts entries one slot toward the front, dropping the oldest. The newest
                     // entry, prefixed with its timestamp and ending in a newline, goes in the last
                     // slot.
-                    for (num = 0; num < (this.fifo.Length - 1); num++)
+                    for (slot = 0; slot < (this.fifo.Length - 1); slot++)
                     {
-                        this.fifo[num] = this.fifo[num + 1];
-                        this.ControlSetText(this.textBox, this.fifo[num]);
+                        this.fifo[slot] = this.fifo[slot + 1];
+                        this.ControlSetText(this.textBox, this.fifo[slot]);
                     }
                     string[] fifo = this.fifo;
                     string str = dea.DateTime + " " + dea.diagMsg + Environment.NewLine;
@@ -340,10 +330,10 @@ namespace belberia
             }
             else
             {
-                for (num = 0; num < (this.fifo.Length - 1); num++)
+                for (slot = 0; slot < (this.fifo.Length - 1); slot++)
                 {
-                    this.fifo[num] = "";
-                    this.ControlSetText(this.textBox, this.fifo[num]);
+                    this.fifo[slot] = "";
+                    this.ControlSetText(this.textBox, this.fifo[slot]);
                 }
             }
         }
@@ -405,16 +395,16 @@ namespace belberia
         }
 
         /// <summary>
-        /// Updates only the first TextBox whose name equals key. Once num drops to 0, later boxes
+        /// Updates only the first TextBox whose name equals key. Once searching drops to 0, later boxes
         /// with the same name are skipped.
         /// </summary>
         public void ShowKeyMsgSingle(string key)
         {
-            int num = 1;
+            int searching = 1;
             for (int i = 0; i < base.Controls.Count; i++)
             {
                 Control control = base.Controls[i];
-                if ((control.GetType() == typeof(TextBox)) && (num == 1))
+                if ((control.GetType() == typeof(TextBox)) && (searching == 1))
                 {
                     if (control.Name == key)
                     {
@@ -423,11 +413,11 @@ namespace belberia
                         {
                             this.ControlSetText(control, s);
                         }
-                        num = 0;
+                        searching = 0;
                     }
                     else
                     {
-                        num = 1;
+                        searching = 1;
                     }
                 }
             }
