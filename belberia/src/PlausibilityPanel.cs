@@ -113,60 +113,60 @@ namespace belberia
 				this.isMonitorEnabled = false;
 				// Settings come in tag/value pairs, so the index steps by 2 and the value sits
 				// right after its tag.
-				int num = arrStrSettings.Length - 1;
-				int num2 = 0;
-				while (num2 <= num)
+				int lastSetting = arrStrSettings.Length - 1;
+				int setting = 0;
+				while (setting <= lastSetting)
 				{
-					if (arrStrSettings[num2] == "<PLAUSICONSTRAINTS>")
+					if (arrStrSettings[setting] == "<PLAUSICONSTRAINTS>")
 					{
 						// Entries are separated by ';', the fields of an entry by ','.
-						string[] array = arrStrSettings[num2 + 1].Split(new char[]
+						string[] entries = arrStrSettings[setting + 1].Split(new char[]
 						{
 							';'
 						}, StringSplitOptions.None);
-						int num3 = 0;
-						int num5 = array.Length - 1;
-						int num4 = 0;
-						while (num4 <= num5)
+						int entryCount = 0;
+						int lastCountedEntry = entries.Length - 1;
+						int countedEntry = 0;
+						while (countedEntry <= lastCountedEntry)
 						{
-							if (!string.IsNullOrEmpty(array[num4]))
+							if (!string.IsNullOrEmpty(entries[countedEntry]))
 							{
-								num3++;
+								entryCount++;
 							}
-							num4++;
+							countedEntry++;
 						}
 						// Non-empty entries are counted first so the array is sized exactly and
 						// holds no gaps from empty entries.
-						this.arrPlausi = new PlausibilityConstraint[num3];
-						int num6 = 0;
-						int num8 = array.Length - 1;
-						int num7 = 0;
-						while (num7 <= num8)
+						this.arrPlausi = new PlausibilityConstraint[entryCount];
+						int filled = 0;
+						int lastEntryIndex = entries.Length - 1;
+						int entryIndex = 0;
+						while (entryIndex <= lastEntryIndex)
 						{
-							if (!string.IsNullOrEmpty(array[num7]))
+							if (!string.IsNullOrEmpty(entries[entryIndex]))
 							{
-								string text = array[num7];
-								string[] array2 = new string[]
+								string entryText = entries[entryIndex];
+								string[] fieldSeparator = new string[]
 								{
 									","
 								};
-								string[] array3 = text.Split(array2, StringSplitOptions.RemoveEmptyEntries);
-								int num9 = array3.Length - 1;
-								int num10 = 0;
-								while (num10 <= num9)
+								string[] fields = entryText.Split(fieldSeparator, StringSplitOptions.RemoveEmptyEntries);
+								int lastField = fields.Length - 1;
+								int field = 0;
+								while (field <= lastField)
 								{
 									// Fields are trimmed so keyword tests such as "all" and "word"
 									// match despite surrounding spaces.
-									array3[num10] = array3[num10].Trim();
-									num10++;
+									fields[field] = fields[field].Trim();
+									field++;
 								}
-								this.arrPlausi[num6] = new PlausibilityConstraint(array3);
-								num6++;
+								this.arrPlausi[filled] = new PlausibilityConstraint(fields);
+								filled++;
 							}
-							num7++;
+							entryIndex++;
 						}
 					}
-					num2 += 2;
+					setting += 2;
 				}
 				this.SetControlFromSettings(this.panel, -1, arrStrSettings, "<PANEL>", "<DOMAIN>");
 				this.SetControlFromSettings(this.goButton, -1, arrStrSettings, "<GO_BUT>", "<DOMAIN>");
@@ -178,17 +178,17 @@ namespace belberia
 				this.goButton.Click += this.goButton_Click;
 				// Only the first ActBacklight among the first intSettings connected controls
 				// applies its layout, because of the break below.
-				Int32 num11 = Convert.ToInt32(intSettings);
-				for (int num12 = 0; num12 < num11; num12++)
+				Int32 controlCount = Convert.ToInt32(intSettings);
+				for (int connected = 0; connected < controlCount; connected++)
 				{
-					if (base.connectedControls.Container[num12] == ConnectedControl.ActBacklight)
+					if (base.connectedControls.Container[connected] == ConnectedControl.ActBacklight)
 					{
 						if (boardFamily.GetFlags(dpName,"STATIONARY") == "NO")
 						{
-							this.SetControlFromSettings(this, 999, arrStrSettings, "<PLAUSI" + num12.ToString() + ">", "<");
-							this.SetControlFromSettings(this.goButton, 999, arrStrSettings, "<PLAUSI" + num12.ToString() + ">", "<");
-							this.SetControlFromSettings(this.okButton, 999, arrStrSettings, "<PLAUSI" + num12.ToString() + ">", "<");
-							this.SetControlFromSettings(this.notOkButton, 999, arrStrSettings, "<PLAUSI" + num12.ToString() + ">", "<");
+							this.SetControlFromSettings(this, 999, arrStrSettings, "<PLAUSI" + connected.ToString() + ">", "<");
+							this.SetControlFromSettings(this.goButton, 999, arrStrSettings, "<PLAUSI" + connected.ToString() + ">", "<");
+							this.SetControlFromSettings(this.okButton, 999, arrStrSettings, "<PLAUSI" + connected.ToString() + ">", "<");
+							this.SetControlFromSettings(this.notOkButton, 999, arrStrSettings, "<PLAUSI" + connected.ToString() + ">", "<");
 						}
 						else
 						{
@@ -218,24 +218,22 @@ namespace belberia
 
 		private void SetControlFromSettings(Control control, Int32 idx, string[] arrI, string[] arrS)
 		{
-			string text = "";
-			int num = 0;
-			int num2 = arrS.Length - 1;
-			int num3 = 0;
-			while (num3 <= num2)
+			string tagText = "";
+			int first = 0;
+			int last = arrS.Length - 1;
+			int entry = 0;
+			while (entry <= last)
 			{
-				if (arrS[num3] == text)
+				if (arrS[entry] == tagText)
 				{
-					num = num3 + 1;
+					first = entry + 1;
 					break;
 				}
-				num3++;
+				entry++;
 			}
-			int num4 = arrS.Length - 1;
-			int num5 = num + 1;
-			for (int i = num5; i <= num4; i++)
+			for (int i = first + 1; i <= last; i++)
 			{
-				if (arrS[i] == arrS[num])
+				if (arrS[i] == arrS[first])
 				{
 					break;
 				}
@@ -243,27 +241,27 @@ namespace belberia
 				// its value.
 				if (arrS[i].Length >= 3 && arrS[i].Substring(0, 3) == "G_I" && arrS[i].Substring(arrS[i].Length - 3, 3) == "I_G")
 				{
-					string text2 = arrS[i].Substring(3, arrS[i].Length - 6);
-					if (text2 == arrS[num + 1])
+					string property = arrS[i].Substring(3, arrS[i].Length - 6);
+					if (property == arrS[first + 1])
 					{
 						// Drops the first and last character of the value entry.
 						control.Text = arrS[i + 1].Substring(1, arrS[i + 1].Length - 2);
 					}
-					else if (text2 == arrS[num + 2])
+					else if (property == arrS[first + 2])
 					{
 						// The value entry is an index into arrI, and that element is the scale
 						// factor; for example, factor 1.5 turns width 80 into 120.
 						control.Size = new Size((int)Math.Round(control.Width * Convert.ToDouble(arrI[Convert.ToInt32(arrS[i + 1])])), control.Height);
 					}
-					else if (text2 == arrS[num + 3])
+					else if (property == arrS[first + 3])
 					{
 						control.Size = new Size(control.Width, (int)Math.Round(control.Height * Convert.ToDouble(arrI[Convert.ToInt32(arrS[i + 1])])));
 					}
-					else if (text2 == arrS[num + 4])
+					else if (property == arrS[first + 4])
 					{
 						control.Font = new Font(control.Font.FontFamily, (float)Math.Round((double)control.Font.Size * Convert.ToDouble(arrI[Convert.ToInt32(arrS[i + 1])])));
 					}
-					else if (text2 == arrS[num + 5])
+					else if (property == arrS[first + 5])
 					{
 						control.Visible = (Convert.ToBoolean(arrS[i + 1]) || Convert.ToDouble(boardFamily.GetFlags(this.checkBoardDP,"STATIONARY")) != 0.0);
 					}
@@ -315,28 +313,28 @@ namespace belberia
 
 			if (result == "" && this.arrPlausi != null)
 			{
-				int num4 = this.arrPlausi.Length - 1;
-				int num5 = 0;
-				while (num5 <= num4)
+				int last = this.arrPlausi.Length - 1;
+				int constraint = 0;
+				while (constraint <= last)
 				{
-					if (this.arrPlausi[num5] != null)
+					if (this.arrPlausi[constraint] != null)
 					{
-						string cmd = "rdbln " + ConnectedControl_Register.ResolveToText(ConnectedControl.PlausiInit) + " " + this.arrPlausi[num5].GetParName();
+						string cmd = "rdbln " + ConnectedControl_Register.ResolveToText(ConnectedControl.PlausiInit) + " " + this.arrPlausi[constraint].GetParName();
 						this.link.WriteStr(cmd, tr, 1, this.boardFamily.GetReadingSectionDP(this.checkBoardDP,""));
 						// A zero-length reply means the board does not supply this parameter.
 						// Checking stops at the first failure, so only that one is reported.
 						if (tr.recsiz == 0)
 						{
-							result = "(wird nicht von Board versorgt: " + this.arrPlausi[num5].Show() + ")";
+							result = "(wird nicht von Board versorgt: " + this.arrPlausi[constraint].Show() + ")";
 							break;
 						}
-						if (!this.arrPlausi[num5].Check(tr.recbuf))
+						if (!this.arrPlausi[constraint].Check(tr.recbuf))
 						{
-							result = "(" + this.arrPlausi[num5].Show() + " nicht erfüllt; Board antwortet mit: " + tr.recbuf + ")";
+							result = "(" + this.arrPlausi[constraint].Show() + " nicht erfüllt; Board antwortet mit: " + tr.recbuf + ")";
 							break;
 						}
 					}
-					num5++;
+					constraint++;
 				}
 			}
 			return result;
