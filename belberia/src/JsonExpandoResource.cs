@@ -61,7 +61,7 @@ namespace belberia
       if (expObj.GetType() == typeof(System.Collections.Hashtable))
       {
         ht = (Hashtable)expObj;
-        IDictionaryEnumerator ide = (IDictionaryEnumerator)ht.GetEnumerator();
+        IDictionaryEnumerator ide = ht.GetEnumerator();
         object bestValue = null;
         bool found = false;
         while (ide.MoveNext())
