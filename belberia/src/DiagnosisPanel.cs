@@ -308,19 +308,15 @@ namespace belberia
                     fifo[this.fifo.Length - 1] = str;
                     this.ControlSetText(this.textBox, this.FifoShow());
                     // Moves the caret to the end so the newest text stays in view.
-                    if (this.textBox.InvokeRequired)
-                    {
-                        this.textBox.Invoke((MethodInvoker) delegate
-                        {
-                            this.textBox.SelectionStart = this.textBox.TextLength;
-                            this.textBox.ScrollToCaret();
-                        });
-                    }
-                    else
+                    MethodInvoker toEnd = delegate
                     {
                         this.textBox.SelectionStart = this.textBox.TextLength;
                         this.textBox.ScrollToCaret();
-                    }
+                    };
+                    if (this.textBox.InvokeRequired)
+                        this.textBox.Invoke(toEnd);
+                    else
+                        toEnd();
                     if (this.log != null)
                     {
                         // Log lines take the form "timestamp;message;".

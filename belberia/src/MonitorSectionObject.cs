@@ -577,16 +577,9 @@ namespace belberia
             if (this.arrDesPanel != null)
                 for (int i = 0; i < this.arrDesPanel.Length; i++)
                 {
-                    MethodInvoker setDes = delegate
-                    {
-                        this.arrDesPanel[i].StartCommand.Enabled = en;
-                        this.arrDesPanel[i].StopCommand.Enabled = en;
-                        this.arrDesPanel[i].RefreshCommand.Enabled = en;
-                    };
-                    if (this.InvokeRequired)
-                        this.Invoke(setDes);
-                    else
-                        setDes();
+                    this.ControlSetEnable(this.arrDesPanel[i].StartCommand, en);
+                    this.ControlSetEnable(this.arrDesPanel[i].StopCommand, en);
+                    this.ControlSetEnable(this.arrDesPanel[i].RefreshCommand, en);
                 }
             #endregion
 
@@ -672,7 +665,11 @@ namespace belberia
 
         private void ControlSetEnable(Control control, Boolean en)
         {
-            control.Enabled = en;
+            // Called off the UI thread, the change runs on the control's thread.
+            if (control.InvokeRequired)
+                control.Invoke(new ControlSetBooleanDelegate(ControlSetEnable), new object[] { control, en });
+            else
+                control.Enabled = en;
         }
     }
 }
