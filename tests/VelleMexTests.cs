@@ -9,10 +9,10 @@ namespace belberia.Tests
 	{
 		class KeyedUpDown : NumericUpDownPriterio
 		{
-			public int changes;
+			public int changes, keyDowns;
 			public void Down(Keys k) { OnKeyDown(new KeyEventArgs(k)); }
 			public void Up(Keys k) { OnKeyUp(new KeyEventArgs(k)); }
-			public KeyedUpDown() { ValueChanged += delegate { changes++; }; }
+			public KeyedUpDown() { ValueChanged += delegate { changes++; }; KeyDown += delegate { keyDowns++; }; }
 		}
 
 		[Fact]
@@ -45,6 +45,9 @@ namespace belberia.Tests
 			nud.Down(Keys.Down);
 			nud.Down(Keys.Down);
 			Assert.Equal(whilePressed, nud.changes);
+			// a held Down steps down, and each press reaches the KeyDown subscribers
+			Assert.Equal(58M, nud.Value);
+			Assert.Equal(3, nud.keyDowns);
 			nud.Up(Keys.Down);
 			Assert.Equal(whilePressed + 1, nud.changes);
 		}

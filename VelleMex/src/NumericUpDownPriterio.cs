@@ -127,11 +127,11 @@ namespace VelleMex
                 // keyboard auto-repeat while a key is held.
                 if (e.KeyValue == (decimal)Keys.Down)
                 {
-                    Value = Value + Increment > Maximum ? Maximum : Value + Increment;
+                    Value = Value - Increment < Minimum ? Minimum : Value - Increment;
                 }
                 else if (e.KeyValue == (decimal)Keys.Up)
                 {
-                    Value = Value - Increment < Minimum ? Minimum : Value - Increment;
+                    Value = Value + Increment > Maximum ? Maximum : Value + Increment;
                 }
                 else if ((e.KeyValue == (decimal)Keys.Enter) ||
                          (e.KeyValue == (decimal)Keys.Back) ||
@@ -162,6 +162,7 @@ namespace VelleMex
             // This is set after handling, so later auto-repeat events take the held-key branch
             // above and ValueChanged stays suppressed until OnKeyUp.
             keyDown = true;
+            base.OnKeyDown(e);
         }
 
         /// <summary>
@@ -202,6 +203,8 @@ namespace VelleMex
             // SendKeys delivers to the active application, so the keystroke reaches this control
             // only while it has focus.
             SendKeys.Send(key);
+            // The keystroke does the step, so the base wheel handling is told it is handled.
+            if (e is HandledMouseEventArgs) ((HandledMouseEventArgs)e).Handled = true;
             base.OnMouseWheel(e);
         }
 

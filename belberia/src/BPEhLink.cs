@@ -278,8 +278,8 @@ namespace belberia
 		}
 		/// <summary>
 		/// Re-reads up to 501 more times while the first result is empty. The outer loop then ends
-		/// when a 500 ms read matches that result, when it is "TIMEOUT", or when the read is empty.
-		/// On a read of "TIMEOUT", "~C" is sent.
+		/// when a 500 ms read matches that result, when it is "TIMEOUT", or when the read is empty;
+		/// a first result still empty is returned as it is. On a read of "TIMEOUT", "~C" is sent.
 		/// </summary>
 		public string ReadPlausibility(string expression, int timeout)
 		{
@@ -302,7 +302,7 @@ namespace belberia
 			while(!endString)
 			{
 			
-				while(!b)
+				while(!b && resultReadAnsStr != "")
 				{
 				    tmpReadAnsStr = myCommonSerial.ReadStrTimer(500);
 					
@@ -496,7 +496,8 @@ namespace belberia
     	/// <summary>
     	/// Sends the quoted command, then "$74 1;", then "$db". It keeps reading 40 ms chunks until
     	/// lines reads have each split on '~' into three or more fields. Shorter reads do not
-    	/// count, and the loop has no other exit. Only the fields of the last read are returned.
+    	/// count, and the loop also ends once tout ms have passed. Only the fields of the last
+    	/// read are returned.
     	/// </summary>
     	public string[] ReadMonitorWithAnsMultipleTimeout(string commandToMonitor, int lines, int tout)
     	{
@@ -514,8 +515,9 @@ namespace belberia
     		SendAndWaitAns("$74 1;", 4);
     		myCommonSerial.ResetRxBuffer();
 			myCommonSerial.WriteStrLow("$db " +commandToMonitor + ";\r");
+    		int start = Environment.TickCount;
 
-    		while (i < num)
+    		while (i < num && Environment.TickCount - start < tout)
     		{
     		    strAppoggio = myCommonSerial.ReadStrTimer(40);
     			Console.WriteLine("PRINT4 "+strAppoggio);

@@ -1255,6 +1255,8 @@ namespace belberia
 					{
 						myCommonSerial.WarnErrorSend(err);
 					}
+					// One request for each corrupted entry.
+					retrievedCorrupted--;
 					state = tStates.WaitForRetransmittedPacket;
 					break;
 

@@ -36,10 +36,10 @@ namespace belberia
     /// <param name="emSize">Dimensione</param>
     public FontContainer(string familyName, float emSize)
     {
-        // This constructor leaves the shared font as it was.
         try
         {
             converter = TypeDescriptor.GetConverter(typeof(Font));
+            font1 = new Font(familyName, emSize);
         }
         catch
         {

@@ -164,9 +164,9 @@ namespace belberia {
                 Int32.TryParse(subStr, out blinkNumber);
             }
 
-            if (blinkPause == 0)//no Pause
+            if (blinkPause == 0)//no Pause; twinkling for ever toggles at the period of one blink
             {
-                thPeriod = SECOND / (INFO_CYCLE_BLINK_LED_CLK_HZ * 2 * blinkNumber);
+                thPeriod = SECOND / (INFO_CYCLE_BLINK_LED_CLK_HZ * 2 * Math.Max(blinkNumber, 1));
                 selfTimerPause = blinkPause;
                 selfTimerPeriod = thPeriod;
             } else//Pause

@@ -210,9 +210,10 @@ namespace belberia
 				this.okButton.BringToFront();
 				this.notOkButton.BringToFront();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
 				Trace.WriteLine("Panel Activator A - Construction failure");
+				MessageBox.Show(ex.Message, "Panel Activator A - Construction failure");
 			}
 		}
 

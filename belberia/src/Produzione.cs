@@ -917,14 +917,14 @@ namespace belberia
             path = GetEtichettePathVariabile() + @"Dettagli.txt";
 
             RetrieveListaImpostazioni();
-            string[] arr=listaTXT.Split('\n');
+            string[] arr=listaTXT.Split(new char[] {'\n'}, StringSplitOptions.RemoveEmptyEntries);
             int i;
             listaTXT = "";
             
             for(i = 0; i < arr.Length; i++)
             {
-                // Each "name;value" line becomes a padded name, ScSep and the value. A line
-                // without ';', including an empty one after a final newline, throws.
+                // Each "name;value" line becomes a padded name, ScSep and the value. Empty lines
+                // are skipped; another line without ';' throws.
                 listaTXT += heap.Incolonna(arr[i].Split(';')[0],widhtColonnaGI,spazi) + ScSep + arr[i].Split(';')[1] + "\r\n";
             }
             path = path.Replace("" + (char)13, "").Replace("" + (char)10, "");

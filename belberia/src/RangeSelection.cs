@@ -62,7 +62,7 @@ namespace belberia
                throw new Exception("RangeSelectionException " + str);
             }
             else if (hyphenA.Length > 1)
-               sizeExpArr = sizeExpArr + Convert.ToInt32(hyphenA[1]) - Convert.ToInt32(hyphenA[0]) + 1;
+               sizeExpArr = sizeExpArr + Math.Abs(Convert.ToInt32(hyphenA[1]) - Convert.ToInt32(hyphenA[0])) + 1;
             else
                sizeExpArr++;
          }
@@ -74,7 +74,8 @@ namespace belberia
          {
             hyphenA = s.Split(hyphen, StringSplitOptions.RemoveEmptyEntries);
             if (hyphenA.Length > 1)
-               for (ulong i = Convert.ToUInt64(hyphenA[0]); i <= Convert.ToUInt64(hyphenA[1]); i++)
+               // A range may be given high to low: "5-3" stands for 3, 4 and 5.
+               for (ulong i = Math.Min(Convert.ToUInt64(hyphenA[0]), Convert.ToUInt64(hyphenA[1])); i <= Math.Max(Convert.ToUInt64(hyphenA[0]), Convert.ToUInt64(hyphenA[1])); i++)
                   expandedValues[count++] = i;
             else
                expandedValues[count++] = Convert.ToUInt64(hyphenA[0]);

@@ -81,9 +81,8 @@ namespace belberia
 
 
         /// <summary>
-        /// Returns true only when a Plug and Play device whose name contains "USB Serial Port"
-        /// exists. On the NASerial path b stays false, so the constructor still runs setDefaults
-        /// afterwards.
+        /// Returns true when a Plug and Play device whose name contains "USB Serial Port" exists,
+        /// or on the NASerial path, which chooses the Telit port.
         /// </summary>
         private bool SerialDeviceSearch(string rootDir)
         {
@@ -98,7 +97,8 @@ namespace belberia
 
             // PC independent
             XmlNASerial xmlNA = new XmlNASerial("");
-            if (xmlNA.GetFeatureNASerial())
+            bool naSerial = xmlNA.GetFeatureNASerial();
+            if (naSerial)
             {
                 HwFeatureHandling.CurrentAvailableFeatures.UseGsmProfileExt = true;
                 portName = telitPortName;
@@ -120,7 +120,7 @@ namespace belberia
                 {
                 foreach (ManagementObject share in searcher.Get())
                 {
-                    string s = share.GetPropertyValue("Name").ToString();
+                    string s = Convert.ToString(share.GetPropertyValue("Name"));
                     // Substring match; the full device name, such as "USB Serial Port (COM4)", is
                     // kept for matching against port names below.
                     if (s.Contains(strUsb))
@@ -251,7 +251,7 @@ namespace belberia
                 }
             }
 
-            return b;
+            return b || naSerial;
         }
 
 

@@ -38,8 +38,8 @@ namespace belberia
 		public Color idleColor = Color.Black;
 
 		public GroupBox gBox;
-		public Label[] arrLabel;
-		public Label[] arrMemo;
+		public Label[] arrLabel = new Label[0];
+		public Label[] arrMemo = new Label[0];
 
 		public StepPanel[] arrStepPanel;
 
@@ -217,8 +217,8 @@ namespace belberia
 		}
 		
 		/// <summary>
-		/// Falls back to arrLabel when there are no StepPanels, so it relies on rows having been
-		/// created. arrLabel and arrMemo always have the same length.
+		/// Falls back to arrLabel when there are no StepPanels; with no rows it is 0. arrLabel and
+		/// arrMemo always have the same length.
 		/// </summary>
 		public int GetStepNum()
 		{

@@ -17,7 +17,6 @@ namespace belberia
 	    {
 	        this.timeoutExit = false;
 	        this.autoEvent = autoEvent;
-	        // The event starts set, so the first wait returns at once.
 	        TimeoutReset();
 	    }
 
@@ -58,7 +57,8 @@ namespace belberia
 	    
 	    public void TimeoutReset()
 	    {
-	        this.autoEvent.Set();
+	        this.timeoutExit = false;
+	        this.autoEvent.Reset();
 	    }
 	    
 	    public void FireTimeout(object stateInfo)
