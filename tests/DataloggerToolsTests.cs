@@ -41,6 +41,7 @@ namespace belberia.Tests
 					Assert.False(dump.Enabled);
 					Assert.True(Until(() => dump.Enabled), Status(form));
 					Assert.Contains("completed", Status(form));
+					Assert.True(Form1.myBlackBoxDumpMachineDue.WellDone());
 					string[] hex = File.ReadAllText(file + "txt").Split(new[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 					Assert.Equal(memory, hex.Select(h => Convert.ToByte(h, 16)).ToArray());
 					// The .csv: a line a packet, its bytes comma-separated.
@@ -55,6 +56,7 @@ namespace belberia.Tests
 					dump.PerformClick();
 					Assert.True(Until(() => dump.Enabled), Status(form));
 					Assert.StartsWith("Dump denied for: DumpCnt", Status(form));
+					Assert.False(Form1.myBlackBoxDumpMachineDue.WellDone());
 					Assert.False(File.Exists(board.dir + "/Dump_Cnt.txt"));
 
 					dump.PerformClick();

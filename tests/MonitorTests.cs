@@ -169,6 +169,14 @@ namespace belberia.Tests
 						Color red = Color.Red;
 						Assert.Contains(Enumerable.Range(0, bmp.Width * bmp.Height), i => bmp.GetPixel(i % bmp.Width, i / bmp.Width).ToArgb() == red.ToArgb());
 					}
+
+				// a meter shows its range's ends and unit as the values give them
+				DrawPanel meter = new DrawPanel(false, "meter", "", ContentAlignment.MiddleLeft, 0, 0, 400, 200, new Bitmap(400, 200), "M", "", "Arial", 8f, FontStyle.Regular,
+					null, null, null, false, 0, 0, new string[0], new System.Collections.ArrayList { tDrawType.meter, 0, 50, 100 }, new int[4], 1, new string[0], new string[0], 0, 0, false);
+				string[] values = Enumerable.Repeat("0", 20).ToArray();
+				values[17] = "bar";
+				meter.RefreshValues(values);
+				Assert.Contains(meter.Controls.Cast<Control>(), c => c.Text == "bar");
 				Assert.Throws<FormatException>(() => ParserMathNet.SimpleExpressionEvaluator.Evaluate("(a+b", "1", "2"));
 				Assert.Equal(7f, ParserMathNet.SimpleExpressionEvaluator.Evaluate("a+b*c-2^b/d", "1", "2", "4", "2"));
 			}

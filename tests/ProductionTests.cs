@@ -65,6 +65,11 @@ namespace belberia.Tests
 			prod.ProduciEtichetteLotto("BF70", 1003, 2);
 			Assert.EndsWith("\r\nS/N 1004  PWD-1 H3V6S  PWD-2 R8C1N\r\n", File.ReadAllText(folder + "Allegato/Lotto/LottoBF70-1003-2/BF70-1004.txt", iso));
 			Assert.Matches(";1000;3;0\r\n\u00a7BF70;[^;]+;1003;2;0\r\n$", File.ReadAllText(folder + "ListaProduzione.txt", iso));
+
+			// the settings file of a code is the list's entry after it; without the list, none
+			Assert.Equal("BF70.txt", prod.RetrieveHeaderLocation("BF70"));
+			File.Delete(folder + "ListaProduzione.txt");
+			Assert.Equal("", prod.RetrieveHeaderLocation("BF70"));
 			Directory.Delete(folder, true);
 		}
 

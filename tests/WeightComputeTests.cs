@@ -97,6 +97,13 @@ namespace belberia.Tests
 				Assert.Equal(new[] { "0", 0.005.ToString("f3"), 0.005.ToString("f3"), 0.005.ToString("f3"), 612000.0.ToString("f3") }, row.Take(5));
 				// the bar maps X from -17500..17500 onto 0..100 %
 				Assert.StartsWith("[" + 54.3.ToString("f1") + "% " + 49.3.ToString("f1") + "%]", dc.PrintComputed());
+
+				// an acquired line, then a short one that is no acquisition: the point holds the first alone
+				dc.ResetAvgCounter();
+				Call(f, "BPEhAcqLine", tDeviceTab.DeflectionCompute, string.Join("\t", line));
+				Call(f, "BPEhAcqLine", tDeviceTab.DeflectionCompute, "1\t1\t7");
+				Assert.Equal((float)columns[0][0], dc.arrArrAvgAcq[0][0]);
+				Assert.False(dc.IsStorePointCompleted());
 			}
 		}
 

@@ -1337,8 +1337,7 @@ namespace belberia
 		{
 			if(realLastDROK == true)
 				gsmVirtualDROK = true;
-			// gsmVirtualDROK latches: once realLastDROK has been true it stays true, and neither
-			// this method nor SaveChoice clears it.
+			// gsmVirtualDROK latches until SaveChoice clears it at the next request.
 			return gsmVirtualDROK;
 		}
 
@@ -1346,6 +1345,7 @@ namespace belberia
 		{
 			dumpWellDone	= false;
 			realLastDROK	= false;
+			gsmVirtualDROK	= false;
 
 			// Indices 5 and 8, and any index not listed, all fall back to DumpAll.
 			switch(GetNameIndex(retrieveName(DMchoice)))

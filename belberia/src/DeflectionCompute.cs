@@ -477,8 +477,8 @@ namespace belberia
 		
 		
 		/// <summary>
-		/// A short or unparsable line ends the fill silently; the remaining slots keep the previous
-		/// line's values.
+		/// A short or unparsable line is not an acquisition: it is dropped silently, its count taken
+		/// back, and nothing is averaged.
 		/// </summary>
 		public void AcquireNextLine() {
 			int i;
@@ -502,7 +502,8 @@ namespace belberia
 					arrFloatAcq[i] = float.Parse( arrParsedAcq[2+i], CultureInfo.InvariantCulture);
 				} 
 			} catch (Exception) {
-
+				--avgCounter;
+				return;
 			}
 
 			// this statement is not done if i==0

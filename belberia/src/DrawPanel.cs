@@ -725,6 +725,12 @@ namespace belberia
                     labelLower = new Label();
                     labelUpper = new Label();
                     labelMUnit = new Label();
+                    // the range's ends and its unit, under the arc; RefreshValues sets their text
+                    labelLower.AutoSize = labelUpper.AutoSize = labelMUnit.AutoSize = true;
+                    labelLower.Location = new Point(this.Width / 2 - 60, this.Height - 20);
+                    labelMUnit.Location = new Point(this.Width / 2 - 15, this.Height - 20);
+                    labelUpper.Location = new Point(this.Width / 2 + 30, this.Height - 20);
+                    this.Controls.AddRange(new Control[] { labelLower, labelMUnit, labelUpper });
 
                     rangeLower = Convert.ToInt32(axesList[1]);
                     rangeCenter = Convert.ToInt32(axesList[2]);

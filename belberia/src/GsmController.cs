@@ -1468,10 +1468,9 @@ namespace belberia
                             }
                             else if (strService.Contains("STORIA FAMIGLIA"))
                             {
-                                // DataAlfanum must be at least 17 characters long for Substring(2,
-                                // 15), or it throws ArgumentOutOfRangeException. For example, a
-                                // 17-character string yields its characters 2 to 16.
-                                OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.PlmnGR_SXNetwReg, tGsmConnectProgress.Stop, "\r\n*STORIA FAMIGLIA*\r\n serv:\r\n" + gcdea.DataAlfanum.Substring(2, 15)));
+                                // Up to 15 characters from the third; a 17-character string yields
+                                // its characters 2 to 16.
+                                OnGsmControllerData(new GsmConnectDataEventArgs(tGsmConnectData.PlmnGR_SXNetwReg, tGsmConnectProgress.Stop, "\r\n*STORIA FAMIGLIA*\r\n serv:\r\n" + gcdea.DataAlfanum.Substring(2, Math.Min(15, gcdea.DataAlfanum.Length - 2))));
                                 UpdateLogStatus(LogDictionary.Find(DictKeys.SERVIZIO_STORIA_FAMIGLIA));
                                 // The dictionary key is DictKeys.ABONATO followed by the
                                 // characters at positions 2 and 3 of DataAlfanum. The pause is 60

@@ -61,9 +61,6 @@ namespace belberia {
                         break;
                     }
 
-                    if (blinkCount >= (blinkNumber))
-                        blinkCount = 0;
-
                     if (blinkPause == 0) {
                         if (blinkCount >= blinkNumber * 2) {
                             blinkCount = 0;
@@ -85,6 +82,7 @@ namespace belberia {
                             ToggleState();
                         }
                     }
+                    blinkCount++;
                     break;
                 default:
                     break;

@@ -940,12 +940,14 @@ namespace belberia
             string[] listaCodici;
 
             listaCodici = GetCodiciWELRAVIA();
+            if (listaCodici == null)
+                return result;
 
             for (int j = 0; j < listaCodici.Length; j++)
             {
                 if (listaCodici[j] == codice)
                 {
-                    // Throws if the code is the last entry, or if GetCodiciWELRAVIA returned null.
+                    // Throws if the code is the last entry.
                     result = listaCodici[j + 1];
                     break;
                 }

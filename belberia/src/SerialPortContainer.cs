@@ -278,6 +278,7 @@ namespace belberia
                         if (true == e.FileName.Equals(CodeWordsCore.sgNameDFlashFile))
                         {
                             e.Extract(rootDir, ExtractExistingFileAction.OverwriteSilently);
+                            Environment.SetEnvironmentVariable(CodeWordsCore.sgConstDFlashFile, Path.Combine(rootDir, e.FileName));
                         }
                     }
                 }
