@@ -81,7 +81,7 @@ namespace belberia.Tests
 		{
 			string good = shipped;
 
-			FormatException e = Assert.Throws<FormatException>(() => Kit.Expand(good.Replace("\"Delay\": 20,", "\"Delay\": 20")));
+			FormatException e = Assert.Throws<FormatException>(() => Kit.Expand(good.Replace("\"Delay\": 100,", "\"Delay\": 100")));
 			Assert.Contains("line 10", e.Message);
 
 			e = Assert.Throws<FormatException>(() => Kit.Expand(good.Replace("\"GridColCount\": 2, \"Width\": 260, \"Height\": 34", "\"GridColumns\": 2")));
