@@ -94,7 +94,8 @@ namespace belberia
 
         private System.Threading.Timer mTimer;
 
-        private System.Threading.AutoResetEvent waitFreeSerialEvent;
+        // one for all the pages: they share the board's serial line
+        private static System.Threading.AutoResetEvent waitFreeSerialEvent;
 
         int timerPeriod;
         int waitBetweenToggleTime;
